@@ -1,0 +1,20 @@
+#pragma warning disable 1591
+
+namespace DralaRen.WSFarmaPop {
+    using System;
+    using System.Web.Services;
+    using System.Diagnostics;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.9037.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://service.datasus.org/")]
+    public partial class UsuarioFarmaciaDTO : UsuarioDTO {
+    }
+}
+
+#pragma warning restore 1591

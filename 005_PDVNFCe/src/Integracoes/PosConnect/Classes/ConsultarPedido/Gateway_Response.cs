@@ -1,0 +1,6 @@
+namespace PDVNFCe.Integracoes.PosConnect.Classes.ConsultarPedido
+{
+    public class Gateway_Response
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace PDVNFCe.Objetos
+{
+    /// <summary>
+    /// No explicit values, so members are numbered from zero in declaration order.
+    /// </summary>
+    public enum enumValorBaseBeltaroPromo
+    {
+        ValorTabela,
+        ValorOferta,
+        ValorLiquido
+    }
+}

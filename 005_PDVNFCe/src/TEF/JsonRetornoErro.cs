@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace PDVNFCe.TEF
+{
+    /// <summary>
+    /// Error reply; the details sit in a nested "error" object.
+    /// </summary>
+    public class JsonRetornoErro
+    {
+        [JsonProperty("error")]
+        public Error error { get; set; }
+    }
+}
