@@ -1,4 +1,3 @@
-using ItecCFe;
 using ZalreRo;
 using System;
 using System.Collections.Generic;

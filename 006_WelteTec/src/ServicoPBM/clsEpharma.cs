@@ -293,6 +293,11 @@ namespace WelteTec.ServicoPBM
 			return retorno;
 		}
 
+		public RET_Projetos Projetos()
+		{
+			throw new Exception("Projetos não disponiveis para a PBM e-Pharma.");
+		}
+
 		/// <summary>
 		/// Gera a propos. numeração no padrão e-Pharma to fazer comunicação com o concentrador
 		/// </summary>

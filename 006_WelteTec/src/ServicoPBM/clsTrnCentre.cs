@@ -261,6 +261,74 @@ namespace WelteTec.ServicoPBM
             return true;
         }
 
+        public RET_Cancelar CancelarAutorizacao(string sAutorizacao)
+        {
+            if (sAutorizacao.Trim() == string.Empty) throw new Exception("Numero da autorização não informada para o cancelamento na TrnCentre.");
+
+            return Cancelamento("800500", "012-000 = " + sAutorizacao.Trim());
+        }
+
+        public RET_Cancelar CancelarVenda(ENV_Cancelar oCancelarVenda)
+        {
+            if (oCancelarVenda.NSU.Trim() == string.Empty) throw new Exception("NSU não informado para o cancelamento da venda TrnCentre.");
+            if (oCancelarVenda.NumeroPDV == 0) throw new Exception("Numero do PDV não informado para o cancelamento da venda TrnCentre.");
+            if (oCancelarVenda.NumeroCupom == 0) throw new Exception("Numero do cupom não informado para o cancelamento da venda TrnCentre.");
+
+            // The sale NSU is the 013 field returned by Finalizar.
+            return Cancelamento("800300", "013-000 = " + oCancelarVenda.NSU.Trim(),
+                "941-000 = " + Funcoes.Formatar(oCancelarVenda.NumeroPDV, "000"),
+                "002-000 = " + oCancelarVenda.NumeroCupom.ToString(),
+                "003-000 = " + Funcoes.Formatar(oCancelarVenda.ValorOperacao * 100, "0000000"),
+                "953-000 = " + oCancelarVenda.NumeroCartao);
+        }
+
+        /// <summary>
+        /// Cancels (0400) the operation of the given processing code: 800500 pre-authorization, 800300 sale.
+        /// </summary>
+        private RET_Cancelar Cancelamento(string sProcessamento, params string[] aCampos)
+        {
+            RET_Cancelar RetornoCancelar = new RET_Cancelar();
+            string sNomeArquivo = ProxNrTrnCentre() + ".txt";
+            string sLinhaArquivo = string.Empty;
+
+            StreamWriter SwTransacaoAposta = new StreamWriter(Path.Combine(sDirEnvLocal, sNomeArquivo), false, Encoding.Default);
+            SwTransacaoAposta.WriteLine("000-000 = 0400");
+            SwTransacaoAposta.WriteLine("011-000 = " + sProcessamento);
+            SwTransacaoAposta.WriteLine("001-000 = " + Funcoes.Formatar(Funcoes.ToInt32(Funcoes.FormatarData(DateTime.Now, "HHmmss")), "000000"));
+            foreach (string sCampo in aCampos)
+                SwTransacaoAposta.WriteLine(sCampo);
+            SwTransacaoAposta.WriteLine("940-000 = 003");
+            SwTransacaoAposta.WriteLine("942-000 = " + clsObjetos.sCNPJEmpresa);
+            SwTransacaoAposta.WriteLine("023-000 = " + Funcoes.FormatarData(DateTime.Now, "HHmmss"));
+            SwTransacaoAposta.WriteLine("022-000 = " + Funcoes.FormatarData(DateTime.Now, "MMdd"));
+            SwTransacaoAposta.Close();
+
+            if (!TrnCentreEnvio(sNomeArquivo))
+                return RetornoCancelar;
+
+            StreamReader SrResposta = new StreamReader(Path.Combine(sDirRespLocal, sNomeArquivo));
+            while ((sLinhaArquivo = SrResposta.ReadLine()) != null)
+            {
+                switch (sLinhaArquivo.Substring(0, 3))
+                {
+                    case "001":
+                        RetornoCancelar.NumeroTransacao = Funcoes.ToInt32(sLinhaArquivo.Substring(10));
+                        break;
+                    case "009":
+                        RetornoCancelar.Status = Funcoes.ToInt32(sLinhaArquivo.Substring(10)) <= 9 ? "OK" : sLinhaArquivo.Substring(10).Trim();
+                        break;
+                    case "013":
+                        RetornoCancelar.NSU = sLinhaArquivo.Substring(10).Trim();
+                        break;
+                    case "030":
+                        RetornoCancelar.Mensagem = sLinhaArquivo.Substring(10).Trim();
+                        break;
+                }
+            }
+            SrResposta.Close();
+            return RetornoCancelar;
+        }
+
         /// <summary>
         /// Reads the operator list file from the server folder. The name is the first 20 characters
         /// of each line, trimmed. A line shorter than 20 characters, or more than 50 lines, throws.

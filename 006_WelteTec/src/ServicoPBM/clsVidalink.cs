@@ -199,6 +199,11 @@ namespace WelteTec.ServicoPBM
             throw new Exception("Cancelamento de venda não disponivel para a PBM Vidalink.");
         }
 
+        public RET_Projetos Projetos()
+        {
+            throw new Exception("Projetos não disponiveis para a PBM Vidalink.");
+        }
+
         public bool VidalinkEnvio(string sNomeArquivo)
         {
             string sEnvioLocal = Path.Combine(sDirEnvLocal, sNomeArquivo);

@@ -1,0 +1,27 @@
+#pragma warning disable 1591
+
+namespace DralaRen.WSFarmaPop {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.9037.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class executarEstornoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal executarEstornoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public ConfirmacaoEstornoDTO Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((ConfirmacaoEstornoDTO)(this.results[0]));
+            }
+        }
+    }
+}
+
+#pragma warning restore 1591
