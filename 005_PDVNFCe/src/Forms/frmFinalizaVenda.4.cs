@@ -268,7 +268,7 @@ namespace PDVNFCe.Forms
                 if (Objetos.clsObjetos.CN.getReg(ref dtsReg, cmdSQLTipoConvenio, 1))
                     enumTpConvenio = (Objetos.enumTipoConv)dtsReg.Tables[0].Rows[0]["tp_conv"].ToInt32();
                 else
-                    Basicos.clsFuncoes.LogSistema("Cadastro do convenio não encontrado para verificar flags do convenio.", logarNaPastaTemp: false);
+                    Basicos.clsFuncoes.LogSistema("Cadastro do convenio não encontrado para verificar flags do convenio.", false);
 
                 if (enumTpConvenio == Objetos.enumTipoConv.AVista)
                     Basicos.clsFuncoes.Advertencia("Convênio a vista, fechar com outra forma de pagamento.");
@@ -639,14 +639,14 @@ namespace PDVNFCe.Forms
                     // A failed update is only logged. The sale goes on and the returned response
                     // is still handed back to the caller.
                     if (!Objetos.clsObjetos.CN.ExecutaSQL(cmdSQL))
-                        Basicos.clsFuncoes.LogSistema("Não foi possivel atualizar o status para concluido na tabela PDV_VD_OPENCASHBACK", logarNaPastaTemp: false);
+                        Basicos.clsFuncoes.LogSistema("Não foi possivel atualizar o status para concluido na tabela PDV_VD_OPENCASHBACK", false);
                 }
             }
             catch (Exception ex)
             {
                 // Any exception is logged and swallowed, and the caller gets the empty response
                 // created at the start instead of a null.
-                Basicos.clsFuncoes.LogSistema($@"Erro ao tentar enviar confirmação de venda para Opencashback. {ex}", logarNaPastaTemp: false);
+                Basicos.clsFuncoes.LogSistema($@"Erro ao tentar enviar confirmação de venda para Opencashback. {ex}", false);
             }
 
             return resultado;
@@ -746,7 +746,7 @@ namespace PDVNFCe.Forms
             if (!cVenda.getVendaAtual(ref cDadosVenda, false))
             {
                 Basicos.clsFuncoes.Critica("Não foi possível encontrar a venda atual");
-                Basicos.clsFuncoes.LogSistema("BuscaVenda() - Erro buscar a venda para finalizá-la", logarNaPastaTemp: false);
+                Basicos.clsFuncoes.LogSistema("BuscaVenda() - Erro buscar a venda para finalizá-la", false);
                 // Returns null after warning the operator, so callers such as the promotional card
                 // dialog get a null sale.
                 return null;

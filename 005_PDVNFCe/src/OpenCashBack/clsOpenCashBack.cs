@@ -54,7 +54,7 @@ namespace PDVNFCe.OpenCashBack
             // refused before any write.
             if (!ws.InicializaServidoresWS(enumServidorWS.enumServidorWSOrc))
             {
-                clsFuncoes.LogSistema("Falha ao tentar conectar com o servidor. A NCC não pode ser gerada.", logarWebService: false, salvarArqNum: false);
+                clsFuncoes.LogSistema("Falha ao tentar conectar com o servidor. A NCC não pode ser gerada.", false, false);
                 clsFuncoes.Informacao("Falha ao tentar conectar com o servidor. A NCC não pode ser gerada.");
                 return false;
             }
@@ -64,7 +64,7 @@ namespace PDVNFCe.OpenCashBack
             // Zero is the failure signal from ConsultaProximoCodigoControle.
             if (codigoControleNCC == 0)
             {
-                clsFuncoes.LogSistema("Falha ao tentar buscar próximo código de controle. A NCC não pode ser gerada.", logarWebService: false, salvarArqNum: false);
+                clsFuncoes.LogSistema("Falha ao tentar buscar próximo código de controle. A NCC não pode ser gerada.", false, false);
                 return false;
             }
 
@@ -137,7 +137,7 @@ namespace PDVNFCe.OpenCashBack
             {
                 // The full statement is logged on failure so the rejected insert can be rerun or
                 // inspected.
-                clsFuncoes.LogSistema(stringExecute, logarWebService: false, salvarArqNum: false);
+                clsFuncoes.LogSistema(stringExecute, false, false);
             }
 
             return sucess;
@@ -233,7 +233,7 @@ namespace PDVNFCe.OpenCashBack
 
             if (!sucess)
             {
-                clsFuncoes.LogSistema(stringSQL, logarWebService: false, salvarArqNum: false);
+                clsFuncoes.LogSistema(stringSQL, false, false);
                 return 0;
             }
 

@@ -1152,5 +1152,12 @@ namespace PDVNFCe.OrcSRV {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(entidade))]
         [return: System.ServiceModel.MessageParameter(Name="return")]
         getComboFormaPagamentoResponse getComboFormaPagamento(getComboFormaPagamento request);
+
+        [System.ServiceModel.OperationContractAttribute(Action="", ReplyAction="*")]
+        [System.ServiceModel.FaultContractAttribute(typeof(PDVNFCe.OrcSRV.AplicacaoException), Action="", Name="AplicacaoException")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(entidade))]
+        [return: System.ServiceModel.MessageParameter(Name="return")]
+        GetPdfFilipetaPropzResponse GetPdfFilipetaPropz(GetPdfFilipetaPropz request);
     }
 }

@@ -319,9 +319,27 @@ namespace PDVNFCe.OrcSRV {
             return base.Channel.addCliente(request);
         }
 
-        public int addCliente(cliente arg0) {
+        public string addCliente(int arg0, int arg1, string arg2, string arg3, int arg4, string arg5, string arg6, string arg7, string arg8, string arg9, string arg10, string arg11, int arg12, int arg13, string arg14, string arg15, string arg16, string arg17, string arg18) {
             addCliente inValue = new addCliente();
             inValue.arg0 = arg0;
+            inValue.arg1 = arg1;
+            inValue.arg2 = arg2;
+            inValue.arg3 = arg3;
+            inValue.arg4 = arg4;
+            inValue.arg5 = arg5;
+            inValue.arg6 = arg6;
+            inValue.arg7 = arg7;
+            inValue.arg8 = arg8;
+            inValue.arg9 = arg9;
+            inValue.arg10 = arg10;
+            inValue.arg11 = arg11;
+            inValue.arg12 = arg12;
+            inValue.arg13 = arg13;
+            inValue.arg14 = arg14;
+            inValue.arg15 = arg15;
+            inValue.arg16 = arg16;
+            inValue.arg17 = arg17;
+            inValue.arg18 = arg18;
             addClienteResponse retVal = ((OrcamentoSRV)(this)).addCliente(inValue);
             return retVal.@return;
         }
@@ -412,9 +430,10 @@ namespace PDVNFCe.OrcSRV {
             return base.Channel.addVendaConvenio(request);
         }
 
-        public bool addVendaConvenio(rcVdConv[] arg0) {
+        public bool addVendaConvenio(rcVdConv[] arg0, int arg1) {
             addVendaConvenio inValue = new addVendaConvenio();
             inValue.arg0 = arg0;
+            inValue.arg1 = arg1;
             addVendaConvenioResponse retVal = ((OrcamentoSRV)(this)).addVendaConvenio(inValue);
             return retVal.@return;
         }
@@ -2125,6 +2144,19 @@ namespace PDVNFCe.OrcSRV {
         public arrayCombo[] getComboFormaPagamento() {
             getComboFormaPagamento inValue = new getComboFormaPagamento();
             getComboFormaPagamentoResponse retVal = ((OrcamentoSRV)(this)).getComboFormaPagamento(inValue);
+            return retVal.@return;
+        }
+
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        GetPdfFilipetaPropzResponse OrcamentoSRV.GetPdfFilipetaPropz(GetPdfFilipetaPropz request) {
+            return base.Channel.GetPdfFilipetaPropz(request);
+        }
+
+        public string GetPdfFilipetaPropz(string arg0, string arg1) {
+            GetPdfFilipetaPropz inValue = new GetPdfFilipetaPropz();
+            inValue.arg0 = arg0;
+            inValue.arg1 = arg1;
+            GetPdfFilipetaPropzResponse retVal = ((OrcamentoSRV)(this)).GetPdfFilipetaPropz(inValue);
             return retVal.@return;
         }
     }

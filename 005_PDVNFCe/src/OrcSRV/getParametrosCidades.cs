@@ -11,11 +11,11 @@ namespace PDVNFCe.OrcSRV
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
     [DebuggerStepThrough]
     [EditorBrowsable(EditorBrowsableState.Advanced)]
-    [MessageContract(WrapperName = "getParametrosCidades", WrapperNamespace = "http://web.server.orcamento.example/", IsWrapped = true)]
+    [MessageContract(WrapperName = "getParametrosCidades", WrapperNamespace = "http://web.server.orcamento.lanriren.br/", IsWrapped = true)]
     public class getParametrosCidades
     {
         [XmlElement("arg0", Form = XmlSchemaForm.Unqualified)]
-        [MessageBodyMember(Namespace = "http://web.server.orcamento.example/", Order = 0)]
+        [MessageBodyMember(Namespace = "http://web.server.orcamento.lanriren.br/", Order = 0)]
         public paramConsulta[] arg0;
 
         public getParametrosCidades()

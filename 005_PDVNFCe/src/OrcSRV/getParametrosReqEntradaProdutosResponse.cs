@@ -11,11 +11,11 @@ namespace PDVNFCe.OrcSRV
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
     [DebuggerStepThrough]
     [EditorBrowsable(EditorBrowsableState.Advanced)]
-    [MessageContract(WrapperName = "getParametrosReqEntradaProdutosResponse", WrapperNamespace = "http://web.server.orcamento.example/", IsWrapped = true)]
+    [MessageContract(WrapperName = "getParametrosReqEntradaProdutosResponse", WrapperNamespace = "http://web.server.orcamento.lanriren.br/", IsWrapped = true)]
     public class getParametrosReqEntradaProdutosResponse
     {
         [XmlElement("return", Form = XmlSchemaForm.Unqualified)]
-        [MessageBodyMember(Namespace = "http://web.server.orcamento.example/", Order = 0)]
+        [MessageBodyMember(Namespace = "http://web.server.orcamento.lanriren.br/", Order = 0)]
         public resultConsulta[] @return;
 
         public getParametrosReqEntradaProdutosResponse()

@@ -11,7 +11,7 @@ namespace PDVNFCe.PersistenciaDB
     /// slips on the receipt printer. Every slip method returns false as soon as one print step
     /// fails, so a false result can come after part of the slip has been printed.
     /// </summary>
-    public class Venda
+    public partial class Venda
     {
         #region :: Atributos ::
 

@@ -6,16 +6,14 @@ using PDVNFCe.Objetos;
 using PDVNFCe.Basicos;
 using System.Linq;
 using System.Collections;
-using iExpert.RecCel;
 using System.Net;
-using PDVNFCe.Interfaces;
 using System.Text;
 
 namespace PDVNFCe.WS
 {
     public class clsOrcSVR
     {
-        private clsOrcSRVSoap _OrcSrv;
+        private OrcSRV.OrcamentoSRVClient _OrcSrv;
         private enumStWS _StatusServidor;
         private string _RetornoWS;
         private enumTpConexaoServer _etpConexaoServer;
@@ -208,7 +206,7 @@ namespace PDVNFCe.WS
                         string url = string.Empty;
                         url = "http://" + r["srv"].ToString() + "/orcamento-server/services/OrcamentoSRVService?wsdl";
                             clsFuncoes.LogSistema("Instaciando WS orcamento...");
-                            this._OrcSrv = new clsOrcSRVSoap("OrcamentoSRVServicePort", url); ;
+                            this._OrcSrv = new OrcSRV.OrcamentoSRVClient("OrcamentoSRVServicePort", url); ;
                         clsFuncoes.LogSistema("WS orcamento instanciado...");
                         strSql.Clear();
                         strSql.Append(" SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED;");

@@ -1,0 +1,10 @@
+using PDVNFCe.TEF;
+
+namespace PDVNFCe.Objetos
+{
+    public static partial class clsObjetos
+    {
+        public static iTEF iTEF;
+        public static iTEF iTEF2;
+    }
+}

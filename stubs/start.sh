@@ -1,0 +1,30 @@
+#!/usr/bin/env bash
+# Start: brings up PostgreSQL, loads the schema and the back-office data, builds and runs the PDV.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+out=005_PDVNFCe/bin/Debug/net48
+
+pgsu() { if [ "$(id -u)" -eq 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
+
+pg_lsclusters 2>/dev/null | grep -q online || pg_ctlcluster 15 main start
+pgsu psql -qtAc "SELECT 1 FROM pg_roles WHERE rolname = 'pdv'" | grep -q 1 \
+  || pgsu psql -qc "CREATE ROLE pdv LOGIN CREATEDB PASSWORD 'pdv'"
+pgsu psql -qtAc "SELECT 1 FROM pg_database WHERE datname = 'pdvnfce'" | grep -q 1 \
+  || pgsu createdb -O pdv pdvnfce
+PGPASSWORD=pdv PGOPTIONS="-c client_min_messages=warning" psql -q -h 127.0.0.1 -U pdv -d pdvnfce -v ON_ERROR_STOP=1 \
+  -f 005_PDVNFCe/db/schema.sql -f stubs/db/retaguarda.sql
+
+dotnet build PDVNFCe.sln -nologo -v q
+dotnet build 005_PDVNFCe/PDVNFCe.csproj -nologo -v q
+[ -f "$out/PDV.xml" ] || cp 005_PDVNFCe/PDV.xml "$out/"
+
+# Native device stand-ins (stubs/native): built here by later issues.
+# Host stand-ins (stubs/Servidores): started here by later issues.
+
+cd "$out"
+if [ -n "${DISPLAY:-}" ]; then
+  exec mono PDVNFCe.exe
+else
+  exec xvfb-run -a -s "-screen 0 1280x1024x24" mono PDVNFCe.exe
+fi

@@ -1,0 +1,78 @@
+using Npgsql;
+using PDVNFCe.Basicos;
+using PDVNFCe.ECNFs;
+using PDVNFCe.Objetos;
+using System;
+using System.IO;
+using Xunit;
+
+namespace PDVNFCe.Tests
+{
+    public class StartTests : IDisposable
+    {
+        private const string Base = "pdvnfce_test_start";
+        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
+        private readonly string arqConfig = Path.Combine(Environment.CurrentDirectory, clsObjetos.strPDVConfig);
+
+        public StartTests()
+        {
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, "INSERT INTO prc_filial (cd_emp, cd_filial, rz_filial, cgc, aliq_icms) VALUES" +
+                " (1, 1, 'OUTRA FILIAL', '11111111000191', 0), (1, 2, 'FILIAL DO TESTE', '11222333000181', 17.5);" +
+                " INSERT INTO pdv_parametro VALUES (1, 0, 'MSG_FINAL_CUPOM', 'VOLTE SEMPRE')," +
+                " (1, 0, 'VALOR_MAX_EM_CAIXA', '100'), (1, 2, 'VALOR_MAX_EM_CAIXA', '250.50')");
+
+            File.WriteAllText(arqConfig, "<PDV><ServerDB>" + Tag("Host", "127.0.0.1") + Tag("DataBase", Base) +
+                Tag("UserName", "pdv") + Tag("Password", "pdv") + Tag("Port", "5432") + "</ServerDB>" +
+                "<Impressora><Fabricante>8</Fabricante><PortaImpressora>PDV</PortaImpressora>" +
+                "<VelocidadePorta>9600</VelocidadePorta><ECFNaoDisp>1</ECFNaoDisp></Impressora>" +
+                "<ParametrosCaixa><Empresa>1</Empresa><Filial>2</Filial><Caixa>3</Caixa></ParametrosCaixa></PDV>");
+        }
+
+        [Fact]
+        public void Inicio_abre_a_base_e_carrega_filial_caixa_e_parametros()
+        {
+            using (var menu = new mdiMenu())
+            {
+                menu.Show();
+
+                Assert.False(menu.IsDisposed);
+                Assert.Equal(3, clsObjetos.intNrCaixa);
+                Assert.Equal("FILIAL DO TESTE", clsObjetos.Filial.rz_filial);
+                Assert.Equal("11222333000181", clsObjetos.Filial.cgc);
+                Assert.Equal(17.5, clsObjetos.Filial.aliq_icms);
+                Assert.Equal("VOLTE SEMPRE", clsParametros.MSG_FINAL_CUPOM);
+                Assert.Equal(250.5, clsParametros.VALOR_MAX_EM_CAIXA);
+                Assert.IsType<clsImpSpooler>(clsObjetos.iECNF);
+                menu.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            File.Delete(arqConfig);
+            clsObjetos.CN?.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+        }
+
+        private static string Tag(string nome, string valor)
+        {
+            return "<" + nome + ">" + clsFuncoes.Crypt2(valor) + "</" + nome + ">";
+        }
+
+        private static void Executa(string banco, string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
+            {
+                cn.Open();
+                using (var cmd = new NpgsqlCommand(sql, cn)) cmd.ExecuteNonQuery();
+            }
+        }
+    }
+}
