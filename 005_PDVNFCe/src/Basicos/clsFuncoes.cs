@@ -38,7 +38,8 @@ namespace PDVNFCe.Basicos
 
         public static void Critica(string strMensagem, Exception ex)
         {
-            Critica(strMensagem + Environment.NewLine + ex.Message);
+            LogSistema("Exceção: " + ex);
+            Critica(strMensagem);
         }
 
         public static void Critica(string strTitulo, string strMensagem)
