@@ -8,9 +8,7 @@ using PDVNFCe.Objetos;
 using PDVNFCe.Basicos;
 using ZalreRo.Objetos;
 using ZalreRo.ClassesNFe;
-using ZalreRo.Repositorios;
 using PDVNFCe.Conexao;
-using PDVNFCe.Repositorio;
 
 namespace PDVNFCe
 {

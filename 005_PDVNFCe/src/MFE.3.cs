@@ -12,8 +12,6 @@ using PDVNFCe.Objetos;
 
 using ZalreRo.ClassesNFe;
 using ZalreRo.Objetos;
-using ZalreRo.Tools;
-using ZalreRo.Classe;
 using ZalreRo;
 
 using Newtonsoft.Json;

@@ -1,4 +1,3 @@
-using ClassesSAT;
 using ZalreRo.ClassesNFe;
 using ZalreRo.Objetos;
 using PDVNFCe.Basicos;
@@ -103,7 +102,7 @@ namespace PDVNFCe
                     clsFuncoes.LogSistema("EM AMBIENTE DE PRODUCAO");
                     NFCe.ide.tpAmb = enumTipoAmbiente.Producao;
                 }
-                else if (clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == EnumFabricanteMFEKitDesenvolvimento.BEMATECH && !clsObjetos.DadosSessaoMFE.ContingenciaHabilitada() && clsParametros.AMBIENTE_PRODUCAO_NFCE)
+                else if (clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.bematech && !clsObjetos.DadosSessaoMFE.ContingenciaHabilitada() && clsParametros.AMBIENTE_PRODUCAO_NFCE)
                 {
                     clsFuncoes.LogSistema("EM AMBIENTE DE PRODUCAO");
                     NFCe.ide.tpAmb = enumTipoAmbiente.Producao;
@@ -166,7 +165,7 @@ namespace PDVNFCe
                 // For the BEMATECH development kit the tax number comes from the branch record;
                 // any other kit supplies its own issuer number, and likewise the state
                 // registration below.
-                strCNPJ = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == EnumFabricanteMFEKitDesenvolvimento.BEMATECH ? clsFuncoes.LimpaNumeros(rowF["cgc"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemCNPJEmissor();
+                strCNPJ = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.bematech ? clsFuncoes.LimpaNumeros(rowF["cgc"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemCNPJEmissor();
             }
             else
             {
@@ -185,7 +184,7 @@ namespace PDVNFCe
 
             if (clsObjetos.Emissor == enumTipoEmissor.MFE)
             {
-                strIE = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == EnumFabricanteMFEKitDesenvolvimento.BEMATECH ? clsFuncoes.LimpaNumeros(rowF["insc_est"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemInscEstadualEmissor();
+                strIE = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.bematech ? clsFuncoes.LimpaNumeros(rowF["insc_est"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemInscEstadualEmissor();
             }
             else
             {
@@ -303,7 +302,7 @@ namespace PDVNFCe
                 }
             }
 
-            NFCe.Mfe.CNPJSoftwareHouse = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == EnumFabricanteMFEKitDesenvolvimento.BEMATECH ? clsObjetos.CNPJSoftwareHouse : clsObjetos.DadosKitDesenvMFE.ObtemCNPJSoftwareHouse();
+            NFCe.Mfe.CNPJSoftwareHouse = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.bematech ? clsObjetos.CNPJSoftwareHouse : clsObjetos.DadosKitDesenvMFE.ObtemCNPJSoftwareHouse();
             NFCe.Mfe.CodigoAtivacaoSAT = rowNota["cod_ativacao_mfe"].ToString();
             // A nonempty municipal registration marks a service provider under the normal
             // municipal regime with no ISSQN apportionment; when it is empty only apportionment is

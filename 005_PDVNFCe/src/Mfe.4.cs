@@ -1,18 +1,11 @@
-using ItecCFe.Controladoras;
-using ItecCFe.Objetos;
 using ZalreRo.ClassesNFe;
-using ZalreRo.Controladoras;
 using ZalreRo.Objetos;
 using Newtonsoft.Json.Linq;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Comunicacao;
-using PDVNFCe.Comunicacao.AceiteEletronico;
 using PDVNFCe.Conexao;
-using PDVNFCe.NFCe.XML;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
-using PDVNFCe.Telas;
 using System;
 using System.Data;
 using System.Text;
@@ -789,7 +782,7 @@ namespace PDVNFCe
                 // The sale is located by company, branch, till and the static current sale code.
                 // AlteraVenda therefore always updates the sale that is currently open, not one
                 // chosen by the caller.
-                if (!_CnDB.getReg<PDV_VD>(ref rsVenda, clsDBConexao.enumTipoCommand.SELECT, ""))
+                if (!_CnDB.getReg<PDV_VD>(ref rsVenda, 1, ""))
                 {
                     clsFuncoes.LogSistema("Dados da venda não encontrado para a atualização do numero da nota.");
                     return false;

@@ -1,8 +1,4 @@
-using ZalreRo.Classes;
 using ZalreRo.ClassesNFe;
-using ZalreRo.ContingenciaCadeiaQRCode;
-using ZalreRo.ContingenciaCadeiaQRCode.Funcoes;
-using ZalreRo.NFeQRCode;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;

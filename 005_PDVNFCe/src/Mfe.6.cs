@@ -5,8 +5,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Text;
 using ZXing;
-using MetroFramework.Controls;
-using MetroFramework.Forms;
 using System.Xml.Linq;
 using PDVNFCe.Conexao;
 using System.Windows.Forms;
@@ -30,7 +28,7 @@ namespace PDVNFCe
                 DataSet dtSource = new DataSet();
 
                 string strMensagemCNPJC = string.Empty;
-                sbMFe = new StringBuilder();
+                StringBuilder sbMFe = new StringBuilder();
 
                 // The confirmation prompt is skipped for reprints, and answering No returns true,
                 // so the caller treats a declined print as success.

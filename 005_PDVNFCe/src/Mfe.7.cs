@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.PersistenciaDB;
-using ItecCFe;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.ECNFs;
 using PDVNFCe.Conexao;
@@ -263,12 +262,12 @@ namespace PDVNFCe
 
                 if (booExists)
                 {
-                    if (!persistDataBase.Update<EST_NFCE_CANC>(objCanc, loggerWindow: booGeraLog))
+                    if (!persistDataBase.Update<EST_NFCE_CANC>(objCanc, booGeraLog: booGeraLog))
                         return false;
                 }
                 else
                 {
-                    if (!persistDataBase.Add<EST_NFCE_CANC>(ref objCanc, loggerWindow: booGeraLog))
+                    if (!persistDataBase.Add<EST_NFCE_CANC>(ref objCanc, booGeraLog: booGeraLog))
                         return false;
                 }
 
@@ -333,7 +332,7 @@ namespace PDVNFCe
             if (!clsObjetos.iECNF.ImprimeTexto(sb.ToString(), enumImpTpFonte.TpFonteNormal))
                 return false;
 
-            if (!clsImpSoftwareBasico.ImprimeRodape(loyalty: true))
+            if (!clsImpSoftwareBasico.ImprimeRodape(DocumentoFiscal: true))
                 return false;
 
             return true;

@@ -11,21 +11,12 @@ using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
-using PDVNFCe.PersistenciaDB.Diversos;
 
 using Newtonsoft.Json;
 
-using ItecSat;
-using ItecCFe.Classes;
-using ItecCFe.Classes.Calculadores;
-using ItecCFe.Classes.Calculadores.CalculadoresICMS;
-using ItecCFe.Classes.Calculadores.CalculadoresISSQN;
-using ItecCFe.Classes.Calculadores.CalculadoresPIS;
-using ItecCFe.Classes.Calculadores.CalculadoresCOFINS;
-using ItecCFe.Classes.CondicaoPagamento;
+using IxledorCFe.Classes;
 
 using System.Data.Odbc;
-using Itec;
 using ZalreRo;
 using ZalreRo.ClassesNFe;
 using System.Xml;
@@ -677,5 +668,10 @@ namespace PDVNFCe
         }
         #endregion
         #endregion
+
+        public void Dispose()
+        {
+            GC.SuppressFinalize(this);
+        }
     }
 }

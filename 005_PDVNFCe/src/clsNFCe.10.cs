@@ -1,8 +1,4 @@
-using ECF_Bematech_DLL;
 using zalneLio;
-using ItecCFe;
-using ItecCFe.ClassesCFe;
-using ItecCFe.Objetos;
 using ZalreRo;
 using ZalreRo.ClassesNFe;
 using Newtonsoft.Json;
@@ -11,19 +7,8 @@ using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
 using PDVNFCe.ECNFs;
-using PDVNFCe.ECNFs.CODigiMappinECNF;
-using PDVNFCe.ECNFs.MFE;
-using PDVNFCe.Entidades;
-using PDVNFCe.InutilizarNumeracao;
 using PDVNFCe.NFCe;
 using PDVNFCe.Objetos;
-using PDVNFCe.Rest;
-using PDVNFCe.Rest.Entity;
-using PDVNFCe.Rest.Entity.Request;
-using PDVNFCe.Service_References;
-using PDVNFCe.Services;
-using PDVNFCe.Soap;
-using PDVNFCe.XML;
 using System;
 using System.Data;
 using System.IO;
@@ -32,7 +17,6 @@ using System.Net.Http;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
-using Tormevex.PDV.BIO.Model;
 using Tulpep.NotificationWindow;
 
 namespace PDVNFCe
@@ -311,7 +295,7 @@ namespace PDVNFCe
                     _Emissor.SATIndRatISSQN = true;
                     _Emissor.SATSignAC = regCert.sign_sat;
 
-                    retCancel = _Emissor.Cancelamento(Evento, ehSatOuMfe: ehSatOuMfe);
+                    retCancel = _Emissor.Cancelamento(Evento, ehSatOuMfe);
                     clsFuncoes.GeraLogObjeto(retCancel);
                 }
             }

@@ -5,23 +5,15 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using ItecCFe.ClassesMFe;
 using ZalreRo;
-using ZalreRo.ClassesDLL;
 using ZalreRo.ClassesNFe;
-using ZalreRo.NFCe.ClassesNFe;
 using ZalreRo.Objetos;
 using PDVNFCe.Basicos;
-using PDVNFCe.Basicos.Output.Model;
-using PDVNFCe.Characters;
-using PDVNFCe.ClassesAuxiliares;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.ClassesDLL;
 using PDVNFCe.Conexao;
 using PDVNFCe.Forms;
 using PDVNFCe.Impressao;
 using PDVNFCe.Objetos;
-using PDVNFCe.Tesouraria;
 
 namespace PDVNFCe
 {
@@ -132,7 +124,7 @@ namespace PDVNFCe
             string numeroProtocolo = string.Empty;
 
             // Caso 1: Foi autorizada mas ainda não gerou o protocolo dela
-            if (sqLite.status_id == (int)EnumStEnvioSefaz.CuponsAutorizado)
+            if (sqLite.status_id == (int)EnumStEnvioSefaz.EnviadoSefaz)
             {
                 LogCancelamentoSqLite(sqLite, dadosVenda);
                 return NFCeCancelamento(sqLite.chave, sqLite.aut_nfce, dadosVenda.cd_usu_cancel, sqLite.cd_vd, false, dadosVenda.tp_emis, false, ehCancelamentoAutomatico);

@@ -1,16 +1,13 @@
-using ItecCFe.Classes;
+using IxledorCFe.Classes;
 using ZalreRo;
 using ZalreRo.ClassesNFe;
 using ZalreRo.Objetos;
 using PDVNFCe.Basicos;
 using PDVNFCe.Conexao;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Contingencia;
-using PDVNFCe.DominioPAF;
 using PDVNFCe.Impressao;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
-using PDVNFCe.RegistrosRHMobile;
 using System;
 using System.Data;
 using System.IO;
@@ -23,9 +20,8 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using WelteTec;
-using static PDVNFCe.Impressao.clsImpressora;
+using static PDVNFCe.Impressoras.clsImpressora;
 using static PDVNFCe.Basicos.clsFuncoes;
-using static PDVNFCe.Contingencia.clsContingenciaNFCe;
 
 namespace PDVNFCe
 {
@@ -244,7 +240,7 @@ namespace PDVNFCe
             {
                 // With an MFE development kit from a known maker, the kit's issuer CNPJ replaces
                 // the branch's, so test devices sign with the kit identity.
-                var cnpjCpf = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricantesMFE.NAO_ESPECIFICADO
+                var cnpjCpf = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.nenhum
                     ? rowFilial["cgc"].ToString().LimpaNumeros()
                     : clsObjetos.DadosKitDesenvMFE.ObtemCNPJEmissor();
                 // Exactly 11 digits after cleaning is treated as an individual's CPF. Any other
@@ -276,7 +272,7 @@ namespace PDVNFCe
 
             if (clsObjetos.Emissor == enumTipoEmissor.MFE)
             {
-                NFCe.emit.IE = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricantesMFE.NAO_ESPECIFICADO
+                NFCe.emit.IE = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.nenhum
                     ? rowFilial["insc_est"].ToString().LimpaNumeros()
                     : clsObjetos.DadosKitDesenvMFE.ObtemInscEstadualEmissor();
             }

@@ -12,25 +12,12 @@ using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ToolTip;
-using PDVNFCe.Web_Service;
-using PDVNFCe.PersistenciaDB.Financeiro.Cartao;
-using PDVNFCe.Dados.Consultas.Financeiro.Documentos;
 using NITGEN.SDK.NBioBSP;
-using PDVNFCe.PersistenciaDB.Complementos;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using PDVNFCe.PersistenciaDB.Produtos;
 using System.Net.WebSockets;
-using ZalreRo.Objetos.NFCeResponse;
-using NFe_Parcial.htmFormulario;
-using PDVNFCe.PersistenciaDB.Empresa;
-using PDVNFCe.NFeParcial;
-using PDVNFCe.Objetos.Dados;
-using PDVNFCe.PersistenciaDB.MonitorMesa;
 using System.Security.Cryptography;
 using System.Runtime.Remoting.Messaging;
-using PDVNFCe.PersistenciaDB.Movimentacao;
-using ZalreRo.Objetos.Model_CCe;
-using PDVNFCe.Dados.Consultas.Sistema.Filial;
 
 namespace PDVNFCe
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using ZalreRo.ControleContingencia;
-using ZalreRo.Danfe;
 using PDVNFCe.Basicos;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB.Produtos;

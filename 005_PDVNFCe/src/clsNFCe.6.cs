@@ -4,26 +4,12 @@ using System.Windows.Forms;
 using System.Data;
 using System.Text;
 using ZalreRo.ClassesNFe;
-using ZalreRo.UtilitarioDll.Geral;
-using ZalreRo.UtilitarioDll.Xml;
-using ZalreRo.Basicos;
 using System.Linq;
-using Itec.Dll.Varias;
-using PDVNFCe.ACBrFunctions;
-using PDVNFCe.NFe;
 using PDVNFCe.Basicos;
 using PDVNFCe.Objetos;
-using VetorSoft3.Basicos;
-using VetorSoft3.Basicos.Enumeradores;
-using VetorSoft3.Sats.Enumeradores;
 using PDVNFCe.Conexao;
 using PDVNFCe.TEF;
 using PDVNFCe.ClassesBD;
-using ACBrNFeNS;
-using IExpert.RecargaCelular.Enums;
-using IExpert.RecargaCelular.Exceptions;
-using IExpert.RecargaCelular.Entities;
-using ZalreRo.Enumeradores;
 
 namespace PDVNFCe
 {

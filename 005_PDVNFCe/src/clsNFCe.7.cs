@@ -382,7 +382,7 @@ namespace PDVNFCe
 
             objItecNfe.FolderNFe = pathClient;
             objItecNfe.FolderDestinoXml = pathXML;
-            objItecNfe.IndSincrono = ZalreRo.Objetos.Indicador.IndicadorSim;
+            objItecNfe.IndSincrono = (int)ZalreRo.Objetos.Indicador.IndicadorSim;
             objItecNfe.SerialCertificado = oNFCe.serial_cert;
 
             retEvento retEvento = objItecNfe.Cancelamento(oEvento, false);
@@ -514,7 +514,7 @@ namespace PDVNFCe
                     // An offline emission in SP is recorded as SAT with its number taken from the
                     // key. Other states are recorded as contingency, and bContingOffLine picks the
                     // offline contingency variant.
-                    if (cUF == (int)ItecCFe.Classes.SatUF.SP)
+                    if (cUF == (int)IxledorCFe.Classes.SatUF.SP)
                     {
                         oVenda.nr_mfe = clsFuncoes.LimpaNumeros(ChaveNota).Substring(31, 6).ToLong();
                         oVenda.tp_emis = enumTpEmis.TpEmisSAT;

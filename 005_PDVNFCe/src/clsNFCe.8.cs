@@ -11,10 +11,6 @@ using PDVNFCe.PersistenciaDB;
 using PDVNFCe.Properties;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using PDVNFCe.Relatorios;
-using PDVNFCe.ClassesNFSe;
-using PDVNFCe.ClassesNFCe;
-using MetroFramework.Forms;
 using System.Security.Policy;
 
 namespace PDVNFCe

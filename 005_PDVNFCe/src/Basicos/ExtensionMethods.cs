@@ -155,6 +155,20 @@ namespace PDVNFCe.Basicos
 
         #endregion
 
+        #region -> Enum
+
+        /// <summary>
+        /// Texto do [Description] do membro; sem ele, o nome do membro (ou o número, se indefinido).
+        /// </summary>
+        public static string GetDescription(this Enum valor)
+        {
+            System.Reflection.FieldInfo campo = valor.GetType().GetField(valor.ToString());
+            var atributo = campo == null ? null : (System.ComponentModel.DescriptionAttribute)Attribute.GetCustomAttribute(campo, typeof(System.ComponentModel.DescriptionAttribute));
+            return atributo == null ? valor.ToString() : atributo.Description;
+        }
+
+        #endregion
+
         #region -> Texto
 
         public static string Left(this string strTexto, int intLen)

@@ -1,5 +1,4 @@
 using PDVNFCe.Basicos;
-using PDVNFCe.DAO;
 using System.Collections.Generic;
 using static PDVNFCe.Objetos.clsObjetos;
 

@@ -94,7 +94,7 @@ namespace PDVNFCe.BeltaroPromo
                     // Customer then keeps the fields already set but not the beltaro promo flag.
                     clsFidelidade fidelidade = new clsFidelidade();
 
-                    CartaoFidelidade = fidelidade.GetCartaoFidelidadeIxledorCliente(Customer.cd_cli);
+                    CartaoFidelidade = fidelidade.GetCartaoFidelidadeItecCliente(Customer.cd_cli);
 
                     Customer.flag_fidel_linxpromo = CartaoFidelidade.flag_fidelidade_beltaro_promo;
 

@@ -1,6 +1,5 @@
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.ClassesSAT;
 using PDVNFCe.Forms;
 using PDVNFCe.BeltaroPromo.DTO;
 using PDVNFCe.Objetos;

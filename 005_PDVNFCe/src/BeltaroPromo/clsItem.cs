@@ -7,9 +7,7 @@ using System.Linq;
 using System.Text;
 using PDVNFCe.Objetos;
 using PDVNFCe.Basicos;
-using PDVNFCe.PersistenciaDB.Vendas;
 using System.Windows.Forms;
-using static PDVNFCe.PersistenciaDB.Vendas.PDV_VD;
 
 namespace PDVNFCe.BeltaroPromo
 {

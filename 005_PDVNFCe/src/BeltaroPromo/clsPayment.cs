@@ -1,9 +1,7 @@
 using System;
 using System.Text;
-using ZalreRo.Const;
 using ZalreRo.Objetos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Componentes;
 using PDVNFCe.BeltaroPromo.DTO;
 
 namespace PDVNFCe.BeltaroPromo

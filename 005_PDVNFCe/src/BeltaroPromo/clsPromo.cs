@@ -1,13 +1,12 @@
 using PDVNFCe.ClassesBD;
 using PDVNFCe.BeltaroPromo.DTO;
 using PDVNFCe.Basicos;
-using PDVNFCe.Persistencia;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using PDVNFCe.Objetos;
-using static PDVNFCe.PersistenciaDB;
+using PDVNFCe.PersistenciaDB;
 using dtoCartaoFidelidade = PDVNFCe.BeltaroPromo.DTO.dtoCartaoFidelidade;
 using dtoPayment = PDVNFCe.BeltaroPromo.DTO.dtoPayment;
 
@@ -1483,7 +1482,7 @@ namespace PDVNFCe.BeltaroPromo
                                                 {
                                                     if (item != "")
                                                     {
-                                                        ClassesBD.clsVoucher clsVoucher = new ClassesBD.clsVoucher();
+                                                        BeltaroPromo.clsVoucher clsVoucher = new BeltaroPromo.clsVoucher();
                                                         clsVoucher.UpdateVoucherAtivo(item, Venda.lngCdVd); //atualizar campo para que seja mostrado no gerencial que este cupom foi utilizado na venda
                                                     }
                                                 }

@@ -1,5 +1,4 @@
 using PDVNFCe.Basicos;
-using PDVNFCe.DAO;
 using System;
 using System.Collections.Generic;
 using System.Data;

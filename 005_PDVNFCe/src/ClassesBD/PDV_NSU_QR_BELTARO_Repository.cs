@@ -1,5 +1,4 @@
 using ZalreRo.Basicos;
-using ZalreRo.Entidades;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

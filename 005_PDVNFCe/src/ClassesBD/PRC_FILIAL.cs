@@ -17,9 +17,13 @@ namespace PDVNFCe.ClassesBD
         public string insc_est { get; set; } = "";
         public string insc_muni { get; set; } = "";
         public string end_filial { get; set; } = "";
+        public string numero { get; set; } = "";
+        public string complemento { get; set; } = "";
         public string bairro { get; set; } = "";
         public string cep { get; set; } = "";
         public string tel { get; set; } = "";
+        public string email { get; set; } = "";
+        public string cnae { get; set; } = "";
         public int cd_cid { get; set; }
         public int flag_micro_empresa { get; set; }
         public int cd_regime_trib_sn { get; set; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Xml;
+using PDVNFCe.Basicos;
 
 namespace PDVNFCe.Convenio
 {

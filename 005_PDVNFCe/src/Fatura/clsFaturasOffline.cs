@@ -2,8 +2,6 @@ using Microsoft.VisualBasic;
 using PDVNFCe.Basicos;
 using PDVNFCe.Conexao;
 using PDVNFCe.ECNFs;
-using PDVNFCe.Exceptions;
-using PDVNFCe.Exceptions.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Objetos;
 using PDVNFCe.OrcSRV;

@@ -1,34 +1,16 @@
 using System;
 using System.Windows.Forms;
-using ItecCFe.Objetos;
 using PDVNFCe.Basicos;
-using PDVNFCe.Fiscal.iCFe;
-using PDVNFCe.Forms.Finaliza;
 using PDVNFCe.Objetos;
-using PDVNFCe.Objetos.Enuns;
 using PDVNFCe.PersistenciaDB;
-using PDVNFCe.PersistenciaDB.Configuracao;
-using PDVNFCe.PersistenciaDB.CupomFiscaleletronico;
-using PDVNFCe.PersistenciaDB.Soap;
 using PDVNFCe.TEF;
 using ZalreRo.Objetos;
-using PDVNFCe.Fiscal.iCFe_SAT;
 using System.Net.NetworkInformation;
-using PDVNFCe.Forms.OfertaConsignado;
-using PDVNFCe.Forms.Finaliza.Tef;
-using PDVNFCe.Forms.States;
-using PDVNFCe.PersistenciaDB.ConfiguracaoNFCe;
-using PDVNFCe.Configuracao;
-using PDVNFCe.PersistenciaDB.CupomNaoFiscalEletronico;
 using PDVNFCe.PersistenciaDB.SuperTroco;
 using RestSharp;
 using PDVNFCe.SuperTroco.Helpers.Http;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Response.Autenticacao;
-using PDVNFCe.Forms.PreVenda;
-using PDVNFCe.Impressoes;
 using System.Net;
-using PDVNFCe.PersistenciaDB.Retentativas;
-using PDVNFCe.PersistenciaDB.TipoDocumentoFiscal;
 using PDVNFCe.SuperTroco.Helpers.Json.Mock;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Enums;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Request.PreVenda;
@@ -38,9 +20,7 @@ using PDVNFCe.SuperTroco.Helpers.Json.Models.Request.Autenticacao;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Request.Venda;
 using PDVNFCe.SuperTroco.Domain.Models;
 using SuperTrocoAceitacao = PDVNFCe.SuperTroco.Helpers.Enums.SuperTrocoAceitacao;
-using PDVNFCe.PersistenciaDB.PreVenda;
 using ZalreRo;
-using PDVNFCe.PersistenciaDB.ControleTEF;
 // ReSharper disable All
 
 namespace PDVNFCe.Forms

@@ -8,16 +8,10 @@ using System.Windows;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.BeltaroPromo;
-using PDVNFCe.BeltaroPromo.Request;
-using PDVNFCe.BeltaroPromo.Response;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.WS;
-using PDVNFCe.Dragonfish.dsRecDFTableAdapters;
-using PDVNFCe.Dragonfish;
 using WelteTec;
-using MetroFramework.Controls;
-using PDVNFCe.SuperTrocoAPI.Model;
 
 namespace PDVNFCe.Forms
 {

@@ -13,14 +13,9 @@ using PDVNFCe.Basicos;
 using PDVNFCe.TEF;
 using PDVNFCe.NFCe;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.MarkaFidelidade;
-using PDVNFCe.ZooBoxFidelidade;
 using PDVNFCe.Convenio;
-using PDVNFCe.CFe;
 using Tulpep.NotificationWindow;
 using NITGEN.SDK.NBioBSP;
-using PDVNFCe.Seguranca;
-using PDVNFCe.PersistenciaDB.Banco;
 using PDVNFCe.BeltaroPromo;
 
 

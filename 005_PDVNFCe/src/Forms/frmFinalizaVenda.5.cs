@@ -9,24 +9,12 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System.Xml.Serialization;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Servcopel;
-using PDVNFCe.Ads;
 using PDVNFCe.ECNFs;
 using PDVNFCe.ConcentradorPBM;
-using PDVNFCe.Convenio.IntegraPBM;
-using PDVNFCe.UC;
 using PDVNFCe.TEF;
 using PDVNFCe.WS;
-using PDVNFCe.SuperTroco.Api.AcionarSuperTroco;
-using PDVNFCe.SuperTroco.Api.ConfirmarSuperTroco;
-using PDVNFCe.WS.SWConsultar;
 using PDVNFCe.SuperTroco.Domain.Models;
 using PDVNFCe.PersistenciaDB.SuperTroco;
-using PDVNFCe.ConcentradorPBM.Models;
-using PDVNFCe.OpenCashBack.GenerateNcc.Api;
-using PDVNFCe.OpenCashBack.GenerateNcc.Api.ValuesConversion;
-using PDVNFCe.PersistenciaDB.VendaOpenCashback;
-using PDVNFCe.SWClasses;
 
 namespace PDVNFCe.Forms
 {

@@ -9,23 +9,12 @@ using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Objetos;
 using PDVNFCe.ECNFs;
-using PDVNFCe.Forms.CampanhaFidelidade;
-using PDVMed.Forms.Recebimentos;
-using PDVNFCe.Forms.Cartoes.Vouchers;
 using PDVNFCe.NFCe;
-using PDVNFCCe.RotinaSistema;
 using System.Net.NetworkInformation;
 using System.Net.Http;
-using solreVio.Convenios;
 using RestSharp;
-using PDVNFCe.NFCe.Relatorios;
-using PDVNFCe.Forms.Cartoes;
-using PDVNFCe.Forms.Privalia;
-using PDVNFCe.Model.ReporterErro;
 using PDVNFCe.BeltaroPromo;
-using PDVNFCe.Forms.BeltaroLog;
 using PDVNFCe.OpenCashBack.DTO;
-using solreVioSiTef;
 
 
 namespace PDVNFCe.Forms

@@ -7,28 +7,21 @@ using System.Net.Http;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using System.Text;
-using PDVNFCe.Forms.ConvenioBase;
 using System.Resources;
 using PDVNFCe.NFCe;
 
 using PDVNFCe.Objetos;
 using PDVNFCe.Impressao;
 using PDVNFCe.Convenio;
-using PDVNFCe.WelteTec;
 using RestSharp;
 using Newtonsoft.Json;
-using PDVNFCe.Modelo.Pix.Response;
 using PDVNFCe.Fidelidade;
-using PDVNFCe.Fidelidade.Objetos;
-using PDVNFCe.Forms.Controles;
 using PDVNFCe.BeltaroPromo;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.ConcentradorPBM;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.UI.ContenedorUsuario.http;
 using PDVNFCe.SuperTroco;
 using PDVNFCe.SuperTroco.Helpers.Enums;
-using PDVNFCe.NFCe.Modelo;
 
 namespace PDVNFCe.Forms
 {

@@ -14,8 +14,6 @@ using System.Windows.Forms;
 using Tulpep.NotificationWindow;
 using zalneLio;
 using System.Reflection;
-using PDVNFCe.Beltaro;
-using PDVNFCe.Forms.Atalho_F4_Utils;
 using PDVNFCe.TEF;
 
 namespace PDVNFCe.Forms

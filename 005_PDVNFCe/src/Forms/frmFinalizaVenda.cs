@@ -6,67 +6,22 @@ using System.Text;
 using PDVNFCe.Basicos;
 using PDVNFCe.PersistenciaDB;
 using System.Collections.Generic;
-using IEC = zalneLio.Common;
 using PDVNFCe.Convenio;
-using NFCE.VR;
-using NFCE.VR.PBM;
 using System.Linq;
 using PDVNFCe.ConcentradorPBM;
-using PDVNFCe.Convenio.Concentradores.Md;
 using System.Security.Cryptography;
 using PDVNFCe.Fidelidade;
-using PDVNFCe.PromocaoProgressiva;
-using ITC.V2G.Sell.Business;
-using NFCE.TEF.SITEF;
-using PDVNFCe.Nitgen.net.FinalizarVenda;
-using PDVNFCe.Nitgen;
-using PDVNFCe.Cartao;
 using Newtonsoft.Json;
-using PDVNFCe.CallAtma;
-using PDVNFCe.Funcional;
-using Microsoft.Web.WebView2.Core;
-using static PDVNFCe.Basicos.clsReceitaMedicaManipular;
-using PDVNFCe.Endividados;
 using PDVNFCe.Objetos;
-using ConfigsBeltaro = PDVNFCe.BeltaroPromo.clsDescontosPromo.configuracoes;
-using static PDVNFCe.Objetos.config;
 
 namespace PDVNFCe.Forms
 {
-    using MetroFramework;
-    using NFCE.TEF.SITEF.DAL;
-    using PDVNFCe.CallCenter;
     using PDVNFCe.ClassesBD;
-    using PDVNFCe.Convenio.ConcentradorABC;
-    using PDVNFCe.Convenio.Infrasoft;
-    using PDVNFCe.Crescevendas;
-    using PDVNFCe.Epharma;
     using PDVNFCe.Nortadex;
     using PDVNFCe.OpenCashBack;
     using PDVNFCe.OpenCashBack.DTO;
-    using PDVNFCe.PBM;
     using PDVNFCe.PersistenciaDB.SuperTroco;
-    using PDVNFCe.Rede;
-    using PDVNFCe.Rede.DTO;
-    using PDVNFCe.Rede.Response;
-    using PDVNFCe.Redecard;
-    using PDVNFCe.SPLUS;
-    using PDVNFCe.SuperTroco.Api;
-    using PDVNFCe.SuperTroco.Api.Requests;
     using PDVNFCe.SuperTroco.Domain.Models;
-    using PDVNFCe.SuperTroco.PersistenceDB;
-    using PDVNFCe.Telemedicina.Drogaster;
-    using PDVNFCe.Voucher;
-    using PDVNFCe.Voucher.Response;
-    using PDVNFCe.ws.arius;
-    using PDVNFCe2.Base;
-    using PDVNFCe2.Voucher.dtos;
-    using static PDVNFCe.OpenCashBack.GlbIntegracaoOpencashback;
-    using static PDVNFCe.OpenCashBack.OpencashBackPBM;
-    using static PDVNFCe.Voucher.commons.ListaExcecoesVoucher;
-    using static PDVNFCe.Voucher.commons.ListaRedeVoucher;
-    using static PDVNFCe.Voucher.commons.VoucherStatusVenda;
-    using static PDVNFCe.Voucher.response.dtos.GerarVoucherResponse;
 
     public partial class frmFinalizaVenda : frmModelo
     {

@@ -1,4 +1,3 @@
-using ItecCFe;
 using ZalreRo;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;

@@ -1,6 +1,5 @@
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Devices;
 using PDVNFCe.ECNFs;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;

@@ -7,13 +7,9 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using Vetor.Objeto; // usado na api Propz
-using br.com.cittadino; //usado na api reshopper
 using WelteTec;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.Basicos;
-using testetefprojetos;
-using V4Net;
 using PDVNFCe.Lote;
 
 namespace PDVNFCe.Forms

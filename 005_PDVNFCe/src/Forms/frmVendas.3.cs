@@ -1,17 +1,9 @@
-using PDVNFCe.AutorizadorPBM;
 using PDVNFCe.Basicos;
-using PDVNFCe.Canhoto;
 using PDVNFCe.Convenio;
-using PDVNFCe.WelteTec;
-using ECF = PDVNFCe.WelteTec.ECF;
-using Ficha = PDVNFCe.WelteTec.Ficha;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.EntidadesTeleVendas;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
-using PDVNFCe.Remedium;
 using PDVNFCe.TEF;
-using Qualitor.ClienteWEB;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,48 +11,14 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using static PDVNFCe.Remedium.enumConstants;
-using PDVNFCe.Convenio.SM2Rx;
 using System.Threading;
-using static PDVNFCe.PersistenciaDB.LivePharmaRegras.LivePharmaRegrasStatus;
-using PDVNFCe.ClassesBD.LivePharmaRegras;
 using NITGEN.SDK.NBioBSP;
-using PDVNFCe.Biometria;
-using static PDVNFCe.Objetos.NortadexEnumConstants;
-using PDVNFCe.PersistenciaDB.SysTef;
-using zalneLio.Objetos;
 using System.Net.Http;
-using PDVNFCe.Services;
-using PDVNFCe.UserControls;
-using PDVNFCe.Integracao.Nortadex.Entidades.Respostas.Parametros;
 using Newtonsoft.Json;
-using PDVNFCe.ClienteWEB;
-using PDVNFCe.Desconto;
-using PDVNFCe.Desconto.ClassesJson;
-using LivePharmaRegras = PDVNFCe.PersistenciaDB.LivePharmaRegras;
 namespace PDVNFCe.Forms
 {
     public partial class frmVendas : frmModelo
     {
-        private long lngCdVend;
-        private bool booVdTelevendas;
-        TextBox txtCdProd;
-        private Label lblDsProd;
-        private DataGridViewTextBoxColumn Item;
-        private DataGridViewTextBoxColumn Produto;
-        private Panel pnlBaseMsg;
-        private bool transacaoNortadexAberta = false;
-
-        private bool LIBERA_HUB_DESCONTOS = false;
-        private bool USA_BELTARO_PROMO = false;
-
-        private bool PERGUNTA_CLIENTE = false;
-
-        private bool confirmouDermaClub = false;
-
-        private bool nortadexAtivo = false;
-        private bool VALIDA_PERMISSAO_ABERTURA_FUNCOES_ADMINISTRATIVAS_TEF = false;
-
         private void VerificaExigeProtocoloManipulado(PDVNFCe.ClassesBD.PDV_VD_IT item, enumTpProd tipoProduto)
         {
             // Items reset to "0", which means no protocol. The value is overwritten only for
@@ -787,9 +745,7 @@ namespace PDVNFCe.Forms
             }
         }
 
-        private bool atalhoPressionado = false;
         private readonly object lockProcessamentoAtalho = new object();
-        private int informaCdIt = 0;
 
         /// <summary>
         /// Every shortcut action runs through here so that only one can run at a time. A second

@@ -10,21 +10,13 @@ using PDVNFCe.Convenio;
 using Newtonsoft.Json;
 using PDVNFCe.Objetos;
 using Npgsql;
-using MetroFramework.Forms;
 using PDVNFCe.PersistenciaDB;
 using System.Web.UI.WebControls;
 using System.Runtime.Remoting.Contexts;
-using PDVNFCe.Repository;
-using PDVNFCe.Views;
 using System.Data.SqlClient;
-using Microsoft.Reporting.WinForms;
-using static PDVNFCe.Convenio.ApiPBM;
 using static PDVNFCe.Basicos.clsFuncoes;
 using static PDVNFCe.Objetos.clsObjetos;
-using static PDVNFCe.Forms.frmProdutosDermaClub;
 using System.Text.Json;
-using static PDVNFCe.ConcentradorPBM.ConcentradorPBM;
-using PDVNFCe.ConcentradorPBM.WebMaster.Domain;
 using System.Web.UI;
 
 namespace PDVNFCe.Forms

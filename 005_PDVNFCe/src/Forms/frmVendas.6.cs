@@ -5,16 +5,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using ZalreRo.CfgPeriferico;
-using ZalreRo.Estruturas;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Comunicacao;
-using PDVNFCe.CupomPafECF;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.PersistenciaDB.Produtos;
-using PDVNFCe.DarumaAPI;
 using PDVNFCe.ConcentradorPBM;
 
 namespace PDVNFCe.Forms

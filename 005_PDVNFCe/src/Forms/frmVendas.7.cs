@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.FarmaFacilDB;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 using ExtensionMethods = PDVNFCe.Basicos.ExtensionMethods;

@@ -5,30 +5,16 @@ using System.Linq;
 using System.Text;
 using PDVNFCe.Basicos;
 using System.Windows.Forms;
-using PDVNFCe.Balanca;
-using PDVNFCe.Funcoes;
-using PDVNFCe.Fideliza;
-using PDVNFCe.SincBeltaro;
-using PDVNFCe.SincAgendamento;
 
 using ClassesBD = PDVNFCe.ClassesBD;
-using PDPC_Lib.Publico;
 using PDVNFCe.Fidelidade;
-using NFe.ws.Sefaz;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.Convenio;
-using PDVNFCe.CorteOnline;
 using PDVNFCe.Objetos;
-using PDVNFCe.Endpoints;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.PDVProdLocal;
 using PDVNFCe.Forms;
 using System.ServiceModel;
-using PDVNFCe.TroonAp.Buscape.Webservice;
-using PDVNFCe.Balanca;
 using PDVNFCe.PersistenciaDB.Produtos;
-using PDVNFCe.Forms.Procedimentos;
-using PDVNFCe.AppCredsystem;
 
 namespace PDVNFCe.Forms
 {

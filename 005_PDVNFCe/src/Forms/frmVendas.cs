@@ -1,34 +1,17 @@
-using ZalreRo.DataSetNfceTableAdapters;
 using Newtonsoft.Json;
 using PDVNFCe.Basicos;
-using PDVNFCe.Basicos.Log;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Comum;
-using PDVNFCe.Comum.Atributos;
 using PDVNFCe.ConcentradorPBM;
 using PDVNFCe.Conexao;
 using PDVNFCe.Convenio;
 using PDVNFCe.Fidelidade;
-using PDVNFCe.Geracao;
-using PDVNFCe.Geracao.Fidelidade;
 using PDVNFCe.Integracoes.AceiteLGPD;
-using PDVNFCe.Integracoes.Com2tec.Util;
-using PDVNFCe.Integracoes.Dotz.Generico.Util;
-using PDVNFCe.Integracoes.PDVHub;
-using PDVNFCe.Integracoes.PDVHub.Models.Output;
-using PDVNFCe.Integracoes.PlataformaBeltaro;
-using PDVNFCe.Integracoes.UI.Leitores;
 using PDVNFCe.BeltaroPromo;
 using PDVNFCe.BeltaroPromo.DTO;
-using PDVNFCe.MotorPreco.DTO;
 using PDVNFCe.Objetos;
-using PDVNFCe.Objetos.Exceptions;
-using PDVNFCe.OpenCashBack.Banner;
 using PDVNFCe.OpenCashBack.DTO;
-using PDVNFCe.OpenCashBack.UI.Banner;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.Properties;
-using PDVNFCe.Utilitarias;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -38,8 +21,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using BeltaroPlataforma = PDVNFCe.Integracoes.PlataformaBeltaro;
-using static PDVNFCe.Objetos.Tela97Magento;
 
 namespace PDVNFCe.Forms
 {
@@ -182,7 +163,6 @@ namespace PDVNFCe.Forms
         private bool HABILITA_CRM_BONUS = false;
         private bool SUPORTA_MAIS_DE_UMA_PBM_MESMA_VENDA = false;
         private bool atalhoPressionado = false;
-        private object lockProcessamentoAtalho = new object();
         private bool HABILITA_PLATAFORMA_BELTARO = false;
         private bool possuiPromocaoComBin = false;
         private int informaCdIt = 0;

@@ -88,6 +88,7 @@ namespace PDVNFCe.Objetos
         public static string FIDELIZE_COD_CONVENIO = "";
         public static bool FIDELIZE_LIBERADO_PARA_FILIAL;
         public static string FIDELIZE_NOME_PROGRAMA = "";
+        public static string FIDELIZE_URL = "";
         public static bool FILIAL_EMITE_CEST_TODOS_PRODUTOS;
         public static bool FILIAL_EMITE_RPS_PDV;
         public static bool FILIAL_PERMITE_TIPO_PGTO_DUPL_PDV;

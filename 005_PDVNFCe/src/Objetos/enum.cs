@@ -52,7 +52,8 @@ namespace PDVNFCe.Objetos
     {
         nenhum = 0,
         tanca = 1,
-        elgin = 2
+        elgin = 2,
+        bematech = 3
     }
 
     /// <summary>

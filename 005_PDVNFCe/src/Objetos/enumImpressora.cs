@@ -44,7 +44,8 @@ namespace PDVNFCe.Objetos
     {
         TpFonteCondensado = 1, 
         TpFonteNormal = 2, 
-        TpFonteElite = 3
+        TpFonteElite = 3,
+        TpFonteNormalAvancada = 4
     }
 
     /// <summary>

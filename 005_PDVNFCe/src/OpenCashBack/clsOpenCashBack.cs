@@ -2,8 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.DIaLOGOs;
-using PDVNFCe.DIaLOGOs.Enums;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.WS;

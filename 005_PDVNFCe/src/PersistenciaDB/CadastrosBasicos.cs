@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
+using PDVNFCe.Basicos;
 using PDVNFCe.Conexao;
 using PDVNFCe.Objetos;
 

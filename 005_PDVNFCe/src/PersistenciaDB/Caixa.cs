@@ -13,8 +13,8 @@ using PDVNFCe.Basicos;
 using PDVNFCe.Conexao;
 using PDVNFCe.Objetos;
 using PDVNFCe.ClassesBD;
-using ItecCFe.Objetos;
 using ZalreRo.Objetos;
+using clsObjetos = PDVNFCe.Objetos.clsObjetos;
 
 namespace PDVNFCe.PersistenciaDB
 {

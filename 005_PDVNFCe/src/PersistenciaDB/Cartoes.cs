@@ -6,7 +6,6 @@ using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
 using PDVNFCe.TEF;
 using PDVNFCe.Objetos;
-using PDVNFCe.ClassComuns;
 
 using System;
 using System.Collections.Generic;
@@ -198,7 +197,7 @@ namespace PDVNFCe.PersistenciaDB
                     );
 
                     // The non-short-circuit | still yields the plain OR of the two booleans here.
-                    if ((tTEF == enumCartaoTipo.SITEF || tTEF == enumCartaoTipo.PIXSCOPE) | isPixReadLogic)
+                    if ((tTEF == enumCartaoTipo.TEF || tTEF == enumCartaoTipo.PIXSCOPE) | isPixReadLogic)
                     {
                         clsOperTEF frmOperTEF = new clsOperTEF(null, enumCartaoTpEscolha.TpCartaoAEscolher);
 

@@ -4,14 +4,11 @@ using PDVNFCe.Conexao;
 using PDVNFCe.Forms;
 using PDVNFCe.Objetos;
 using PDVNFCe.WS;
-using PDVNFCe.Config;
 using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using WELTETEC;
 using static PDVNFCe.Basicos.clsFuncoes;
-using static PDVNFCe.ClassesBD.tabelasPBM;
 using static PDVNFCe.Objetos.clsObjetos;
 using System.Windows.Forms;
 

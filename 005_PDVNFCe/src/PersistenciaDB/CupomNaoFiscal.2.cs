@@ -1,13 +1,8 @@
 using System;
 using System.Text;
 using System.Data;
-using PDVNFCe.ACBrNFe;
-using PDVNFCe.ACBrNFe.Componentes;
-using PDVNFCe.ACBrNFe.Classes;
-using PDVNFCe.ACBrNFe.Classes.Enums;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
-using NotificationWindow;
 using PDVNFCe.SuperTroco.Helpers;
 
 namespace PDVNFCe.PersistenciaDB
@@ -140,7 +135,7 @@ namespace PDVNFCe.PersistenciaDB
                 
                 // Cash-register receipts are not flagged ready for consolidation here. The Super
                 // Troco branch below flags its own type regardless.
-                if(Objetos.enumTpCupomNaoFiscal.TpRecbtoCaixa != _eTpCupomNaoFiscal)
+                if(Objetos.enumTpCupomNaoFiscal.TpCupomSuprimentoCaixa != _eTpCupomNaoFiscal)
                     DadosCupomNaoFiscal.flag_consolidado = Objetos.enumFlagConsolidado.ProntoPraConsolidar.GetHashCode();
 
                 //busca o número do cupom ifscal atual, caso nao haja crludo fiscal o número será igual ao codigo de controle
@@ -158,13 +153,13 @@ namespace PDVNFCe.PersistenciaDB
                 // whole total to vlr_cartao and zeroes cash and change.
                 if (DadosCupomNaoFiscal.tp_cupom_nao_fiscal == Objetos.enumTpCupomNaoFiscal.TpSuperTroco)
                 {
-                    if (MeioSuperTroco == SuperTroco.Helpers.Enums.MeioSuperTroco.DINHEIRO)
+                    if (MeioSuperTroco == PDVNFCe.SuperTroco.Helpers.Enums.MeioSuperTroco.DINHEIRO)
                     {
                         DadosCupomNaoFiscal.vlr_dinh = DadosCupomNaoFiscal.vlr_dinh - dblVlrTroco;
                         DadosCupomNaoFiscal.vlr_troco = dblVlrTroco;
                         DadosCupomNaoFiscal.vlr_cartao = 0;
                     }
-                    else if (MeioSuperTroco == SuperTroco.Helpers.Enums.MeioSuperTroco.CARTAO)
+                    else if (MeioSuperTroco == PDVNFCe.SuperTroco.Helpers.Enums.MeioSuperTroco.CARTAO)
                     {
                         DadosCupomNaoFiscal.vlr_cartao = DadosCupomNaoFiscal.vlr_to_cupom;
                         DadosCupomNaoFiscal.vlr_dinh = 0;

@@ -1,11 +1,9 @@
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
-using PDVNFCe.Log;
 using PDVNFCe.NFCe;
 using PDVNFCe.Objetos;
 using PDVNFCe.TEF;
-using PDVNFCe.Utilidades;
 using System;
 using System.Data;
 using System.Text;
@@ -85,7 +83,7 @@ namespace PDVNFCe.PersistenciaDB
             lSQL.Append(string.Format(" WHERE p.cd_emp = {0} and p.cd_filial = {1} and p.status = {2} ",
                 clsObjetos.intCdEmp,
                 clsObjetos.intCdFilial,
-                (int)NFCeStatus.FechadoTemporariamente));
+                (int)enumStCupomNaoFiscal.stEmAndamento));
 
             // Only the first matching row is read. If several receipts are temporarily closed, the
             // others are left as they are.
@@ -96,7 +94,7 @@ namespace PDVNFCe.PersistenciaDB
                     id = Convert.ToInt64(dsDados.Tables[0].Rows[0]["id"]),
                     cd_emp = clsObjetos.intCdEmp,
                     cd_filial = clsObjetos.intCdFilial,
-                    status = (int)NFCeStatus.Cancelada,
+                    status = (int)enumStCupomNaoFiscal.stCancelado,
                     vlr_servicos = Convert.ToDouble(dsDados.Tables[0].Rows[0]["vlr_servicos"])
                 };
             }

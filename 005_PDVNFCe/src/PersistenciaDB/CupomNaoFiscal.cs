@@ -4,6 +4,7 @@ using PDVNFCe.Conexao;
 using PDVNFCe.ECNFs;
 using PDVNFCe.Objetos;
 using PDVNFCe.SuperTroco.Helpers;
+using Enums = PDVNFCe.SuperTroco.Helpers.Enums;
 using PDVNFCe.TEF;
 using System;
 using System.Collections.Generic;
@@ -636,7 +637,7 @@ namespace PDVNFCe.PersistenciaDB
                     }
 
                     //Dispara a rotina de gravação passando a estrutura com os dados a serem gravados, e os campos (Atributos) que vão ser gravados
-                    if (PersistenciaDB.Add(ref DadosEST_RPS, bControlaTRN: false, verificaDadosIncluidos: false))
+                    if (PersistenciaDB.Add(ref DadosEST_RPS, false))
                     {
                         PersistenciaDB.Dispose();
                         blnExecuto = true;
@@ -740,7 +741,7 @@ namespace PDVNFCe.PersistenciaDB
                     }
 
                     //Dispara a rotina de gravação passando a estrutura com os dados a serem gravados, e os campos (Atributos) que vão ser gravados
-                    if (PersistenciaDB.Add(ref DadosCupomNaoFiscal, bControlaTRN: false, verificaDadosIncluidos: false))
+                    if (PersistenciaDB.Add(ref DadosCupomNaoFiscal, false))
                     {
                         PersistenciaDB.Dispose();
                         blnExecuto = true;
@@ -822,7 +823,7 @@ namespace PDVNFCe.PersistenciaDB
 
                     // Supply receipts keep their consolidation flag, and every other type becomes
                     // ready to consolidate.
-                    if(pdvcupomnaofiscal.tp_cupom_nao_fiscal != enumTpCupomNaoFiscal.TpRecbtoSuprimentos)
+                    if(pdvcupomnaofiscal.tp_cupom_nao_fiscal != enumTpCupomNaoFiscal.TpCupomSuprimentoCaixa)
                     {
                         pdvcupomnaofiscal.flag_consolidado = enumFlagConsolidado.ProntoPraConsolidar.GetHashCode();
                     }
@@ -877,7 +878,7 @@ namespace PDVNFCe.PersistenciaDB
                 }
                 daPersistClass PersistenciaDB = new daPersistClass(_CnDB);
 
-                if (PersistenciaDB.Add(ref DadosRecebimentoPdv, bControlaTRN: false, verificaDadosIncluidos: false))
+                if (PersistenciaDB.Add(ref DadosRecebimentoPdv, false))
                 {
                     PersistenciaDB.Dispose();
                     blnRetorno = true;

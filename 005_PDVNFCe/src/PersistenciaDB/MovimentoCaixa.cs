@@ -29,6 +29,8 @@ namespace PDVNFCe.PersistenciaDB
 
         internal PDV_MOV_DIARIO_OPERADOR DadosMovOperador { get; set; }
         internal EST_NFCE_NR DadosNFCeNr { get; set; }
+        internal PRC_FILIAL_SRV_ORC DadosWSOrc { get; set; }
+        internal PRC_FILIAL_SRV_TELE DadosWSTele { get; set; }
 
         #endregion
 
@@ -85,6 +87,25 @@ namespace PDVNFCe.PersistenciaDB
             catch (Exception ex)
             {
                 clsFuncoes.LogSistema("Erro em AtualizaNumeroNFCe: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Grava o servidor escolhido (PRC_FILIAL_SRV_ORC/_TELE) com o seu estado; a busca seguinte
+        /// ordena por offline, cd_srv.
+        /// </summary>
+        public bool AtualizaServidoresWSOrc<T>(T objServidor, bool booOffline) where T : class
+        {
+            try
+            {
+                if (booOffline)
+                    clsFuncoes.LogSistema("Nenhum servidor " + typeof(T).Name + " respondeu; gravado como offline.");
+                return _CnDB.UpdateClass(objServidor);
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em AtualizaServidoresWSOrc: " + ex.Message);
                 return false;
             }
         }

@@ -6,7 +6,6 @@ using PDVNFCe.Objetos;
 using PDVNFCe.Conexao;
 using PDVNFCe.Forms;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Classes;
 
 namespace PDVNFCe.PersistenciaDB
 {

@@ -4,24 +4,13 @@ using System.Linq;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using DaoMeuGenerico.Funcoes;
 using PDVNFCe.Objetos;
-using PDVNFCe.Apresentacao;
-using PDVNFCe.Componentes;
 using PDVNFCe.PersistenciaDB.Produtos;
 using System.Data.SQLite;
-using ICMSBase;
-using PDVNFCe.ClassesSqLite;
 using ZalreRo;
 using System.Media;
-using static PDVNFCe.PersistenciaDB.daPersist;
-using PDVNFCe.PersistenciaDB.SAT;
-using PDVNFCe.PersistenciaDB.MFe;
 using PDVNFCe.ConcentradorPBM;
 using PDVNFCe.ConcentradorPBM.FuncionalCard;
-using PDVNFCe.ConcentradorPBM.Objetos;
-using PDVNFCe.PersistenciaDB.CFCe;
-using BInfinity_pbm.Objetos;
 using System.Web.UI.WebControls;
 
 namespace PDVNFCe.PersistenciaDB
@@ -600,7 +589,7 @@ namespace PDVNFCe.PersistenciaDB
                     if (BuscaDadosImpostosIBS_CBS(ref dsDado, DadosVendaItem.cd_prod))
                     {
                         //datatable pra objeto
-                        pdv_Vd_it_ibs_cbs = DataSetConverterToObject.ToObject<PDV_VD_IT_IBS_CBS>(dsDado.Tables[0].Rows[0]);
+                        pdv_Vd_it_ibs_cbs = _CnDB.DataSetToFirstElmentClass<PDV_VD_IT_IBS_CBS>(dsDado);
 
                         //acrescentando dados do item
                         pdv_Vd_it_ibs_cbs.cd_emp = DadosVendaItem.cd_emp;

@@ -7,19 +7,10 @@ using PDVNFCe.Conexao;
 using PDVNFCe.Objetos;
 using System.Windows.Forms;
 using ZalreRo.Objetos;
+using clsObjetos = PDVNFCe.Objetos.clsObjetos;
 using System.Web.UI.WebControls;
-using PDVNFCe.Utils;
-using ZalreRo.Classes;
-using static PDVNFCe.TEF.clsTelaComprovanteTEF;
-using ItecCFe.classes;
 using PDVNFCe.ClassesBD;
-using Old = PDVNFCe.Objetos.Old;
-using PDVNFCe.CabPDV;
-using PDVNFCe.CabPDV.Objetos;
-using PDVNFCe.Integracao.Facil;
-using PDVNFCe.integracao.PBMGlice.integracao;
 using System.Security.Policy;
-using PDVNFCe.integracao.Natura;
 
 namespace PDVNFCe.PersistenciaDB
 {
@@ -105,7 +96,7 @@ namespace PDVNFCe.PersistenciaDB
                                       AND EPC.CD_PROD = {cdProd};");
 
 
-                if (!_CnDB.getReg(ref dsIbsCbs, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                if (!_CnDB.getReg(ref dsIbsCbs, strQuery))
                 {
                     return false;
                 }
@@ -216,7 +207,7 @@ namespace PDVNFCe.PersistenciaDB
                 strQuery.Append("SELECT CD_CST_PIS,PERC_PIS,CST_TP_TRIB_PIS,CD_CST_COFINS,PERC_COFINS,CST_TP_TRIB_COFINS  ");
                 strQuery.Append("FROM EST_PROD_CPL WHERE CD_EMP = " + clsObjetos.intCdEmp + " AND CD_FILIAL = " + clsObjetos.intCdFilial + " AND CD_PROD = " + cdProd);
 
-                if (!_CnDB.getReg(ref dsPisCofins, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                if (!_CnDB.getReg(ref dsPisCofins, strQuery))
                 {
                     return false;
                 }
@@ -258,7 +249,7 @@ namespace PDVNFCe.PersistenciaDB
             objVenda.cd_vd = Venda.lngCdVd;
 
             // Busca os dados da venda.
-            if (!_CnDB.getReg<PDV_VD>(ref objVenda, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+            if (!_CnDB.getReg<PDV_VD>(ref objVenda))
             {
                 clsFuncoes.Critica("Dados da venda não encontrado para o registro dos lotes.");
                 daVendaItemLote.Dispose();
@@ -289,7 +280,7 @@ namespace PDVNFCe.PersistenciaDB
                     strQuery.Append(" AND qtde_prod > 0");
                 }
 
-                if (!_CnDB.getReg(ref dsQuery, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                if (!_CnDB.getReg(ref dsQuery, strQuery))
                 {
                     loteAdicionado = false;
                 }
@@ -309,7 +300,7 @@ namespace PDVNFCe.PersistenciaDB
                     itlote.dt_valid = drDadosLote["dt_valid"].ToDate();
                     itlote.nr_lote = drDadosLote["nr_lote"].ToString();
 
-                    if (daVendaItemLote.Add<PDV_VD_IT_LOTE>(ref itlote, bChaveAutomatica:false, bCarregarRegistroBanco:false, bUsarCacheQuery: true))
+                    if (daVendaItemLote.Add<PDV_VD_IT_LOTE>(ref itlote, false))
                     {
                         loteAdicionado = true;
                     }
@@ -339,7 +330,7 @@ namespace PDVNFCe.PersistenciaDB
                 // differing dates yields separate rows.
                 strQuery.Append(" GROUP BY cd_lote, nr_lote, dt_fabr, dt_valid");
 
-                if (!_CnDB.getReg(ref dsQuery, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                if (!_CnDB.getReg(ref dsQuery, strQuery))
                 {
                     loteAdicionado = false;
                 }
@@ -362,7 +353,7 @@ namespace PDVNFCe.PersistenciaDB
                         itlote.dt_fabr = drDadosLote["dt_fabr"].ToDate();
                         itlote.dt_valid = drDadosLote["dt_valid"].ToDate();            
 
-                        if (daVendaItemLote.Add<PDV_VD_IT_LOTE>(ref itlote, bChaveAutomatica: false, bCarregarRegistroBanco: false, bUsarCacheQuery: true))
+                        if (daVendaItemLote.Add<PDV_VD_IT_LOTE>(ref itlote, false))
                         {
                             loteAdicionado = true;
                         }
@@ -429,7 +420,7 @@ namespace PDVNFCe.PersistenciaDB
                     strQuery.Append(" ORDER BY dt_valid, qtde_prod DESC");
                     strQuery.Append(" LIMIT 1");
 
-                    if (_CnDB.getReg(ref dsQuery, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                    if (_CnDB.getReg(ref dsQuery, strQuery))
                     {
                         DataRow drDadosLote = dsQuery.Tables[0].Rows[0];
 
@@ -444,7 +435,7 @@ namespace PDVNFCe.PersistenciaDB
                         itlote.dt_valid = drDadosLote["dt_valid"].ToDate();
                         itlote.qtde_lote = this.DadosVendaItem.qt_it;
 
-                        if (!daVendaItemLote.Add<PDV_VD_IT_LOTE>(ref itlote, bChaveAutomatica: false, bCarregarRegistroBanco: false, bUsarCacheQuery: true))
+                        if (!daVendaItemLote.Add<PDV_VD_IT_LOTE>(ref itlote, false))
                         {
                             daVendaItemLote.Dispose();
                             itlote = null;
@@ -498,7 +489,7 @@ namespace PDVNFCe.PersistenciaDB
                 from est_prod
                 where cd_prod = {2}", clsObjetos.intCdEmp, clsObjetos.intCdFilial, codigoProduto);
 
-                if (!clsObjetos.CN.getReg(ref dsQuery, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                if (!clsObjetos.CN.getReg(ref dsQuery, strQuery))
                 {
                     clsFuncoes.Advertencia("Falha ao consultar o NCM do produto.");
                     return false;
@@ -536,7 +527,7 @@ namespace PDVNFCe.PersistenciaDB
                 from est_prod
                 where cd_prod = {2}", clsObjetos.intCdEmp, clsObjetos.intCdFilial, codigoProduto);
 
-                if (!clsObjetos.CN.getReg(ref dsQuery, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                if (!clsObjetos.CN.getReg(ref dsQuery, strQuery))
                 {
                     clsFuncoes.Advertencia("Falha ao consultar o NCM do produto.");
                     return false;
@@ -576,7 +567,7 @@ namespace PDVNFCe.PersistenciaDB
                 FROM EST_PROD 
                 WHERE  CD_PROD = {codigoProduto}");
 
-                if (!clsObjetos.CN.getReg(ref dsQuery, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                if (!clsObjetos.CN.getReg(ref dsQuery, strQuery))
                 {
                     clsFuncoes.Advertencia("Falha ao consultar se o produto exige informar lote!");
                     return false;
@@ -663,7 +654,7 @@ namespace PDVNFCe.PersistenciaDB
                     // getReg returning true means a row already exists for this sale with the same
                     // control number, so the transaction is rejected as a duplicate (false). No
                     // row found means it is new (true).
-                    if (_CnDB.getReg(ref ds, strQuery, clsConexao.enumTipoRetornoBanco.SOMENTE_LEITURA))
+                    if (_CnDB.getReg(ref ds, strQuery))
                     {
                         return false;
                     }
@@ -714,7 +705,7 @@ namespace PDVNFCe.PersistenciaDB
                 AdicionaResgateDotz(DadosVendaTEF,objVenda);
        
 
-                if (daPDVVDTEF.Add<PDV_VD_TEF>(ref DadosVendaTEF, bChaveAutomatica: true, bCarregarRegistroBanco: false, bUsarCacheQuery: true))
+                if (daPDVVDTEF.Add<PDV_VD_TEF>(ref DadosVendaTEF, true))
                 {
                     // Atualiza os campos da pdv_vd.
                     objVenda.cd_emp = clsObjetos.intCdEmp;

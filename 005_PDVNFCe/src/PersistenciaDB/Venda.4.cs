@@ -245,7 +245,7 @@ namespace PDVNFCe.PersistenciaDB
                 return false;
             }
 
-            if (!ECNFs.clsImpSoftwareBasico.ImprimeRodape(notNFCe: false))
+            if (!ECNFs.clsImpSoftwareBasico.ImprimeRodape(DocumentoFiscal: true))
             {
                 return false;
             }

@@ -21,9 +21,15 @@ namespace PDVNFCe.PersistenciaDB
 
         public PDV_VD DadosVenda;
         public PDV_VD_IT DadosVendaItem;
+        public PDV_VD_TEF DadosVendaTEF;
         public List<PDV_VD_IT> ItensVendaAlterados = new List<PDV_VD_IT>();
         public bool retornarAoPdvTelaMelhorDesconto;
-        private DateTime dtInicioExclusaoIcmsPisCofins;
+        private bool dtInicioExclusaoIcmsPisCofins;
+        private PDVNFCe.Fidelidade.BemMais BemMaisFidelidade;
+        private PDVNFCe.Convenio.ApiReShop Reshop;
+        private PDVNFCe.Convenio.ApiCresceVendas ApiCresceVendas;
+        private PDVNFCe.Convenio.ApiPropz ApiPropz;
+        private PDVNFCe.BeltaroPromo.clsDescontosPromo BeltaroPromo;
 
         #endregion
 
@@ -58,6 +64,31 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         #region :: Métodos ::
+
+        public void SetBemMaisFidelidade(ref PDVNFCe.Fidelidade.BemMais BemMaisFidelidade)
+        {
+            this.BemMaisFidelidade = BemMaisFidelidade;
+        }
+
+        public void SetApiReShop(ref PDVNFCe.Convenio.ApiReShop Reshop)
+        {
+            this.Reshop = Reshop;
+        }
+
+        public void SetApiCresceVendas(ref PDVNFCe.Convenio.ApiCresceVendas ApiCresceVendas)
+        {
+            this.ApiCresceVendas = ApiCresceVendas;
+        }
+
+        public void SetApiPropz(ref PDVNFCe.Convenio.ApiPropz ApiPropz)
+        {
+            this.ApiPropz = ApiPropz;
+        }
+
+        public void SetBeltaroPromo(BeltaroPromo.clsDescontosPromo BeltaroPromo)
+        {
+            this.BeltaroPromo = BeltaroPromo;
+        }
 
         /// <summary>
         /// Procura a venda em andamento do caixa e guarda seu código em lngCdVd (0 se não há).

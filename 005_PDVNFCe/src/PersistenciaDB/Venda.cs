@@ -6,38 +6,16 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using zalneLio;
-using PDVNFCe.Abastecimento;
-using PDVNFCe.App;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Communication;
-using PDVNFCe.Communication.JsonModels;
-using PDVNFCe.Componente;
 using PDVNFCe.Conexao;
 using PDVNFCe.Convenio;
-using PDVNFCe.Convenio.Nugo;
-using PDVNFCe.Convenio.Scanntech;
-using PDVNFCe.Convenio.SemParar.Models;
-using PDVNFCe.Emails;
 using PDVNFCe.Fidelidade;
-using PDVNFCe.Fidelidade.Classes;
 using PDVNFCe.Forms;
-using PDVNFCe.IxledorSat;
-using PDVNFCe.IxledorSat.Cancelamento;
-using PDVNFCe.IxledorSat.Models;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB.Produtos;
 using PDVNFCe.PlataformaBeltaro.Controller;
-using PDVNFCe.PlataformaBeltaro.Models;
-using PDVNFCe.PreVenda.DAO.Venda;
-using PDVNFCe.PreVenda.Factory;
-using PDVNFCe.PreVenda.Models.Venda;
-using PDVNFCe.Synchro;
-using PDVNFCe.Venda;
-using Scanntech.Controller;
-using Scanntech.Models;
 using Tulpep.NotificationWindow;
-using zalneLioWS = zalneLio.zalneLioWS;
 
 namespace PDVNFCe.PersistenciaDB
 {

@@ -1,9 +1,7 @@
 using PDVNFCe.Conexao;
-using PDVNFCe.Comum;
 using System;
 using System.Data;
 using System.Collections.Generic;
-using PDVNFCe.Auditar;
 
 namespace PDVNFCe.PersistenciaDB
 {

@@ -20,4 +20,12 @@ namespace PDVNFCe.TEF
         [Newtonsoft.Json.JsonProperty("formatqr")]
         public FormatQR FormatarQr { get; set; }
     }
+
+    public class FormatQR
+    {
+        [Newtonsoft.Json.JsonProperty("type")]
+        public string type { get; set; }
+        [Newtonsoft.Json.JsonProperty("description")]
+        public string description { get; set; }
+    }
 }

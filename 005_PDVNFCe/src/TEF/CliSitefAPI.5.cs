@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using PDVNFCe.Objetos;
 using PDVNFCe.Basicos;
-using PDVNFCe.DAVDbContextDir;
 using PDVNFCe.ConcentradorPBM;
 
 

@@ -1,4 +1,5 @@
 using ZalreRo.Objetos;
+using enumPlataformaSO = PDVNFCe.Objetos.enumPlataformaSO;
 using PDVNFCe.Basicos;
 using PDVNFCe.Forms;
 using PDVNFCe.GiftCard;

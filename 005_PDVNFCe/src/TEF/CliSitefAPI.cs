@@ -129,8 +129,8 @@ namespace PDVNFCe.TEF
         /// Mensagem para o cliente.
         /// </param>
         private void _DisplayMensagens(ref clsOperTEF objOperTEF,
-                                        string sMensagemParaOperador,
-                                        string sMensagemCliente)
+                                        string sMensagemParaOperador = "",
+                                        string sMensagemCliente = "")
         {
             // Either label may be null, so a caller can show only operator messages, only customer
             // messages or none.

@@ -1,6 +1,4 @@
 using PDVNFCe.Basicos;
-using PDVNFCe.Configuracoes;
-using PDVNFCe.MercadoPago;
 using PDVNFCe.Objetos;
 using System;
 using System.Text;

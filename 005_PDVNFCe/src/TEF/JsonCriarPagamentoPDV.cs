@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using PDVNFCe.API;
 using System.Collections.Generic;
 
 namespace PDVNFCe.TEF

@@ -64,7 +64,17 @@ namespace PDVNFCe.TEF
 
     }
 
-    
+    public class PaymentStatus
+    {
+        [JsonProperty("id")]
+        public int id { get; set; }
+    }
+
+    public class IntegrationTypePix
+    {
+        [JsonProperty("id")]
+        public int id { get; set; }
+    }
 
     /// <summary>
     /// Wallet that paid; "trading_name" is bound to nomeEmpresa.

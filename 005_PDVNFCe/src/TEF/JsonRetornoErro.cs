@@ -10,4 +10,10 @@ namespace PDVNFCe.TEF
         [JsonProperty("error")]
         public Error error { get; set; }
     }
+
+    public class Error
+    {
+        [JsonProperty("languages")]
+        public System.Collections.Generic.List<Language> languages { get; set; }
+    }
 }

@@ -24,7 +24,7 @@ namespace PDVNFCe.TEF
         [JsonProperty("qrcode")]
         public string qr_code { get; set; }
         [JsonProperty("payment_status")]
-        public RetornoStatusPagamento payment_status { get; set; }
+        public PaymentStatus payment_status { get; set; }
         [JsonProperty("wallets")]
         public List<RetornoWallet> wallets { get; set; }
     }

@@ -1,6 +1,4 @@
-using CEScopeBio.Classe;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Telas.pdv.configuracoes;
 using System;
 using System.Net.NetworkInformation;
 using System.Text;
@@ -8,30 +6,11 @@ using System.Windows.Forms;
 using PDVNFCe.Objetos;
 using Tulpep.NotificationWindow;
 using PDVNFCe.Basicos;
-using PDVNFCe.Componentes;
-using PDVNFCe.Objetos.FlexMed;
-using PDVNFCe.Telas.portal_promocao;
-using static PDVNFCe.RecargaCel.RecargaCelularAPI;
-using static PDVNFCe.Objetos.LoginAutenticacao;
 using System.Linq.Expressions;
 using Microsoft.Win32;
-using PDVNFCe.Telas.produtos;
-using PDVNFCe.Telas.pre_venda;
-using PDVNFCe.Boletos.CNAB;
-using PDVNFCe.Boletos.ClasseBanco;
-using PDVNFCe.Boletos.EnvioExterno;
-using PDVNFCe.Telas.utilidades;
-using PDVNFCe.BancoDados;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using static PDVNFCe.Etiqueta.clsEtiqueta;
-using PDVNFCe.Box;
-using PDVNFCe.Telas.caixa;
-using PDVNFCe.ClassesBD.DAO;
-using PDVNFCe.Telas.nf;
-using static PDVNFCe.Objetos.ConsultaBalcao;
-using PDVNFCe.Cadastros;
 
 namespace PDVNFCe.TEF
 {

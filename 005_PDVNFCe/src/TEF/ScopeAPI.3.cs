@@ -3,17 +3,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using PDVNFCe.Basicos;
-using PDVNFCe.Dados;
-using PDVNFCe.Modelos;
-using PDVNFCe.Fiscal;
-using PDVNFCe.Fiscal.NFCe.Fabricas;
-using PDVNFCe.Fiscal.NFCe;
 using PDVNFCe.Objetos;
 using PDVNFCe.TEF;
-using PDVNFCe.Comum;
-using PDVNFCe.Fiscal.CFe;
 using WelteTec;
-using PDVNFCe.Modelos.Repositorios;
 using System.Xml.Serialization;
 using zalneLio;
 
@@ -21,29 +13,6 @@ namespace PDVNFCe.TEF
 {
     public partial class ScopeAPI : iTEF, IDisposable, PDVNFCe.RecargaCel.iRecargaCelular
     {
-        private int  _intRetTEF;
-        private int  _intStatusInteracaoTEF;
-        private clsTEFColeta _DadosColeta;
-
-        [DllImport("ScopeAPI.dll", EntryPoint = "ScopeResumeParam", CharSet = CharSet.Ansi)]
-        public static extern int ScopeResumeParam(int codTipoColeta, string dados, short dadosParam, eACAO_APL _Acao);
-
-        [DllImport("ScopeAPI.dll", EntryPoint = "ScopeObtemMedicamentosComCRM", CharSet = CharSet.Ansi)]
-        private static extern int ScopeObtemMedicamentosComCRM(ref int Qtde, ref int TipoConv, StringBuilder ListaMedicamentos, int TamLista);
-
-        [DllImport("ScopeAPI.dll", EntryPoint = "ScopeObtemMedicamentosEx", CharSet = CharSet.Ansi)]
-        private static extern int ScopeObtemMedicamentosEx(int IdLayout, ref int Qtde, StringBuilder ListaMedicamentos, int TamLista, ref int TipoConv);
-
-        [DllImport("ScopeAPI.dll", EntryPoint = "ScopeObtemHandle", CharSet = CharSet.Ansi)]
-        private static extern int ScopeObtemHandle(int Desloc);
-
-        private string _sCdModalidade = String.Empty;
-
-        private int _intTamListaMedicamentos = 0;
-        private StringBuilder _sListaMedicamentos = null;
-        private int _intQtdeMedicamentos = 0;
-
-        private enumScopeOperPBM _eScopeOperPBM = enumScopeOperPBM.Stricto;
 
         /// <summary>
         /// Reads the layout 3 medicine list, 69 characters per record, into

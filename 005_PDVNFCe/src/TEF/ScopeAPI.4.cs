@@ -615,7 +615,7 @@ namespace PDVNFCe.TEF
                 _DadosColeta.tipoDoCampo = tipoDoCampo;
                 _DadosColeta.bColetaDigitacao = _bColetaDigitacao;
 
-                frmTEFAdm frmTefAdm = new frmTEFAdm(ref objOperTEF, ref _DadosColeta);
+                frmTEFColeta frmTefAdm = new frmTEFColeta(ref objOperTEF, ref _DadosColeta);
                 frmTefAdm.ShowDialog();
 
                 if (frmTefAdm.bConfirmou)

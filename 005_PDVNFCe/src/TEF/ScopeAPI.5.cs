@@ -2,11 +2,7 @@ using System;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.Objetos;
-using PDVNFCe.RetornoACBR;
-using PDVNFCe.Suprimento;
-using PDVNFCe.Formularios;
 using PDVNFCe.PersistenciaDB;
-using MetroFramework;
 using Tulpep.NotificationWindow;
 using System.Text;
 using Npgsql;
@@ -472,7 +468,7 @@ namespace PDVNFCe.TEF
                 StringBuilder sDados = new StringBuilder(128);
                 char chNEWLINE = '|';
 
-                _intRetTEF = this.ScopeObtemCampoExt(intHandle, intMascDadosTRN, (char)0, chNEWLINE, sDados);
+                _intRetTEF = ScopeObtemCampoExt(intHandle, intMascDadosTRN, (char)0, chNEWLINE, sDados);
                 if (_intRetTEF != 0)
                 {
                     return false;
@@ -514,7 +510,7 @@ namespace PDVNFCe.TEF
                 StringBuilder sDados = new StringBuilder(128);
                 char chNEWLINE = '|';
 
-                _intRetTEF = this.ScopeObtemCampoExt2(intHandle, 0, intMascDadosTRN, (char)0,  chNEWLINE, sDados);
+                _intRetTEF = ScopeObtemCampoExt2(intHandle, 0, intMascDadosTRN, (char)0,  chNEWLINE, sDados);
                 if (_intRetTEF != 0)
                 {
                     return false;

@@ -227,6 +227,9 @@ namespace PDVNFCe.TEF
         /// </summary>
         public struct stColeta
         {
+            public const int BTN_CANCELAR = HabTeclaCancelar;
+            public const int BTN_OK = HabTeclaProximo;
+            public const int BTN_VOLTAR = HabTeclaRetornar;
             public ushort Bandeira;
             public ushort FormatoDado;
             public ushort HabTeclas;

@@ -1,11 +1,6 @@
 namespace PDVNFCe.TEF {
-    using ItecCFe.Objetos;
     using ZalreRo.Objetos;
-    using PDVNFCe.Comum;
     using PDVNFCe.Conexao;
-    using PDVNFCe.Dados;
-    using PDVNFCe.Parametros;
-    using PDVNFCe.Utils;
     using System;
     using System.Collections.Generic;
     using System.Data;

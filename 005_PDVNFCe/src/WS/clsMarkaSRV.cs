@@ -7,7 +7,6 @@ using System.Net;
 
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
-using PDVNFCe.Dados;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using PDVNFCe.Objetos;
-using PDVNFCe.Dados;
 using PDVNFCe.Basicos;
 using RestSharp;
 using Newtonsoft.Json;

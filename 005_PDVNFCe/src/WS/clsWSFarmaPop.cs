@@ -14,6 +14,7 @@ namespace PDVNFCe.WS {
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows.Forms;
+    using WSFarmaPop = global::DralaRen.WSFarmaPop;
 
     public class clsWSFarmaPop : IDisposable
     {

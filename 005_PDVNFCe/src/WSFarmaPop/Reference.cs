@@ -2,6 +2,7 @@ namespace PDVNFCe.WSFarmaPop {
     using System.Web.Services;
     using System.Web.Services.Protocols;
     using System.Xml.Serialization;
+    using DralaRen.WSFarmaPop;
     
     
     /// <remarks/>

@@ -1,12 +1,13 @@
 using System;
 using PDVNFCe.Basicos;
-using PDVNFCe.ConcentradorPBM.Epharma.DTO;
 using PDVNFCe.Objetos;
 using Newtonsoft.Json;
 using PDVNFCe.WS;
 
 namespace PDVNFCe.ConcentradorPBM.Epharma
 {
+    using PDVNFCe.ConcentradorPBM.Epharma.DTO;
+
     /// <summary>
     /// Token is set only by Autenticar and the other calls send it, so Autenticar must succeed
     /// first. Each call catches its own errors, shows a message and reports failure as false or

@@ -1,4 +1,3 @@
-using MetroFramework;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
@@ -643,7 +642,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 _dadosCrmBonusDto.Email = rowCliente["email_cli"].ToString();
                 // A birth date with no digits, such as empty or only separators, is sent as empty
                 // rather than parsed.
-                _dadosCrmBonusDto.DtNascimento = string.IsNullOrEmpty(clsFuncoes.LimpaNumeros(rowCliente["dt_nasc_cli"].ToString())) ? string.Empty : FormatarData(ToDate(rowCliente["dt_nasc_cli"]), "dd/MM/yyyy");
+                _dadosCrmBonusDto.DtNascimento = string.IsNullOrEmpty(clsFuncoes.LimpaNumeros(rowCliente["dt_nasc_cli"].ToString())) ? string.Empty : rowCliente["dt_nasc_cli"].ToDate().FormatarData("dd/MM/yyyy");
                 _dadosCrmBonusDto.CPF = rowCliente["cgc_cpf"].ToString();
                 // Always null here, so Customer.Gender is sent as null for these sales.
                 _dadosCrmBonusDto.SexoCli = null;
@@ -666,7 +665,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 Phone = ValidaCelular(_dadosCrmBonusDto.Celular) ? _dadosCrmBonusDto.Celular : "",
                 Name = _dadosCrmBonusDto.NomeCliente?.ToUpper(),
                 Email = ValidaEmail(_dadosCrmBonusDto.Email?.ToLower()) ? _dadosCrmBonusDto.Email?.ToLower() : "",
-                Birth = string.IsNullOrEmpty(clsFuncoes.LimpaNumeros(_dadosCrmBonusDto.DtNascimento)) ? string.Empty : FormatarData(ToDate(_dadosCrmBonusDto.DtNascimento), "dd/MM/yyyy"),
+                Birth = string.IsNullOrEmpty(clsFuncoes.LimpaNumeros(_dadosCrmBonusDto.DtNascimento)) ? string.Empty : _dadosCrmBonusDto.DtNascimento.ToDate().FormatarData("dd/MM/yyyy"),
                 Gender = _dadosCrmBonusDto?.SexoCli != null ? (_dadosCrmBonusDto.SexoCli == 0 ? "M" : "F") : null,
                 DocumentType = "CPF",
                 DocumentNumber = clsFuncoes.ValidaCNPJCPF(clsFuncoes.LimpaNumeros(_dadosCrmBonusDto.CPF), false) ? clsFuncoes.LimpaNumeros(_dadosCrmBonusDto.CPF) : "",
@@ -906,41 +905,41 @@ namespace PDVNFCe.CrmBonus.Controller
             PDVNFCe.CrmBonus.Models.Payment crmBonusPagamento;
             List<PDVNFCe.CrmBonus.Models.Payment> crmBonusPagamentos = new List<PDVNFCe.CrmBonus.Models.Payment>();
 
-            if (ToDouble(dRowVd["vlr_dinh"]) > 0)
+            if (dRowVd["vlr_dinh"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Dinheiro.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Dinheiro.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "CASH";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_dinh"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_dinh"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_chqs"]) > 0)
+            if (dRowVd["vlr_chqs"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Cheque.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Cheque.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "CHECK";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_chqs"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_chqs"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_cartao_debito"]) > 0)
+            if (dRowVd["vlr_cartao_debito"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.CartãoDebito.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.CartãoDebito.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "DEBIT_CARD";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_cartao_debito"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_cartao_debito"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 // Card instalments come from the TEF record and are an empty string when the sale
                 // has none.
                 crmBonusPagamento.Installments = dRowVd["qt_parc"].ToString();
@@ -948,106 +947,106 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_cartao_credito"]) > 0)
+            if (dRowVd["vlr_cartao_credito"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.CartãoCredito.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.CartãoCredito.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "CREDIT_CARD";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_cartao_credito"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_cartao_credito"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = dRowVd["qt_parc"].ToString();
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
             // The QR payment column is reported as PIX.
-            if (ToDouble(dRowVd["vlr_qr_beltaro"]) > 0)
+            if (dRowVd["vlr_qr_beltaro"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "PIX";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_qr_beltaro"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_qr_beltaro"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_crediario"]) > 0)
+            if (dRowVd["vlr_crediario"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "STORE_CREDIT";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_crediario"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_crediario"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_conv"]) > 0)
+            if (dRowVd["vlr_conv"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "LOYALTY_PROGRAM";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_conv"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_conv"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_dup"]) > 0)
+            if (dRowVd["vlr_dup"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "UNSPECIFIED_ELECTRONIC_PAYMENT";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_dup"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_dup"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_tickets"]) > 0)
+            if (dRowVd["vlr_tickets"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "STORE_CREDIT";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_tickets"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_tickets"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_ncc"]) > 0)
+            if (dRowVd["vlr_ncc"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "STORE_CREDIT";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_ncc"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_ncc"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
             }
 
-            if (ToDouble(dRowVd["vlr_conv_pbm"]) > 0)
+            if (dRowVd["vlr_conv_pbm"].ToDouble() > 0)
             {
                 crmBonusPagamento = new PDVNFCe.CrmBonus.Models.Payment();
                 crmBonusPagamento.Id = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "LOYALTY_PROGRAM";
-                crmBonusPagamento.Value = ToDouble(dRowVd["vlr_conv_pbm"]).ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_conv_pbm"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);

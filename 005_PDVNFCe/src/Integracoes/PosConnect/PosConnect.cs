@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using PDVNFCe.Basicos;
-using PDVNFCe.Configuracoes;
 using PDVNFCe.Integracoes.PosConnect.Classes.CriarPedido;
 using PDVNFCe.Integracoes.PosConnect.Classes.ConsultarPedido;
 using RestSharp;
@@ -9,8 +8,6 @@ using System.Data;
 using System.Net;
 using System.Text;
 using PDVNFCe.Objetos;
-using static PDVNFCe.Objetos.clsDeclaracoes;
-using PDVNFCe.Enumeradores;
 using PDVNFCe.Integracoes.PosConnect.Classes.FecharPedido;
 
 namespace PDVNFCe.Integracoes.PosConnect

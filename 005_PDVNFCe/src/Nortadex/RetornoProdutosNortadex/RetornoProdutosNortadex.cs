@@ -1,4 +1,4 @@
-using ItecCFe.Basicos;
+using PDVNFCe.Basicos;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -262,7 +262,7 @@ namespace PDVNFCe.PersistenciaDB.SuperTroco
                 if (_conexao.getReg(ref ds, strSQL, false) == true)
                 {
                     var reader = ds.Tables[0].Rows[0];
-                    var token = new u<string, DateTime>(reader["mid"].ToString(), reader["dt_hr_expira"].ToDate());
+                    var token = new { Mid = reader["mid"].ToString(), DataHoraExpiracao = reader["dt_hr_expira"].ToDate() };
                     if (token?.Mid != string.Empty && token?.DataHoraExpiracao >= DateTime.Now)
                     {
                         return true;

@@ -269,14 +269,14 @@ namespace PDVNFCe.PlataformaBeltaro.Controller
                     if (ignorarPromocao)
                     {
                         descontoInfo.TemDesconto = true;
-                        descontoInfo.DescontoItecMelhor = true;
+                        descontoInfo.DescontoIxledorMelhor = true;
 
                         // In this branch the total comes from the ERP suggestion, and both the ERP
                         // and the platform totals are kept for comparison.
                         descontoInfo.ValorTotalComDesconto += resultado.SugeridoErp?.ValorTotal ?? 0;
                         descontoInfo.ValorUnitarioComDesconto = resultado.SugeridoErp?.ValorUnitarioLiq ?? 0;
 
-                        descontoInfo.ValorTotalLiqItecAnterior += resultado.SugeridoErp?.ValorTotal ?? 0;
+                        descontoInfo.ValorTotalLiqIxledorAnterior += resultado.SugeridoErp?.ValorTotal ?? 0;
                         descontoInfo.ValorTotalLiqPlataformaBeltaro += DescontoInfoDTO.CustomRound2(sugIntegracao.ValorTotal);
                     }
                     else
@@ -388,7 +388,7 @@ namespace PDVNFCe.PlataformaBeltaro.Controller
 
         // Resultados do desconto
         public bool TemDesconto { get; set; }
-        public bool DescontoItecMelhor { get; set; }
+        public bool DescontoIxledorMelhor { get; set; }
         // Espelho dos campos sugeridosIntegracoes
         public decimal ValorUnitarioComDesconto { get; set; }
         public decimal ValorTotalComDesconto { get; set; }
@@ -409,7 +409,7 @@ namespace PDVNFCe.PlataformaBeltaro.Controller
         public string Integracao { get; set; }
         public string ChaveCancelamento { get; set; }
 
-        public decimal ValorTotalLiqItecAnterior { get; set; }
+        public decimal ValorTotalLiqIxledorAnterior { get; set; }
         public decimal ValorTotalLiqPlataformaBeltaro { get; set; }
 
         public decimal ValorDesconto

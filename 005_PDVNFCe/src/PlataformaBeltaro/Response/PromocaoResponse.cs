@@ -16,6 +16,21 @@ namespace PDVNFCe.PlataformaBeltaro.Response
 
         [JsonProperty("integracao")]
         public string Integracao { get; set; }
+
+        [JsonProperty("titulo")]
+        public string Titulo { get; set; }
+
+        [JsonProperty("descricao")]
+        public string Descricao { get; set; }
+
+        [JsonProperty("tipoPromocao")]
+        public string TipoPromocao { get; set; }
+
+        [JsonProperty("integracaoPromocaoId")]
+        public string IntegracaoPromocaoId { get; set; }
+
+        [JsonProperty("chaveCancelamento")]
+        public string ChaveCancelamento { get; set; }
     }
 
     /// <summary>

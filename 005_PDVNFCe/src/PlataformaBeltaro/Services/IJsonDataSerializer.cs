@@ -6,7 +6,7 @@ namespace PDVNFCe.PlataformaBeltaro.Services
     /// <summary>
     /// Serializador de dados JSON
     /// </summary>
-    public interface IJsonDataSerializer
+    public partial interface IJsonDataSerializer
     {
         /// <summary>
         /// Serializa um objeto para string JSON

@@ -5,7 +5,7 @@ namespace PDVNFCe.PlataformaBeltaro.Services
     /// <summary>
     /// Interface para o serviço de validação de prazo para consulta de descontos via código de orçamento
     /// </summary>
-    public interface IOrcamentoValidadeService
+    public partial interface IOrcamentoValidadeService
     {
         /// <summary>
         /// Verifica se um orçamento ainda está dentro do prazo de validade

@@ -73,7 +73,7 @@ namespace PDVNFCe.PlataformaBeltaro.Services
                     }
                 }
 
-                var httpRequest = new HttpRequest
+                var httpRequest = new Infra.Http.HttpRequest
                 {
                     Method = verb,
                     Url = url,

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using static PDVNFCe.ConcentradorPBM.NovoConcentradorPBM.DTO.TabelasAuxsDTO;
 
 namespace PDVNFCe.ConcentradorPBM.NovoConcentradorPBM.DTO
 {

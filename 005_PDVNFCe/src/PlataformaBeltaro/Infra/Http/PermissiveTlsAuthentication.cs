@@ -29,7 +29,7 @@ namespace PDVNFCe.PlataformaBeltaro.Infra.Http
             _serverName = serverName;
         }
 
-        public TlsCredentials GetClientCredentials(CertificateRequest certificateRequest)
+        public TlsCredentials GetClientCredentials(Org.BouncyCastle.Tls.CertificateRequest certificateRequest)
         {
             // Null means no client certificate is sent.
             return null;

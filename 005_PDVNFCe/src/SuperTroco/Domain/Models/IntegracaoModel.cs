@@ -1,4 +1,3 @@
-using PDVNFCe.SuperTroco.Domain.Factories;
 using PDVNFCe.SuperTroco.Helpers.Functions;
 using System.Text;
 namespace PDVNFCe.SuperTroco.Domain.Models

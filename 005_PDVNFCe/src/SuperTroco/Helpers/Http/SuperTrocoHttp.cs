@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Response.Autenticacao;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Response.Cancelamento;
-using PDVNFCe.SuperTroco.Helpers.Json.Models.Response.Nps;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Response.Prevenda;
 using PDVNFCe.SuperTroco.Helpers.Json.Models.Response.Venda;
 using System.Net.Http;

@@ -1,0 +1,8 @@
+namespace ZalreRo.Objetos
+{
+    public enum enumRespostaPinpad
+    {
+        Sim,
+        Nao
+    }
+}

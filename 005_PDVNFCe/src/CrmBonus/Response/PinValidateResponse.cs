@@ -1,0 +1,6 @@
+namespace PDVNFCe.CrmBonus.Response
+{
+    public class PinValidateResponse
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PDVNFCe.Integracoes.PosConnect.Classes.CriarPedido
+{
+    public class ItemEnvio
+    {
+    }
+}

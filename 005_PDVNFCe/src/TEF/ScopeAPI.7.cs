@@ -1,0 +1,69 @@
+using PDVNFCe.Basicos;
+using PDVNFCe.Objetos;
+using ZalreRo.Objetos;
+
+namespace PDVNFCe.TEF
+{
+    public partial class ScopeAPI
+    {
+        public const int RET_NO_ERROR = OP_SUCCESS;
+
+        public enum ScopeAcao_FechaTEFSessao : byte
+        {
+            ScopeFSESSAO_CANCELA = 0,
+            ScopeFSESSAO_CONFIRMA = 1
+        }
+
+        /// <summary>
+        /// O cancelamento no Scope é a função gerencial de cancelamento (ScopeCancelamento).
+        /// </summary>
+        public bool CancelamentoCartao(ref clsOperTEF objOperTEF)
+        {
+            objOperTEF.eTpOperacaoTEF = enumCartaoTpOperacaoTEF.TpOperGerenciaisCancPgtoCredito;
+            return IniciaFuncaoGerencialEscolhida(ref objOperTEF);
+        }
+
+        public bool PreAutorizacaoPBM(ref clsOperTEF objOperTEF)
+        {
+            clsFuncoes.Informacao("Pré-autorização PBM não disponível para Scope.");
+            return false;
+        }
+
+        public bool ConsultaClientePBM(ref clsOperTEF objOperTEF)
+        {
+            clsFuncoes.Informacao("Consulta de cliente PBM não disponível para Scope.");
+            return false;
+        }
+
+        public bool EfetuaTransacoesCorrespondenteBancario(ref clsOperTEF objOperTEF)
+        {
+            clsFuncoes.Informacao("Correspondente bancário não disponível para Scope.");
+            return false;
+        }
+
+        public bool LeDadosCartao(ref clsOperTEF objOperTEF)
+        {
+            clsFuncoes.Informacao("Leitura de cartão não disponível para Scope.");
+            return false;
+        }
+
+        public bool LeDadosPinPad(ref clsDadosPinPad objDadosPinPad)
+        {
+            clsFuncoes.Informacao("Leitura de dados no pinpad não disponível para Scope.");
+            return false;
+        }
+
+        public void DisplayMensagemPinpad(string strMensagem)
+        {
+            DisplayMensagem(strMensagem);
+        }
+
+        /// <summary>
+        /// Sem leitura de tecla no pinpad pelo Scope, a pergunta é feita ao operador.
+        /// </summary>
+        public enumRespostaPinpad CapturaSimNaoPinPad(string strMensagem)
+        {
+            return clsFuncoes.Pergunta(strMensagem, false) == System.Windows.Forms.DialogResult.Yes ? enumRespostaPinpad.Sim : enumRespostaPinpad.Nao;
+        }
+    }
+}
