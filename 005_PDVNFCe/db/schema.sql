@@ -488,3 +488,450 @@ CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal (
     PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
 );
 
+-- Card, QR wallet and agreement payments of a sale (ClassesBD/PDV_VD_TEF, PDV_NSU_QR_BELTARO,
+-- PDV_VD_NORTADEX), delivery address, RPS links, till NFC-e settings and head-office servers.
+CREATE TABLE IF NOT EXISTS pdv_vd_tef (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_trn_tef                       bigint NOT NULL,
+    cd_cx                            integer,
+    cd_adm_cartao                    bigint,
+    nr_autorizacao                   text,
+    cod_rede                         integer,
+    cod_modalidade                   text,
+    cod_bandeira                     integer,
+    ds_bandeira                      text,
+    vl_cartao                        numeric(15,4),
+    nsu_tef                          bigint,
+    nsu_autr_ecom                    text,
+    vl_saque_cartao                  numeric(15,4),
+    trn_pos                          integer,
+    gerenciador_tef                  integer,
+    qt_parc                          integer,
+    nr_comprovante                   text,
+    nr_estabelecimento               text,
+    tipo_transacao                   integer,
+    st_transacao                     integer,
+    retorno_tef                      integer,
+    sts_imp_comp                     integer,
+    obs                              text,
+    nr_controle_transacao            text,
+    dt_transacao                     text,
+    hr_transacao                     text,
+    id_terminal_pos                  integer,
+    idpgto_mfe                       integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_trn_tef)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_nsu_qr_beltaro (
+    cd_ctr                           bigint NOT NULL PRIMARY KEY,
+    id_pos                           text,
+    cd_cx                            integer,
+    cd_vd                            bigint,
+    nr_coo                           bigint,
+    tp_cupom                         integer,
+    st_pagamento                     integer,
+    vlr_qr_beltaro                   numeric(15,4),
+    numberext                        text,
+    id_payment                       text,
+    id_order                         text,
+    id_transaction                   text,
+    qr_code                          text,
+    rg_dinamico_qr_beltaro           text,
+    cnpj                             text,
+    nome_carteira                    text,
+    payment_method                   text,
+    id_end_to_ends                   text,
+    report                           text
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_nortadex (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    id_empresa                       integer,
+    nr_cartao                        text,
+    cpf_cgc                          text,
+    nr_transacao                     text,
+    vlr_aut                          numeric(15,4),
+    prog_desc                        integer,
+    pede_senha                       integer,
+    cd_frm_pgto                      integer,
+    vlr_pgto                         numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_endereco (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_cx                            integer,
+    end_cli                          text,
+    nr_nro                           integer,
+    complemento                      text,
+    bairro                           text,
+    cd_municipio_ibge                integer,
+    ds_cid                           text,
+    uf                               varchar(2),
+    cep                              integer,
+    cd_pais                          integer,
+    ds_pais                          text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_it_est_rps (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            integer NOT NULL,
+    cd_it                            integer NOT NULL,
+    id                               bigint,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_it)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cx_nfce (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    csc_token                        text,
+    id_token                         text,
+    serial_cert                      text,
+    pin_cert                         text,
+    ativacao_sat                     text,
+    fabricante_sat                   integer,
+    sign_sat                         text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cx_nfce_certificado (
+    cd_filial                        integer NOT NULL PRIMARY KEY,
+    arq_certificado                  bytea,
+    pintoken                         text,
+    serie                            text,
+    id_token                         text,
+    csc_token                        text
+);
+
+-- Head-office quote and tele-sales servers of the branch (WS/clsOrcSVR.cs, WS/clsTeleSRV.cs).
+CREATE TABLE IF NOT EXISTS prc_filial_srv_orc (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_srv                           integer NOT NULL,
+    srv                              text,
+    offline                          integer,
+    tp_conexao                       integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_srv)
+);
+
+CREATE TABLE IF NOT EXISTS prc_filial_srv_tele (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_srv                           integer NOT NULL,
+    srv                              text,
+    offline                          integer,
+    tp_conexao                       integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_srv)
+);
+
+-- Vendas: pagamentos, orçamentos, numeração e cadastros que a venda lê.
+CREATE TABLE IF NOT EXISTS pdv_vd_pesq_atend (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_resp                          integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_orc (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_orc                           bigint NOT NULL,
+    tp_orc_entg                      integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_orc)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cx_est_nf_serie (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_nf_serie                      text NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_nf_ini                        integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_nf_serie)
+);
+
+CREATE TABLE IF NOT EXISTS est_nfce_env (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_nf                            bigint NOT NULL,
+    cd_nf_serie                      text NOT NULL,
+    chv_nfce                         text,
+    aut_nfce                         text,
+    sts_pend                         integer,
+    xml_nfce                         text,
+    ds_motivo                        text,
+    flag_consolidado                 integer,
+    dt_cad                           timestamp,
+    PRIMARY KEY (cd_emp, cd_filial, cd_nf, cd_nf_serie)
+);
+
+-- Payments of a televendas order (est_orc.cd_orc = pdv_vd.nr_orc); cd_moeda = enumTpFormaPgto.
+CREATE TABLE IF NOT EXISTS est_orc_pag (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc                           bigint NOT NULL,
+    cd_moeda                         integer NOT NULL,
+    vlr_pagto                        numeric(15,4),
+    qtde_parc                        integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_moeda)
+);
+
+CREATE TABLE IF NOT EXISTS est_orc_pag_cartao (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc_pag                       bigint NOT NULL,
+    cd_orc                           bigint,
+    cd_orc_tele                      bigint,
+    vlr_pag                          numeric(15,4),
+    ds_tipo_pgto                     text,
+    avista                           integer,
+    nr_cartao                        text,
+    cd_seguranca                     text,
+    validade                         text,
+    nr_autorizacao                   text,
+    ds_tipo_cartao                   text,
+    cpf                              text,
+    crypto_gestao                    integer,
+    PRIMARY KEY (cd_orc_pag)
+);
+
+-- Card paid on the delivery POS for a televendas order.
+CREATE TABLE IF NOT EXISTS est_orc_pag_pos (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc                           bigint NOT NULL,
+    cd_ctr                           integer NOT NULL,
+    vlr_pag                          numeric(15,4),
+    qtde_parc                        integer,
+    cd_ctr_adm_cartao_gestao_por_parcela bigint,
+    nr_autorizacao                   text,
+    nsu                              text,
+    bandeira                         text,
+    nsu_autr_ecom                    text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_ctr)
+);
+
+-- Pix paid for a televendas order.
+CREATE TABLE IF NOT EXISTS est_orc_pag_pix (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc                           bigint NOT NULL,
+    cd_ctr                           integer NOT NULL,
+    vlr_pag                          numeric(15,4),
+    nr_transacao                     text,
+    cnpj_adquirente                  text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_ctr)
+);
+
+-- V3 (Venda.Integracoes): BINs de cartão do orçamento (Plataforma Beltaro), lidos por GetBinsPlataformaBeltaroOrc.
+CREATE TABLE IF NOT EXISTS est_orc_beltaro_integracao_bins (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc                           bigint NOT NULL,
+    cod_bin                          varchar(6) NOT NULL,
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cod_bin)
+);
+
+-- Entities that receive donations (frmDoacao lists them; Doacao.EmiteRelatorioDoacao prints msg_imp_cupom_entid).
+CREATE TABLE IF NOT EXISTS est_entidade_doacao (
+    cd_emp                           integer NOT NULL,
+    cd_entid                         bigint NOT NULL,
+    nm_entid                         varchar(60),
+    msg_imp_cupom_entid              text,
+    PRIMARY KEY (cd_emp, cd_entid)
+);
+
+-- Loyalty shopping vouchers of a customer (frmRecebtoValeCompras); a voucher is used once it is
+-- linked to a sale in pdv_vd_rc_cli_fideli_vale_compra.
+CREATE TABLE IF NOT EXISTS rc_cli_fideli_vale_compra (
+    cd_emp                           integer NOT NULL,
+    cd_ctr_vale_cp                   bigint NOT NULL,
+    cd_cli                           bigint NOT NULL,
+    nr_autorizador                   varchar(20),
+    vlr_vale_cp                      numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_ctr_vale_cp)
+);
+
+-- Store-credit instalments of a sale (frmRecbtoCrediario; Cartoes confirms sts_lanc_cred).
+CREATE TABLE IF NOT EXISTS pdv_vd_cred (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    dt_parc                          timestamp NOT NULL,
+    vl_parc                          numeric(15,4),
+    nr_fatura                        varchar(30),
+    cgc_cpf                          varchar(18),
+    cd_parc                          bigint,
+    sts_lanc_cred                    integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, dt_parc)
+);
+
+-- Cheques of a non-fiscal receipt (frmRecbtoCheque). The class keys it without nr_ord.
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_chqs (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_ctr                           bigint NOT NULL,
+    nr_ord                           integer,
+    nr_chq                           varchar(10),
+    sr_chq                           varchar(5),
+    ano_chq                          varchar(4),
+    vlr_chq                          numeric(15,4),
+    dt_vencto                        timestamp,
+    cd_bc_chq                        integer,
+    ag_chq                           varchar(6),
+    cpf_cgc_emi                      varchar(18),
+    nm_emi                           varchar(60),
+    fone_emi                         varchar(20),
+    nr_cnt_chq                       varchar(15),
+    aut_chq                          varchar(20),
+    comp_chq                         varchar(5),
+    c1_chq                           integer,
+    c2_chq                           integer,
+    cmc7_chq                         varchar(40),
+    mes_ano_cnt_chq                  varchar(10),
+    flag_consolidado                 integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
+);
+
+CREATE TABLE IF NOT EXISTS est_forma_pgto (
+    cd_emp                           integer NOT NULL,
+    cd_frm_pgto                      integer NOT NULL,
+    ds_frm_pgto                      text,
+    flag_desc_balcao                 integer,
+    PRIMARY KEY (cd_emp, cd_frm_pgto)
+);
+
+CREATE TABLE IF NOT EXISTS est_forma_pgto_moeda (
+    cd_emp                           integer NOT NULL,
+    cd_frm_pgto                      integer NOT NULL,
+    cd_tp_moeda                      integer NOT NULL,
+    PRIMARY KEY (cd_emp, cd_frm_pgto, cd_tp_moeda)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_chqs (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    nr_ord                           bigint NOT NULL,
+    nr_chq                           text,
+    sr_chq                           varchar(1),
+    ano_chq                          varchar(4),
+    vl_chq                           numeric(15,4),
+    dt_emi                           timestamp,
+    dt_vencto                        timestamp,
+    cd_bc_chq                        integer,
+    ag_chq                           varchar(10),
+    cpf_cgc_emi                      varchar(16),
+    nm_emi                           varchar(60),
+    fone_emi                         varchar(20),
+    nr_cnt_chq                       text,
+    vinc                             integer,
+    aut_chq                          varchar(50),
+    comp_chq                         varchar(3),
+    c1_chq                           integer,
+    c2_chq                           integer,
+    cmc7_chq                         varchar(50),
+    mes_ano_cnt_chq                  varchar(7),
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, nr_ord)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_ncc (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_ctr_ncc                       numeric(15,0) NOT NULL,
+    vlr_ncc                          numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_ctr_ncc)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_rc_cli_fideli_vale_compra (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_ctr_vale_cp                   bigint NOT NULL,
+    vlr_vale_cp                      numeric(15,4),
+    nr_autorizacao                   varchar(50),
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_ctr_vale_cp)
+);
+
+CREATE TABLE IF NOT EXISTS rc_adm_cartao (
+    cd_emp                           integer NOT NULL,
+    cd_adm_cartao                    bigint NOT NULL,
+    nm_usual                         text,
+    tp_adm                           integer,
+    parc                             integer,
+    cd_bandeira_tef                  integer,
+    PRIMARY KEY (cd_emp, cd_adm_cartao)
+);
+
+CREATE TABLE IF NOT EXISTS pos_connect_bandeira (
+    cd_bandeira                      integer NOT NULL,
+    nome                             text,
+    PRIMARY KEY (cd_bandeira)
+);
+
+CREATE TABLE IF NOT EXISTS pos_connect_vinculo_bandeira_ixledor (
+    cd_bandeira_pos_connect          integer NOT NULL,
+    cd_bandeira_ixledor              bigint NOT NULL,
+    cd_tipo_operacao_pos_connect     integer NOT NULL,
+    PRIMARY KEY (cd_bandeira_pos_connect, cd_bandeira_ixledor, cd_tipo_operacao_pos_connect)
+);
+
+CREATE TABLE IF NOT EXISTS rc_cli_conv (
+    cd_emp                           integer NOT NULL,
+    cd_conv                          bigint NOT NULL,
+    cd_cli                           bigint,
+    ds_conv                          text,
+    tp_conv                          integer,
+    flag_imp_compr                   integer,
+    PRIMARY KEY (cd_emp, cd_conv)
+);
+
+-- Also read (names on receipts); merge with the other lists' fuller definitions.
+CREATE TABLE IF NOT EXISTS rc_cli (
+    cd_emp                           integer NOT NULL,
+    cd_cli                           bigint NOT NULL,
+    rz_cli                           text,
+    cgc_cpf                          text,
+    sts_cli                          integer,
+    rot_conv_ext                     text,
+    PRIMARY KEY (cd_emp, cd_cli)
+);
+
+CREATE TABLE IF NOT EXISTS est_prod (
+    cd_emp                           integer NOT NULL,
+    cd_prod                          bigint NOT NULL,
+    ds_prod                          text,
+    ds_usual                         text,
+    PRIMARY KEY (cd_emp, cd_prod)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_it_dotz (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_it                            integer,
+    transactionid                    text,
+    dotz                             numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS est_prod_fecop_uf (
+    cd_emp                           integer NOT NULL,
+    cd_prod                          bigint NOT NULL,
+    uf                               varchar(2) NOT NULL,
+    perc_fcp                         numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_prod, uf)
+);

@@ -232,7 +232,7 @@ namespace PDVNFCe
                         DtefApi.ListaPagamentosQrBeltaroVenda(ref dtsQrBeltaro, _lngCdVd);
                         foreach (DataRow drQrBeltaro in dtsQrBeltaro.Tables[0].Rows)
                         {
-                            strMessage.AppendLine(clsFuncoes.PreparaTextoRelGerencial("Qr Beltaro " + drQrBeltaro["ds_forma_pag_qr_beltaro"].ToString(), drQrBeltaro["vlr_cartao"].ToDouble().Formatar("N2"), ' '));
+                            strMessage.AppendLine(clsFuncoes.PreparaTextoRelGerencial("Qr Beltaro " + drQrBeltaro["ds_forma_pag_qr_beltaro"].ToString(), drQrBeltaro["vl_cartao"].ToDouble().Formatar("N2"), ' '));
                         }
                     }
                 }

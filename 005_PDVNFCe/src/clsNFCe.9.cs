@@ -215,8 +215,8 @@ namespace PDVNFCe
                     dRow = dRow + dRowProd["vlr_it"].ToDouble().Formatar("N2") + " ";
                     // Item discount plus apportioned sale discount, rounded per item before
                     // summing, e.g. 0.333 + 1.004 rounds to 1.34 for that item.
-                    dblTotDesc = dblTotDesc + (((dRowProd["vlr_desc_it"].ToDouble()) +
-                                                (dRowProd["vlr_desc_tot_rat"].ToDouble())).Round(2));
+                    dblTotDesc = dblTotDesc + Math.Round(((dRowProd["vlr_desc_it"].ToDouble()) +
+                                                (dRowProd["vlr_desc_tot_rat"].ToDouble())), 2);
                     Sb.Append(clsFuncoes.PreparaTextoRelGerencial(dRow,
                         dRowProd["vlr_liq_it"].ToDouble().Formatar("N2")).Trim());
                     if (!clsObjetos.iECNF.ImprimeTexto(Sb.ToString(), enumImpTpFonte.TpFonteNormal, 0, 0, 0, 0,

@@ -378,6 +378,11 @@ namespace PDVNFCe.Conexao
 
         public bool getReg(ref DataSet DsRet, StringBuilder strSql, int intLog = 1)
         {
+            return getReg(ref DsRet, strSql, null, intLog);
+        }
+
+        public bool getReg(ref DataSet DsRet, StringBuilder strSql, NpgsqlParameter[] parametros, int intLog = 1)
+        {
             bool usedNewConnection = false;
             try
             {
@@ -400,6 +405,8 @@ namespace PDVNFCe.Conexao
                 {
                     command.CommandText = strSql.ToString();
                     command.CommandTimeout = cmdtimeout > -1 ? cmdtimeout : clsObjetos.cmdTimeout;
+                    if (parametros != null)
+                        command.Parameters.AddRange(parametros);
                     
                     if (bStateTrnOpen && _npgsqlTransaction != null)
                     {
@@ -1685,6 +1692,11 @@ namespace PDVNFCe.Conexao
 
         public bool ExecutaSQL(StringBuilder strSQL)
         {
+            return ExecutaSQL(strSQL, null);
+        }
+
+        public bool ExecutaSQL(StringBuilder strSQL, NpgsqlParameter[] parametros)
+        {
             bool usedNewConnection = false;
             try
             {
@@ -1706,6 +1718,8 @@ namespace PDVNFCe.Conexao
                 {
                     command.CommandText = strSQL.ToString().Trim();
                     command.CommandTimeout = cmdtimeout > -1 ? cmdtimeout : clsObjetos.cmdTimeout;
+                    if (parametros != null)
+                        command.Parameters.AddRange(parametros);
                     
                     // Associar à transação se estiver em uma transação
                     if (bStateTrnOpen && _npgsqlTransaction != null)

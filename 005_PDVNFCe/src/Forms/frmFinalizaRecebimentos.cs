@@ -47,8 +47,8 @@ namespace PDVNFCe.Forms
 			_cpfClienteValeCompra = cpfClienteValeCompra;
 			_ehFormaPag = ehFormaPag;
 			_controlaTransacao = controlaTransacao;
-			this.picPrincipal.ControlParent(lblMsg);
-			this.picPrincipal.ControlParent(txtVlrDinheiro);
+			clsFuncoes.ControlParent(this.picPrincipal, lblMsg);
+			clsFuncoes.ControlParent(this.picPrincipal, txtVlrDinheiro);
 			// The shortcut key that opened the form is replayed in Load, after amounts are loaded,
 			// so F3 to F5 act on real totals.
 			Limpar();
@@ -302,7 +302,7 @@ namespace PDVNFCe.Forms
 				// On failure the form stays open with the message label still set, so the operator
 				// can retry.
 				if (!objCupomNaoFiscal.FinalizaCNF(this.lblVlrTroco.Text.ToDouble(), this._strMensagem,
-					controlaTransacao: this._controlaTransacao, eTipoCnf: _eTpCupomNaoFiscal, cpfCliente:_cpfClienteValeCompra))
+					bControleTRN: this._controlaTransacao, _eTpCupomNaoFiscal: _eTpCupomNaoFiscal, cpfClienteValeCompra: _cpfClienteValeCompra))
                 {
 					return;
                 }

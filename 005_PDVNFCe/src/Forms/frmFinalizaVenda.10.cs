@@ -235,7 +235,7 @@ namespace PDVNFCe.Forms
 
                     var cnstc = new PersistenciaDB.SuperTroco.SuperTrocoCupomNaoFiscal(clsObjetos.CN);
 
-                    lblVlrSuperTroco.Text = vlrAceito.ToString().CorrigirFormatoSuperTroco().ToString();
+                    lblVlrSuperTroco.Text = PDVNFCe.SuperTroco.Helpers.Functions.FormatacaoFunction.TextoContinuoParaDecimal(vlrAceito).ToString();
 
                     if (clsObjetos.MeioSuperTroco != SuperTroco.Helpers.Enums.MeioSuperTroco.CARTAO)
                     {

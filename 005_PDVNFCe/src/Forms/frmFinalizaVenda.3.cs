@@ -129,7 +129,7 @@ namespace PDVNFCe.Forms
                                 // TP_CONTROLE_FIDEL chooses how the same numbers are shown: the
                                 // value panel with the point labels hidden, or the points picture
                                 // and point labels. New balance = current balance + this sale.
-                                lblFidelidadeValorAtual.Text = cli.getPontosFidelidade(lngCdCli, iOnline: true).ToDouble().Formatar("N2");//BUSCA ONLINE PONTOS CLIENTE
+                                lblFidelidadeValorAtual.Text = cli.getPontosFidelidade(lngCdCli, booConsOnline: true).ToDouble().Formatar("N2");//BUSCA ONLINE PONTOS CLIENTE
                                 lblFidelidadeValorVenda.Text = dt.Tables[0].Rows[0]["vlr_lit_it"].ToDouble().Formatar("N2");
                                 lblFidelidadeValorNovo.Text = (lblFidelidadeValorAtual.Text.ToDouble() + lblFidelidadeValorVenda.Text.ToDouble()).Formatar("N2");
                                 pnlSaldoFidelidade.Visible = true;
@@ -141,7 +141,7 @@ namespace PDVNFCe.Forms
                             }
                             else
                             {
-                                lblFidelidadePontoAtual.Text = cli.getPontosFidelidade(lngCdCli, iOnline: true).ToDouble().Formatar("N2");//BUSCA ONLINE PONTOS CLIENTE
+                                lblFidelidadePontoAtual.Text = cli.getPontosFidelidade(lngCdCli, booConsOnline: true).ToDouble().Formatar("N2");//BUSCA ONLINE PONTOS CLIENTE
                                 lblFidelidadePontoVenda.Text = dt.Tables[0].Rows[0]["vlr_lit_it"].ToDouble().Formatar("N2");
                                 lblFidelidadePontoNovo.Text = (lblFidelidadePontoAtual.Text.ToDouble() + lblFidelidadePontoVenda.Text.ToDouble()).Formatar("N2");
                                 pnlSaldoFidelidade.Visible = true;
@@ -215,7 +215,7 @@ namespace PDVNFCe.Forms
                     {
                         // Values are stored as plain ToString() here and normalised by the
                         // formatting step that follows.
-                        lblFidelidadeValorAtual.Text = cli.getPontosFidelidade(lngCdCli).ToString();
+                        lblFidelidadeValorAtual.Text = cli.getPontosFidelidade(lngCdCli, false).ToString();
                         lblFidelidadeValorVenda.Text = dt.Tables[0].Rows[0]["vlr_lit_it"].ToString();
                         lblFidelidadeValorNovo.Text = (lblFidelidadeValorAtual.Text.ToDouble() + lblFidelidadeValorVenda.Text.ToDouble()).ToString();
                         picDescontosSaldo.BringToFront();
@@ -680,11 +680,11 @@ namespace PDVNFCe.Forms
             _booEscFormRecebimentoCartao = frmCartao.booEscFormRecebimentoCartao;
             // If the card dialog was closed with Esc, the SuperTroco amount is zeroed. When a
             // suggested SuperTroco offer exists and the acceptance state is anything other than
-            // NaoEmitidaAceiteCliente, its Valor is set to zero as well.
+            // NaoInformado, its Valor is set to zero as well.
             if (_booEscFormRecebimentoCartao == true)
             {
                 this.lblVlrSuperTroco.Text = "0,00";
-                if (clsObjetos.SuperTrocoAceitacao != enumSTAceitacao.NaoEmitidaAceiteCliente)
+                if (clsObjetos.SuperTrocoAceitacao != PDVNFCe.SuperTroco.Helpers.Enums.SuperTrocoAceitacao.NaoInformado)
                 {
                     if (clsObjetos.SuperTrocoSugeridoAceito != null)
                         clsObjetos.SuperTrocoSugeridoAceito.Valor = this.lblVlrSuperTroco.Text;

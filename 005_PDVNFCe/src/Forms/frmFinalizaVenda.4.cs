@@ -190,9 +190,9 @@ namespace PDVNFCe.Forms
             }
             else
             {
-                // A PBM sale can close as an agreement only if it is typed as an agreement or
-                // internal, unless the parameter allows it.
-                if (!PERMITE_VENDA_PBM_CONV && cDadosVenda.tipo_pbm != Objetos.enumTpConv.Convenio && cDadosVenda.tipo_pbm != Objetos.enumTpConv.Interno)
+                // A PBM sale (any plan but none or internal) can close as an agreement only when
+                // the parameter allows it.
+                if (!PERMITE_VENDA_PBM_CONV && cDadosVenda.tipo_pbm != Objetos.enumTpConv.Nenhum && cDadosVenda.tipo_pbm != Objetos.enumTpConv.Interno)
                 {
                     Basicos.clsFuncoes.Advertencia("Venda PBM não é possível ser fechado como convênio interno.");
                     return;

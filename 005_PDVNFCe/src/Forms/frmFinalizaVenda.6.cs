@@ -327,7 +327,7 @@ namespace PDVNFCe.Forms
                 {
                     // The receipt number is taken from the sale before printing; a missing sale or
                     // value falls back to 0.
-                    clsObjetos.intNrCoo = (objVenda?.DadosVenda?.nr_ecf).GetValueOrDefault();
+                    clsObjetos.intNrCoo = (int)(objVenda?.DadosVenda?.nr_ecf).GetValueOrDefault();
                     if (!NFCe.EmiteDANFE(ref rDanfe, Venda.lngCdVd, false, 0, false, tp_emis))
                     {
                         MostraMsg("Falha ao emitir DANFE...");

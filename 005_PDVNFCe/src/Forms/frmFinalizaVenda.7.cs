@@ -151,7 +151,7 @@ namespace PDVNFCe.Forms
                     // Super change comes from the accepted suggestion, not from the sale row. With
                     // no suggestion it is zero.
                     lblVlrSuperTroco.Text = clsObjetos.SuperTrocoSugeridoAceito == null ? "0,00" :
-                    clsObjetos.SuperTrocoSugeridoAceito.Valor.ToDouble().ToString().CorrigirFormatoSuperTroco().ToString();
+                    PDVNFCe.SuperTroco.Helpers.Functions.FormatacaoFunction.TextoContinuoParaDecimal(clsObjetos.SuperTrocoSugeridoAceito.Valor.ToDouble()).ToString();
                     if (HABILITA_OPENCASHBACK)
                     {
                         txtBoxOpencashbackValue.Text = dRow["vlr_opencashback"].ToDouble().Formatar();
@@ -232,7 +232,7 @@ namespace PDVNFCe.Forms
             {
                 lblVlrSuperTroco.Text = "0,00";
 
-                if (clsObjetos.SuperTrocoAceitacao == enumSuperTrocoStatus.aceitouSugestao)
+                if (clsObjetos.SuperTrocoAceitacao == PDVNFCe.SuperTroco.Helpers.Enums.SuperTrocoAceitacao.Sim)
                 {
                     if (clsObjetos.SuperTrocoSugeridoAceito != null)
                     {

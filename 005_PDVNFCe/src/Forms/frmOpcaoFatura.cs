@@ -235,9 +235,9 @@ namespace PDVNFCe.Forms
                 // in that order, into the same "-tef.txt" file.
                 if (Valido)
                 {
-                    clsComprovantes.AdicionaComprovante(objOperTEF.RespPgto.sComprovanteCliente + "\n", "-tef.txt", apagaArquivoEmImpressao: false);
-                    clsComprovantes.AdicionaComprovante("<CORTE>", "-tef.txt", apagaArquivoEmImpressao: false);
-                    clsComprovantes.AdicionaComprovante(objOperTEF.RespPgto.sComprovanteLoja, "-tef.txt", ehComprovanteTEF: true);
+                    clsComprovantes.AdicionaComprovante(objOperTEF.RespPgto.sComprovanteCliente + "\n", "-tef.txt");
+                    clsComprovantes.AdicionaComprovante("<CORTE>", "-tef.txt");
+                    clsComprovantes.AdicionaComprovante(objOperTEF.RespPgto.sComprovanteLoja, "-tef.txt");
                 }
             }
             catch (Exception Ex)

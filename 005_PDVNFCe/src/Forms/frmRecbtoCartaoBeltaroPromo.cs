@@ -221,7 +221,7 @@ namespace PDVNFCe.Forms
         /// <param name="utilizado"></param>
         private void AdicionaCartao(string codigoCartao, double valor = 0, bool utilizado = false)
         {
-            dtoCartao CardsArray = Promo.ConsultaCartao(codigoCartao);
+            dtoCartao CardsArray = Promo.ConsultaCartao(codigoCartao, false);
 
             if (CardsArray.error)
             {

@@ -135,7 +135,7 @@ namespace PDVNFCe.Forms
                     nsu_vnd = drOrc["nsu_vnd"].ToString(),
                     flag_somente_desc_contrato = ExtensionMethods.ToInt32(drOrc["flag_somente_desc_contrato"]),
                     utiliza_desc_propz_orc = ExtensionMethods.ToInt32(drOrc["utiliza_desc_propz"]),
-                    orig_orc = booPrescricao ? enumTpOrc.Televendas : (enumTpOrc)ExtensionMethods.ToInt32(drOrc["orig_orc"]),
+                    orig_orc = booPrescricao ? enumTpOrc.TeleVendas : (enumTpOrc)ExtensionMethods.ToInt32(drOrc["orig_orc"]),
                     flag_solic_crm = ExtensionMethods.ToInt32(drOrc["flag_solic_crm"]),
                     tipo_frete = ExtensionMethods.ToInt32(drOrc["tipo_frete"]),
                     dt_hr_emi_orc = ExtensionMethods.ToDate(drOrc["hr_emi"]),
@@ -284,7 +284,7 @@ namespace PDVNFCe.Forms
                 {
                     // CRM bonus data is taken only when a quote or televendas row exists for the
                     // sale. The flag records that the bonus came from a quote.
-                    var rowDadosOrc = this.RetornaClienteOrcOuTeleVendas(DadosVenda);
+                    var rowDadosOrc = new CrmBonus.Controller.CrmBonusDadosVendaController().RetornaClienteOrcOuTeleVendas(DadosVenda);
                     if (rowDadosOrc != null)
                     {
                         DadosVenda.user_id_crm_bonus = rowDadosOrc["user_id_cliente"].ToString();
@@ -311,7 +311,7 @@ namespace PDVNFCe.Forms
                 // A quote whose obs holds "NrNCC", or that has gift-voucher items, becomes a
                 // non-fiscal receipt. It never goes through item registration.
                 if (drOrc["obs"].ToString().Contains("NrNCC")
-                    || Produto.VerificaSeTemItensValePresenteOrc(lngCdOrc))
+                    || PersistenciaDB.Produtos.Produto.VerificaSeTemItensValePresenteOrc(lngCdOrc))
                 {
                     if (objCupom.AbreCNF(ExtensionMethods.ToDouble(drOrc["vlr_tot_it"]), true))
                     {
@@ -499,7 +499,7 @@ namespace PDVNFCe.Forms
                             {
                                 idCampanha = idCampanha,
                                 tipoProduto = tipoProd,
-                                codigoProduto = codBarClienteDerm,
+                                codigoProduto = codBarClienteDerm.ToLong(),
                                 precoUnitario = ExtensionMethods.ToDouble(row["vlr_it"]),
                                 qtdeVendida = qtdeVendida,
                                 descTotal = valorDesconto,

@@ -553,8 +553,8 @@ namespace PDVNFCe.Forms {
 
                     if (ExtensionMethods.ToLong(_Ds.Tables[0].Rows[0]["sts_pend"]) > 0) {
 
-                        FarmaFacilDB.frmPendenciaInutilizacao
-                            _frmPend = new FarmaFacilDB.frmPendenciaInutilizacao();
+                        frmPendenciaInutilizacao
+                            _frmPend = new frmPendenciaInutilizacao();
 
                         _frmPend.ShowDialog();
                         _frmPend.Focus();

@@ -397,7 +397,7 @@ namespace PDVNFCe.Forms
                 this.Enabled = false;
                 PDVNFCe.Objetos.clsPesquisas pesquisa = new Objetos.clsPesquisas(this);
 
-                pesquisa.Produtos(pll_somente_ativos: false);
+                pesquisa.Produtos();
                 this.Enabled = true;
                 // The search returns its choice through the shared lstRetorno; only the first
                 // entry is used, as the product code.

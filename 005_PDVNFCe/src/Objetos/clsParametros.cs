@@ -54,13 +54,18 @@ namespace PDVNFCe.Objetos
         public static bool CONS_ONLINE_SLD_PONTOS_FIDELI;
         public static bool CONTROLE_PONTOS_EXTERNO;
         public static bool CRESCE_VENDAS_LIBERADO_PARA_FILIAL;
+        public static string CRESCE_VENDAS_TOKEN = "";
+        public static string CRESCE_VENDAS_URL = "";
         public static bool CRESCE_VENDAS_VERIFICA_MELHOR_DESCONTO;
+        public static string CRM_BONUS_URL = "";
         public static bool CTR_LOTE_PROD;
         public static bool CUPOM_VINCULADO_OPCIONAL;
         public static bool DESABILITAR_MFE_CEARA_PDV_NFCE;
         public static bool DESCONTO_POS_PBM_MOMENTO_SOLICITAR_SENHA;
         public static bool DOACAO_FAZER_PERGUNTA_DOACAO_TROCO;
         public static bool DOACAO_PERMITIR_DIFERENTES_MOEDAS;
+        public static string DOTZ_TOKEN = "";
+        public static string DOTZ_URL = "";
         public static bool EMISSAO_NFC_E_CONJUGADA;
         public static string EMISSOR_EXTERNO_TIMEOUT = "";
         public static bool EMITE_COMP_ENTG_DUAS_VIAS;
@@ -152,6 +157,7 @@ namespace PDVNFCe.Objetos
         public static bool MOSTRA_VL_ORC_LST;
         public static enumMotorDesconto MOTOR_DE_DESCONTO_FILIAL;
         public static string MSG_FINAL_CUPOM = "";
+        public static string MSG_OBSERVACAO_PDV = "";
         public static string MSG_PROCON = "";
         public static bool NAO_IMPRIME_CPF_CGC_CLI;
         public static bool NAO_PERMITE_AUTORIZACAO_ABERTURA_CAIXA;
@@ -194,6 +200,8 @@ namespace PDVNFCe.Objetos
         public static int PROPZ_ENVIA_TODAS_VENDAS_PDV;
         public static bool PROPZ_HABILITADO;
         public static string PROPZ_NOME_PROGRAMA = "";
+        public static string PROPZ_TOKEN = "";
+        public static string PROPZ_URL = "";
         public static string PROXY_ENDERECO_RECARGA_WS = "";
         public static string PROXY_LOGIN_RECARGA_WS = "";
         public static string PROXY_PORTA_RECARGA_WS = "";

@@ -244,7 +244,7 @@ namespace PDVNFCe.Objetos
             // SQL.
             strconsulta.Append(" GROUP BY pdv_vd_it.cd_seq_kit, est_prod.ds_usual, pdv_vd_it.qt_it_kit, pdv_vd_it.st_it) as itens");
 
-            PDVNFCe.Forms.frmConsPDV frmConsPDV = new PDVNFCe.Forms.frmConsPDV(strconsulta);
+            PDVNFCe.Forms.frmConsPDV frmConsPDV = new PDVNFCe.Forms.frmConsPDV(strconsulta, "");
             frmConsPDV.ShowDialog(this._frmOwner);
             frmConsPDV.Close();
         }
@@ -427,8 +427,8 @@ namespace PDVNFCe.Objetos
             objConsulta.strTabelas = "GLB_MEDICOS";
             objConsulta.strCriterio = objConsulta.strCriterio + " CD_EMP = " + clsObjetos.intCdEmp + " AND ST_DOC = 0";
 
-            // This dialog is opened in its vertical layout.
-            PDVNFCe.Forms.frmConsPDV frmConsPDV = new PDVNFCe.Forms.frmConsPDV(objConsulta.strCampos, objConsulta.strTabelas, objConsulta.strCriterio, vertical: true);
+            // Opened as a doctor search, so all four columns are returned.
+            PDVNFCe.Forms.frmConsPDV frmConsPDV = new PDVNFCe.Forms.frmConsPDV(objConsulta.strCampos, objConsulta.strTabelas, objConsulta.strCriterio, ehConsultaMed: true);
             frmConsPDV.ShowDialog(this._frmOwner);
             // A form shown with ShowDialog is hidden, not disposed, when it returns, so it is
             // disposed here. Close then runs on the disposed form.

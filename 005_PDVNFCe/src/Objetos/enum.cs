@@ -145,7 +145,9 @@ namespace PDVNFCe.Objetos
         [Description("GerenciaisCancPgtoQrCodePix")]
         TpOperGerenciaisCancPgtoQrCodePix = 23,
         [Description("GiftCard")]
-        TpOperGiftCard = 24
+        TpOperGiftCard = 24,
+        [Description("PBMCancelamento")]
+        TpOperPBMCancelamento = 25
     }
 
     /// <summary>

@@ -17,6 +17,7 @@ namespace PDVNFCe.Objetos
         TpRecbtoFaturaTricard = 8,
         TpValePresente = 9,
         TpSuperTroco = 10,
-        TpGiftCard = 11
+        TpGiftCard = 11,
+        TpFaturaCompras = 12
     }
 }

@@ -43,6 +43,11 @@ namespace PDVNFCe.PersistenciaDB
         public string SenhaNortadex { get; set; }
 
         public static long clienteInformouTelCRM { get; set; }
+        public static bool bCancelaPesquisa;
+        private static bool bMostrarConfirmacaoCupomEletronico;
+        public Form FormFinalizaVenda { get; set; }
+        public PDV_VD_ORC DadosVendaOrc { get; set; }
+        public PDV_VD_PESQ_ATEND DadosPesquisaAtendimento { get; set; }
 
         /// <summary>
         /// O dinheiro em caixa do movimento passou do valor máximo do parâmetro.
@@ -439,6 +444,695 @@ namespace PDVNFCe.PersistenciaDB
                 return false;
             }
         }
+
+        /// <summary>
+        /// Grava DadosVenda como nova venda em andamento do caixa e guarda seu código em lngCdVd.
+        /// Com incentivaDotz e sem cartão informado pede o CPF/cartão Dotz do cliente.
+        /// </summary>
+        public bool AbreVenda(Form owner, bool incentivaDotz, bool booGeraLog = true)
+        {
+            try
+            {
+                if (DadosVenda == null)
+                    DadosVenda = new PDV_VD();
+
+                if (incentivaDotz && string.IsNullOrEmpty(DadosVenda.nr_cartao_marka))
+                {
+                    PDV_VD vd = DadosVenda;
+                    using (Forms.frmCpfNetPoints frmDotz = new Forms.frmCpfNetPoints(ref vd, "Informe o CPF ou cartão Dotz do cliente."))
+                    {
+                        frmDotz.ShowDialog(owner);
+                        if (!string.IsNullOrEmpty(frmDotz.CartaoFidelidade))
+                            DadosVenda.venda_dotz = true;
+                    }
+                }
+
+                DadosVenda.cd_emp = clsObjetos.intCdEmp;
+                DadosVenda.cd_filial = clsObjetos.intCdFilial;
+                DadosVenda.cd_cx = clsObjetos.intNrCaixa;
+                DadosVenda.cd_usu = MovimentoCaixa.lngCdUsu;
+                DadosVenda.cd_mov = MovimentoCaixa.lngCdMovimento;
+                DadosVenda.dt_vd = string.IsNullOrEmpty(MovimentoCaixa.sDtMovimento) ? clsFuncoes.GetData().ToDate() : MovimentoCaixa.sDtMovimento.ToDate();
+                DadosVenda.hr_vd = clsFuncoes.GetDataHora().ToDate();
+                DadosVenda.dt_cad = DadosVenda.hr_vd;
+                DadosVenda.st_vd = enumStVd.stEmAndamento;
+                DadosVenda.vs_pdv = clsObjetos.strVersaoPDV;
+                if (DadosVenda.cd_cli == 0)
+                    DadosVenda.cd_cli = new Cliente(_CnDB).GetClienteConsFinal();
+
+                PDV_VD vdNova = DadosVenda;
+                if (!_CnDB.generateNextID<PDV_VD>(ref vdNova) || !_CnDB.InsertClass<PDV_VD>(vdNova, false, false, booGeraLog))
+                    return false;
+
+                lngCdVd = vdNova.cd_vd;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em AbreVenda: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Emissão fiscal da venda em DadosVenda: toma o número e a série da nota do caixa, emite a
+        /// NFC-e (ou MFe) e, autorizada, grava a venda como finalizada e a numeração no PDV.xml.
+        /// </summary>
+        public bool FinalizaVenda(bool forcarEmissaoPeloPDV)
+        {
+            try
+            {
+                long lngNrNota = 0;
+                string strSerie = string.Empty;
+
+                if (DadosVenda == null || !BuscaNumeroNotaAtual(ref lngNrNota, ref strSerie))
+                    return false;
+
+                DadosVenda.nr_ecf = lngNrNota;
+                DadosVenda.cd_nf = lngNrNota;
+                DadosVenda.cd_nf_serie = strSerie;
+                DadosVenda.vlr_liq_vd = Math.Round(DadosVenda.vlr_vd - DadosVenda.vlr_desc + DadosVenda.vlr_frete_tot, 2);
+                if (!AlteraVenda())
+                    return false;
+
+                bool bEmitiu;
+                if (clsObjetos.Emissor == enumTipoEmissor.MFE)
+                {
+                    bEmitiu = new Mfe(_CnDB).EnviarDadosVenda();
+                }
+                else
+                {
+                    clsNFCe NFCe = new clsNFCe(_CnDB);
+                    NFCe.ContingOffLine = ContingOffLine;
+                    NFCe.lblMsg = LabelMsg;
+                    bEmitiu = NFCe.NFCeEnvia(forcarEmissaoPeloPDV);
+                }
+                if (!bEmitiu)
+                    return false;
+
+                // A emissão gravou os dados da nota na venda; são trazidos para DadosVenda.
+                PDV_VD vdNota = new PDV_VD();
+                if (!getVendaAtual(ref vdNota))
+                    return false;
+                DadosVenda.nr_ecf = vdNota.nr_ecf;
+                DadosVenda.cd_nf = vdNota.cd_nf;
+                DadosVenda.chv_nfce = vdNota.chv_nfce;
+                DadosVenda.url_danfe_nfce = vdNota.url_danfe_nfce;
+                DadosVenda.inf_cpl_nfce = vdNota.inf_cpl_nfce;
+                DadosVenda.tp_emis = vdNota.tp_emis;
+                DadosVenda.nr_mfe = vdNota.nr_mfe;
+                DadosVenda.st_vd = enumStVd.stNormal;
+                if (!AlteraVenda())
+                    return false;
+
+                clsFuncoes.SetConfig(PDVXML.OutrosParametros, PDVXML.SecaoOutrosParametros.ProximaNumeracaoNota, (DadosVenda.nr_ecf + 1).ToString(), true);
+                clsFuncoes.SetConfig(PDVXML.OutrosParametros, PDVXML.SecaoOutrosParametros.SerieNota, DadosVenda.cd_nf_serie, true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em FinalizaVenda: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Cancela a venda em andamento de DadosVenda e seus itens. Com booLiberaOrcamento os
+        /// orçamentos vinculados voltam a pendentes.
+        /// </summary>
+        public bool CancelaVendaEmAndamento(bool booControlaTransacao, bool booLiberaOrcamento, bool booGeraLog = true)
+        {
+            try
+            {
+                if (DadosVenda == null)
+                {
+                    PDV_VD vd = new PDV_VD();
+                    if (!getVendaAtual(ref vd, booGeraLog))
+                        return false;
+                    DadosVenda = vd;
+                }
+                if (DadosVenda.cd_usu_cancel == 0)
+                    DadosVenda.cd_usu_cancel = MovimentoCaixa.lngCdUsu;
+                DadosVenda.st_vd = enumStVd.stCancelada;
+
+                if (booControlaTransacao && !_CnDB.BeginTransacion())
+                    return false;
+
+                bool bRetorno = _CnDB.UpdateClass<PDV_VD>(DadosVenda, booGeraLog);
+                if (bRetorno && ObtenhaListaDeItensDaVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd).Count > 0)
+                {
+                    bRetorno = _CnDB.Update("pdv_vd_it",
+                        new List<string> { "st_it", "cd_usu_cancel" },
+                        new List<object> { (int)enumStProdVd.stCancelado, DadosVenda.cd_usu_cancel },
+                        "cd_emp = " + DadosVenda.cd_emp.ToString() + " AND cd_filial = " + DadosVenda.cd_filial.ToString() +
+                        " AND cd_vd = " + DadosVenda.cd_vd.ToString(), booGeraLog);
+                }
+                if (bRetorno && booLiberaOrcamento)
+                    bRetorno = AlteraStatusOrcamentos(enumStsOrc.Pendente);
+
+                if (booControlaTransacao)
+                {
+                    if (bRetorno) _CnDB.CommitTransacion();
+                    else _CnDB.RollbackTransacion();
+                }
+                return bRetorno;
+            }
+            catch (Exception ex)
+            {
+                if (booControlaTransacao && _CnDB.StateTrnOpen) _CnDB.RollbackTransacion();
+                clsFuncoes.LogSistema("Erro em CancelaVendaEmAndamento: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Cancela (ou inutiliza) na SEFAZ a nota da venda finalizada em DadosVenda e grava a venda
+        /// como cancelada.
+        /// </summary>
+        public bool CancelaVendaFinalizada(bool ehCancelamentoAutomatico)
+        {
+            try
+            {
+                EST_NFCE_ENV estEnv = new EST_NFCE_ENV();
+                estEnv.cd_emp = DadosVenda.cd_emp;
+                estEnv.cd_filial = DadosVenda.cd_filial;
+                estEnv.cd_nf = DadosVenda.nr_ecf;
+                estEnv.cd_nf_serie = DadosVenda.cd_nf_serie;
+                if (!_CnDB.getReg<EST_NFCE_ENV>(ref estEnv, 1))
+                    estEnv = null;
+
+                if (!new clsNFCe(_CnDB).CancelaOuInutilizaNota(estEnv, DadosVenda, ehCancelamentoAutomatico))
+                    return false;
+
+                DadosVenda.st_vd = enumStVd.stCancelada;
+                return AlteraVenda();
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em CancelaVendaFinalizada: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Reenvia a inutilização pendente da nota de DadosVenda e grava a venda.
+        /// </summary>
+        public bool CancelaInutilizacaoPendente()
+        {
+            try
+            {
+                if (!new clsNFCe(_CnDB).InutilzarNFCE(DadosVenda.nr_ecf, DadosVenda.cd_nf_serie, DadosVenda.cd_vd, true))
+                    return false;
+                return AlteraVenda();
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em CancelaInutilizacaoPendente: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Grava o item de DadosVendaItem (já marcado cancelado pelo chamador) e recalcula a venda.
+        /// </summary>
+        public bool CancelaProduto()
+        {
+            try
+            {
+                if (!_CnDB.BeginTransacion())
+                    return false;
+
+                bool bRetorno = _CnDB.UpdateClass<PDV_VD_IT>(DadosVendaItem) && AtualizaValoresVenda(false, false);
+
+                if (bRetorno) _CnDB.CommitTransacion();
+                else _CnDB.RollbackTransacion();
+                return bRetorno;
+            }
+            catch (Exception ex)
+            {
+                if (_CnDB.StateTrnOpen) _CnDB.RollbackTransacion();
+                clsFuncoes.LogSistema("Erro em CancelaProduto: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Aplica aos itens da venda os descontos dos programas ligados (Bem Mais, Reshop, Cresce
+        /// Vendas, parceiro) e grava os itens alterados; com booDescontosPropz consulta também a Propz.
+        /// </summary>
+        public void AplicaDescontosVenda(PDV_VD DadosVenda, Form owner = null, bool booDescontosPropz = false, bool booAberturaVendaDiretoPDV = false)
+        {
+            try
+            {
+                ItensVendaAlterados.Clear();
+
+                if (BemMaisFidelidade != null)
+                {
+                    foreach (PDV_VD_IT itemVenda in ObtenhaListaDeItensDaVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd))
+                    {
+                        PDV_VD_IT produtoVenda = itemVenda;
+                        if (AplicaDescontoBemMais(ref produtoVenda))
+                            ItensVendaAlterados.Add(produtoVenda);
+                    }
+                }
+                if (Reshop != null)
+                    ValidaDescontosReshop(DadosVenda);
+                if (ApiCresceVendas != null)
+                    ValidaDescontosCresceVendas(DadosVenda);
+
+                if (ItensVendaAlterados.Count > 0)
+                    PersisteProdutosAlterados(ItensVendaAlterados, true);
+
+                // Venda aberta no PDV: a função do banco monta antes os descontos do parceiro.
+                if (DadosVenda.cd_parceiro > 0 && booAberturaVendaDiretoPDV)
+                    ValidaDescontosParceiro(DadosVenda, true);
+                ValidaDescontosParceiro(DadosVenda);
+
+                if (booDescontosPropz && ApiPropz != null)
+                    ValidaDescontosPropz(DadosVenda.cd_vd, DadosVenda, owner,
+                        ObtenhaListaDeItensDaVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd));
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em AplicaDescontosVenda: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Relê a venda atual em DadosVenda.
+        /// </summary>
+        public bool AtualizaDadosVenda()
+        {
+            PDV_VD vd = new PDV_VD();
+            if (!getVendaAtual(ref vd))
+                return false;
+            DadosVenda = vd;
+            return true;
+        }
+
+        /// <summary>
+        /// Grava o item de DadosVendaItem.
+        /// </summary>
+        public bool AlteraVendaItens(bool booControlaTransacao = true)
+        {
+            try
+            {
+                if (booControlaTransacao && !_CnDB.BeginTransacion())
+                    return false;
+
+                bool bRetorno = _CnDB.UpdateClass<PDV_VD_IT>(DadosVendaItem);
+
+                if (booControlaTransacao)
+                {
+                    if (bRetorno) _CnDB.CommitTransacion();
+                    else _CnDB.RollbackTransacion();
+                }
+                return bRetorno;
+            }
+            catch (Exception ex)
+            {
+                if (booControlaTransacao && _CnDB.StateTrnOpen) _CnDB.RollbackTransacion();
+                clsFuncoes.LogSistema("Erro em AlteraVendaItens: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Retira da venda a linha do item, para que seja registrada de novo com o mesmo cd_it e a
+        /// quantidade somada.
+        /// </summary>
+        public bool AtualizarQtdeItemVenda(ref PDV_VD_IT item)
+        {
+            try
+            {
+                string strCrit = "cd_emp = " + item.cd_emp.ToString() + " AND cd_filial = " + item.cd_filial.ToString() +
+                                 " AND cd_vd = " + item.cd_vd.ToString() + " AND cd_it = " + item.cd_it.ToString();
+
+                if (!_CnDB.BeginTransacion())
+                    return false;
+
+                DataSet ds = new DataSet();
+                if (_CnDB.getReg(ref ds, "pdv_vd_it_lote", "cd_it", strCrit))
+                    _CnDB.Delete("pdv_vd_it_lote", strCrit);
+                bool bRetorno = _CnDB.Delete("pdv_vd_it", strCrit);
+
+                if (bRetorno) _CnDB.CommitTransacion();
+                else _CnDB.RollbackTransacion();
+                return bRetorno;
+            }
+            catch (Exception ex)
+            {
+                if (_CnDB.StateTrnOpen) _CnDB.RollbackTransacion();
+                clsFuncoes.LogSistema("Erro em AtualizarQtdeItemVenda: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Itens normais da venda atual.
+        /// </summary>
+        public List<PDV_VD_IT> ObtenhaListaDeItensAtivosDaVenda(bool booGeraLog = true)
+        {
+            return ObtenhaListaDeItensDaVenda(clsObjetos.intCdEmp, clsObjetos.intCdFilial, lngCdVd, enumStProdVd.stNormal, string.Empty, booGeraLog);
+        }
+
+        /// <summary>
+        /// Número da nota a emitir e série do caixa (EST_NFCE_NR; sem contador, o número inicial da série).
+        /// </summary>
+        public bool BuscaNumeroNotaAtual(ref long lngNrNota, ref string strSerie)
+        {
+            DataSet ds = new DataSet();
+            StringBuilder strSql = new StringBuilder();
+
+            strSql.Append(" SELECT nf.cd_nf_serie, nf.cd_nf_ini, COALESCE(nr.cd_nf, 0) AS cd_nf");
+            strSql.Append(" FROM pdv_cx_est_nf_serie nf LEFT JOIN est_nfce_nr nr ON nr.cd_emp = nf.cd_emp");
+            strSql.Append(" AND nr.cd_filial = nf.cd_filial AND nr.cd_nf_serie = nf.cd_nf_serie");
+            strSql.Append(" WHERE nf.cd_emp = " + clsObjetos.intCdEmp.ToString());
+            strSql.Append(" AND nf.cd_filial = " + clsObjetos.intCdFilial.ToString());
+            strSql.Append(" AND nf.cd_cx = " + clsObjetos.intNrCaixa.ToString());
+
+            if (!_CnDB.getReg(ref ds, strSql, 1))
+                return false;
+
+            DataRow dr = ds.Tables[0].Rows[0];
+            strSerie = dr["cd_nf_serie"].ToString();
+            lngNrNota = dr["cd_nf"].ToLong() > 0 ? dr["cd_nf"].ToLong() : Math.Max(dr["cd_nf_ini"].ToLong(), 1);
+            return true;
+        }
+
+        /// <summary>
+        /// Número da próxima nota do caixa (0 sem série configurada).
+        /// </summary>
+        public long getProximoNumeroNota()
+        {
+            long lngNrNota = 0;
+            string strSerie = string.Empty;
+            BuscaNumeroNotaAtual(ref lngNrNota, ref strSerie);
+            return lngNrNota;
+        }
+
+        /// <summary>
+        /// Último número de nota da série gravado no PDV.xml (0 se o arquivo guarda outra série).
+        /// </summary>
+        public long ObtemNumeracaoPDVXML(string strSerie)
+        {
+            if (clsFuncoes.GetConfig(PDVXML.OutrosParametros, PDVXML.SecaoOutrosParametros.SerieNota, true) != strSerie)
+                return 0;
+            return Math.Max(clsFuncoes.GetConfig(PDVXML.OutrosParametros, PDVXML.SecaoOutrosParametros.ProximaNumeracaoNota, true).ToLong() - 1, 0);
+        }
+
+        /// <summary>
+        /// Maior número de nota da série nas vendas da filial, fora a venda lngCdVdDesconsiderar.
+        /// </summary>
+        public long ObtemNumeracaoBaseVendas(long lngCdVdDesconsiderar, string strSerie)
+        {
+            DataSet ds = new DataSet();
+            StringBuilder strSql = new StringBuilder();
+
+            strSql.Append(" SELECT cd_nf_serie, MAX(nr_ecf) AS nr_ecf FROM pdv_vd");
+            strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
+            strSql.Append(" AND cd_filial = " + clsObjetos.intCdFilial.ToString());
+            strSql.Append(" AND cd_vd <> " + lngCdVdDesconsiderar.ToString());
+            strSql.Append(" GROUP BY cd_nf_serie");
+
+            if (!_CnDB.getReg(ref ds, strSql, 1))
+                return 0;
+            DataRow dr = ds.Tables[0].AsEnumerable().FirstOrDefault(x => x["cd_nf_serie"].ToString() == strSerie);
+            return dr == null ? 0 : dr["nr_ecf"].ToLong();
+        }
+
+        /// <summary>
+        /// Código de ativação SAT/MFe do caixa (vazio sem configuração).
+        /// </summary>
+        public string ConsultaCodigoAtivacaoMfe()
+        {
+            PDV_CX_NFCE objCxNFCe = new PDV_CX_NFCE();
+            objCxNFCe.cd_emp = clsObjetos.intCdEmp;
+            objCxNFCe.cd_filial = clsObjetos.intCdFilial;
+            objCxNFCe.cd_cx = clsObjetos.intNrCaixa;
+            if (!_CnDB.getReg<PDV_CX_NFCE>(ref objCxNFCe, 1))
+                return string.Empty;
+            return objCxNFCe.ativacao_sat ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Código de barras do produto.
+        /// </summary>
+        public string getCodBarras(long lngCdProd)
+        {
+            return new Produtos.Produto(_CnDB).BuscaCodigoBarras(lngCdProd);
+        }
+
+        /// <summary>
+        /// A venda atual tem itens de revenda e de serviço (ISS).
+        /// </summary>
+        public bool ContemProdutosRevendaAndServicoNaVenda()
+        {
+            List<PDV_VD_IT> lstItens = ObtenhaListaDeItensAtivosDaVenda(false);
+            return lstItens.Any(x => x.tipo_imposto == enumTpImposto.tpImpostoISS) &&
+                   lstItens.Any(x => x.tipo_imposto != enumTpImposto.tpImpostoISS);
+        }
+
+        /// <summary>
+        /// Espera no teclado de pesquisa (porta do PDV.xml, seção TecladoSatisfacao) a nota do
+        /// cliente, de 1 a 9, em ret. Falso sem teclado, sem resposta em um minuto ou se o operador
+        /// cancelou a pesquisa (bCancelaPesquisa).
+        /// </summary>
+        public bool ComunicaTecladoPesquisa(ref string ret)
+        {
+            System.IO.Ports.SerialPort porta = null;
+            try
+            {
+                bCancelaPesquisa = false;
+                porta = new System.IO.Ports.SerialPort(clsFuncoes.GetConfig("TecladoSatisfacao", "Porta"),
+                                                       clsFuncoes.GetConfig("TecladoSatisfacao", "Velocidade").ToInt32());
+                porta.Open();
+                porta.DiscardInBuffer();
+
+                if (LabelMsg != null)
+                {
+                    LabelMsg.Text = "Aguardando resposta da pesquisa de atendimento...";
+                    LabelMsg.Refresh();
+                }
+
+                DateTime dtLimite = DateTime.Now.AddMinutes(1);
+                while (!bCancelaPesquisa && DateTime.Now < dtLimite)
+                {
+                    string strLido = porta.ReadExisting();
+                    char chResp = strLido.FirstOrDefault(c => c >= '1' && c <= '9');
+                    if (chResp != default(char))
+                    {
+                        ret = chResp.ToString();
+                        return true;
+                    }
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em ComunicaTecladoPesquisa: " + ex.Message);
+                return false;
+            }
+            finally
+            {
+                bCancelaPesquisa = false;
+                if (porta != null && porta.IsOpen)
+                    porta.Close();
+            }
+        }
+
+        /// <summary>
+        /// Liga ou desliga a confirmação do cupom eletrônico da venda.
+        /// </summary>
+        public static void MostrarConfirmacaoCupomEletronico(bool booMostrar)
+        {
+            bMostrarConfirmacaoCupomEletronico = booMostrar;
+        }
+
+        /// <summary>
+        /// A venda tem orçamento de entrega vinculado.
+        /// </summary>
+        public bool VendaEntrega(long lngCdVenda)
+        {
+            DataSet ds = new DataSet();
+            return _CnDB.getReg(ref ds, "pdv_vd_orc", "cd_orc",
+                "cd_emp = " + clsObjetos.intCdEmp.ToString() + " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
+                " AND cd_vd = " + lngCdVenda.ToString() + " AND tp_orc_entg > 0");
+        }
+
+        /// <summary>
+        /// A venda atual veio de um orçamento de entrega.
+        /// </summary>
+        public bool VerificaSeOrcamentoParaEntrega()
+        {
+            return VendaEntrega(lngCdVd);
+        }
+
+        /// <summary>
+        /// Grava o vínculo da venda com o orçamento de DadosVendaOrc.
+        /// </summary>
+        public bool AdicionaVinculoOrcamento()
+        {
+            try
+            {
+                return _CnDB.InsertClass<PDV_VD_ORC>(DadosVendaOrc, false);
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em AdicionaVinculoOrcamento: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Põe na situação pedida os orçamentos vinculados à venda atual.
+        /// </summary>
+        public bool AlteraStatusOrcamentos(enumStsOrc eStsOrc)
+        {
+            DataSet ds = new DataSet();
+            if (!_CnDB.getReg(ref ds, "pdv_vd_orc", "cd_orc",
+                "cd_emp = " + clsObjetos.intCdEmp.ToString() + " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
+                " AND cd_vd = " + lngCdVd.ToString()))
+                return true;
+
+            Orcamento orcamento = new Orcamento(_CnDB);
+            foreach (DataRow dr in ds.Tables[0].Rows)
+            {
+                if (!orcamento.AlteraStatusOrcamento(dr["cd_orc"].ToLong(), (byte)eStsOrc))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Grava a situação do pedido de televendas de DadosVenda e, havendo, a liberação do
+        /// procedimento em DadosVendaProcd.
+        /// </summary>
+        public bool AlteraStsTeleVenda()
+        {
+            try
+            {
+                if (!_CnDB.BeginTransacion())
+                    return false;
+
+                bool bRetorno = _CnDB.UpdateClass<PDV_VD>(DadosVenda) &&
+                                (DadosVendaProcd == null || GravaLiberacoesProcedimentoVenda());
+
+                if (bRetorno) _CnDB.CommitTransacion();
+                else _CnDB.RollbackTransacion();
+                return bRetorno;
+            }
+            catch (Exception ex)
+            {
+                if (_CnDB.StateTrnOpen) _CnDB.RollbackTransacion();
+                clsFuncoes.LogSistema("Erro em AlteraStsTeleVenda: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Linhas de strTabela do orçamento de televendas da venda atual (nr_orc), só da moeda
+        /// pedida quando intCdMoeda >= 0.
+        /// </summary>
+        private bool getPagamentosPedidoTelevendas(ref DataSet ds, string strTabela, int intCdMoeda)
+        {
+            StringBuilder strSql = new StringBuilder();
+
+            strSql.Append(" SELECT pg.* FROM pdv_vd");
+            strSql.Append(" INNER JOIN " + strTabela + " pg ON pg.cd_emp = pdv_vd.cd_emp AND pg.cd_filial = pdv_vd.cd_filial AND pg.cd_orc = pdv_vd.nr_orc");
+            strSql.Append(" WHERE pdv_vd.cd_emp = " + clsObjetos.intCdEmp.ToString());
+            strSql.Append(" AND pdv_vd.cd_filial = " + clsObjetos.intCdFilial.ToString());
+            strSql.Append(" AND pdv_vd.cd_vd = " + lngCdVd.ToString());
+            if (intCdMoeda >= 0)
+                strSql.Append(" AND pg.cd_moeda = " + intCdMoeda.ToString());
+
+            try
+            {
+                return _CnDB.getReg(ref ds, strSql, 1);
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em getPagamentosPedidoTelevendas: " + ex.Message);
+                return false;
+            }
+        }
+
+        public bool getDinhPedidoTelevendas(ref DataSet ds)
+        {
+            return getPagamentosPedidoTelevendas(ref ds, "est_orc_pag", (int)enumTpFormaPgto.TpFormaPgtoDinheiro);
+        }
+
+        public bool getCartaoPedidoTelevendas(ref DataSet ds)
+        {
+            return getPagamentosPedidoTelevendas(ref ds, "est_orc_pag", (int)enumTpFormaPgto.TpFormaPgtoCartao);
+        }
+
+        public bool getConvenioPedidoTelevendas(ref DataSet ds)
+        {
+            return getPagamentosPedidoTelevendas(ref ds, "est_orc_pag", (int)enumTpFormaPgto.TpFormaPgtoConvenio);
+        }
+
+        public bool getCrediarioPedidoTelevendas(ref DataSet ds)
+        {
+            return getPagamentosPedidoTelevendas(ref ds, "est_orc_pag", (int)enumTpFormaPgto.TpFormaPgtoCrediario);
+        }
+
+        public bool getCartoesPedidoTelevendas(ref DataSet ds)
+        {
+            return getPagamentosPedidoTelevendas(ref ds, "est_orc_pag_cartao", -1);
+        }
+
+        public bool getPosPedidoTelevendasCartao(ref DataSet ds)
+        {
+            return getPagamentosPedidoTelevendas(ref ds, "est_orc_pag_pos", -1);
+        }
+
+        public bool getPosPedidoTelevendasPix(ref DataSet ds)
+        {
+            return getPagamentosPedidoTelevendas(ref ds, "est_orc_pag_pix", -1);
+        }
+
+        /// <summary>
+        /// Pede o CPF/CNPJ do cliente para o CRM e o liga à venda vd (cliente cadastrado com esse
+        /// documento). Falso se nada foi informado.
+        /// </summary>
+        public bool InformaCrm(ref PDV_VD vd, Form owner)
+        {
+            string strCpf;
+            using (Forms.frmCpfNetPoints frmCpf = new Forms.frmCpfNetPoints(ref vd, ""))
+            {
+                frmCpf.ShowDialog(owner);
+                strCpf = frmCpf.CartaoFidelidade;
+            }
+            if (string.IsNullOrEmpty(strCpf))
+                return false;
+
+            vd.cgc_cpf = strCpf;
+            DataSet ds = new DataSet();
+            if (new Cliente(_CnDB).Get(ref ds, strCpf, "cd_cli"))
+                vd.cd_cli = ds.Tables[0].Rows[0]["cd_cli"].ToLong();
+            clienteInformouTelCRM = 1;
+            return true;
+        }
+
+        /// <summary>
+        /// Grava a resposta da pesquisa de atendimento em DadosPesquisaAtendimento.
+        /// </summary>
+        public bool AdicionaPesquisadeSatisfacao(bool booGeraLog = true)
+        {
+            try
+            {
+                return _CnDB.InsertClass<PDV_VD_PESQ_ATEND>(DadosPesquisaAtendimento, false, false, booGeraLog);
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em AdicionaPesquisadeSatisfacao: " + ex.Message);
+                return false;
+            }
+        }
+
 
         #endregion
     }

@@ -416,7 +416,7 @@ namespace PDVNFCe.PersistenciaDB
                             qt_desc_item = desconto.QuantidadeAut,
                             ean = produto.cd_barras,
                             produto_descricao = desconto.NomeProduto,
-                            valor_ixledor = desconto.ValorTotalLiqIxledorAnterior,
+                            valor_itec = desconto.ValorTotalLiqIxledorAnterior,
                             valor_aplicado_integracao = desconto.ValorTotalLiqPlataformaBeltaro,
                             integracao = desconto.Integracao,
                             id_promocao = desconto.IntegracaoPromocaoId,
@@ -689,7 +689,7 @@ namespace PDVNFCe.PersistenciaDB
                 // the cdVd argument.
                 _CnDB.ExecutaSQL(sql);
 
-                RemoverDescontosScanntech(lngCdVd);
+                RemoverDescontosIntegracaoBeltaro(lngCdVd);
             }
             catch (Exception ex)
             {

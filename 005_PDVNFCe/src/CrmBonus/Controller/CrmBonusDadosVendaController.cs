@@ -727,7 +727,7 @@ namespace PDVNFCe.CrmBonus.Controller
         /// A tele-sales order takes precedence over a quote number. Returns null, with a log entry,
         /// when the sale has neither or no row is found.
         /// </summary>
-        private DataRow RetornaClienteOrcOuTeleVendas(PDV_VD dadosVenda)
+        internal DataRow RetornaClienteOrcOuTeleVendas(PDV_VD dadosVenda)
         {
             var strSQL = new StringBuilder();
             DataSet _dsCliente = new DataSet();

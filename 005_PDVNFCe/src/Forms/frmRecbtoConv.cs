@@ -1,0 +1,72 @@
+using System.Data;
+using System.Windows.Forms;
+using PDVNFCe.Basicos;
+using PDVNFCe.ClassesBD;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+
+namespace PDVNFCe.Forms
+{
+    /// <summary>
+    /// Recebimento em convênio: valor e parcelas gravados na venda (vlr_conv, qt_parc_conv),
+    /// dentro do limite liberado para o convênio. Um novo valor substitui o anterior.
+    /// </summary>
+    public partial class frmRecbtoConv : frmModelo
+    {
+        private readonly double _dblVlrMaximo;
+        private readonly PDV_VD _dadosVenda = new PDV_VD();
+        private readonly Venda _venda = new Venda(clsObjetos.CN);
+
+        public frmRecbtoConv(double dblVlrLiqVenda, double dblVlrRestante, double dblVlrConvPbm)
+        {
+            InitializeComponent();
+            ButtonConfirma = true;
+            ButtonFecha = true;
+
+            PDV_VD dadosVenda = _dadosVenda;
+            _venda.getVendaAtual(ref dadosVenda, false);
+            _dblVlrMaximo = dblVlrRestante + _dadosVenda.vlr_conv;
+            lblVlrVenda.Text = "Valor da venda: " + dblVlrLiqVenda.Formatar();
+            txtValor.Text = _dblVlrMaximo.Formatar();
+            txtParcelas.Text = "1";
+        }
+
+        private void txtNumerico_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            clsFuncoes.SoNumeros(e, sender == txtValor ? enumVirgulaPonto.ConvertePontoVirgula : enumVirgulaPonto.Nenhum);
+        }
+
+        public override void Confirma()
+        {
+            double dblValor = txtValor.Text.ToDouble();
+            DataTable dtLimite = _venda.getValorMaximoPermitidoEmConvenio();
+
+            if (dblValor <= 0 || dblValor > _dblVlrMaximo)
+            {
+                clsFuncoes.Advertencia("Valor do convênio inválido. Máximo: " + _dblVlrMaximo.Formatar());
+                return;
+            }
+            if (txtParcelas.Text.ToInt32() < 1)
+            {
+                clsFuncoes.Advertencia("Informe a quantidade de parcelas.");
+                return;
+            }
+            if (dtLimite != null && (!dtLimite.Rows[0]["libera_vd_conv"].ToBool() || dblValor > dtLimite.Rows[0]["vlr_max_conv"].ToDouble()))
+            {
+                clsFuncoes.Advertencia("Valor acima do permitido para o convênio: " + dtLimite.Rows[0]["vlr_max_conv"].ToDouble().Formatar());
+                return;
+            }
+
+            _dadosVenda.vlr_conv = dblValor;
+            _dadosVenda.qt_parc_conv = txtParcelas.Text.ToInt32();
+            _venda.DadosVenda = _dadosVenda;
+
+            if (!_venda.AdicionaConvenio())
+            {
+                clsFuncoes.Critica("Não foi possível efetuar o recebimento em convênio.");
+                return;
+            }
+            Close();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+namespace PDVNFCe.Forms
+{
+    partial class frmSenhaNetPoints
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.lblTitulo = new System.Windows.Forms.Label();
+            this.lblSenha = new System.Windows.Forms.Label();
+            this.txtSenha = new System.Windows.Forms.TextBox();
+            this.SuspendLayout();
+            this.lblTitulo.BackColor = System.Drawing.Color.Transparent;
+            this.lblTitulo.Font = new System.Drawing.Font("Dosis", 22F, System.Drawing.FontStyle.Bold);
+            this.lblTitulo.Location = new System.Drawing.Point(12, 140);
+            this.lblTitulo.Name = "lblTitulo";
+            this.lblTitulo.Size = new System.Drawing.Size(776, 38);
+            this.lblTitulo.TabIndex = 1;
+            this.lblTitulo.Text = "Informe a senha do cliente";
+            this.lblTitulo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblSenha.BackColor = System.Drawing.Color.Transparent;
+            this.lblSenha.Font = new System.Drawing.Font("Dosis", 12F, System.Drawing.FontStyle.Bold);
+            this.lblSenha.Location = new System.Drawing.Point(151, 236);
+            this.lblSenha.Name = "lblSenha";
+            this.lblSenha.Size = new System.Drawing.Size(176, 25);
+            this.lblSenha.TabIndex = 2;
+            this.lblSenha.Text = "Senha:";
+            this.lblSenha.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.txtSenha.Font = new System.Drawing.Font("Dosis", 12F, System.Drawing.FontStyle.Bold);
+            this.txtSenha.Location = new System.Drawing.Point(333, 233);
+            this.txtSenha.Name = "txtSenha";
+            this.txtSenha.Size = new System.Drawing.Size(183, 28);
+            this.txtSenha.TabIndex = 3;
+            this.txtSenha.PasswordChar = '•';
+            // 
+            // frmSenhaNetPoints
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(800, 600);
+            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(91)))), ((int)(((byte)(46)))), ((int)(((byte)(144)))));
+            this.Controls.Add(this.lblTitulo);
+            this.Controls.Add(this.lblSenha);
+            this.Controls.Add(this.txtSenha);
+            this.Name = "frmSenhaNetPoints";
+            this.Text = "frmSenhaNetPoints";
+            this.Controls.SetChildIndex(this.lblTitulo, 0);
+            this.Controls.SetChildIndex(this.lblSenha, 0);
+            this.Controls.SetChildIndex(this.txtSenha, 0);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label lblTitulo;
+        private System.Windows.Forms.Label lblSenha;
+        private System.Windows.Forms.TextBox txtSenha;
+    }
+}
