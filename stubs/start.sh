@@ -16,15 +16,18 @@ PGPASSWORD=pdv PGOPTIONS="-c client_min_messages=warning" psql -q -h 127.0.0.1 -
   -f 005_PDVNFCe/db/schema.sql -f stubs/db/retaguarda.sql
 
 dotnet build PDVNFCe.sln -nologo -v q
-dotnet build 005_PDVNFCe/PDVNFCe.csproj -nologo -v q
 [ -f "$out/PDV.xml" ] || cp 005_PDVNFCe/PDV.xml "$out/"
 
 # Native device stand-ins (stubs/native): built here by later issues.
-# Host stand-ins (stubs/Servidores): started here by later issues.
+# Host stand-ins (stubs/Servidores): one program on 127.0.0.1:8080, stopped with the PDV.
+if ! curl -s -o /dev/null http://127.0.0.1:8080/; then
+  mono stubs/Servidores/bin/Debug/net48/Servidores.exe 8080 > /tmp/pdv-servidores.log 2>&1 &
+  trap 'kill $! 2>/dev/null' EXIT
+fi
 
 cd "$out"
 if [ -n "${DISPLAY:-}" ]; then
-  exec mono PDVNFCe.exe
+  mono PDVNFCe.exe
 else
-  exec xvfb-run -a -s "-screen 0 1280x1024x24" mono PDVNFCe.exe
+  xvfb-run -a -s "-screen 0 1280x1024x24" mono PDVNFCe.exe
 fi

@@ -17,6 +17,10 @@ namespace PDVNFCe.Forms
             this.txtPassword = new System.Windows.Forms.TextBox();
             this.lblPort = new System.Windows.Forms.Label();
             this.txtPort = new System.Windows.Forms.TextBox();
+            this.lblCaixa = new System.Windows.Forms.Label();
+            this.txtEmpresa = new System.Windows.Forms.TextBox();
+            this.txtFilial = new System.Windows.Forms.TextBox();
+            this.txtCaixa = new System.Windows.Forms.TextBox();
             this.grpImpressora = new System.Windows.Forms.GroupBox();
             this.lblFabricante = new System.Windows.Forms.Label();
             this.cboFabricante = new System.Windows.Forms.ComboBox();
@@ -42,6 +46,10 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.Controls.Add(this.txtPassword);
             this.pnlPrincipal.Controls.Add(this.lblPort);
             this.pnlPrincipal.Controls.Add(this.txtPort);
+            this.pnlPrincipal.Controls.Add(this.lblCaixa);
+            this.pnlPrincipal.Controls.Add(this.txtEmpresa);
+            this.pnlPrincipal.Controls.Add(this.txtFilial);
+            this.pnlPrincipal.Controls.Add(this.txtCaixa);
             this.pnlPrincipal.Controls.Add(this.grpImpressora);
             this.pnlPrincipal.Controls.SetChildIndex(this.picPrincipal, 0);
             this.pnlPrincipal.Controls.SetChildIndex(this.btnConfirma, 0);
@@ -57,6 +65,10 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.Controls.SetChildIndex(this.txtPassword, 0);
             this.pnlPrincipal.Controls.SetChildIndex(this.lblPort, 0);
             this.pnlPrincipal.Controls.SetChildIndex(this.txtPort, 0);
+            this.pnlPrincipal.Controls.SetChildIndex(this.lblCaixa, 0);
+            this.pnlPrincipal.Controls.SetChildIndex(this.txtEmpresa, 0);
+            this.pnlPrincipal.Controls.SetChildIndex(this.txtFilial, 0);
+            this.pnlPrincipal.Controls.SetChildIndex(this.txtCaixa, 0);
             this.pnlPrincipal.Controls.SetChildIndex(this.grpImpressora, 0);
             // 
             // lblTitulo
@@ -157,6 +169,36 @@ namespace PDVNFCe.Forms
             this.txtPort.Size = new System.Drawing.Size(250, 20);
             this.txtPort.TabIndex = 10;
             // 
+            // lblCaixa
+            // 
+            this.lblCaixa.BackColor = System.Drawing.Color.Transparent;
+            this.lblCaixa.Location = new System.Drawing.Point(150, 313);
+            this.lblCaixa.Name = "lblCaixa";
+            this.lblCaixa.Size = new System.Drawing.Size(170, 20);
+            this.lblCaixa.Text = "Empresa / Filial / Caixa:";
+            this.lblCaixa.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            // 
+            // txtEmpresa
+            // 
+            this.txtEmpresa.Location = new System.Drawing.Point(330, 310);
+            this.txtEmpresa.Name = "txtEmpresa";
+            this.txtEmpresa.Size = new System.Drawing.Size(76, 20);
+            this.txtEmpresa.TabIndex = 11;
+            // 
+            // txtFilial
+            // 
+            this.txtFilial.Location = new System.Drawing.Point(417, 310);
+            this.txtFilial.Name = "txtFilial";
+            this.txtFilial.Size = new System.Drawing.Size(76, 20);
+            this.txtFilial.TabIndex = 12;
+            // 
+            // txtCaixa
+            // 
+            this.txtCaixa.Location = new System.Drawing.Point(504, 310);
+            this.txtCaixa.Name = "txtCaixa";
+            this.txtCaixa.Size = new System.Drawing.Size(76, 20);
+            this.txtCaixa.TabIndex = 13;
+            // 
             // grpImpressora
             // 
             this.grpImpressora.BackColor = System.Drawing.Color.Transparent;
@@ -166,10 +208,10 @@ namespace PDVNFCe.Forms
             this.grpImpressora.Controls.Add(this.cboVelocidade);
             this.grpImpressora.Controls.Add(this.lblPortaImpressora);
             this.grpImpressora.Controls.Add(this.txtPortaImpressora);
-            this.grpImpressora.Location = new System.Drawing.Point(150, 320);
+            this.grpImpressora.Location = new System.Drawing.Point(150, 350);
             this.grpImpressora.Name = "grpImpressora";
             this.grpImpressora.Size = new System.Drawing.Size(500, 125);
-            this.grpImpressora.TabIndex = 11;
+            this.grpImpressora.TabIndex = 14;
             this.grpImpressora.TabStop = false;
             this.grpImpressora.Text = "Impressora";
             // 
@@ -254,6 +296,10 @@ namespace PDVNFCe.Forms
         private System.Windows.Forms.TextBox txtPassword;
         private System.Windows.Forms.Label lblPort;
         private System.Windows.Forms.TextBox txtPort;
+        private System.Windows.Forms.Label lblCaixa;
+        private System.Windows.Forms.TextBox txtEmpresa;
+        private System.Windows.Forms.TextBox txtFilial;
+        private System.Windows.Forms.TextBox txtCaixa;
         private System.Windows.Forms.GroupBox grpImpressora;
         private System.Windows.Forms.Label lblFabricante;
         private System.Windows.Forms.ComboBox cboFabricante;

@@ -5,7 +5,7 @@ using PDVNFCe.Objetos;
 namespace PDVNFCe.Forms
 {
     /// <summary>
-    /// Configuração do caixa no PDV.xml: conexão com a base do PDV (ServerDB, gravada com Crypt2) e,
+    /// Configuração do caixa no PDV.xml: conexão com a base do PDV (ServerDB, gravada com Crypt2), empresa, filial e caixa e,
     /// quando aberta pela falha da impressora, fabricante, porta e velocidade da impressora.
     /// </summary>
     public partial class frmCaixaConfig : frmModelo
@@ -32,6 +32,9 @@ namespace PDVNFCe.Forms
             txtUserName.Text = LeServerDB(PDVXML.SecaoServerDB.UserName);
             txtPassword.Text = LeServerDB(PDVXML.SecaoServerDB.Password);
             txtPort.Text = LeServerDB(PDVXML.SecaoServerDB.Port);
+            txtEmpresa.Text = clsFuncoes.GetConfig(PDVXML.ParametrosCaixa, PDVXML.SecaoCaixa.Empresa);
+            txtFilial.Text = clsFuncoes.GetConfig(PDVXML.ParametrosCaixa, PDVXML.SecaoCaixa.Filial);
+            txtCaixa.Text = clsFuncoes.GetConfig(PDVXML.ParametrosCaixa, PDVXML.SecaoCaixa.Caixa);
 
             if (booImpressora)
             {
@@ -59,9 +62,10 @@ namespace PDVNFCe.Forms
         public override void Confirma()
         {
             // Mesma regra de AbreConexao para a base local: só a senha pode ficar em branco.
-            if (txtHost.Text.Trim() == "" || txtDataBase.Text.Trim() == "" || txtUserName.Text.Trim() == "" || txtPort.Text.Trim() == "")
+            if (txtHost.Text.Trim() == "" || txtDataBase.Text.Trim() == "" || txtUserName.Text.Trim() == "" || txtPort.Text.Trim() == ""
+                || txtEmpresa.Text.ToInt32() <= 0 || txtFilial.Text.ToInt32() <= 0 || txtCaixa.Text.ToInt32() <= 0)
             {
-                clsFuncoes.Advertencia("Informe servidor, base de dados, usuário e porta.");
+                clsFuncoes.Advertencia("Informe servidor, base de dados, usuário, porta, empresa, filial e caixa.");
                 txtHost.Focus();
                 return;
             }
@@ -71,6 +75,9 @@ namespace PDVNFCe.Forms
             clsFuncoes.SetConfig(PDVXML.ServerDB, PDVXML.SecaoServerDB.UserName, clsFuncoes.Crypt2(txtUserName.Text.Trim()));
             clsFuncoes.SetConfig(PDVXML.ServerDB, PDVXML.SecaoServerDB.Password, clsFuncoes.Crypt2(txtPassword.Text));
             clsFuncoes.SetConfig(PDVXML.ServerDB, PDVXML.SecaoServerDB.Port, clsFuncoes.Crypt2(txtPort.Text.Trim()));
+            clsFuncoes.SetConfig(PDVXML.ParametrosCaixa, PDVXML.SecaoCaixa.Empresa, txtEmpresa.Text.ToInt32().ToString());
+            clsFuncoes.SetConfig(PDVXML.ParametrosCaixa, PDVXML.SecaoCaixa.Filial, txtFilial.Text.ToInt32().ToString());
+            clsFuncoes.SetConfig(PDVXML.ParametrosCaixa, PDVXML.SecaoCaixa.Caixa, txtCaixa.Text.ToInt32().ToString());
 
             if (booImpressora)
             {

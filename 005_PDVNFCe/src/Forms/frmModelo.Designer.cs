@@ -35,6 +35,7 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.Controls.Add(this.btnConfirma);
             this.pnlPrincipal.Controls.Add(this.btnFechar);
             this.pnlPrincipal.Controls.Add(this.picPrincipal);
+            this.pnlPrincipal.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlPrincipal.Location = new System.Drawing.Point(0, 0);
             this.pnlPrincipal.Name = "pnlPrincipal";
             this.pnlPrincipal.Size = new System.Drawing.Size(800, 600);
@@ -45,6 +46,7 @@ namespace PDVNFCe.Forms
             this.btnConfirma.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(91)))), ((int)(((byte)(46)))), ((int)(((byte)(144)))));
             this.btnConfirma.Font = new System.Drawing.Font("Dosis", 9.75F, System.Drawing.FontStyle.Bold);
             this.btnConfirma.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(178)))), ((int)(((byte)(0)))));
+            this.btnConfirma.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnConfirma.Location = new System.Drawing.Point(548, 540);
             this.btnConfirma.Name = "btnConfirma";
             this.btnConfirma.Size = new System.Drawing.Size(117, 45);
@@ -59,6 +61,7 @@ namespace PDVNFCe.Forms
             this.btnFechar.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(91)))), ((int)(((byte)(46)))), ((int)(((byte)(144)))));
             this.btnFechar.Font = new System.Drawing.Font("Dosis", 9.75F, System.Drawing.FontStyle.Bold);
             this.btnFechar.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(178)))), ((int)(((byte)(0)))));
+            this.btnFechar.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnFechar.Location = new System.Drawing.Point(671, 540);
             this.btnFechar.Name = "btnFechar";
             this.btnFechar.Size = new System.Drawing.Size(117, 45);
@@ -73,6 +76,7 @@ namespace PDVNFCe.Forms
             this.picPrincipal.Controls.Add(this.lblVersao);
             this.picPrincipal.Controls.Add(this.lbl_MenuFiscal);
             this.picPrincipal.Image = global::PDVNFCe.Properties.Resources.picPrincipal_Image;
+            this.picPrincipal.Dock = System.Windows.Forms.DockStyle.Fill;
             this.picPrincipal.Location = new System.Drawing.Point(0, 0);
             this.picPrincipal.Name = "picPrincipal";
             this.picPrincipal.Size = new System.Drawing.Size(800, 600);
