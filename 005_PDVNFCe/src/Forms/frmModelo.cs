@@ -85,6 +85,11 @@ namespace PDVNFCe.Forms
             {
                 if (!ignoraESC && Fechar()) Close();
             }
+            else if (e.Shift && e.KeyCode == Keys.M)
+            {
+                // O menu fiscal que o rótulo lbl_MenuFiscal anuncia em todas as telas.
+                new frmMenuFiscal_PAF_Requisicoes_Externas().ShowDialog(this);
+            }
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
