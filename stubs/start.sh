@@ -2,7 +2,7 @@
 # Start: brings up PostgreSQL, loads the schema and the back-office data, builds and runs the PDV.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 LANG=pt_BR.UTF-8
 out=005_PDVNFCe/bin/Debug/net48
 
 pgsu() { if [ "$(id -u)" -eq 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
@@ -14,11 +14,12 @@ pgsu psql -qtAc "SELECT 1 FROM pg_database WHERE datname = 'pdvnfce'" | grep -q 
   || pgsu createdb -O pdv pdvnfce
 PGPASSWORD=pdv PGOPTIONS="-c client_min_messages=warning" psql -q -h 127.0.0.1 -U pdv -d pdvnfce -v ON_ERROR_STOP=1 \
   -f 005_PDVNFCe/db/schema.sql -f stubs/db/retaguarda.sql
+bash stubs/db/certificado.sh pdvnfce
 
 dotnet build PDVNFCe.sln -nologo -v q
 [ -f "$out/PDV.xml" ] || cp 005_PDVNFCe/PDV.xml "$out/"
 
-# Native device stand-ins (stubs/native): built here by later issues.
+# Native device stand-ins (stubs/native) are built by the 005 build into its output.
 # Host stand-ins (stubs/Servidores): one program on 127.0.0.1:8080, stopped with the PDV.
 if ! curl -s -o /dev/null http://127.0.0.1:8080/; then
   mono stubs/Servidores/bin/Debug/net48/Servidores.exe 8080 > /tmp/pdv-servidores.log 2>&1 &

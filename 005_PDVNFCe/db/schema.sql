@@ -935,3 +935,1195 @@ CREATE TABLE IF NOT EXISTS est_prod_fecop_uf (
     perc_fcp                         numeric(15,4),
     PRIMARY KEY (cd_emp, cd_prod, uf)
 );
+
+-- NF: NFC-e emission (clsNFCe*, Mfe*, PersistenciaDB/Produtos/Imposto.ObtemDadosNota): cities, the
+-- customer's address, the till's certificate, the notes sent, cancelled and linked to a sale, the MFE
+-- session, and v_nfce (one row per sale item with the tax data the note is built from).
+CREATE TABLE IF NOT EXISTS glb_cid (
+    cd_cid                           integer NOT NULL PRIMARY KEY,
+    ds_cid                           text,
+    uf                               varchar(2),
+    cd_uf_ibge                       integer,
+    cd_municipio_ibge                text
+);
+
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS nm_fant text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS end_cli text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS bairro text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS complemento text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cep text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cd_cid integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cons_final integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS contribuinte integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS marketplace_id text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cli_marketplace integer;
+
+ALTER TABLE pdv_cx_nfce_certificado ADD COLUMN IF NOT EXISTS ativacao_sat text;
+ALTER TABLE pdv_cx_nfce_certificado ADD COLUMN IF NOT EXISTS fabricante_sat integer;
+ALTER TABLE pdv_cx_nfce_certificado ADD COLUMN IF NOT EXISTS sign_sat text;
+
+CREATE TABLE IF NOT EXISTS est_prod_cpl (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_prod                          bigint NOT NULL,
+    tp_prod                          integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_prod)
+);
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS tp_prod integer;
+
+CREATE TABLE IF NOT EXISTS pdv_vd_nfce (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    chv_nfce                         text,
+    aut_nfce                         text,
+    ds_motivo_contg                  text,
+    protinutil_nfce                  text,
+    dt_envio                         timestamp,
+    cod_stat                         text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_nfce_sincronismo (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_nf                            bigint,
+    cd_serie                         text,
+    chv_nfce                         text,
+    xml_nfce                         text,
+    json_nfce                        text,
+    st_sinc                          integer,
+    dt_vd                            timestamp,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS est_nfce_canc (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    chv_nfce                         text,
+    aut_canc                         text,
+    xml_canc                         text,
+    ds_motivo                        text,
+    tp_canc                          integer,
+    flag_consolidado                 integer,
+    dt_emis                          timestamp,
+    sts_pend                         integer,
+    dt_atu                           timestamp,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cx_mfe (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    ultima_sessao                    integer,
+    status_contingencia              text,
+    xml_contingencia                 text,
+    dt_movimento                     timestamp,
+    cd_vd_ini_contingencia           bigint,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx)
+);
+
+CREATE OR REPLACE VIEW v_nfce AS
+SELECT v.cd_emp, v.cd_filial, v.cd_cx, v.cd_vd, v.nr_ecf, v.dt_vd, v.hr_vd, v.cd_cli,
+       COALESCE(NULLIF(v.cgc_cpf, ''), c.cgc_cpf) AS cgc_cpf, COALESCE(NULLIF(v.nm_cli, ''), c.rz_cli) AS nm_cli,
+       COALESCE(v.vlr_dinh, 0) AS vlr_dinh, COALESCE(v.vlr_chqs, 0) AS vlr_chqs, COALESCE(v.vlr_cartao, 0) AS vlr_cartao,
+       COALESCE(v.vlr_troco, 0) AS vlr_troco, 0::numeric AS vlr_crediario, COALESCE(v.vlr_conv, 0) AS vlr_conv,
+       COALESCE(v.vlr_dup, 0) AS vlr_dup, COALESCE(v.vlr_tickets, 0) AS vlr_tickets, COALESCE(v.vlr_ncc, 0) AS vlr_ncc,
+       COALESCE(v.vlr_cartoes_beltaro, 0) AS vlr_cartoes_beltaro, COALESCE(v.vlr_conv_pbm, 0) AS vlr_conv_pbm,
+       COALESCE(v.vlr_desc, 0) AS vlr_desc, COALESCE(v.vlr_vd, 0) AS vlr_to_bruto_it, COALESCE(v.vlr_tot_prod, v.vlr_vd, 0) AS vlr_to_liq_it,
+       COALESCE(v.vlr_liq_vd, 0) AS vlr_to_liq_vd, v.cd_nf_serie, v.tp_emis, v.tipo_pbm, COALESCE(v.vlr_frete_tot, 0) AS vlr_frete_tot,
+       COALESCE(v.vlr_imposto, 0) AS vlr_imposto, COALESCE(v.vlr_imposto_uf, 0) AS vlr_imposto_uf, COALESCE(v.vlr_imposto_mun, 0) AS vlr_imposto_mun,
+       i.cd_it, i.st_it, i.cd_prod, COALESCE(NULLIF(i.ds_prod_vd, ''), p.ds_prod) AS ds_prod, i.cd_barras AS ean, i.ncm_prod, i.nr_cest,
+       COALESCE(i.ds_un_med, 'UN') AS cd_un_vd, i.qt_it, i.vlr_it, i.vlr_tot_it, COALESCE(i.vlr_desc_it, 0) AS vlr_desc_it,
+       COALESCE(i.vlr_frete_rat, 0) AS vlr_frete_rat, i.cd_trib_fc, i.tipo_imposto, i.tx_icms_it, i.tx_red_it, i.vlr_liq_it, i.cd_vend,
+       0::numeric AS vlr_pmc, 0 AS ctr_pmc, i.cd_benef, i.motivo_desonerado_icms, i.icms_desonerado, i.vlr_icms_desonerado_it,
+       COALESCE(i.vlr_desc_tot_rat, 0) AS vlr_desc_tot_rat, 0 AS nr_serv, i.perc_fcp, i.origem_produto, i.cfop, i.perc_fecop_st, i.perc_fecop_ret,
+       i.vlr_base_calc, i.vlr_base_calc_pis, i.vlr_base_calc_cofins, i.vlr_icms, i.vlr_base_subst, i.vlr_isento, i.vlr_icms_subst, i.perc_st,
+       i.perc_icms, i.perc_icms_subst, i.perc_red_base_calc, i.vlr_fecop, i.vlr_fecop_st, i.vlr_fecop_ret, i.vlr_base_calc_ret, i.vlr_icms_ret,
+       i.perc_red_base_calc_efet, i.perc_icms_efet, i.vlr_base_calc_efet, i.vlr_icms_efet, i.vlr_outras,
+       n.ativacao_sat AS cod_ativacao_mfe, n.sign_sat AS signacmfe, o.tp_orc_entg,
+       NULL::text AS cst_ibs_cbs, NULL::text AS class_trib_ibs_cbs, 0::numeric AS vlr_bc_ibs_cbs, 0::numeric AS vlr_ibs_uf,
+       0::numeric AS vlr_ibs_mun, 0::numeric AS vlr_ibs, 0::numeric AS vlr_cbs, 0::numeric AS perc_ibs_uf, 0::numeric AS perc_ibs_mun,
+       0::numeric AS perc_cbs, 0::numeric AS perc_ibs_uf_red, 0::numeric AS perc_ibs_uf_red_efet, 0::numeric AS perc_ibs_mun_red,
+       0::numeric AS perc_ibs_mun_red_efet, 0::numeric AS perc_cbs_red, 0::numeric AS perc_cbs_red_efet, 0::numeric AS perc_cbs_diferimento,
+       0::numeric AS perc_ibs_mun_diferimento, 0::numeric AS perc_ibs_uf_diferimento, 0::numeric AS vlr_cbs_diferimento,
+       0::numeric AS vlr_ibs_mun_diferimento, 0::numeric AS vlr_ibs_uf_diferimento
+  FROM pdv_vd v
+ INNER JOIN pdv_vd_it i ON i.cd_emp = v.cd_emp AND i.cd_filial = v.cd_filial AND i.cd_vd = v.cd_vd
+  LEFT JOIN est_prod p ON p.cd_emp = i.cd_emp AND p.cd_prod = i.cd_prod
+  LEFT JOIN rc_cli c ON c.cd_emp = v.cd_emp AND c.cd_cli = v.cd_cli
+  LEFT JOIN pdv_cx_nfce n ON n.cd_emp = v.cd_emp AND n.cd_filial = v.cd_filial AND n.cd_cx = v.cd_cx
+  LEFT JOIN (SELECT cd_emp, cd_filial, cd_vd, max(tp_orc_entg) AS tp_orc_entg FROM pdv_vd_orc GROUP BY cd_emp, cd_filial, cd_vd) o
+         ON o.cd_emp = v.cd_emp AND o.cd_filial = v.cd_filial AND o.cd_vd = v.cd_vd;
+
+-- FV: payment screen (frmFinalizaVenda reads the PBM credentials on Load)
+CREATE TABLE IF NOT EXISTS pbm_credencial (
+    cd_emp       integer NOT NULL,
+    cd_filial    integer NOT NULL,
+    cd_tp_pbm    integer NOT NULL,
+    usuario      varchar(100),
+    senha        varchar(100),
+    url          varchar(300),
+    codigo_loja  varchar(50),
+    PRIMARY KEY (cd_emp, cd_filial, cd_tp_pbm)
+);
+
+-- DB: employees (Usuario.GetNomeOperador takes the operator's name from fp_func; Funcionario joins fp_cargo).
+CREATE TABLE IF NOT EXISTS fp_func (
+    cd_emp       integer NOT NULL DEFAULT 1,
+    cd_fun       bigint  NOT NULL,
+    nm_fun       varchar(60),
+    pri_nm       varchar(30),
+    sts_fun      integer,
+    cd_cargo     integer,
+    cd_func_usu  bigint,
+    PRIMARY KEY (cd_emp, cd_fun)
+);
+
+CREATE TABLE IF NOT EXISTS fp_cargo (
+    cd_emp    integer NOT NULL,
+    cd_cargo  integer NOT NULL,
+    ds_cargo  varchar(60),
+    tp_cargo  integer,
+    PRIMARY KEY (cd_emp, cd_cargo)
+);
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS exige_senha_compra integer DEFAULT 0;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS senha varchar(100);
+ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS vl_total_doacao numeric(15,4);
+
+-- S: operator session (frmAbrirMovOperador: day opening in pdv_mov_cx, Usuario.AutorizacaoUsuarios' groups).
+CREATE TABLE IF NOT EXISTS pdv_mov_cx (
+    cd_ctr      numeric(12) NOT NULL,
+    cd_cx       integer NOT NULL,
+    cd_emp      integer NOT NULL,
+    cd_filial   integer NOT NULL,
+    cd_usu      bigint,
+    cd_usu_mov  numeric(12),
+    dt_mov      date,
+    hr_mov      timestamp,
+    nr_coo      numeric(12),
+    tp_mov      integer,
+    vl_mov      numeric(15,4),
+    PRIMARY KEY (cd_ctr, cd_cx, cd_emp, cd_filial)
+);
+
+CREATE TABLE IF NOT EXISTS glb_grp_usu (
+    cd_grp   integer NOT NULL PRIMARY KEY,
+    nm_grp   varchar(60),
+    td_priv  integer
+);
+
+CREATE TABLE IF NOT EXISTS glb_usu_grp (
+    cd_usu  integer NOT NULL,
+    cd_grp  integer NOT NULL,
+    PRIMARY KEY (cd_usu, cd_grp)
+);
+
+CREATE TABLE IF NOT EXISTS glb_grp_usu_autr (
+    cd_grp    integer NOT NULL,
+    cd_procd  integer NOT NULL,
+    tp_procd  integer NOT NULL,
+    PRIMARY KEY (cd_grp, cd_procd, tp_procd)
+);
+
+-- NF: the note of a sale as sent (DANFE printing, clsNFCe_emi.EmiteNFCE): v_nfce with the note's
+-- row of est_nfce_env and the card payments split by modality (cod_modalidade 1 = debit).
+CREATE OR REPLACE VIEW v_nfce_env AS
+SELECT n.*, COALESCE(t.vlr_cartao_debito, 0) AS vlr_cartao_debito, COALESCE(t.vlr_cartao_credito, 0) AS vlr_cartao_credito,
+       0::numeric AS vlr_qr_beltaro, 0::numeric AS vlr_pix_scope, NULL::numeric AS cd_prod_kit, vd.end_cli,
+       vd.inf_cpl_nfce, vd.homolog_nfce, vd.url_danfe_nfce, COALESCE(e.chv_nfce, vd.chv_nfce) AS chv_nfce, e.aut_nfce,
+       COALESCE(e.sts_pend, 0) AS sts_pend, e.ds_motivo, COALESCE(e.dt_cad, vd.hr_vd) AS dt_emi
+  FROM v_nfce n
+ INNER JOIN pdv_vd vd ON vd.cd_emp = n.cd_emp AND vd.cd_filial = n.cd_filial AND vd.cd_vd = n.cd_vd
+  LEFT JOIN est_nfce_env e ON e.cd_emp = vd.cd_emp AND e.cd_filial = vd.cd_filial AND e.cd_nf = vd.nr_ecf AND e.cd_nf_serie = vd.cd_nf_serie
+  LEFT JOIN (SELECT cd_emp, cd_filial, cd_vd, sum(CASE WHEN cod_modalidade = '1' THEN vl_cartao END) AS vlr_cartao_debito,
+                    sum(CASE WHEN cod_modalidade = '1' THEN 0 ELSE vl_cartao END) AS vlr_cartao_credito
+               FROM pdv_vd_tef GROUP BY cd_emp, cd_filial, cd_vd) t
+         ON t.cd_emp = vd.cd_emp AND t.cd_filial = vd.cd_filial AND t.cd_vd = vd.cd_vd;
+
+-- PR: Beltaro Promo (clsDescontosPromo sends each item with its price, maker, merchandise tree and stock).
+CREATE TABLE IF NOT EXISTS est_prod_preco (
+    cd_emp      integer NOT NULL,
+    cd_filial   integer NOT NULL,
+    cd_prod     bigint NOT NULL,
+    PRIMARY KEY (cd_emp, cd_filial, cd_prod)
+);
+ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS vlr_tabela numeric(15,4);
+ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS vlr_oferta numeric(15,4);
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS cd_fabric integer;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS qt_est numeric(15,4);
+CREATE TABLE IF NOT EXISTS est_prod_fabric (
+    cd_fabric   integer PRIMARY KEY,
+    nm_fabric   text
+);
+CREATE TABLE IF NOT EXISTS est_prod_est_arv_mercadologica (
+    cd_emp                  integer NOT NULL,
+    cd_prod                 bigint NOT NULL,
+    cd_arv_merc_familia     integer,
+    cd_arv_merc_linha       integer,
+    cd_arv_merc_categ       integer,
+    cd_arv_merc_categ_sub   integer,
+    cd_mc                   integer,
+    PRIMARY KEY (cd_emp, cd_prod)
+);
+CREATE TABLE IF NOT EXISTS est_arv_merc_familia (cd_arv_merc_familia integer PRIMARY KEY, ds_arv_merc_familia text);
+CREATE TABLE IF NOT EXISTS est_arv_merc_linha (cd_arv_merc_linha integer PRIMARY KEY, ds_arv_merc_linha text);
+CREATE TABLE IF NOT EXISTS est_arv_merc_categoria (cd_arv_merc_categ integer PRIMARY KEY, ds_arv_merc_categ text, ds_arv_merc_depto text);
+CREATE TABLE IF NOT EXISTS est_arv_merc_categoria_sub (cd_arv_merc_categ_sub integer PRIMARY KEY, ds_arv_merc_categ_sub text);
+CREATE TABLE IF NOT EXISTS est_mc (cd_mc integer PRIMARY KEY, ds_mc text);
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS flag_requer_receit integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS nm_fant text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS end_cli text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS dt_cad timestamp;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS email text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS flag_cli_fidel integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS flag_cli_fidel_beltaro_promo integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cd_preco_clas_cliente integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cd_plano_venda integer;
+CREATE TABLE IF NOT EXISTS pdv_vd_vouchers (
+    cd_emp      integer NOT NULL,
+    cd_filial   integer NOT NULL,
+    cd_vd       bigint NOT NULL,
+    cd_barcode  text NOT NULL,
+    qty         integer,
+    id          text,
+    type        text,
+    ativado     integer DEFAULT 0,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_barcode)
+);
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS flag_cliente_crediario integer;
+CREATE TABLE IF NOT EXISTS glb_parceiro (
+    cd_emp       integer NOT NULL,
+    cd_parceiro  integer NOT NULL,
+    ds_parceiro  text,
+    PRIMARY KEY (cd_emp, cd_parceiro)
+);
+
+-- NF: notes emitted in offline contingency still waiting for their protocol (clsNFCe.MonitoraContingencia
+-- re-sends them); vs_pdv_rc is the version from which the PDV reads this view.
+ALTER TABLE est_nfce_env ADD COLUMN IF NOT EXISTS dt_emis_contg timestamp;
+ALTER TABLE est_nfce_env ADD COLUMN IF NOT EXISTS dt_atu timestamp;
+CREATE OR REPLACE VIEW v_nfce_contingencia AS
+SELECT e.cd_emp, e.cd_filial, vd.cd_cx, e.cd_nf, e.chv_nfce, e.aut_nfce, e.sts_pend, e.cd_nf_serie, e.dt_cad,
+       vd.tp_emis AS tp_contg, vd.cd_vd, vd.homolog_nfce, e.ds_motivo, '2.0.33.001'::text AS vs_pdv_rc
+  FROM est_nfce_env e
+ INNER JOIN pdv_vd vd ON vd.cd_emp = e.cd_emp AND vd.cd_filial = e.cd_filial AND vd.nr_ecf = e.cd_nf AND vd.cd_nf_serie = e.cd_nf_serie
+ WHERE e.sts_pend = 1 AND COALESCE(e.aut_nfce, '') = '';
+
+-- DB: card transactions of non-fiscal receipts (ClassesBD/PDV_CUPOM_NAO_FISCAL_TEF) and the pending card
+-- transactions of the till, sales (tp_cupom 0) and receipts (tp_cupom 1), that Cartoes and QrBeltaroApi
+-- confirm or undo at start and at the end of a sale.
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_tef (
+    cd_emp                 integer NOT NULL,
+    cd_filial              integer NOT NULL,
+    cd_cx                  integer NOT NULL,
+    cd_ctr                 bigint  NOT NULL,
+    cd_trn_tef             bigint  NOT NULL,
+    cd_adm_cartao          bigint,
+    nr_autorizacao         text,
+    cod_rede               integer,
+    cod_modalidade         text,
+    cod_bandeira           integer,
+    vl_cartao              numeric(15,4),
+    nsu_tef                bigint,
+    vl_saque_cartao        numeric(15,4),
+    trn_pos                integer,
+    gerenciador_tef        integer,
+    tp_adm                 integer,
+    qt_parc                integer,
+    ds_bandeira            text,
+    nr_comprovante         text,
+    nr_estabelecimento     text,
+    tipo_transacao         integer,
+    st_transacao           integer,
+    retorno_tef            integer,
+    sts_imp_comp           integer,
+    obs                    text,
+    nr_controle_transacao  text,
+    dt_transacao           text,
+    hr_transacao           text,
+    ds_forma_pag_qr_beltaro text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr, cd_trn_tef)
+);
+
+CREATE OR REPLACE VIEW v_pdv_tef_pendentes AS
+SELECT t.cd_emp, t.cd_filial, t.cd_cx, t.cd_vd, t.cd_trn_tef, t.cod_modalidade, t.nsu_tef, t.nr_controle_transacao,
+       t.dt_transacao, t.hr_transacao, t.trn_pos, t.tipo_transacao, t.st_transacao, t.ds_bandeira, t.nr_comprovante,
+       t.vl_cartao, 0 AS tp_cupom, NULL::integer AS tp_cupom_nao_fiscal
+  FROM pdv_vd_tef t
+UNION ALL
+SELECT t.cd_emp, t.cd_filial, t.cd_cx, t.cd_ctr, t.cd_trn_tef, t.cod_modalidade, t.nsu_tef, t.nr_controle_transacao,
+       t.dt_transacao, t.hr_transacao, t.trn_pos, t.tipo_transacao, t.st_transacao, t.ds_bandeira, t.nr_comprovante,
+       t.vl_cartao, 1, c.tp_cupom_nao_fiscal
+  FROM pdv_cupom_nao_fiscal_tef t
+  LEFT JOIN pdv_cupom_nao_fiscal c ON c.cd_emp = t.cd_emp AND c.cd_filial = t.cd_filial AND c.cd_cx = t.cd_cx AND c.cd_ctr = t.cd_ctr;
+
+-- VS: sale screen (frmVendas: Produto.BuscaProduto/BuscaDadosProduto, Venda.RegistraProduto, seller,
+-- LGPD settings). Products, barcodes, units, prices, taxes; p_est_prod_descontos gives price, stock and
+-- the best discount of a product for the branch (cd_prod, or the barcode when p_tp_busca = 1).
+ALTER TABLE glb_usu_filial ADD COLUMN IF NOT EXISTS cd_emp integer NOT NULL DEFAULT 1;
+-- A seller's own discount limit; libera_desc lets him authorise more (frmDescProd, frmLiberaDesc).
+ALTER TABLE fp_func ADD COLUMN IF NOT EXISTS perc_desc numeric(15,4) DEFAULT 0;
+ALTER TABLE fp_func ADD COLUMN IF NOT EXISTS libera_desc integer DEFAULT 0;
+ALTER TABLE fp_func ADD COLUMN IF NOT EXISTS senha text;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS sts_prod integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS cd_un_vd integer;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS ncm_prod varchar(8);
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS nr_cest text;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS nr_serv text;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS plu_prod text;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS flag_direto_pdv integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS flag_prod_kit integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS perc_desc_fix numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS origem_produto integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS qtde_ponto_fidel numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS ctr_lote integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS controle_sngpc integer DEFAULT 0;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cd_trib_vd integer;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS perc_icms_n_cont_esta numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cd_cst_pis text;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cd_cst_cofins text;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS vlr_custo numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS perc_pis numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS perc_cofins numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cst_tp_trib_pis integer DEFAULT 0;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cst_tp_trib_cofins integer DEFAULT 0;
+ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS sts_preco integer DEFAULT 0;
+ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS perc_desc numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS perc_desc_limite numeric(15,4) DEFAULT 0;
+
+-- Programmed price of a product until dt_vencto (Produto.BuscaPrecoProgramado, price check F8).
+CREATE TABLE IF NOT EXISTS est_prod_preco_prg (
+    cd_emp      integer NOT NULL,
+    cd_prod     bigint NOT NULL,
+    dt_vencto   date NOT NULL,
+    vlr_prod    numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_prod, dt_vencto)
+);
+
+CREATE TABLE IF NOT EXISTS est_prod_un_med (
+    cd_emp      integer NOT NULL,
+    cd_ctr_un   integer NOT NULL,
+    ds_un       varchar(6),
+    tp_un       integer DEFAULT 0,
+    PRIMARY KEY (cd_emp, cd_ctr_un)
+);
+
+CREATE TABLE IF NOT EXISTS est_prod_cd_barra (
+    cd_emp               integer NOT NULL,
+    cd_barra             varchar(20) NOT NULL,
+    cd_prod              bigint NOT NULL,
+    flag_pre_vencidos    integer DEFAULT 0,
+    ean_caixa_fechada    integer DEFAULT 0,
+    principal_cod_barra  integer DEFAULT 0,
+    PRIMARY KEY (cd_emp, cd_barra)
+);
+
+CREATE TABLE IF NOT EXISTS est_prod_rem_pre_venc_it_lote (
+    cd_emp      integer NOT NULL,
+    ean         varchar(20) NOT NULL,
+    cd_lote     bigint NOT NULL,
+    PRIMARY KEY (cd_emp, ean, cd_lote)
+);
+
+CREATE TABLE IF NOT EXISTS est_trib (
+    cd_trib         integer NOT NULL PRIMARY KEY,
+    cd_trib_fc      varchar(3),
+    icms            integer DEFAULT 0,
+    icms_rd         integer DEFAULT 0,
+    subs_trib       integer DEFAULT 0,
+    subs_trib_ant   integer DEFAULT 0,
+    isento          integer DEFAULT 0,
+    flag_outros     integer DEFAULT 0,
+    perc_red_vd     numeric(15,4) DEFAULT 0
+);
+
+-- IBPT rates by NCM (De Olho no Imposto), filled by the back office.
+CREATE TABLE IF NOT EXISTS glb_ibpt (
+    ncm                           varchar(8) NOT NULL PRIMARY KEY,
+    perc_aliq_federal_nacional    numeric(15,4),
+    perc_aliq_federal_importador  numeric(15,4),
+    perc_aliq_estadual            numeric(15,4),
+    perc_aliq_municipal           numeric(15,4)
+);
+
+CREATE TABLE IF NOT EXISTS glb_config_aceite_lgpd (
+    cd_config_aceite_lgpd           integer NOT NULL PRIMARY KEY,
+    ativa_valid_clientes_avista     integer DEFAULT 0,
+    ativa_valid_clientes_convenio   integer DEFAULT 0,
+    ativa_valid_clientes_crediario  integer DEFAULT 0,
+    bloq_venda_aceite_pend          integer DEFAULT 0,
+    notificar_pend_aceite           integer DEFAULT 0,
+    msg_confirma_pinpad             text
+);
+
+CREATE OR REPLACE VIEW v_pdv_imposto_ibpt AS
+SELECT p.cd_emp, p.cd_prod, ''::text AS uf, i.perc_aliq_federal_nacional, i.perc_aliq_federal_importador,
+       i.perc_aliq_estadual, i.perc_aliq_municipal, p.origem_produto
+  FROM est_prod p
+ INNER JOIN glb_ibpt i ON i.ncm = p.ncm_prod;
+
+CREATE OR REPLACE VIEW v_pdv_vd_est_prod AS
+SELECT p.cd_emp, c.cd_filial, p.cd_prod, p.ds_prod, c.qt_est, c.cd_trib_vd, c.perc_icms_n_cont_esta,
+       t.perc_red_vd, pr.vlr_tabela, pr.vlr_oferta, t.cd_trib_fc, c.tp_prod, p.flag_prod_kit,
+       0::numeric AS tx_imposto, p.ncm_prod, t.icms, t.subs_trib, t.icms_rd, t.isento, t.subs_trib_ant, t.flag_outros,
+       CASE WHEN f.flag_micro_empresa = 1 THEN 1 ELSE 3 END AS tipo_regime_empresa,
+       COALESCE(fc.perc_fcp, 0) AS perc_fcp, ''::text AS cd_benef, 0 AS motivo_desonerado_icms, 0 AS icms_desonerado,
+       p.origem_produto, p.nr_cest, 0::numeric AS perc_fecop_st, 0::numeric AS perc_fecop_ret,
+       0::numeric AS perc_red_base_calc_efet, 0::numeric AS perc_icms_efet, 0::numeric AS perc_icms_ret,
+       0::numeric AS vlr_base_calc_efet, 0::numeric AS vlr_icms_efet, 0 AS prod_excessao_fecop,
+       t.cd_trib_fc AS cd_trib_fc_farm_popular, ''::text AS cd_benef_farm_popular,
+       0 AS motivo_desonerado_icms_farm_popular, 0 AS icms_desonerado_farm_popular
+  FROM est_prod p
+ INNER JOIN est_prod_cpl c ON c.cd_emp = p.cd_emp AND c.cd_prod = p.cd_prod
+ INNER JOIN prc_filial f ON f.cd_emp = c.cd_emp AND f.cd_filial = c.cd_filial
+  LEFT JOIN est_trib t ON t.cd_trib = c.cd_trib_vd
+  LEFT JOIN est_prod_preco pr ON pr.cd_emp = c.cd_emp AND pr.cd_filial = c.cd_filial AND pr.cd_prod = c.cd_prod AND pr.sts_preco = 0
+  LEFT JOIN glb_cid ci ON ci.cd_cid = f.cd_cid
+  LEFT JOIN est_prod_fecop_uf fc ON fc.cd_emp = p.cd_emp AND fc.cd_prod = p.cd_prod AND fc.uf = ci.uf;
+
+CREATE OR REPLACE FUNCTION p_est_prod_descontos(p_cd_emp integer, p_cd_filial integer, p_cd_prod bigint,
+    p_cd_conv bigint, p_cartao text, p_tp_busca integer, p_cd_cli bigint, p_qtde numeric, p_casas integer,
+    p_a integer, p_b integer, p_frm_pgto integer, p_c integer, p_cd_parceiro integer DEFAULT 0, p_propz integer DEFAULT 0)
+RETURNS TABLE (cd_emp integer, cd_filial integer, cd_prod bigint, tp_prod integer, vlr_tabela numeric, vlr_oferta numeric,
+    perc_desc numeric, maior_perc_desc numeric, perc_desc_limite numeric, perc_desc_pos_pbm numeric, tp_desconto integer,
+    cd_tbl_desc integer, flag_verba_descon integer, libera_vd_conv integer, qtde_estoque numeric, qtde_ponto_fidel numeric,
+    cd_familia integer, ds_familia text, qtde_limite_venda_familia integer, perc_pis numeric, perc_red_vd numeric,
+    perc_cofins numeric, vlr_custo numeric)
+LANGUAGE sql STABLE AS $$
+SELECT c.cd_emp, c.cd_filial, c.cd_prod, COALESCE(c.tp_prod, 0), ROUND(COALESCE(pr.vlr_tabela, 0), p_casas),
+       ROUND(COALESCE(pr.vlr_oferta, 0), p_casas), COALESCE(pr.perc_desc, 0), COALESCE(pr.perc_desc, 0),
+       COALESCE(pr.perc_desc_limite, 0), 0::numeric, 0, 0, 0, 1, COALESCE(c.qt_est, 0), COALESCE(p.qtde_ponto_fidel, 0),
+       0, ''::text, 0, COALESCE(c.perc_pis, 0), COALESCE(t.perc_red_vd, 0), COALESCE(c.perc_cofins, 0), COALESCE(c.vlr_custo, 0)
+  FROM est_prod_cpl c
+ INNER JOIN est_prod p ON p.cd_emp = c.cd_emp AND p.cd_prod = c.cd_prod
+  LEFT JOIN est_trib t ON t.cd_trib = c.cd_trib_vd
+  LEFT JOIN est_prod_preco pr ON pr.cd_emp = c.cd_emp AND pr.cd_filial = c.cd_filial AND pr.cd_prod = c.cd_prod AND pr.sts_preco = 0
+ WHERE c.cd_emp = p_cd_emp AND c.cd_filial = p_cd_filial
+   AND c.cd_prod = CASE WHEN p_tp_busca = 1
+                        THEN (SELECT b.cd_prod FROM est_prod_cd_barra b WHERE b.cd_emp = p_cd_emp AND b.cd_barra = lpad(p_cd_prod::text, 13, '0'))
+                        ELSE p_cd_prod END
+$$;
+
+-- DB: the other tables of ClassesBD (columns = public properties, primary key = the [Key] set; where the
+-- class has none, the columns that name one row).
+CREATE TABLE IF NOT EXISTS est_orc_cpl_rc_cli_fideli_pontos_debito (
+    cd_emp                           integer,
+    cd_filial                        integer,
+    cd_orc                           bigint NOT NULL,
+    cd_prod                          bigint NOT NULL,
+    cd_ctr_pontos                    bigint NOT NULL,
+    PRIMARY KEY (cd_orc, cd_prod, cd_ctr_pontos)
+);
+
+CREATE TABLE IF NOT EXISTS est_prod_desconto_temp (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_ctr_vd                        bigint NOT NULL,
+    cd_ctr_orc                       bigint NOT NULL,
+    cd_prod                          bigint NOT NULL,
+    qt_it                            numeric(15,4),
+    cd_it                            integer NOT NULL,
+    vlr_item                         numeric(15,4),
+    vlr_item_liq                     numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_ctr_vd, cd_ctr_orc, cd_prod, cd_it)
+);
+
+CREATE TABLE IF NOT EXISTS est_rps (
+    id                               bigint NOT NULL,
+    cd_emp                           integer,
+    cd_filial                        integer,
+    dt_comp                          date,
+    dt_emis                          date,
+    tp_rps                           integer,
+    num_rps                          integer,
+    serie_rps                        integer,
+    cd_nt_op_servico                 integer,
+    reg_esp_trib                     integer,
+    opt_simples                      integer,
+    incent_fiscal                    integer,
+    status                           integer,
+    trib_mun                         integer,
+    trib_prest                       integer,
+    vlr_servicos                     numeric(15,4),
+    vlr_deducoes                     numeric(15,4),
+    vlr_pis                          numeric(15,4),
+    vlr_cofins                       numeric(15,4),
+    vlr_inss                         numeric(15,4),
+    vlr_ir                           numeric(15,4),
+    vlr_inicial                      numeric(15,4),
+    vlr_multa                        numeric(15,4),
+    vlr_juros                        numeric(15,4),
+    vlr_ipi                          numeric(15,4),
+    pgto_parc_antecip                integer,
+    vlr_csll                         numeric(15,4),
+    vlr_iss                          numeric(15,4),
+    vlr_iss_ret                      numeric(15,4),
+    vlr_otr_retencoes                numeric(15,4),
+    vlr_base_calculo                 numeric(15,4),
+    perc_alq_iss                     numeric(15,4),
+    vlr_liquido_nfse                 numeric(15,4),
+    vlr_desc_incondicionado          numeric(15,4),
+    vlr_desc_condicionado            numeric(15,4),
+    vlr_red_bc                       numeric(15,4),
+    vlr_repasse                      numeric(15,4),
+    vlr_aprox_imposto                numeric(15,4),
+    perc_alq_aprox_imposto           numeric(15,4),
+    cnpj_tomador                     varchar(14),
+    rz_tomador                       varchar(100),
+    end_tomador                      varchar(100),
+    nr_tomador                       varchar(100),
+    cpl_tomador                      varchar(100),
+    bairro_tomador                   varchar(100),
+    cd_mun_tomador                   varchar(100),
+    uf_tomador                       varchar(100),
+    cep_tomador                      varchar(100),
+    cnpj_prestador                   varchar(100),
+    insc_mun_prestador               varchar(100),
+    end_prestador                    varchar(100),
+    nr_prestador                     varchar(100),
+    cpl_prestador                    varchar(100),
+    bairro_prestador                 varchar(100),
+    uf_prestador                     varchar(100),
+    cep_prestador                    varchar(100),
+    ddd_prestador                    varchar(100),
+    cd_pais_prestador                varchar(100),
+    tel_prestador                    varchar(100),
+    rz_prestador                     varchar(100),
+    email_prestador                  varchar(100),
+    cidade_tomador                   varchar(60),
+    cidade_prestador                 varchar(60),
+    tel_tomador                      varchar(50),
+    email_tomador                    varchar(150),
+    PRIMARY KEY (id)
+);
+
+CREATE TABLE IF NOT EXISTS est_rps_it (
+    id                               bigint NOT NULL,
+    rps_id                           bigint NOT NULL,
+    cd_emp                           integer,
+    cd_filial                        integer,
+    cd_cnae                          integer,
+    cd_trib_municipio                integer,
+    desc_servico                     varchar(50),
+    vlr_iss_retido                   numeric(15,4),
+    item_lista_servico               varchar(100),
+    cd_mun_incidencia                integer,
+    qtd_serv                         integer,
+    serie_prestacao                  integer,
+    serv_tributavel                  integer,
+    tp_recolhimento                  integer,
+    vlr_desconto                     numeric(15,4),
+    vlr_total                        numeric(15,4),
+    vlr_unitario                     numeric(15,4),
+    cd_prod                          integer,
+    PRIMARY KEY (id, rps_id)
+);
+
+CREATE TABLE IF NOT EXISTS est_rps_it_ibs_cbs (
+    rps_id                           bigint NOT NULL,
+    rps_it_id                        bigint NOT NULL,
+    finnfse                          integer,
+    indfinal                         integer,
+    inddest                          integer,
+    cindop                           text,
+    cst                              text,
+    cclasstrib                       text,
+    ccredpres                        text,
+    cstreg                           text,
+    cclasstribreg                    text,
+    pdifuf                           numeric(15,4),
+    pdifmun                          numeric(15,4),
+    pdifcbs                          numeric(15,4),
+    tpoper                           integer,
+    refnfse                          text,
+    tpentegov                        integer,
+    clocalidadeincid                 text,
+    xlocalidadeincid                 text,
+    vbc                              numeric(15,4),
+    vcalcreerepres                   numeric(15,4),
+    pibsuf                           numeric(15,4),
+    predaliquf                       numeric(15,4),
+    paliqefetuf                      numeric(15,4),
+    pibsmun                          numeric(15,4),
+    predaliqmun                      numeric(15,4),
+    paliqefetmun                     numeric(15,4),
+    pcbs                             numeric(15,4),
+    predaliqcbs                      numeric(15,4),
+    paliqefetcbs                     numeric(15,4),
+    predaliqcompragov                numeric(15,4),
+    pefetibsufregular                numeric(15,4),
+    vtribibsufregular                numeric(15,4),
+    pefetibsmunregular               numeric(15,4),
+    vtribibsmunregular               numeric(15,4),
+    pefetcbsregular                  numeric(15,4),
+    vtribcbsregular                  numeric(15,4),
+    pefetibsufcompragov              numeric(15,4),
+    pcredpresumidoibs                numeric(15,4),
+    vcredpresumidoibs                numeric(15,4),
+    vtribcbscompragov                numeric(15,4),
+    vtribibsmuncompragov             numeric(15,4),
+    pefetibsmuncompragov             numeric(15,4),
+    pefetcbscompragov                numeric(15,4),
+    vtribibsufcompragov              numeric(15,4),
+    vcredpresumidocbs                numeric(15,4),
+    pcredpresumidocbs                numeric(15,4),
+    vdifcbs                          numeric(15,4),
+    vdifibsmun                       numeric(15,4),
+    vdifibsuf                        numeric(15,4),
+    vtotnf                           numeric(15,4),
+    tot_paliqeferegibsuf             numeric(15,4),
+    tot_vtribregibsuf                numeric(15,4),
+    tot_paliqeferegibsmun            numeric(15,4),
+    tot_vtribregibsmun               numeric(15,4),
+    tot_paliqeferegcbs               numeric(15,4),
+    tot_vtribregcbs                  numeric(15,4),
+    tot_pibsuf                       numeric(15,4),
+    tot_vibsuf                       numeric(15,4),
+    tot_pibsmun                      numeric(15,4),
+    tot_vibsmun                      numeric(15,4),
+    tot_pcbs                         numeric(15,4),
+    tot_vcbs                         numeric(15,4),
+    tot_vibstot                      numeric(15,4),
+    tot_pcredpresibs                 numeric(15,4),
+    tot_vcredpresibs                 numeric(15,4),
+    tot_vdifuf                       numeric(15,4),
+    tot_vdifmun                      numeric(15,4),
+    PRIMARY KEY (rps_id, rps_it_id)
+);
+
+CREATE TABLE IF NOT EXISTS glb_autr_conc (
+    cd_ctrl                          numeric(15,4) NOT NULL,
+    cd_cx                            integer,
+    cd_procd                         integer,
+    cd_usu_autr                      bigint,
+    dt_autr                          date,
+    hr_autr                          timestamp,
+    tp_procd                         integer,
+    PRIMARY KEY (cd_ctrl)
+);
+
+CREATE TABLE IF NOT EXISTS glb_procd_outr (
+    cd_outr_procd                    integer NOT NULL,
+    ds_outr_procd                    text,
+    cd_outr_frm                      integer,
+    PRIMARY KEY (cd_outr_procd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_est_entid_doacao (
+    cd_emp                           integer,
+    cd_filial                        integer,
+    cd_cx                            integer,
+    cd_ctr                           bigint,
+    cd_entid                         bigint,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_est_recb_pdv (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_ctr                           bigint NOT NULL,
+    cd_recb_pdv                      bigint,
+    ident_recb_pdv                   text,
+    dt_vencto                        date,
+    vlr_recb_pdv                     numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_est_rps (
+    cd_emp                           integer,
+    cd_filial                        integer,
+    cd_cx                            integer,
+    cd_ctr                           bigint,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_est_rps_it (
+    cd_emp                           integer,
+    cd_filial                        integer,
+    cd_cx                            integer,
+    cd_ctr                           bigint,
+    cd_ctr_it                        bigint,
+    cd_prod                          bigint,
+    tipo_imposto                     bigint,
+    qt_it                            numeric(15,4),
+    vlr_unitario                     numeric(15,4),
+    vlr_desconto                     numeric(15,4),
+    vlr_total                        numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr, cd_ctr_it)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_rec_fatura (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_ctr                           bigint NOT NULL,
+    cd_rc_deb                        integer NOT NULL,
+    dt_vencto                        date,
+    vlr_sld_dp                       numeric(15,4),
+    vlr_min_pgto                     numeric(15,4),
+    vlr_tot_recbto                   numeric(15,4),
+    cd_ctr_pgto                      integer,
+    cd_ctr_fecha                     integer,
+    tp_pgto_offline                  integer,
+    st_paga                          integer,
+    vlr_pago                         numeric(15,4),
+    nrfatura                         text,
+    vlrjuros                         numeric(15,4),
+    vlr_origin_fatura                numeric(15,4),
+    vlrdesconto                      numeric(15,4),
+    vlrtotal                         numeric(15,4),
+    filial_origem                    integer,
+    dt_lancto                        timestamp,
+    nrdoc                            text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr, cd_rc_deb)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_rec_parc_cred (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_ctr                           bigint NOT NULL,
+    cd_ctr_parc                      integer NOT NULL,
+    vlr_parc                         numeric(15,4),
+    cd_ctr_pgto                      integer,
+    tp_pgto_offline                  integer,
+    st_paga                          integer,
+    vlr_pago                         numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr, cd_ctr_parc)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cx_arq (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_arq                           integer NOT NULL,
+    tp_arq                           integer,
+    dt_arq                           date,
+    arquivo                          bytea,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_arq)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_cx_terminal_pos (
+    cd_emp                           integer,
+    cd_filial                        integer,
+    id_pos                           integer NOT NULL,
+    cd_cx                            integer,
+    chaverequisicaopos               text,
+    chavevalidadorpos                text,
+    serialpos                        text,
+    terminal_pos_disponivel          text,
+    codest                           integer,
+    merchanid                        text,
+    PRIMARY KEY (id_pos)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_pos_diaria_ecf (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_cx                            integer NOT NULL,
+    dt_mov                           date NOT NULL,
+    vl_gt_ini                        numeric(15,4),
+    vl_gt_fin                        numeric(15,4),
+    coo_ini                          bigint,
+    coo_fin                          bigint,
+    cont_reducao_z                   bigint,
+    cont_reinicio_op                 bigint,
+    hr_abertura                      timestamp,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, dt_mov)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_beltaro_integracao_bins (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cod_bin                          varchar(6) NOT NULL,
+    ultimos_4_digitos                varchar(4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cod_bin)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_crm_bonus_totals (
+    cd_emp                           bigint NOT NULL,
+    cd_filial                        bigint NOT NULL,
+    cd_cx                            bigint NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    dt_vd                            timestamp,
+    sts_envio_crm_bonus              integer,
+    descricao_erro                   text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_it_beltaro_integracao (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    qt_desc_item                     integer NOT NULL,
+    cd_it                            integer NOT NULL,
+    cd_prod                          bigint,
+    ean                              text,
+    produto_descricao                text,
+    valor_itec                       numeric(15,4),
+    valor_aplicado_integracao        numeric(15,4),
+    integracao                       text,
+    id_promocao                      text,
+    cod_bin                          text,
+    titulo_promocao                  text,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, qt_desc_item, cd_it)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_it_ibs_cbs (
+    cd_emp                           integer,
+    cd_filial                        integer,
+    cd_vd                            bigint,
+    cd_it                            integer,
+    cd_prod                          bigint,
+    cd_trib_ibs_cbs                  integer,
+    cst_ibs_cbs                      text,
+    class_trib_ibs_cbs               text,
+    vlr_bc_ibs_cbs                   numeric(15,4),
+    perc_ibs_uf                      numeric(15,4),
+    perc_ibs_uf_diferimento          numeric(15,4),
+    vlr_ibs_uf_diferimento           numeric(15,4),
+    vlr_ibs_uf_dev_trib              numeric(15,4),
+    perc_ibs_uf_red                  numeric(15,4),
+    perc_ibs_uf_red_efet             numeric(15,4),
+    vlr_ibs_uf                       numeric(15,4),
+    perc_ibs_mun                     numeric(15,4),
+    perc_ibs_mun_diferimento         numeric(15,4),
+    vlr_ibs_mun_diferimento          numeric(15,4),
+    vlr_ibs_mun_dev_trib             numeric(15,4),
+    perc_ibs_mun_red                 numeric(15,4),
+    perc_ibs_mun_red_efet            numeric(15,4),
+    vlr_ibs_mun                      numeric(15,4),
+    vlr_ibs                          numeric(15,4),
+    perc_cbs                         numeric(15,4),
+    perc_cbs_diferimento             numeric(15,4),
+    vlr_cbs_diferimento              numeric(15,4),
+    vlr_cbs_dev_trib                 numeric(15,4),
+    perc_cbs_red                     numeric(15,4),
+    perc_cbs_red_efet                numeric(15,4),
+    vlr_cbs                          numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_it)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_pesq_satisfacao (
+    cd_pesq                          integer NOT NULL,
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            integer NOT NULL,
+    cd_cli                           integer,
+    nt_pesq                          integer,
+    dt_pesq                          timestamp,
+    hr_pesq                          timestamp,
+    PRIMARY KEY (cd_pesq, cd_emp, cd_filial, cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS pdv_vd_reshop_consld (
+    cd_vd                            bigint NOT NULL,
+    data_envio                       date,
+    PRIMARY KEY (cd_vd)
+);
+
+CREATE TABLE IF NOT EXISTS prc_sistemas_ctr_versao (
+    cd_usu                           bigint,
+    end_ip                           text,
+    maquina                          text,
+    sistema                          text,
+    versao                           text,
+    data_hora                        text,
+    PRIMARY KEY (sistema, maquina)
+);
+
+CREATE TABLE IF NOT EXISTS rc_cli_fideli_pontos_debito (
+    cd_emp                           integer,
+    cd_ctr_pontos                    bigint NOT NULL,
+    cd_cli                           bigint,
+    qtde_pontos                      numeric(15,4),
+    dt_cad                           date,
+    cd_usu                           bigint,
+    cd_mt_ponto                      bigint,
+    app_name                         text,
+    PRIMARY KEY (cd_ctr_pontos)
+);
+
+CREATE TABLE IF NOT EXISTS rc_vd_conv (
+    cd_emp                           integer NOT NULL,
+    cd_ctr                           bigint NOT NULL,
+    cd_filial                        integer,
+    cd_cx                            integer,
+    nr_ecf                           bigint,
+    cd_cli                           bigint,
+    dt_vd                            date,
+    dt_fecha                         date,
+    vlr_conv                         numeric(15,4),
+    st_fechvd_conv                   integer,
+    cd_usu                           bigint,
+    dt_cad                           date,
+    dt_atual                         date,
+    tp_lanc                          integer,
+    nr_autorizacao                   text,
+    parc                             integer,
+    tp_cancel                        integer,
+    cd_conv                          bigint,
+    hr_vd                            timestamp,
+    dt_glosa                         date,
+    flag_conv_afastado               integer,
+    qtd_dias_prorrog                 integer,
+    PRIMARY KEY (cd_emp, cd_ctr)
+);
+
+-- VS: lots a budget's item was reserved from (Venda.RegistraProduto when the sale imports a budget, F6/L).
+CREATE TABLE IF NOT EXISTS est_orc_cpl_lote (
+    cd_emp      integer NOT NULL,
+    cd_filial   integer NOT NULL,
+    cd_orc      bigint NOT NULL,
+    cd_it       integer NOT NULL,
+    cd_prod     bigint NOT NULL,
+    cd_lote     bigint NOT NULL,
+    nr_lote     text,
+    qtde_lote   numeric(15,4),
+    dt_fabr     date,
+    dt_valid    date,
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_it, cd_lote)
+);
+
+-- VS: procedures a supervisor released on the budget, carried into the sale (frmVendas.GravaLiberacoesProcedimentoOrcamento).
+CREATE TABLE IF NOT EXISTS est_orc_glb_procd_outr_lib (
+    cd_emp         integer NOT NULL,
+    cd_filial      integer NOT NULL,
+    cd_orc         bigint NOT NULL,
+    cd_outr_procd  integer NOT NULL,
+    cd_usu         bigint,
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_outr_procd)
+);
+
+-- VS: payments already taken on a budget, carried into the sale when it is imported (frmVendas.Avancadas Grava*).
+CREATE TABLE IF NOT EXISTS est_orc_pag_cheque (
+    cd_emp integer NOT NULL, cd_filial integer NOT NULL, cd_orc bigint NOT NULL, nr_chq text NOT NULL,
+    cd_bc_chq integer, ag_chq text, cpf text, nr_cnt_chq text, c1_chq text, c2_chq text, c3_chq text, comp_chq text,
+    mes_ano_cnt_chq text, ano_chq text, dt_vencto date, vlr_pag numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, nr_chq)
+);
+CREATE TABLE IF NOT EXISTS est_orc_nortadex (
+    cd_emp integer NOT NULL, cd_filial integer NOT NULL, cd_orc bigint NOT NULL, cd_moeda integer NOT NULL,
+    cpf_cgc text, id_empresa text, nr_cartao text, nr_transacao text, pede_senha integer, prog_desc text,
+    vlr_aut numeric(15,4), vlr_pagto numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_moeda)
+);
+CREATE TABLE IF NOT EXISTS est_orc_rc_cli_fideli_vale_compra (
+    cd_emp integer NOT NULL, cd_filial integer NOT NULL, cd_orc bigint NOT NULL, cd_ctr_vale_cp bigint NOT NULL,
+    nr_autorizador text, vlr_vale_cp numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_ctr_vale_cp)
+);
+CREATE TABLE IF NOT EXISTS est_orc_beltaro_promo (
+    cd_emp integer NOT NULL, cd_filial integer NOT NULL, cd_orc bigint NOT NULL, cd_moeda integer NOT NULL,
+    cd_ctr_glb_tp_fidel_linxpromo integer, ds_tp_cartao text, nr_cartao_beltaro_promo text, nr_cartao_fidelidade text,
+    qtde_parc integer, vlr_pagto numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_moeda)
+);
+
+-- VS: the till's NFC-e set-up checked before the sale screen opens (Caixa.DiagnosticoConfiguracaoCaixa).
+CREATE OR REPLACE VIEW v_diagnostico_configuracao AS
+SELECT cx.cd_emp, f.cd_filial, cx.cd_cx, s.cd_nf_serie, nr.cd_nf, f.cd_cid AS codigocidcadastrofilial, ci.cd_cid,
+       ci.cd_municipio_ibge,
+       COALESCE((SELECT vl_parametro FROM pdv_parametro p WHERE p.cd_emp = cx.cd_emp AND p.nm_parametro = 'URL_CONSULTA_NFCE'
+                  AND p.cd_filial IN (0, cx.cd_filial) ORDER BY p.cd_filial DESC LIMIT 1), '') AS url_consulta_nfce,
+       COALESCE((SELECT vl_parametro FROM pdv_parametro p WHERE p.cd_emp = cx.cd_emp AND p.nm_parametro = 'AMBIENTE_PRODUCAO_NFCE'
+                  AND p.cd_filial IN (0, cx.cd_filial) ORDER BY p.cd_filial DESC LIMIT 1), '') AS ambiente_producao_nfce
+  FROM pdv_cx cx
+  LEFT JOIN prc_filial f ON f.cd_emp = cx.cd_emp AND f.cd_filial = cx.cd_filial
+  LEFT JOIN glb_cid ci ON ci.cd_cid = f.cd_cid
+  LEFT JOIN pdv_cx_est_nf_serie s ON s.cd_emp = cx.cd_emp AND s.cd_filial = cx.cd_filial AND s.cd_cx = cx.cd_cx
+  LEFT JOIN est_nfce_nr nr ON nr.cd_emp = s.cd_emp AND nr.cd_filial = s.cd_filial AND nr.cd_nf_serie = s.cd_nf_serie;
+-- PR: OpenCashBack order of a sale (OpenCashBackBase).
+CREATE TABLE IF NOT EXISTS pdv_vd_opencashback (
+    cd_emp                  integer NOT NULL,
+    cd_filial               integer NOT NULL,
+    cd_vd                   bigint NOT NULL,
+    id_externo              text,
+    cashback_utilizado      numeric(15,4),
+    cashback_saldo_total    numeric(15,4),
+    cashback_limite_venda   numeric(15,4),
+    autentic_dois_fatores   integer,
+    confirmado              integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd)
+);
+
+-- NF: agreement customers of a sale (frmReimpressaoConv reprints the note of an agreement sale).
+CREATE OR REPLACE VIEW v_pdv_vd_rc_cli_conv AS
+SELECT cc.cd_emp, cc.cd_conv, cc.cd_cli, cc.ds_conv, cc.tp_conv, c.rz_cli, c.rot_conv_ext
+  FROM rc_cli_conv cc
+ INNER JOIN rc_cli c ON c.cd_emp = cc.cd_emp AND c.cd_cli = cc.cd_cli;
+
+-- TE: a sale's pending TEF rows take the till from the sale (the writers of pdv_vd_tef leave cd_cx unset).
+CREATE OR REPLACE VIEW v_pdv_tef_pendentes AS
+SELECT t.cd_emp, t.cd_filial, COALESCE(NULLIF(t.cd_cx, 0), v.cd_cx) AS cd_cx, t.cd_vd, t.cd_trn_tef, t.cod_modalidade, t.nsu_tef,
+       t.nr_controle_transacao, t.dt_transacao, t.hr_transacao, t.trn_pos, t.tipo_transacao, t.st_transacao, t.ds_bandeira,
+       t.nr_comprovante, t.vl_cartao, 0 AS tp_cupom, NULL::integer AS tp_cupom_nao_fiscal
+  FROM pdv_vd_tef t
+  LEFT JOIN pdv_vd v ON v.cd_emp = t.cd_emp AND v.cd_filial = t.cd_filial AND v.cd_vd = t.cd_vd
+UNION ALL
+SELECT t.cd_emp, t.cd_filial, t.cd_cx, t.cd_ctr, t.cd_trn_tef, t.cod_modalidade, t.nsu_tef, t.nr_controle_transacao,
+       t.dt_transacao, t.hr_transacao, t.trn_pos, t.tipo_transacao, t.st_transacao, t.ds_bandeira, t.nr_comprovante,
+       t.vl_cartao, 1, c.tp_cupom_nao_fiscal
+  FROM pdv_cupom_nao_fiscal_tef t
+  LEFT JOIN pdv_cupom_nao_fiscal c ON c.cd_emp = t.cd_emp AND c.cd_filial = t.cd_filial AND c.cd_cx = t.cd_cx AND c.cd_ctr = t.cd_ctr;
+ALTER TABLE pdv_comprovantes_armazenados ADD COLUMN IF NOT EXISTS id_comprovantes serial;
+-- Items of a sale in normal status, as the RPS (services) split reads them on closing.
+CREATE OR REPLACE VIEW v_pdv_vd_it AS
+SELECT i.cd_emp, i.cd_filial, i.cd_vd, i.cd_it, i.cd_prod, COALESCE(i.cd_prod_kit, 0) AS cd_prod_kit,
+       i.qt_it, i.vlr_it, i.vlr_tot_it AS tot_it, COALESCE(i.tx_desc, 0) AS tx_desc
+  FROM pdv_vd_it i
+ WHERE i.st_it = 1;
+
+-- F1: orçamentos e colunas do cliente que as telas de venda leem.
+-- Orçamentos (quotes) read by frmOrcamento into clsObjetos.dsOrcamento (one row per item, est_orc.* then
+-- est_orc_cpl.*) and by frmListaOrcamento / frmVendas.CarregarOrcamento. cd_vend lives in the header only:
+-- CarregarOrcamento reads row["cd_vend"] for header and items alike.
+CREATE TABLE IF NOT EXISTS est_orc (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc                           bigint NOT NULL,
+    sts_orc                          varchar(1) DEFAULT '0',
+    nr_coo                           bigint,
+    tp_orc                           integer DEFAULT 0,
+    dt_emi                           date,
+    hr_emi                           timestamp,
+    cd_cli                           bigint,
+    cd_cli_dep                       bigint,
+    nm_cli                           varchar(60),
+    nm_fant_cli                      varchar(60),
+    cgc_cpf                          varchar(14),
+    cgc_cpf_cli                      varchar(14),
+    nm_comprador                     varchar(60),
+    cd_vend                          bigint,
+    cd_frm_pgto                      integer,
+    cd_conv                          bigint,
+    qt_parc_conv                     integer,
+    perc_rec_conv                    numeric(15,4),
+    tp_perc_rec_conv                 integer,
+    qtd_dias_prorrog                 integer,
+    tipo_prazo_pgto                  integer,
+    nr_ped_televd                    bigint,
+    entrega_balcao                   integer DEFAULT 0,
+    tp_orc_entg                      integer,
+    tipo_frete                       integer,
+    vlr_frete_tot                    numeric(15,4),
+    vlr_troco_entrega                numeric(15,4),
+    vlr_prod                         numeric(15,4),
+    vlr_desc_sub_total_crescevendas  numeric(15,4),
+    orig_orc                         integer,
+    obs                              text,
+    dados_adicionais                 text,
+    nr_cartao_fidelidade             varchar(30),
+    cd_ctr_glb_tp_fidel_linxpromo    bigint,
+    tipo_desconto_beltaro_promo      integer,
+    qtde_pontos_cliente              numeric(15,4),
+    vd_troca_fidel                   integer,
+    venda_dotz                       integer,
+    tipo_pbm                         integer DEFAULT 0,
+    nr_cartao_pbm                    varchar(30),
+    cd_projeto_pbm                   varchar(20),
+    nsu_vnd                          varchar(30),
+    protocolo_merck                  varchar(30),
+    validade_merck                   date,
+    tipo_venda_fidelize              integer,
+    comunica_api_parceiro            integer,
+    nome_desconto_parceiro           varchar(60),
+    cpf_desconto_parceiro            varchar(14),
+    uid_plataforma_beltaro           varchar(40),
+    utiliza_desc_propz               integer,
+    flag_solic_crm                   integer,
+    flag_somente_desc_contrato       integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc)
+);
+
+CREATE TABLE IF NOT EXISTS est_orc_cpl (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc                           bigint NOT NULL,
+    cd_it                            integer NOT NULL,
+    cd_prod                          bigint,
+    cd_barra                         varchar(20),
+    ds_usual                         varchar(120),
+    qt                               numeric(15,4),
+    vlr_it                           numeric(15,4),
+    vlr_tot_it                       numeric(15,4),
+    vlr_desc                         numeric(15,4),
+    perc_desc                        numeric(15,4),
+    perc_desc_min                    numeric(15,4),
+    cd_tbl_desc                      integer,
+    tp_tbl_desc                      integer,
+    tipo_desconto                    integer,
+    tipo_desconto_beltaro_promo      integer,
+    tipo_desconto_beltaro_promo_item integer,
+    vlr_praticado_promo              numeric(15,4),
+    cd_vend_lib                      bigint,
+    cd_vend_verba                    bigint,
+    perc_desc_verba                  numeric(15,4),
+    vlr_desc_verba                   numeric(15,4),
+    vlr_frete_rat                    numeric(15,4),
+    cd_medico_rec                    bigint,
+    nr_protocolo_manipulado          varchar(30),
+    flag_prod_kit                    integer,
+    libera_vd_conv                   integer,
+    venda_dependente                 integer,
+    qtde_ponto_fidel                 numeric(15,4),
+    nr_autr_pbm                      varchar(30),
+    nr_autr_pbm_item                 varchar(30),
+    id_campanha_pbm                  bigint,
+    qt_aut_pbm                       numeric(15,4),
+    vlr_pbm                          numeric(15,4),
+    vlr_cliente                      numeric(15,4),
+    vlr_it_autr_pbm                  numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc, cd_it)
+);
+
+-- Customers: columns read by frmCpfCliente (nm_fant) and written by clsClienteSimplificado
+-- (frmCadastroSimplificado).
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS nm_fant text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cd_filial integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS sexo_cli integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS dt_nasc date;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS email text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cep text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS end_cli text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS numero text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS bairro text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS complemento text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS obs text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS cd_cid bigint;
+-- Store-credit terms of a customer (F12 reads the instalment limit; duplicata reads sts_cred).
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS sts_cred integer DEFAULT 0;
+CREATE TABLE IF NOT EXISTS rc_cli_crediario (
+    cd_emp            integer NOT NULL,
+    cd_cli            bigint NOT NULL,
+    qtde_max_parc_vd  integer,
+    vlr_min_parc      numeric(15,4),
+    PRIMARY KEY (cd_emp, cd_cli)
+);
+CREATE OR REPLACE VIEW v_rc_cli_crediario AS
+SELECT cr.cd_emp, cr.cd_cli, cr.qtde_max_parc_vd, cr.vlr_min_parc
+  FROM rc_cli_crediario cr;
+-- TE: the QR wallet's item category (QrBeltaroApi.BuscaDescricaoCategoria) joins the category tree by company and category.
+ALTER TABLE est_arv_merc_categoria ADD COLUMN IF NOT EXISTS cd_emp integer;
+ALTER TABLE est_arv_merc_categoria_sub ADD COLUMN IF NOT EXISTS cd_emp integer;
+ALTER TABLE est_arv_merc_categoria_sub ADD COLUMN IF NOT EXISTS cd_arv_merc_categ integer;
+-- PR: Consignet payroll agreements (ApiConsignet: the servant's registration and the agreement's id there).
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS id_consignet text;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS senha_consignet text;
+ALTER TABLE rc_cli_conv ADD COLUMN IF NOT EXISTS id_consignet text;
+CREATE TABLE IF NOT EXISTS rc_cli_conv_rc_cli (
+    cd_emp      integer NOT NULL,
+    cd_cli      bigint NOT NULL,
+    cd_conv     bigint NOT NULL,
+    matricula   text,
+    PRIMARY KEY (cd_emp, cd_cli, cd_conv)
+);
+-- PR: ReShop sends each sale line's total as sold (ApiReShop.EnviaDadosProcessaOperacao).
+ALTER TABLE pdv_vd_it ADD COLUMN IF NOT EXISTS tot_it numeric(15,4);

@@ -477,7 +477,7 @@ namespace PDVNFCe
             LogContingencia("Monitoramento de contingencia iniciado com sucesso...");
 
             // This loop never ends, so it must run on its own thread. Errors are logged and the
-            // loop continues, but a failure skips the sleep and the query repeats at once.
+            // loop continues after the same pause.
             while (true)
             {
                 try
@@ -499,19 +499,49 @@ namespace PDVNFCe
                     if (_CnDB.getReg(ref ds, sSql, 0))
                     {
                         LogContingencia(ds.Tables[0].Rows.Count.ToString() + " registro(s) encontrado na pendencia.");
+                        foreach (DataRow dr in ds.Tables[0].Rows)
+                            ReenviaContingencia(dr);
                     }
                     else
                     {
                         LogContingencia("0 registro(s) encontrado na pendencia...");
                     }
-                    // The loop polls every 300000 ms, which is 5 minutes.
-                    System.Threading.Thread.Sleep(300000);
                 }
                 catch (Exception ex)
                 {
                     LogContingencia("Ocorreu um erro na função MonitoraContingencia. \nErro: " + ex.Message);
                 }
+                // The loop polls every 300000 ms, which is 5 minutes.
+                System.Threading.Thread.Sleep(300000);
             }
+        }
+
+        /// <summary>
+        /// Reenvia à SEFAZ a nota emitida em contingência (xml assinado de est_nfce_env) e grava o protocolo.
+        /// </summary>
+        public bool ReenviaContingencia(DataRow drNFCe)
+        {
+            booReenvContingencia = true;
+            EST_NFCE_ENV env = new EST_NFCE_ENV { cd_emp = clsObjetos.intCdEmp, cd_filial = clsObjetos.intCdFilial, cd_nf = drNFCe["cd_nf"].ToLong(), cd_nf_serie = drNFCe["cd_nf_serie"].ToString() };
+            PDV_CX_NFCE regCert = new PDV_CX_NFCE();
+            if (!_CnDB.getReg<EST_NFCE_ENV>(ref env, 0) || !PreencheDadosCertificado(regCert, ref ArqCertificado, ref senhaCertificado, 0))
+                return false;
+
+            clsItecNFe _Emissor = new clsItecNFe();
+            _Emissor.ArquivoCertificado = ArqCertificado;
+            _Emissor.certpass = senhaCertificado;
+            _Emissor.SerialCertificado = regCert.serial_cert;
+            _Emissor.IDToken = regCert.id_token;
+            _Emissor.CSCToken = regCert.csc_token;
+            _Emissor.URLConsChave = URL_CONSULTA_NFCE;
+            _Emissor.FolderNFe = Environment.CurrentDirectory + "/NFCe";
+            _Emissor.FolderDestinoXml = Environment.CurrentDirectory + "/NFCe/xml";
+            _Emissor.IndSincrono = 1;
+            _Emissor.Timeout = clsParametros.EMISSOR_EXTERNO_TIMEOUT.ToLong();
+
+            infProt protNFCe = _Emissor.EnviarContingencia(env.chv_nfce, env.xml_nfce, env.cd_nf, false);
+            LogContingencia("Reenvio da nota " + env.cd_nf + ": " + protNFCe.cStat + " - " + protNFCe.xMotivo);
+            return protNFCe.nProt != "" && AtualizaNFCe(drNFCe, protNFCe);
         }
 
         public void LogContingencia(string strDsOperacao)

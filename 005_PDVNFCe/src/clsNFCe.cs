@@ -508,6 +508,7 @@ namespace PDVNFCe
                         oNFe.ide.dhCont = oNFe.ide.dhEmi;
                         oNFe.ide.xJust = oInfProt.xMotivo;
                         oInfProt = new infProt();
+                        oItecNFe.Contigencia = true;
                     }
                     else
                     {

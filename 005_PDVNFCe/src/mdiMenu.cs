@@ -2,16 +2,19 @@ using System;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
+using PDVNFCe.Conexao;
 using PDVNFCe.Forms;
 using PDVNFCe.Impressoras;
+using PDVNFCe.Integracoes.LicenseServer;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
+using static PDVNFCe.Integracoes.LicenseServer.LicenseServer;
 
 namespace PDVNFCe
 {
     /// <summary>
     /// Janela principal: abre a base do PDV, carrega empresa, filial, caixa e parâmetros e inicia
-    /// impressora e TEF.
+    /// impressora e TEF; mostrada, abre o dia e o movimento do operador e, com a licença liberada, a venda.
     /// </summary>
     public partial class mdiMenu : Form
     {
@@ -19,6 +22,8 @@ namespace PDVNFCe
         {
             InitializeComponent();
         }
+
+        private bool booIniciado = false;
 
         partial void IniciaTEF();
 
@@ -63,14 +68,82 @@ namespace PDVNFCe
 
                 IniciaTEF();
 
+                ConexaoSqLite.CriarBancoSQLite();
+                ConexaoSqLite.CriarTabelaSQlite();
+
+                IniciaMonitorContingencia();
+
                 // Maximizada só depois da carga: no Mono, fechar no Load uma janela já maximizada falha.
                 WindowState = FormWindowState.Maximized;
+                booIniciado = true;
             }
             catch (Exception ex)
             {
                 clsFuncoes.Critica("Falha ao iniciar o PDV.", ex);
                 clsFuncoes.FecharSistema();
             }
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (!booIniciado) return;
+            try
+            {
+                AbreSessao();
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.Critica("Falha ao abrir o movimento do operador.", ex);
+            }
+        }
+
+        // O monitor da contingência da NFC-e não termina: roda em thread própria, com conexão própria.
+        private static void IniciaMonitorContingencia()
+        {
+            try
+            {
+                clsDBConexao cnContingencia = null;
+                if (clsDBInteracao.AbreConexao(ref cnContingencia, 1, false))
+                {
+                    // Cada consulta abre e fecha a conexão: entre elas o monitor não prende a base.
+                    cnContingencia.CloseConnection();
+                    new System.Threading.Thread(new clsNFCe(cnContingencia).MonitoraContingencia) { IsBackground = true }.Start();
+                }
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Monitor da contingência não iniciado: " + ex.Message);
+            }
+        }
+
+        private void AbreSessao()
+        {
+            DateTime dtUltimoMovimento = DateTime.MinValue;
+            if (MovimentoCaixa.ObtemDataUltimoMovimento(ref dtUltimoMovimento))
+                MovimentoCaixa.sDtMovimento = dtUltimoMovimento.FormatarData("dd/MM/yyyy");
+            new MovimentoCaixa(clsObjetos.CN).AbrirDia(clsFuncoes.GetData().ToDate());
+
+            using (frmAbrirMovOperador frm = new frmAbrirMovOperador())
+                frm.ShowDialog(this);
+            if (clsObjetos.eStCaixa != enumStCaixa.MovAberto) return;
+
+            // A licença é consultada com o operador do movimento (o administrador é o usuário 1).
+            LicenseServer objLicenca = new LicenseServer();
+            clsObjetos.LicenseServer = objLicenca.ConsultarDados();
+            objLicenca.ValidarErro();
+            clsFuncoes.LogSistema("Licença: " + clsObjetos.LicenseServer.Status + " " + clsObjetos.LicenseServer.ErroDetalhe);
+            if (clsObjetos.LicenseServer.Status != enumStatusLicenseServer.Liberado)
+            {
+                using (frmLicenseServer frm = new frmLicenseServer())
+                    frm.ShowDialog(this);
+            }
+            if (clsObjetos.LicenseServer.Status == enumStatusLicenseServer.Bloqueio_Total ||
+                clsObjetos.LicenseServer.Status == enumStatusLicenseServer.Bloqueio_Total_Contrato)
+                return;
+
+            using (frmVendas frm = new frmVendas())
+                frm.ShowDialog(this);
         }
     }
 }

@@ -1,5 +1,5 @@
 -- Stand-in for the back-office system (retaguarda), a host that fills the PDV database: plain data of
--- one store (company 1, branch 1, till 1, one operator). Every URL parameter points at 127.0.0.1.
+-- one store (company 1, branch 1, till 1, administrator and operator). Every URL parameter points at 127.0.0.1.
 -- Safe to load again.
 
 INSERT INTO prc_filial (cd_emp, cd_filial, rz_filial, nm_fant, cgc, insc_est, insc_muni, end_filial, numero,
@@ -14,7 +14,7 @@ INSERT INTO pdv_cx (cd_cx, cd_emp, cd_filial, mdl_imp_fc, nm_term, sts_pdv, util
 VALUES (1, 1, 1, 8, 'CAIXA 01', 0, 0, 0, 9600, '127.0.0.1', 'localhost', 0, 0, 1)
 ON CONFLICT DO NOTHING;
 
--- Operator 1, password 1234 (stored with clsFuncoes.Crypt).
+-- User 1, the administrator: the program checks him against its password of the day (Usuario.GetSenhaUsuario), not this column.
 INSERT INTO glb_usu (cd_usu, nm_usu, senha, sit) VALUES (1, 'OPERADOR', 'YXdrZQ==', 0) ON CONFLICT DO NOTHING;
 INSERT INTO glb_usu_filial (cd_usu, cd_filial) VALUES (1, 1) ON CONFLICT DO NOTHING;
 
@@ -40,4 +40,97 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'PIX_URL', 'http://127.0.0.1:8080/pix'),
   (1, 0, 'WEB_SERVICE_PEC_NORTADEX', 'http://127.0.0.1:8080/wsconvenio'),
   (1, 1, 'VALOR_MAX_EM_CAIXA', '3000.00')
+ON CONFLICT DO NOTHING;
+
+-- TE: TEF dedicado pela CliSiTef (substituto stubs/native/clisitef.c): servidor SiTef, loja e terminal do caixa 1.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'TP_TEF', '1'),
+  (1, 0, 'GERENCIADOR_TEF', '0'),
+  (1, 0, 'IP_SERV_TEF', '127.0.0.1'),
+  (1, 0, 'CD_EMP_TEF_SCOPE', '1')
+ON CONFLICT DO NOTHING;
+UPDATE pdv_cx SET id_term_tef = 'SE000001' WHERE cd_emp = 1 AND cd_filial = 1 AND cd_cx = 1 AND id_term_tef IS NULL;
+
+-- S: the operator session. User 1 is the administrator (his password is the program's password of the
+-- day, Usuario.GetSenhaUsuario); operator 2, password 1234, is a cashier whose group may open the till
+-- (procedure 1, AbrirCaixaPdv).
+INSERT INTO glb_usu (cd_usu, nm_usu, senha, sit) VALUES (2, 'CAIXA', 'YXdrZQ==', 0) ON CONFLICT DO NOTHING;
+INSERT INTO glb_usu_filial (cd_usu, cd_filial) VALUES (2, 1) ON CONFLICT DO NOTHING;
+INSERT INTO fp_func (cd_emp, cd_fun, nm_fun, pri_nm, sts_fun, cd_func_usu) VALUES
+  (1, 1, 'ADMINISTRADOR DO SISTEMA', 'ADMINISTRADOR', 0, 1), (1, 2, 'MARIA DO CAIXA', 'MARIA', 0, 2)
+ON CONFLICT DO NOTHING;
+INSERT INTO glb_grp_usu (cd_grp, nm_grp, td_priv) VALUES (1, 'ADMINISTRADORES', 1), (2, 'CAIXAS', 0) ON CONFLICT DO NOTHING;
+INSERT INTO glb_usu_grp (cd_usu, cd_grp) VALUES (1, 1), (2, 2) ON CONFLICT DO NOTHING;
+INSERT INTO glb_grp_usu_autr (cd_grp, cd_procd, tp_procd) VALUES (2, 1, 1) ON CONFLICT DO NOTHING;
+
+-- VS: products and prices of the store (sale screen). 100 and 200 sell by the unit (EAN 7891000001004 and
+-- 7891000002001); 1234 sells by weight through scale labels 2 + 4-digit code + ... (USA_BALANCA). Seller 3
+-- works at the sales counter; the branch has no default seller, so the operator chooses one (F3).
+INSERT INTO est_prod_un_med (cd_emp, cd_ctr_un, ds_un, tp_un) VALUES (1, 1, 'UN', 0), (1, 2, 'KG', 1) ON CONFLICT DO NOTHING;
+INSERT INTO est_trib (cd_trib, cd_trib_fc, icms) VALUES (1, '000', 1) ON CONFLICT DO NOTHING;
+INSERT INTO est_prod (cd_emp, cd_prod, ds_prod, ds_usual, sts_prod, cd_un_vd, ncm_prod) VALUES
+  (1, 100, 'DIPIRONA SODICA 500MG 10 COMPRIMIDOS', 'DIPIRONA 500MG 10CP', 0, 1, '30049099'),
+  (1, 200, 'GAZE ESTERIL 7,5X7,5CM 10 UNIDADES', 'GAZE ESTERIL 10UN', 0, 1, '30059090'),
+  (1, 1234, 'CHA DE CAMOMILA A GRANEL', 'CHA CAMOMILA KG', 0, 2, '09109900')
+ON CONFLICT DO NOTHING;
+INSERT INTO est_prod_cd_barra (cd_emp, cd_barra, cd_prod, principal_cod_barra) VALUES
+  (1, '7891000001004', 100, 1), (1, '7891000002001', 200, 1), (1, '1234', 1234, 1)
+ON CONFLICT DO NOTHING;
+INSERT INTO est_prod_cpl (cd_emp, cd_filial, cd_prod, tp_prod, cd_trib_vd, qt_est, cd_cst_pis, cd_cst_cofins, vlr_custo) VALUES
+  (1, 1, 100, 0, 1, 50, '01', '01', 4.20), (1, 1, 200, 0, 1, 30, '01', '01', 2.10), (1, 1, 1234, 0, 1, 10, '01', '01', 40.00)
+ON CONFLICT DO NOTHING;
+INSERT INTO est_prod_preco (cd_emp, cd_filial, cd_prod, vlr_tabela, vlr_oferta, sts_preco, perc_desc_limite) VALUES
+  (1, 1, 100, 8.90, 0, 0, 20), (1, 1, 200, 5.50, 0, 0, 10), (1, 1, 1234, 89.00, 0, 0, 0)
+ON CONFLICT DO NOTHING;
+INSERT INTO glb_ibpt (ncm, perc_aliq_federal_nacional, perc_aliq_federal_importador, perc_aliq_estadual, perc_aliq_municipal) VALUES
+  ('30049099', 13.45, 15.45, 18.00, 0), ('30059090', 13.45, 15.45, 18.00, 0), ('09109900', 8.60, 10.60, 18.00, 0)
+ON CONFLICT DO NOTHING;
+INSERT INTO glb_config_aceite_lgpd (cd_config_aceite_lgpd) VALUES (1) ON CONFLICT DO NOTHING;
+INSERT INTO fp_cargo (cd_emp, cd_cargo, ds_cargo, tp_cargo) VALUES (1, 1, 'VENDEDOR', 1), (1, 2, 'ADMINISTRATIVO', 0) ON CONFLICT DO NOTHING;
+UPDATE fp_func SET cd_cargo = 2 WHERE cd_emp = 1 AND cd_fun IN (1, 2) AND cd_cargo IS NULL;
+-- Seller 3 may give up to 5% on an item; seller 4 (the manager) authorises up to 30%. Passwords 1234.
+INSERT INTO glb_usu (cd_usu, nm_usu, senha, sit) VALUES (3, 'JOAO', 'YXdrZQ==', 0), (4, 'CARLA', 'YXdrZQ==', 0) ON CONFLICT DO NOTHING;
+INSERT INTO glb_usu_filial (cd_usu, cd_filial) VALUES (3, 1), (4, 1) ON CONFLICT DO NOTHING;
+INSERT INTO fp_func (cd_emp, cd_fun, nm_fun, pri_nm, sts_fun, cd_cargo, cd_func_usu, perc_desc, libera_desc) VALUES
+  (1, 3, 'JOAO DO BALCAO', 'JOAO', 0, 1, 3, 5, 0), (1, 4, 'CARLA GERENTE', 'CARLA', 0, 1, 4, 30, 1)
+ON CONFLICT DO NOTHING;
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 1, 'CD_VEND_DEFAULT', '0'), (1, 0, 'USA_BALANCA', '1')
+ON CONFLICT DO NOTHING;
+-- VS: the branch's city and the till's NFC-e series 1, numbered from 1.
+INSERT INTO glb_cid (cd_cid, ds_cid, uf, cd_uf_ibge, cd_municipio_ibge) VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;
+INSERT INTO pdv_cx_est_nf_serie (cd_emp, cd_filial, cd_nf_serie, cd_cx, cd_nf_ini) VALUES (1, 1, '1', 1, 1) ON CONFLICT DO NOTHING;
+INSERT INTO est_nfce_nr (cd_emp, cd_filial, cd_nf_serie, cd_nf) VALUES (1, 1, '1', 0) ON CONFLICT DO NOTHING;
+
+-- PR: promotion, loyalty, PBM and convênio services (stubs/Servidores on 127.0.0.1:8080); each stays off until its flag is set.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'BELTARO_PROMO_COMPANY', '1'),
+  (1, 0, 'CONCENTRADOR_PBM_IP', '127.0.0.1:8080'),
+  (1, 0, 'CONCENTRADOR_DERMACLUB_IP', 'http://127.0.0.1:8080/'),
+  (1, 0, 'CODIGO_ACESSO_PEC_NORTADEX', 'FARMACIA1'),
+  (1, 0, 'OPERADOR_PEC_NORTADEX', 'PDV'),
+  (1, 0, 'CRESCE_VENDAS_URL', 'http://127.0.0.1:8080/crescevendas'),
+  (1, 0, 'PROPZ_URL', 'http://127.0.0.1:8080/propz'),
+  (1, 0, 'DOTZ_URL', 'http://127.0.0.1:8080/dotz'),
+  (1, 0, 'FIDELIDADE_BEMMAIS_URL_WEBSERVICE', 'http://127.0.0.1:8080/bemmais'),
+  (1, 0, 'FIDELIDADE_BEMMAIS_TOKEN_ACESSO', 'BEMMAIS-LOJA1'),
+  (1, 0, 'CONSIGNET_ENDERECO_COMUNICACAO', 'http://127.0.0.1:8080/consignet'),
+  (1, 0, 'CONSIGNET_USUARIO', 'FARMACIA1'),
+  (1, 0, 'CONSIGNET_SENHA', 'Myo2IiMvWmV/'),
+  (1, 0, 'RESHOP_URL', 'http://127.0.0.1:8080/reshop'),
+  (1, 0, 'RESHOP_USER', 'farmacia1'),
+  (1, 0, 'RESHOP_SENHA', 'reshop123')
+ON CONFLICT DO NOTHING;
+INSERT INTO pbm_credencial (cd_emp, cd_filial, cd_tp_pbm, url) VALUES (1, 1, 4, 'http://127.0.0.1:8080') ON CONFLICT DO NOTHING;
+-- NF: the consumer-final customer (CD_CLI_PADRAO) and the till's NFC-e settings (CSC and its id for the
+-- QR code); the A1 certificate itself is made at start by stubs/db/certificado.sh.
+INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;
+INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-LOJA-0001', '000001') ON CONFLICT DO NOTHING;
+-- VS: payment methods the operator picks on the sale screen (frmFormaPgto).
+INSERT INTO est_forma_pgto (cd_emp, cd_frm_pgto, ds_frm_pgto, flag_desc_balcao) VALUES
+  (1, 1, 'A VISTA', 0), (1, 2, 'CARTAO', 0), (1, 3, 'CONVENIO', 1)
+ON CONFLICT DO NOTHING;
+-- VS: the store allows item discounts and price checks at the till.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'PERMITE_DESCONTOS', '1'), (1, 0, 'PERMITE_CONS_PRECO_PDV', '1'), (1, 0, 'PERMITE_MESCLAR_ORCAMENTOS', '1')
 ON CONFLICT DO NOTHING;

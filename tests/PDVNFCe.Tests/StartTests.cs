@@ -1,9 +1,12 @@
 using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ECNFs;
+using PDVNFCe.Forms;
 using PDVNFCe.Objetos;
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PDVNFCe.Tests
@@ -25,7 +28,7 @@ namespace PDVNFCe.Tests
             Executa(Base, "INSERT INTO prc_filial (cd_emp, cd_filial, rz_filial, cgc, aliq_icms) VALUES" +
                 " (1, 1, 'OUTRA FILIAL', '11111111000191', 0), (1, 2, 'FILIAL DO TESTE', '11222333000181', 17.5);" +
                 " INSERT INTO pdv_parametro VALUES (1, 0, 'MSG_FINAL_CUPOM', 'VOLTE SEMPRE')," +
-                " (1, 0, 'VALOR_MAX_EM_CAIXA', '100'), (1, 2, 'VALOR_MAX_EM_CAIXA', '250.50')");
+                " (1, 0, 'VALOR_MAX_EM_CAIXA', '100'), (1, 2, 'VALOR_MAX_EM_CAIXA', '250.50'), (1, 0, 'TP_TEF', '0')");
 
             File.WriteAllText(arqConfig, "<PDV><ServerDB>" + Tag("Host", "127.0.0.1") + Tag("DataBase", Base) +
                 Tag("UserName", "pdv") + Tag("Password", "pdv") + Tag("Port", "5432") + "</ServerDB>" +
@@ -39,7 +42,11 @@ namespace PDVNFCe.Tests
         {
             using (var menu = new mdiMenu())
             {
+                // Mostrada, a janela abre o movimento do operador: aqui só se fecha a tela.
+                EventHandler fecha = (s, e) => { foreach (Form f in Application.OpenForms.OfType<frmAbrirMovOperador>().ToArray()) f.Close(); };
+                Application.Idle += fecha;
                 menu.Show();
+                Application.Idle -= fecha;
 
                 Assert.False(menu.IsDisposed);
                 Assert.Equal(3, clsObjetos.intNrCaixa);
@@ -56,6 +63,8 @@ namespace PDVNFCe.Tests
         public void Dispose()
         {
             File.Delete(arqConfig);
+            // Com ele vai o backup que o programa guarda no SQLite; senão a próxima leitura o restaura.
+            File.Delete(Path.Combine(Environment.CurrentDirectory, "DadosNFCe", "DadosNFCe.sqlite"));
             clsObjetos.CN?.CloseConnection();
             NpgsqlConnection.ClearAllPools();
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);

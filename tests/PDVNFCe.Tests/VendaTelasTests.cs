@@ -34,6 +34,8 @@ namespace PDVNFCe.Tests
             // Usuário 5 (operador) tem todos os privilégios; 7 pode liberar desconto de verba; 8 nada.
             Executa(Base, "INSERT INTO glb_usu (cd_usu, nm_usu, senha) VALUES (5, 'OPERADOR', '" + clsFuncoes.Crypt("555") + "')," +
                 " (7, 'GERENTE', '" + clsFuncoes.Crypt("777") + "'), (8, 'CAIXA', '" + clsFuncoes.Crypt("888") + "');" +
+                " INSERT INTO glb_usu_filial VALUES (5, 1), (7, 1), (8, 1);" +
+                " INSERT INTO fp_func (cd_fun, pri_nm) VALUES (5, 'OPERADOR'), (7, 'GERENTE'), (8, 'CAIXA');" +
                 " INSERT INTO glb_grp_usu VALUES (1, 'ADM', 1), (2, 'GERENCIA', 0), (3, 'CAIXAS', 0);" +
                 " INSERT INTO glb_usu_grp VALUES (5, 1), (7, 2), (8, 3);" +
                 " INSERT INTO glb_grp_usu_autr VALUES (2, 42, 1);" +

@@ -9,26 +9,26 @@ namespace ZalreRo.ClassesNFe
     public class retEnviNFe
     {
         public int tpAmb { get; set; }
-        public string verAplic { get; set; }
-        public string cStat { get; set; }
-        public string xMotivo { get; set; }
+        public string verAplic { get; set; } = string.Empty;
+        public string cStat { get; set; } = string.Empty;
+        public string xMotivo { get; set; } = string.Empty;
         public int cUF { get; set; }
-        public string dhRecbto { get; set; }
+        public string dhRecbto { get; set; } = string.Empty;
         public infProt infProt { get; set; } = new infProt();
     }
 
     public class infProt
     {
         public int tpAmb { get; set; }
-        public string chNFe { get; set; }
-        public string dhRecbto { get; set; }
-        public string nProt { get; set; }
-        public string digVal { get; set; }
-        public string cStat { get; set; }
-        public string xMotivo { get; set; }
-        public string xmlNFe { get; set; }
-        public string JsonNFCe { get; set; }
-        public string UrlDanfe { get; set; }
+        public string chNFe { get; set; } = string.Empty;
+        public string dhRecbto { get; set; } = string.Empty;
+        public string nProt { get; set; } = string.Empty;
+        public string digVal { get; set; } = string.Empty;
+        public string cStat { get; set; } = string.Empty;
+        public string xMotivo { get; set; } = string.Empty;
+        public string xmlNFe { get; set; } = string.Empty;
+        public string JsonNFCe { get; set; } = string.Empty;
+        public string UrlDanfe { get; set; } = string.Empty;
     }
 
     /// <summary>
@@ -47,8 +47,8 @@ namespace ZalreRo.ClassesNFe
 
     public class retConsStatServ
     {
-        public string cStat { get; set; }
-        public string xMotivo { get; set; }
+        public string cStat { get; set; } = string.Empty;
+        public string xMotivo { get; set; } = string.Empty;
     }
 
     public class consNFe
@@ -64,9 +64,9 @@ namespace ZalreRo.ClassesNFe
 
     public class retConsNFe
     {
-        public string cStat { get; set; }
+        public string cStat { get; set; } = string.Empty;
         public retEnviNFe protNFe { get; set; } = new retEnviNFe();
-        public string xmlRet { get; set; }
+        public string xmlRet { get; set; } = string.Empty;
     }
 
     /// <summary>

@@ -31,7 +31,16 @@ namespace ZalreRo.WebService
             lote.Load(NomeArquivoXML);
             int cUF = int.Parse(Texto(lote.DocumentElement, "cUF"));
             int tpAmb = int.Parse(Texto(lote.DocumentElement, "tpAmb"));
-            XmlElement ret = Soap(clsWebServices.Url(cUF, tpAmb, "NFeAutorizacao"), "NFeAutorizacao4", lote.DocumentElement.OuterXml);
+            XmlElement ret;
+            try
+            {
+                ret = Soap(clsWebServices.Url(cUF, tpAmb, "NFeAutorizacao"), "NFeAutorizacao4", lote.DocumentElement.OuterXml);
+            }
+            catch (WebException ex) when (ex.Response == null)
+            {
+                // Sem resposta da SEFAZ: 5001 pede ao PDV a emissão em contingência off-line.
+                return new retEnviNFe { cStat = "5001", xMotivo = "Sem comunicação com a SEFAZ: " + ex.Message };
+            }
             if (Texto(ret, "cStat") == "103")
             {
                 string strCons = $"<consReciNFe xmlns=\"{clsConstants.consNameSpaceNFe}\" versao=\"4.00\"><tpAmb>{tpAmb}</tpAmb><nRec>{Texto(ret, "nRec")}</nRec></consReciNFe>";

@@ -14,11 +14,7 @@ namespace PDVNFCe.ClassesBD
         //PDV_COMPROVANTES_ARMAZENADOS
         public PDV_COMPROVANTES_ARMAZENADOS(){}
 
-        /// <summary>
-        /// Column name is spelled cd_Vd while the property is cd_vd; any case-sensitive lookup by
-        /// this name depends on that spelling.
-        /// </summary>
-        public static string _FieldID = "cd_Vd";
+        public static string _FieldID = "cd_vd";
         public static string FieldID
         {
             get { return PDV_COMPROVANTES_ARMAZENADOS._FieldID; }

@@ -287,13 +287,14 @@ namespace PDVNFCe.Conexao
                 using (SQLiteCommand cmd = DbConnection().CreateCommand())
                 {
 
-                    cmd.CommandText = @"INSERT INTO PDV_NFCE_CONTROLE_SQLITE(cd_vd,status_id,serie,numero_nf,chave,aut_nfce) values (@cd_vd,@status_Id,@serie,@numero_Nf,@chave,@aut_nfce)";
+                    cmd.CommandText = @"INSERT INTO PDV_NFCE_CONTROLE_SQLITE(cd_vd,status_id,serie,numero_nf,chave,aut_nfce,dt_vd) values (@cd_vd,@status_id,@serie,@numero_nf,@chave,@aut_nfce,@dt_vd)";
                     cmd.Parameters.AddWithValue("@cd_vd", nfce.cd_vd);
                     cmd.Parameters.AddWithValue("@status_id", nfce.status_id);
                     cmd.Parameters.AddWithValue("@serie", nfce.serie);
                     cmd.Parameters.AddWithValue("@numero_nf", nfce.numero_nf);
                     cmd.Parameters.AddWithValue("@chave", nfce.chave);
                     cmd.Parameters.AddWithValue("@aut_nfce", nfce.aut_nfce);
+                    cmd.Parameters.AddWithValue("@dt_vd", nfce.dt_vd.FormatarData("yyyy-MM-dd"));
                     cmd.ExecuteNonQuery();
                 }
             }

@@ -1012,11 +1012,11 @@ namespace PDVNFCe.Conexao
             {
                 if (strData == "")
                 {
-                    strSQL.Append("SELECT to_char(current_timestamp,'YYYY-MM-DDThh24:MI:ss') || to_char(extract(timezone_hour from now()) ,'00') || ':00' AS date");
+                    strSQL.Append("SELECT to_char(current_timestamp,'YYYY-MM-DDThh24:MI:ss') || to_char(extract(timezone_hour from now()) ,'S00') || ':00' AS date");
                 }
                 else
                 {
-                    strSQL.Append("SELECT to_char('" + strData?.Replace("'", "''") + "'::timestamp without time zone,'YYYY-MM-DDThh24:MI:ss') || to_char(extract(timezone_hour from now()) ,'00') || ':00' AS date");
+                    strSQL.Append("SELECT to_char('" + strData?.Replace("'", "''") + "'::timestamp without time zone,'YYYY-MM-DDThh24:MI:ss') || to_char(extract(timezone_hour from now()) ,'S00') || ':00' AS date");
                 }
             }
             else if (TpProvider == Outros.TipoBD.SQLServer)
@@ -1505,6 +1505,7 @@ namespace PDVNFCe.Conexao
                             param = new NpgsqlParameter(lstFieds[i].ToString(), lstData[i].ToString());
                         }
 
+                        if (!(lstData[i] is DateTime)) param.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Unknown; // o banco dá o tipo da coluna ao texto
                         sSql2.Append(lstFieds[i].ToString() + "=" + param.Value);
                         command.Parameters.Add(param);
                     }

@@ -68,6 +68,13 @@ namespace PDVNFCe.Forms
                 return;
             }
 
+            lblNmUsuario.Text = new Usuario(clsObjetos.CN).GetNomeOperador(lngCdUsu);
+            if (lblNmUsuario.Text == string.Empty)
+            {
+                txtCdUsuario.Focus();
+                return;
+            }
+
             if (!Valida(lngCdUsu, false)) return;
             Autoriza(lngCdUsu);
         }

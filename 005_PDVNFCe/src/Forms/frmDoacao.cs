@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
@@ -43,10 +44,10 @@ namespace PDVNFCe.Forms
             DataSet ds = new DataSet();
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("SELECT cd_entid, nm_entid FROM est_entidade_doacao");
-            sbSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp);
+            sbSql.Append(" WHERE cd_emp = @cd_emp");
             sbSql.Append(" ORDER BY nm_entid");
 
-            if (!clsObjetos.CN.getReg(ref ds, sbSql, 1))
+            if (!clsObjetos.CN.getReg(ref ds, sbSql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp) }, 1))
             {
                 clsFuncoes.Advertencia("Nenhuma entidade de doação cadastrada.");
                 Close();

@@ -321,8 +321,8 @@ namespace PDVNFCe.Forms
             if (clsObjetos.Emissor != enumTipoEmissor.MFE)
             {
                 MostraMsg("Emitindo DANFE NFCe...");
-                // For NFCe the receipt is only printed when combined emission is set or the sale
-                // mixes resale products and services.
+                // For NFCe the receipt is printed when combined emission is set or the sale has
+                // resale products (services alone go to the RPS).
                 if (clsParametros.EMISSAO_NFC_E_CONJUGADA || objVenda.ContemProdutosRevendaAndServicoNaVenda())
                 {
                     // The receipt number is taken from the sale before printing; a missing sale or

@@ -66,9 +66,9 @@ namespace PDVNFCe.Forms
             this.SuspendLayout();
             // lblCorDinheiro
             this.lblCorDinheiro.Name = "lblCorDinheiro";
-            this.lblCorDinheiro.Location = new System.Drawing.Point(20, 90);
-            this.lblCorDinheiro.Size = new System.Drawing.Size(170, 22);
-            this.lblCorDinheiro.Text = "Dinheiro (F3)";
+            this.lblCorDinheiro.Location = new System.Drawing.Point(180, 90);
+            this.lblCorDinheiro.Size = new System.Drawing.Size(16, 22);
+            this.lblCorDinheiro.Text = "";
             this.lblCorDinheiro.BackColor = System.Drawing.Color.Transparent;
             // txtVlrDinheiro
             this.txtVlrDinheiro.Name = "txtVlrDinheiro";
@@ -80,9 +80,9 @@ namespace PDVNFCe.Forms
             this.txtVlrDinheiro.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtVlrDinheiro_KeyPress);
             // lblCorCheque
             this.lblCorCheque.Name = "lblCorCheque";
-            this.lblCorCheque.Location = new System.Drawing.Point(20, 118);
-            this.lblCorCheque.Size = new System.Drawing.Size(170, 22);
-            this.lblCorCheque.Text = "Cheque (F4)";
+            this.lblCorCheque.Location = new System.Drawing.Point(180, 118);
+            this.lblCorCheque.Size = new System.Drawing.Size(16, 22);
+            this.lblCorCheque.Text = "";
             this.lblCorCheque.BackColor = System.Drawing.Color.Transparent;
             // lblVlrCheque
             this.lblVlrCheque.Name = "lblVlrCheque";
@@ -91,9 +91,9 @@ namespace PDVNFCe.Forms
             this.lblVlrCheque.ReadOnly = true;
             // lblCorCartao
             this.lblCorCartao.Name = "lblCorCartao";
-            this.lblCorCartao.Location = new System.Drawing.Point(20, 146);
-            this.lblCorCartao.Size = new System.Drawing.Size(170, 22);
-            this.lblCorCartao.Text = "Cartão (F5)";
+            this.lblCorCartao.Location = new System.Drawing.Point(180, 146);
+            this.lblCorCartao.Size = new System.Drawing.Size(16, 22);
+            this.lblCorCartao.Text = "";
             this.lblCorCartao.BackColor = System.Drawing.Color.Transparent;
             // lblVlrCartao
             this.lblVlrCartao.Name = "lblVlrCartao";
@@ -102,9 +102,9 @@ namespace PDVNFCe.Forms
             this.lblVlrCartao.ReadOnly = true;
             // lblCorValeCompra
             this.lblCorValeCompra.Name = "lblCorValeCompra";
-            this.lblCorValeCompra.Location = new System.Drawing.Point(20, 174);
-            this.lblCorValeCompra.Size = new System.Drawing.Size(170, 22);
-            this.lblCorValeCompra.Text = "Vale compras (F6)";
+            this.lblCorValeCompra.Location = new System.Drawing.Point(180, 174);
+            this.lblCorValeCompra.Size = new System.Drawing.Size(16, 22);
+            this.lblCorValeCompra.Text = "";
             this.lblCorValeCompra.BackColor = System.Drawing.Color.Transparent;
             // lblVlrValeCompra
             this.lblVlrValeCompra.Name = "lblVlrValeCompra";
@@ -113,9 +113,9 @@ namespace PDVNFCe.Forms
             this.lblVlrValeCompra.ReadOnly = true;
             // lblCorConvenio
             this.lblCorConvenio.Name = "lblCorConvenio";
-            this.lblCorConvenio.Location = new System.Drawing.Point(20, 202);
-            this.lblCorConvenio.Size = new System.Drawing.Size(170, 22);
-            this.lblCorConvenio.Text = "Convênio (F7)";
+            this.lblCorConvenio.Location = new System.Drawing.Point(180, 202);
+            this.lblCorConvenio.Size = new System.Drawing.Size(16, 22);
+            this.lblCorConvenio.Text = "";
             this.lblCorConvenio.BackColor = System.Drawing.Color.Transparent;
             // lblVlrConvenio
             this.lblVlrConvenio.Name = "lblVlrConvenio";
@@ -124,9 +124,9 @@ namespace PDVNFCe.Forms
             this.lblVlrConvenio.ReadOnly = true;
             // lblCorDescontoF8
             this.lblCorDescontoF8.Name = "lblCorDescontoF8";
-            this.lblCorDescontoF8.Location = new System.Drawing.Point(20, 230);
-            this.lblCorDescontoF8.Size = new System.Drawing.Size(170, 22);
-            this.lblCorDescontoF8.Text = "Desconto (F8)";
+            this.lblCorDescontoF8.Location = new System.Drawing.Point(180, 230);
+            this.lblCorDescontoF8.Size = new System.Drawing.Size(16, 22);
+            this.lblCorDescontoF8.Text = "";
             this.lblCorDescontoF8.BackColor = System.Drawing.Color.Transparent;
             // lblVlrDescVenda
             this.lblVlrDescVenda.Name = "lblVlrDescVenda";
@@ -135,9 +135,9 @@ namespace PDVNFCe.Forms
             this.lblVlrDescVenda.ReadOnly = true;
             // lblCorDuplicata
             this.lblCorDuplicata.Name = "lblCorDuplicata";
-            this.lblCorDuplicata.Location = new System.Drawing.Point(20, 258);
-            this.lblCorDuplicata.Size = new System.Drawing.Size(170, 22);
-            this.lblCorDuplicata.Text = "Duplicata (F9)";
+            this.lblCorDuplicata.Location = new System.Drawing.Point(180, 258);
+            this.lblCorDuplicata.Size = new System.Drawing.Size(16, 22);
+            this.lblCorDuplicata.Text = "";
             this.lblCorDuplicata.BackColor = System.Drawing.Color.Transparent;
             // txtVlrDuplicata
             this.txtVlrDuplicata.Name = "txtVlrDuplicata";
@@ -149,9 +149,9 @@ namespace PDVNFCe.Forms
             this.txtVlrDuplicata.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtVlrDuplicata_KeyPress);
             // lblCorNCC
             this.lblCorNCC.Name = "lblCorNCC";
-            this.lblCorNCC.Location = new System.Drawing.Point(20, 286);
-            this.lblCorNCC.Size = new System.Drawing.Size(170, 22);
-            this.lblCorNCC.Text = "NCC (F10)";
+            this.lblCorNCC.Location = new System.Drawing.Point(180, 286);
+            this.lblCorNCC.Size = new System.Drawing.Size(16, 22);
+            this.lblCorNCC.Text = "";
             this.lblCorNCC.BackColor = System.Drawing.Color.Transparent;
             // lblVlrNCC
             this.lblVlrNCC.Name = "lblVlrNCC";
@@ -160,9 +160,9 @@ namespace PDVNFCe.Forms
             this.lblVlrNCC.ReadOnly = true;
             // lblCorValePresente
             this.lblCorValePresente.Name = "lblCorValePresente";
-            this.lblCorValePresente.Location = new System.Drawing.Point(20, 314);
-            this.lblCorValePresente.Size = new System.Drawing.Size(170, 22);
-            this.lblCorValePresente.Text = "Cartões promo (F11)";
+            this.lblCorValePresente.Location = new System.Drawing.Point(180, 314);
+            this.lblCorValePresente.Size = new System.Drawing.Size(16, 22);
+            this.lblCorValePresente.Text = "";
             this.lblCorValePresente.BackColor = System.Drawing.Color.Transparent;
             // lblVlrCartoesPromo
             this.lblVlrCartoesPromo.Name = "lblVlrCartoesPromo";
@@ -171,9 +171,9 @@ namespace PDVNFCe.Forms
             this.lblVlrCartoesPromo.ReadOnly = true;
             // lblCorCrediario
             this.lblCorCrediario.Name = "lblCorCrediario";
-            this.lblCorCrediario.Location = new System.Drawing.Point(20, 342);
-            this.lblCorCrediario.Size = new System.Drawing.Size(170, 22);
-            this.lblCorCrediario.Text = "Crediário (F12)";
+            this.lblCorCrediario.Location = new System.Drawing.Point(180, 342);
+            this.lblCorCrediario.Size = new System.Drawing.Size(16, 22);
+            this.lblCorCrediario.Text = "";
             this.lblCorCrediario.BackColor = System.Drawing.Color.Transparent;
             // lblVlrCrediario
             this.lblVlrCrediario.Name = "lblVlrCrediario";
@@ -182,9 +182,9 @@ namespace PDVNFCe.Forms
             this.lblVlrCrediario.ReadOnly = true;
             // lblCorOpencashback
             this.lblCorOpencashback.Name = "lblCorOpencashback";
-            this.lblCorOpencashback.Location = new System.Drawing.Point(20, 370);
-            this.lblCorOpencashback.Size = new System.Drawing.Size(170, 22);
-            this.lblCorOpencashback.Text = "Opencashback";
+            this.lblCorOpencashback.Location = new System.Drawing.Point(180, 370);
+            this.lblCorOpencashback.Size = new System.Drawing.Size(16, 22);
+            this.lblCorOpencashback.Text = "";
             this.lblCorOpencashback.BackColor = System.Drawing.Color.Transparent;
             // txtBoxOpencashbackValue
             this.txtBoxOpencashbackValue.Name = "txtBoxOpencashbackValue";
@@ -452,6 +452,7 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.Controls.Add(this.pnlSaldoValor);
             this.ClientSize = new System.Drawing.Size(800, 600);
             this.Name = "frmFinalizaVenda";
+            this.ButtonConfirma = true;
             System.Windows.Forms.Label lblLegenda0 = new System.Windows.Forms.Label() { Text = "Total da venda", Location = new System.Drawing.Point(420, 90), Size = new System.Drawing.Size(170, 22), BackColor = System.Drawing.Color.Transparent };
             this.pnlPrincipal.Controls.Add(lblLegenda0);
             System.Windows.Forms.Label lblLegenda1 = new System.Windows.Forms.Label() { Text = "Valor líquido", Location = new System.Drawing.Point(420, 118), Size = new System.Drawing.Size(170, 22), BackColor = System.Drawing.Color.Transparent };
@@ -468,6 +469,28 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.Controls.Add(lblLegenda6);
             System.Windows.Forms.Label lblLegenda7 = new System.Windows.Forms.Label() { Text = "Doação", Location = new System.Drawing.Point(420, 286), Size = new System.Drawing.Size(170, 22), BackColor = System.Drawing.Color.Transparent };
             this.pnlPrincipal.Controls.Add(lblLegenda7);
+            System.Windows.Forms.Label lblRotulo0 = new System.Windows.Forms.Label() { Text = "Dinheiro (F3)", Location = new System.Drawing.Point(20, 90), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo0);
+            System.Windows.Forms.Label lblRotulo1 = new System.Windows.Forms.Label() { Text = "Cheque (F4)", Location = new System.Drawing.Point(20, 118), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo1);
+            System.Windows.Forms.Label lblRotulo2 = new System.Windows.Forms.Label() { Text = "Cartão (F5)", Location = new System.Drawing.Point(20, 146), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo2);
+            System.Windows.Forms.Label lblRotulo3 = new System.Windows.Forms.Label() { Text = "Vale compras (F6)", Location = new System.Drawing.Point(20, 174), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo3);
+            System.Windows.Forms.Label lblRotulo4 = new System.Windows.Forms.Label() { Text = "Convênio (F7)", Location = new System.Drawing.Point(20, 202), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo4);
+            System.Windows.Forms.Label lblRotulo5 = new System.Windows.Forms.Label() { Text = "Desconto (F8)", Location = new System.Drawing.Point(20, 230), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo5);
+            System.Windows.Forms.Label lblRotulo6 = new System.Windows.Forms.Label() { Text = "Duplicata (F9)", Location = new System.Drawing.Point(20, 258), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo6);
+            System.Windows.Forms.Label lblRotulo7 = new System.Windows.Forms.Label() { Text = "NCC (F10)", Location = new System.Drawing.Point(20, 286), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo7);
+            System.Windows.Forms.Label lblRotulo8 = new System.Windows.Forms.Label() { Text = "Cartões promo (F11)", Location = new System.Drawing.Point(20, 314), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo8);
+            System.Windows.Forms.Label lblRotulo9 = new System.Windows.Forms.Label() { Text = "Crediário (F12)", Location = new System.Drawing.Point(20, 342), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo9);
+            System.Windows.Forms.Label lblRotulo10 = new System.Windows.Forms.Label() { Text = "Opencashback", Location = new System.Drawing.Point(20, 370), Size = new System.Drawing.Size(155, 22), BackColor = System.Drawing.Color.Transparent };
+            this.pnlPrincipal.Controls.Add(lblRotulo10);
             this.picPrincipal.SendToBack();
             this.KeyPreview = true;
             this.Load += new System.EventHandler(this.frmFinalizaVenda_Load);

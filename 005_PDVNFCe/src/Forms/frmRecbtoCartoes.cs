@@ -96,6 +96,7 @@ namespace PDVNFCe.Forms
                 clsFuncoes.Critica("Não foi possível gravar a transação com cartão. A transação foi desfeita.");
                 return;
             }
+            clsComprovantes.AdicionaComprovante(objOperTEF.RespPgto.sComprovanteCliente + "\n<CORTE>\n" + objOperTEF.RespPgto.sComprovanteLoja, "-tef.txt", _eTpCupom == enumTpCupom.CupomFiscal);
             Close();
         }
 

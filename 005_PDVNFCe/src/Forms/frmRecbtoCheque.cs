@@ -3,6 +3,7 @@ using System.Data;
 using System.ComponentModel.DataAnnotations;
 using System.Text;
 using System.Windows.Forms;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Objetos;
@@ -74,11 +75,11 @@ namespace PDVNFCe.Forms
             Close();
         }
 
-        private long ProximaOrdem(string strTabela, string strCriterio)
+        private long ProximaOrdem(string strTabela, string strCriterio, NpgsqlParameter[] parametros)
         {
             DataSet ds = new DataSet();
             StringBuilder sbSql = new StringBuilder("SELECT COALESCE(MAX(nr_ord), 0) + 1 AS nr_ord FROM " + strTabela + " WHERE " + strCriterio);
-            return clsObjetos.CN.getReg(ref ds, sbSql, 1) ? ds.Tables[0].Rows[0]["nr_ord"].ToLong() : 1;
+            return clsObjetos.CN.getReg(ref ds, sbSql, parametros, 1) ? ds.Tables[0].Rows[0]["nr_ord"].ToLong() : 1;
         }
 
         private bool GravaChequeVenda()
@@ -125,8 +126,13 @@ namespace PDVNFCe.Forms
             cheque.cd_filial = clsObjetos.intCdFilial;
             cheque.cd_cx = clsObjetos.intNrCaixa;
             cheque.cd_ctr = _lngCdCtr;
-            cheque.nr_ord = ProximaOrdem("pdv_cupom_nao_fiscal_chqs", "cd_emp = " + clsObjetos.intCdEmp + " AND cd_filial = " + clsObjetos.intCdFilial
-                + " AND cd_cx = " + clsObjetos.intNrCaixa + " AND cd_ctr = " + _lngCdCtr).ToInt32();
+            cheque.nr_ord = ProximaOrdem("pdv_cupom_nao_fiscal_chqs", "cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_cx = @cd_cx AND cd_ctr = @cd_ctr", new[]
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                new NpgsqlParameter("cd_cx", clsObjetos.intNrCaixa),
+                new NpgsqlParameter("cd_ctr", _lngCdCtr)
+            }).ToInt32();
             cheque.cd_bc_chq = txtBanco.Text.ToInt32();
             cheque.ag_chq = txtAgencia.Text.Trim();
             cheque.nr_cnt_chq = txtConta.Text.Trim();

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Text;
 using System.Windows.Forms;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Objetos;
@@ -112,9 +115,11 @@ namespace PDVNFCe.Forms
             }
             venda.DadosVenda = dadosVenda;
 
-            string strCpf = string.IsNullOrEmpty(dadosVenda.cgc_cpf)
-                ? clsObjetos.CN.RetCampo("rc_cli", "cgc_cpf", "cd_emp = " + clsObjetos.intCdEmp + " AND cd_cli = " + dadosVenda.cd_cli)
-                : dadosVenda.cgc_cpf;
+            string strCpf = dadosVenda.cgc_cpf;
+            DataSet dsCli = new DataSet();
+            if (string.IsNullOrEmpty(strCpf) && clsObjetos.CN.getReg(ref dsCli, new StringBuilder("SELECT cgc_cpf FROM rc_cli WHERE cd_emp = @cd_emp AND cd_cli = @cd_cli"),
+                new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_cli", dadosVenda.cd_cli) }, 1))
+                strCpf = dsCli.Tables[0].Rows[0]["cgc_cpf"].ToString();
             if (string.IsNullOrEmpty(strCpf))
             {
                 clsFuncoes.Advertencia("Cliente sem CPF/CNPJ cadastrado para o crediário.");

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Objetos;
@@ -36,12 +37,12 @@ namespace PDVNFCe.Forms
             sbSql.Append("SELECT v.cd_ctr_vale_cp, v.nr_autorizador, v.vlr_vale_cp, c.cgc_cpf");
             sbSql.Append(" FROM rc_cli_fideli_vale_compra v");
             sbSql.Append(" INNER JOIN rc_cli c ON c.cd_emp = v.cd_emp AND c.cd_cli = v.cd_cli");
-            sbSql.Append(" WHERE v.cd_emp = " + clsObjetos.intCdEmp + " AND v.cd_cli = " + _intCdCli);
+            sbSql.Append(" WHERE v.cd_emp = @cd_emp AND v.cd_cli = @cd_cli");
             sbSql.Append(" AND NOT EXISTS (SELECT 1 FROM pdv_vd_rc_cli_fideli_vale_compra p");
             sbSql.Append("  WHERE p.cd_emp = v.cd_emp AND p.cd_ctr_vale_cp = v.cd_ctr_vale_cp)");
             sbSql.Append(" ORDER BY v.cd_ctr_vale_cp");
 
-            if (!clsObjetos.CN.getReg(ref ds, sbSql, 1))
+            if (!clsObjetos.CN.getReg(ref ds, sbSql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_cli", _intCdCli) }, 1))
             {
                 clsFuncoes.Advertencia("Cliente sem vale compras disponível.");
                 Close();

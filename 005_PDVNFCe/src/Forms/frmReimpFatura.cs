@@ -1,6 +1,7 @@
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.Objetos;
 using PDVNFCe.WS;
@@ -51,11 +52,11 @@ namespace PDVNFCe.Forms
             grvRecebimentos.DataSource = null;
             sbSql.Append("SELECT cd_ctr_pgto AS \"Cód. Pgto\", MAX(dt_cupom) AS \"Data\", MAX(vlr_tot_cupom) AS \"Valor\"");
             sbSql.Append(" FROM v_recebimento_crediario");
-            sbSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp + " AND cd_cli = " + txtCodCli.Text.ToLong());
+            sbSql.Append(" WHERE cd_emp = @cd_emp AND cd_cli = @cd_cli");
             sbSql.Append(" AND cd_ctr_pgto > 0");
             sbSql.Append(" GROUP BY cd_ctr_pgto ORDER BY cd_ctr_pgto DESC");
 
-            if (!clsObjetos.CN.getReg(ref ds, sbSql, 1))
+            if (!clsObjetos.CN.getReg(ref ds, sbSql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_cli", txtCodCli.Text.ToLong()) }, 1))
             {
                 clsFuncoes.Informacao("Nenhum recebimento encontrado para o cliente.");
                 return;

@@ -4,6 +4,7 @@ using PDVNFCe.Convenio;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.TEF;
+using Npgsql;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -376,10 +377,9 @@ namespace PDVNFCe.Forms
             DataSet ds = new DataSet();
             StringBuilder sql = new StringBuilder();
             sql.Append(" SELECT COUNT(1) AS qt FROM est_prod_cd_barra");
-            sql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-            sql.Append(" AND cd_prod = " + item.cd_prod.ToString());
+            sql.Append(" WHERE cd_emp = @cd_emp AND cd_prod = @cd_prod");
             sql.Append(" AND flag_pre_vencidos = 1");
-            if (clsObjetos.CN.getReg(ref ds, sql, 1) && ds.Tables[0].Rows[0]["qt"].ToInt32() > 0)
+            if (clsObjetos.CN.getReg(ref ds, sql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_prod", item.cd_prod) }, 1) && ds.Tables[0].Rows[0]["qt"].ToInt32() > 0)
                 clsFuncoes.Informacao("O produto " + item.ds_prod_vd + " possui unidade(s) pré-vencida(s) com desconto.\nOfereça ao cliente.");
         }
 
@@ -438,9 +438,8 @@ namespace PDVNFCe.Forms
             StringBuilder sql = new StringBuilder();
             sql.Append(" SELECT ep.cd_prod, epf.nm_fabric FROM est_prod ep");
             sql.Append(" INNER JOIN est_prod_fabric epf ON epf.cd_fabric = ep.cd_fabric");
-            sql.Append(" WHERE ep.cd_emp = " + clsObjetos.intCdEmp.ToString());
-            sql.Append(" AND ep.cd_prod IN (" + string.Join(",", produtos.Distinct()) + ")");
-            if (clsObjetos.CN.getReg(ref ds, sql, 1))
+            sql.Append(" WHERE ep.cd_emp = @cd_emp AND ep.cd_prod = ANY(@produtos)");
+            if (clsObjetos.CN.getReg(ref ds, sql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("produtos", produtos.Distinct().ToArray()) }, 1))
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                     fabricantes[dr["cd_prod"].ToLong()] = dr["nm_fabric"].ToString();

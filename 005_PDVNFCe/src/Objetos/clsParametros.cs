@@ -1,3 +1,4 @@
+using Npgsql;
 using PDVNFCe.Basicos;
 using System;
 using System.Data;
@@ -294,10 +295,10 @@ namespace PDVNFCe.Objetos
             DataSet dsParam = null;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT nm_parametro, vl_parametro FROM pdv_parametro");
-            strSql.AppendFormat(" WHERE cd_emp = {0} AND cd_filial IN (0, {1})", clsObjetos.intCdEmp, clsObjetos.intCdFilial);
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_filial IN (0, @cd_filial)");
             strSql.Append(" ORDER BY cd_filial");
 
-            clsObjetos.CN.getReg(ref dsParam, strSql);
+            clsObjetos.CN.getReg(ref dsParam, strSql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial) });
 
             foreach (DataRow row in dsParam.Tables[0].Rows)
             {
@@ -305,6 +306,7 @@ namespace PDVNFCe.Objetos
                 AtribuiParametro(typeof(clsParametros), strNome, row["vl_parametro"]);
                 AtribuiParametro(typeof(clsParametrosPromo), strNome, row["vl_parametro"]);
             }
+            clsObjetos.TipoDeEmissorExterno = (TipoDeEmissorExterno)TP_EMISSOR_EXTERNO;
             clsFuncoes.LogSistema("Parâmetros carregados: " + dsParam.Tables[0].Rows.Count);
         }
 

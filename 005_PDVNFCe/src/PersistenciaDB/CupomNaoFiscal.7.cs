@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.Objetos;
 
@@ -25,17 +26,23 @@ namespace PDVNFCe.PersistenciaDB
 
             strSql.Append("SELECT DISTINCT r.id, r.num_rps, r.serie_rps, r.dt_emis, r.vlr_servicos, r.vlr_aprox_imposto, r.perc_alq_aprox_imposto");
             strSql.Append(" FROM est_rps r INNER JOIN pdv_vd_it_est_rps v ON v.id = r.id");
-            strSql.AppendFormat(" WHERE v.cd_emp = {0} AND v.cd_filial = {1} AND v.cd_vd = {2} ORDER BY r.id", clsObjetos.intCdEmp, clsObjetos.intCdFilial, lngCdVd);
+            strSql.Append(" WHERE v.cd_emp = @cd_emp AND v.cd_filial = @cd_filial AND v.cd_vd = @cd_vd ORDER BY r.id");
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                new NpgsqlParameter("cd_vd", lngCdVd)
+            };
 
-            if (!clsObjetos.CN.getReg(ref dsRps, strSql, 1))
+            if (!clsObjetos.CN.getReg(ref dsRps, strSql, parametros, 1))
                 return false;
 
             foreach (DataRow drRps in dsRps.Tables[0].Rows)
             {
                 strSql.Clear();
                 strSql.Append("SELECT desc_servico, item_lista_servico, qtd_serv, vlr_unitario, vlr_desconto, vlr_total FROM est_rps_it");
-                strSql.Append(" WHERE rps_id = " + drRps["id"].ToLong() + " ORDER BY id");
-                if (!clsObjetos.CN.getReg(ref dsItens, strSql, 1))
+                strSql.Append(" WHERE rps_id = @rps_id ORDER BY id");
+                if (!clsObjetos.CN.getReg(ref dsItens, strSql, new[] { new NpgsqlParameter("rps_id", drRps["id"].ToLong()) }, 1))
                     continue;
 
                 StringBuilder sb = new StringBuilder();

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
@@ -69,6 +70,45 @@ namespace PDVNFCe.PersistenciaDB
             catch (Exception ex)
             {
                 clsFuncoes.LogSistema("Erro em AbrirMovimentoOperador: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Grava a abertura do dia (PDV_MOV_CX) do caixa quando a data ainda não foi aberta.
+        /// </summary>
+        public bool AbrirDia(DateTime dtDia)
+        {
+            try
+            {
+                DataSet ds = new DataSet();
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append(" SELECT cd_ctr FROM pdv_mov_cx WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial");
+                strSql.Append(" AND cd_cx = @cd_cx AND tp_mov = @tp_mov AND dt_mov = @dt_mov");
+                NpgsqlParameter[] parametros =
+                {
+                    new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                    new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                    new NpgsqlParameter("cd_cx", clsObjetos.intNrCaixa),
+                    new NpgsqlParameter("tp_mov", (int)enumTpMovimentacaoCaixa.TpMovAberturaDoDia),
+                    new NpgsqlParameter("dt_mov", NpgsqlTypes.NpgsqlDbType.Date) { Value = dtDia.Date }
+                };
+                if (_CnDB.getReg(ref ds, strSql, parametros, 1))
+                    return true;
+
+                PDV_MOV_CX objMovCx = new PDV_MOV_CX();
+                objMovCx.cd_emp = clsObjetos.intCdEmp;
+                objMovCx.cd_filial = clsObjetos.intCdFilial;
+                objMovCx.cd_cx = clsObjetos.intNrCaixa;
+                objMovCx.dt_mov = dtDia.Date;
+                objMovCx.hr_mov = DateTime.Now;
+                objMovCx.tp_mov = enumTpMovimentacaoCaixa.TpMovAberturaDoDia;
+                _CnDB.generateNextID(ref objMovCx);
+                return _CnDB.InsertClass(objMovCx);
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("Erro em AbrirDia: " + ex.Message);
                 return false;
             }
         }

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
@@ -105,13 +106,17 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT MAX(cd_vd) AS cd_vd FROM pdv_vd");
-            strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND cd_cx = " + clsObjetos.intNrCaixa.ToString());
-            strSql.Append(" AND st_vd = " + ((int)enumStVd.stEmAndamento).ToString());
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_cx = @cd_cx AND st_vd = @st_vd");
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                new NpgsqlParameter("cd_cx", clsObjetos.intNrCaixa),
+                new NpgsqlParameter("st_vd", (int)enumStVd.stEmAndamento)
+            };
 
             lngCdVd = 0;
-            if (!_CnDB.getReg(ref ds, strSql, 1) || ds.Tables[0].Rows[0]["cd_vd"] == DBNull.Value)
+            if (!_CnDB.getReg(ref ds, strSql, parametros, 1) || ds.Tables[0].Rows[0]["cd_vd"] == DBNull.Value)
                 return false;
 
             lngCdVd = ds.Tables[0].Rows[0]["cd_vd"].ToLong();
@@ -191,13 +196,17 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT * FROM pdv_vd_it");
-            strSql.Append(" WHERE cd_emp = " + intCdEmp.ToString());
-            strSql.Append(" AND cd_filial = " + intCdFilial.ToString());
-            strSql.Append(" AND cd_vd = " + lngCdVenda.ToString());
-            strSql.Append(" AND st_it = " + ((int)eStIt).ToString());
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd = @cd_vd AND st_it = @st_it");
             strSql.Append(" ORDER BY " + (string.IsNullOrEmpty(strOrdem) ? "cd_it" : strOrdem));
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", intCdEmp),
+                new NpgsqlParameter("cd_filial", intCdFilial),
+                new NpgsqlParameter("cd_vd", lngCdVenda),
+                new NpgsqlParameter("st_it", (int)eStIt)
+            };
 
-            if (!_CnDB.getReg(ref ds, strSql, booGeraLog ? 1 : 0))
+            if (!_CnDB.getReg(ref ds, strSql, parametros, booGeraLog ? 1 : 0))
                 return new List<PDV_VD_IT>();
 
             return _CnDB.DataSetToClassList<PDV_VD_IT>(ds);
@@ -355,13 +364,10 @@ namespace PDVNFCe.PersistenciaDB
         /// </summary>
         public bool VerificaProcedimentoJaLiberado(enumOutrosProcedimentos eCodProced)
         {
-            PDV_VD_GLB_PROCD_OUTR_LIB objLib = new PDV_VD_GLB_PROCD_OUTR_LIB();
-            string strCrit = "cd_emp = " + clsObjetos.intCdEmp.ToString() +
-                             " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
-                             " AND cd_vd = " + lngCdVd.ToString() +
-                             " AND cd_outr_procd = " + eCodProced.GetHashCode().ToString();
+            DataSet ds = new DataSet();
+            StringBuilder strSql = new StringBuilder(" SELECT cd_outr_procd FROM pdv_vd_glb_procd_outr_lib WHERE " + CriterioVenda + " AND cd_outr_procd = @cd_outr_procd");
 
-            return _CnDB.getReg<PDV_VD_GLB_PROCD_OUTR_LIB>(ref objLib, 1, strCrit);
+            return _CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd, new NpgsqlParameter("cd_outr_procd", eCodProced.GetHashCode())), 1);
         }
 
         /// <summary>
@@ -373,11 +379,9 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT COALESCE(SUM(vl_cartao), 0) AS vl_cartao FROM pdv_vd_tef");
-            strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND cd_vd = " + lngCdVd.ToString());
+            strSql.Append(" WHERE " + CriterioVenda);
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd), 1))
                 return 0;
             return Math.Round(ds.Tables[0].Rows[0]["vl_cartao"].ToDouble(), 2);
         }
@@ -392,10 +396,14 @@ namespace PDVNFCe.PersistenciaDB
 
             strSql.Append(" SELECT glb_cid.uf FROM rc_cli");
             strSql.Append(" INNER JOIN glb_cid ON glb_cid.cd_cid = rc_cli.cd_cid");
-            strSql.Append(" WHERE rc_cli.cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND rc_cli.cd_cli = " + lngCdCli.ToString());
+            strSql.Append(" WHERE rc_cli.cd_emp = @cd_emp AND rc_cli.cd_cli = @cd_cli");
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_cli", lngCdCli)
+            };
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, parametros, 1))
                 return string.Empty;
             return ds.Tables[0].Rows[0]["uf"].ToString();
         }
@@ -434,9 +442,7 @@ namespace PDVNFCe.PersistenciaDB
         {
             try
             {
-                return _CnDB.Delete("pdv_vd_it_lote", "cd_emp = " + clsObjetos.intCdEmp.ToString() +
-                                                      " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
-                                                      " AND cd_vd = " + lngCdVenda.ToString());
+                return _CnDB.ExecutaSQL(new StringBuilder("DELETE FROM pdv_vd_it_lote WHERE " + CriterioVenda), ParametrosVenda(lngCdVenda));
             }
             catch (Exception ex)
             {
@@ -581,11 +587,15 @@ namespace PDVNFCe.PersistenciaDB
                 bool bRetorno = _CnDB.UpdateClass<PDV_VD>(DadosVenda, booGeraLog);
                 if (bRetorno && ObtenhaListaDeItensDaVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd).Count > 0)
                 {
-                    bRetorno = _CnDB.Update("pdv_vd_it",
-                        new List<string> { "st_it", "cd_usu_cancel" },
-                        new List<object> { (int)enumStProdVd.stCancelado, DadosVenda.cd_usu_cancel },
-                        "cd_emp = " + DadosVenda.cd_emp.ToString() + " AND cd_filial = " + DadosVenda.cd_filial.ToString() +
-                        " AND cd_vd = " + DadosVenda.cd_vd.ToString(), booGeraLog);
+                    bRetorno = _CnDB.ExecutaSQL(new StringBuilder("UPDATE pdv_vd_it SET st_it = @st_it, cd_usu_cancel = @cd_usu_cancel" +
+                        " WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd = @cd_vd"), new[]
+                        {
+                            new NpgsqlParameter("st_it", (int)enumStProdVd.stCancelado),
+                            new NpgsqlParameter("cd_usu_cancel", DadosVenda.cd_usu_cancel),
+                            new NpgsqlParameter("cd_emp", DadosVenda.cd_emp),
+                            new NpgsqlParameter("cd_filial", DadosVenda.cd_filial),
+                            new NpgsqlParameter("cd_vd", DadosVenda.cd_vd)
+                        });
                 }
                 if (bRetorno && booLiberaOrcamento)
                     bRetorno = AlteraStatusOrcamentos(enumStsOrc.Pendente);
@@ -677,7 +687,7 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         /// <summary>
-        /// Aplica aos itens da venda os descontos dos programas ligados (Bem Mais, Reshop, Cresce
+        /// Aplica aos itens da venda os descontos dos programas ligados (Bem Mais, Reshop, Beltaro Promo, Cresce
         /// Vendas, parceiro) e grava os itens alterados; com booDescontosPropz consulta também a Propz.
         /// </summary>
         public void AplicaDescontosVenda(PDV_VD DadosVenda, Form owner = null, bool booDescontosPropz = false, bool booAberturaVendaDiretoPDV = false)
@@ -702,6 +712,8 @@ namespace PDVNFCe.PersistenciaDB
 
                 if (ItensVendaAlterados.Count > 0)
                     PersisteProdutosAlterados(ItensVendaAlterados, true);
+                if (BeltaroPromo != null)
+                    PersisteProdutosAlterados(BeltaroPromo.AplicaDescontosPromo(true, false, true, DadosVenda, booAberturaVendaDiretoPDV), true);
 
                 // Venda aberta no PDV: a função do banco monta antes os descontos do parceiro.
                 if (DadosVenda.cd_parceiro > 0 && booAberturaVendaDiretoPDV)
@@ -765,16 +777,23 @@ namespace PDVNFCe.PersistenciaDB
         {
             try
             {
-                string strCrit = "cd_emp = " + item.cd_emp.ToString() + " AND cd_filial = " + item.cd_filial.ToString() +
-                                 " AND cd_vd = " + item.cd_vd.ToString() + " AND cd_it = " + item.cd_it.ToString();
+                string strCrit = " WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd = @cd_vd AND cd_it = @cd_it";
+                PDV_VD_IT it = item;
+                Func<NpgsqlParameter[]> parametros = () => new[]
+                {
+                    new NpgsqlParameter("cd_emp", it.cd_emp),
+                    new NpgsqlParameter("cd_filial", it.cd_filial),
+                    new NpgsqlParameter("cd_vd", it.cd_vd),
+                    new NpgsqlParameter("cd_it", it.cd_it)
+                };
 
                 if (!_CnDB.BeginTransacion())
                     return false;
 
                 DataSet ds = new DataSet();
-                if (_CnDB.getReg(ref ds, "pdv_vd_it_lote", "cd_it", strCrit))
-                    _CnDB.Delete("pdv_vd_it_lote", strCrit);
-                bool bRetorno = _CnDB.Delete("pdv_vd_it", strCrit);
+                if (_CnDB.getReg(ref ds, new StringBuilder("SELECT cd_it FROM pdv_vd_it_lote" + strCrit), parametros(), 1))
+                    _CnDB.ExecutaSQL(new StringBuilder("DELETE FROM pdv_vd_it_lote" + strCrit), parametros());
+                bool bRetorno = _CnDB.ExecutaSQL(new StringBuilder("DELETE FROM pdv_vd_it" + strCrit), parametros());
 
                 if (bRetorno) _CnDB.CommitTransacion();
                 else _CnDB.RollbackTransacion();
@@ -807,11 +826,15 @@ namespace PDVNFCe.PersistenciaDB
             strSql.Append(" SELECT nf.cd_nf_serie, nf.cd_nf_ini, COALESCE(nr.cd_nf, 0) AS cd_nf");
             strSql.Append(" FROM pdv_cx_est_nf_serie nf LEFT JOIN est_nfce_nr nr ON nr.cd_emp = nf.cd_emp");
             strSql.Append(" AND nr.cd_filial = nf.cd_filial AND nr.cd_nf_serie = nf.cd_nf_serie");
-            strSql.Append(" WHERE nf.cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND nf.cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND nf.cd_cx = " + clsObjetos.intNrCaixa.ToString());
+            strSql.Append(" WHERE nf.cd_emp = @cd_emp AND nf.cd_filial = @cd_filial AND nf.cd_cx = @cd_cx");
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                new NpgsqlParameter("cd_cx", clsObjetos.intNrCaixa)
+            };
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, parametros, 1))
                 return false;
 
             DataRow dr = ds.Tables[0].Rows[0];
@@ -850,12 +873,10 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT cd_nf_serie, MAX(nr_ecf) AS nr_ecf FROM pdv_vd");
-            strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND cd_vd <> " + lngCdVdDesconsiderar.ToString());
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd <> @cd_vd");
             strSql.Append(" GROUP BY cd_nf_serie");
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVdDesconsiderar), 1))
                 return 0;
             DataRow dr = ds.Tables[0].AsEnumerable().FirstOrDefault(x => x["cd_nf_serie"].ToString() == strSerie);
             return dr == null ? 0 : dr["nr_ecf"].ToLong();
@@ -884,13 +905,12 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         /// <summary>
-        /// A venda atual tem itens de revenda e de serviço (ISS).
+        /// A venda atual tem itens de revenda (fora do ISS), com ou sem serviços: há NFC-e a imprimir.
         /// </summary>
         public bool ContemProdutosRevendaAndServicoNaVenda()
         {
             List<PDV_VD_IT> lstItens = ObtenhaListaDeItensAtivosDaVenda(false);
-            return lstItens.Any(x => x.tipo_imposto == enumTpImposto.tpImpostoISS) &&
-                   lstItens.Any(x => x.tipo_imposto != enumTpImposto.tpImpostoISS);
+            return lstItens.Any(x => x.tipo_imposto != enumTpImposto.tpImpostoISS);
         }
 
         /// <summary>
@@ -957,9 +977,8 @@ namespace PDVNFCe.PersistenciaDB
         public bool VendaEntrega(long lngCdVenda)
         {
             DataSet ds = new DataSet();
-            return _CnDB.getReg(ref ds, "pdv_vd_orc", "cd_orc",
-                "cd_emp = " + clsObjetos.intCdEmp.ToString() + " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
-                " AND cd_vd = " + lngCdVenda.ToString() + " AND tp_orc_entg > 0");
+            return _CnDB.getReg(ref ds, new StringBuilder("SELECT cd_orc FROM pdv_vd_orc WHERE " + CriterioVenda + " AND tp_orc_entg > 0"),
+                ParametrosVenda(lngCdVenda), 1);
         }
 
         /// <summary>
@@ -992,9 +1011,7 @@ namespace PDVNFCe.PersistenciaDB
         public bool AlteraStatusOrcamentos(enumStsOrc eStsOrc)
         {
             DataSet ds = new DataSet();
-            if (!_CnDB.getReg(ref ds, "pdv_vd_orc", "cd_orc",
-                "cd_emp = " + clsObjetos.intCdEmp.ToString() + " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
-                " AND cd_vd = " + lngCdVd.ToString()))
+            if (!_CnDB.getReg(ref ds, new StringBuilder("SELECT cd_orc FROM pdv_vd_orc WHERE " + CriterioVenda), ParametrosVenda(lngCdVd), 1))
                 return true;
 
             Orcamento orcamento = new Orcamento(_CnDB);
@@ -1042,15 +1059,13 @@ namespace PDVNFCe.PersistenciaDB
 
             strSql.Append(" SELECT pg.* FROM pdv_vd");
             strSql.Append(" INNER JOIN " + strTabela + " pg ON pg.cd_emp = pdv_vd.cd_emp AND pg.cd_filial = pdv_vd.cd_filial AND pg.cd_orc = pdv_vd.nr_orc");
-            strSql.Append(" WHERE pdv_vd.cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND pdv_vd.cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND pdv_vd.cd_vd = " + lngCdVd.ToString());
+            strSql.Append(" WHERE pdv_vd.cd_emp = @cd_emp AND pdv_vd.cd_filial = @cd_filial AND pdv_vd.cd_vd = @cd_vd");
             if (intCdMoeda >= 0)
-                strSql.Append(" AND pg.cd_moeda = " + intCdMoeda.ToString());
+                strSql.Append(" AND pg.cd_moeda = @cd_moeda");
 
             try
             {
-                return _CnDB.getReg(ref ds, strSql, 1);
+                return _CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd, new NpgsqlParameter("cd_moeda", intCdMoeda)), 1);
             }
             catch (Exception ex)
             {

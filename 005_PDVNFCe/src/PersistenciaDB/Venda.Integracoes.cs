@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Objetos;
@@ -147,11 +148,9 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT cod_bin FROM est_orc_beltaro_integracao_bins");
-            strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND cd_orc = " + lngCdOrc.ToString());
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_orc = @cd_orc");
 
-            return _CnDB.getReg(ref dsBins, strSql, 1);
+            return _CnDB.getReg(ref dsBins, strSql, ParametrosOrcamento(lngCdOrc), 1);
         }
 
         /// <summary>
@@ -183,11 +182,9 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT cd_prod, qt_aut_pbm, id_campanha_pbm FROM est_orc_cpl");
-            strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND cd_orc = " + lngCdOrc.ToString());
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_orc = @cd_orc");
 
-            if (!clsObjetos.CN.getReg(ref ds, strSql, 1))
+            if (!clsObjetos.CN.getReg(ref ds, strSql, ParametrosOrcamento(lngCdOrc), 1))
             {
                 clsFuncoes.LogSistema("EST_ORC_CPL sem produtos para o orçamento " + lngCdOrc.ToString());
                 return false;
@@ -240,12 +237,11 @@ namespace PDVNFCe.PersistenciaDB
             try
             {
                 PDV_VD vd = new PDV_VD();
-                string strCrit = "cd_emp = " + clsObjetos.intCdEmp.ToString() +
-                                 " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
-                                 " AND cd_cx = " + intCdCx.ToString() +
-                                 " AND cd_vd = " + lngCdVenda.ToString();
+                vd.cd_emp = clsObjetos.intCdEmp;
+                vd.cd_filial = clsObjetos.intCdFilial;
+                vd.cd_vd = lngCdVenda;
 
-                if (!_CnDB.getReg<PDV_VD>(ref vd, 1, strCrit))
+                if (!_CnDB.getReg<PDV_VD>(ref vd, 1) || vd.cd_cx != intCdCx)
                     return false;
 
                 vd.tipo_pbm = enumTpConv.FuncCard;
@@ -284,19 +280,24 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT it.* FROM pdv_vd_it it");
-            strSql.Append(" WHERE it.cd_emp = " + intCdEmp.ToString());
-            strSql.Append(" AND it.cd_filial = " + intCdFilial.ToString());
-            strSql.Append(" AND it.cd_vd = " + lngCdVenda.ToString());
-            strSql.Append(" AND it.st_it = " + ((int)enumStProdVd.stNormal).ToString());
+            strSql.Append(" WHERE it.cd_emp = @cd_emp AND it.cd_filial = @cd_filial AND it.cd_vd = @cd_vd AND it.st_it = @st_it");
             strSql.Append(" AND EXISTS (SELECT 1 FROM est_pbm_projeto_est_prod eppep");
             strSql.Append("    INNER JOIN est_pbm_projeto_rc_cli_conv epprcc ON eppep.cd_emp = epprcc.cd_emp AND eppep.cd_projeto = epprcc.cd_projeto");
             strSql.Append("    INNER JOIN rc_cli_conv rcc ON rcc.cd_emp = epprcc.cd_emp AND rcc.cd_conv = epprcc.cd_conv");
             strSql.Append("    INNER JOIN rc_cli rc ON rc.cd_cli = rcc.cd_cli AND rc.cd_emp = rcc.cd_emp");
-            strSql.Append("    WHERE rc.rot_conv_ext = " + ((int)enumTpConv.DermaClub).ToString());
+            strSql.Append("    WHERE rc.rot_conv_ext = @rot_conv_ext");
             strSql.Append("    AND eppep.cd_emp = it.cd_emp AND eppep.cd_prod = it.cd_prod)");
             strSql.Append(" ORDER BY it.cd_it");
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", intCdEmp),
+                new NpgsqlParameter("cd_filial", intCdFilial),
+                new NpgsqlParameter("cd_vd", lngCdVenda),
+                new NpgsqlParameter("st_it", (int)enumStProdVd.stNormal),
+                new NpgsqlParameter("rot_conv_ext", (int)enumTpConv.DermaClub)
+            };
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, parametros, 1))
                 return new List<PDV_VD_IT>();
 
             return _CnDB.DataSetToClassList<PDV_VD_IT>(ds);
@@ -314,6 +315,16 @@ namespace PDVNFCe.PersistenciaDB
                 item.nr_autorizacao_pbm = strNsuHost;
 
             return lstItens.Count > 0 && PersisteProdutosAlterados(lstItens, false);
+        }
+
+        private static NpgsqlParameter[] ParametrosOrcamento(long lngCdOrc)
+        {
+            return new[]
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                new NpgsqlParameter("cd_orc", lngCdOrc)
+            };
         }
 
         #endregion

@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.ECNFs;
@@ -37,10 +38,15 @@ namespace PDVNFCe.PersistenciaDB
                 StringBuilder strSql = new StringBuilder();
 
                 strSql.Append(" SELECT COALESCE(MIN(cd_frm_pgto), 0) AS cd_frm_pgto FROM est_forma_pgto_moeda");
-                strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-                strSql.Append(" AND cd_tp_moeda IN (" + ((int)enumTpFormaPgto.TpFormaPgtoConvenio).ToString() + "," + ((int)enumTpFormaPgto.TpFormaPgtoCrediario).ToString() + ")");
+                strSql.Append(" WHERE cd_emp = @cd_emp AND cd_tp_moeda IN (@conv, @cred)");
+                NpgsqlParameter[] parametros =
+                {
+                    new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                    new NpgsqlParameter("conv", (int)enumTpFormaPgto.TpFormaPgtoConvenio),
+                    new NpgsqlParameter("cred", (int)enumTpFormaPgto.TpFormaPgtoCrediario)
+                };
 
-                if (!clsObjetos.CN.getReg(ref ds, strSql, 1))
+                if (!clsObjetos.CN.getReg(ref ds, strSql, parametros, 1))
                     return 0;
                 return ds.Tables[0].Rows[0]["cd_frm_pgto"].ToLong();
             }
@@ -65,11 +71,15 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT cd_tp_moeda FROM est_forma_pgto_moeda");
-            strSql.Append(" WHERE cd_emp = " + vd.cd_emp.ToString());
-            strSql.Append(" AND cd_frm_pgto = " + vd.cd_frm_pgto.ToString());
-            strSql.Append(" AND cd_tp_moeda = " + ((int)eTpFormaPgto).ToString());
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_frm_pgto = @cd_frm_pgto AND cd_tp_moeda = @cd_tp_moeda");
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", vd.cd_emp),
+                new NpgsqlParameter("cd_frm_pgto", vd.cd_frm_pgto),
+                new NpgsqlParameter("cd_tp_moeda", (int)eTpFormaPgto)
+            };
 
-            return _CnDB.getReg(ref ds, strSql, booGeraLog ? 1 : 0);
+            return _CnDB.getReg(ref ds, strSql, parametros, booGeraLog ? 1 : 0);
         }
 
         /// <summary>
@@ -84,10 +94,9 @@ namespace PDVNFCe.PersistenciaDB
             strSql.Append(" SELECT COALESCE(MAX(libera_vd_conv), 0) AS libera_vd_conv,");
             strSql.Append("     COALESCE(SUM(CASE WHEN libera_vd_conv = 1 THEN vlr_liq_it ELSE 0 END), 0) AS vlr_max_conv");
             strSql.Append(" FROM pdv_vd_it");
-            strSql.Append(" WHERE " + CriterioVenda(lngCdVd));
-            strSql.Append(" AND st_it = " + ((int)enumStProdVd.stNormal).ToString());
+            strSql.Append(" WHERE " + CriterioVenda + " AND st_it = @st_it");
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd, new NpgsqlParameter("st_it", (int)enumStProdVd.stNormal)), 1))
                 return null;
             return ds.Tables[0];
         }
@@ -188,7 +197,8 @@ namespace PDVNFCe.PersistenciaDB
         /// </summary>
         public bool ExcluiNCC(long lngCdCtrNcc, bool bControleTRN = true)
         {
-            return GravaPagamentoVenda(() => _CnDB.Delete("pdv_vd_ncc", CriterioVenda(DadosVenda.cd_vd) + " AND cd_ctr_ncc = " + lngCdCtrNcc.ToString()),
+            return GravaPagamentoVenda(() => _CnDB.ExecutaSQL(new StringBuilder("DELETE FROM pdv_vd_ncc WHERE " + CriterioVenda + " AND cd_ctr_ncc = @cd_ctr_ncc"),
+                    ParametrosVenda(DadosVenda.cd_vd, new NpgsqlParameter("cd_ctr_ncc", lngCdCtrNcc))),
                 vd => vd.vlr_ncc = ValorAgregadoVenda("pdv_vd_ncc", "SUM(vlr_ncc)", vd.cd_vd),
                 bControleTRN, "ExcluiNCC");
         }
@@ -215,8 +225,9 @@ namespace PDVNFCe.PersistenciaDB
         {
             return GravaPagamentoVenda(() =>
             {
-                _CnDB.Delete("pdv_vd_cred", CriterioVenda(DadosVenda.cd_vd));
-                _CnDB.Delete("pdv_vd_tef", CriterioVenda(DadosVenda.cd_vd) + " AND trn_pos = " + ((int)enumCartaoTipo.CREDIARIO).ToString());
+                _CnDB.ExecutaSQL(new StringBuilder("DELETE FROM pdv_vd_cred WHERE " + CriterioVenda), ParametrosVenda(DadosVenda.cd_vd));
+                _CnDB.ExecutaSQL(new StringBuilder("DELETE FROM pdv_vd_tef WHERE " + CriterioVenda + " AND trn_pos = @trn_pos"),
+                    ParametrosVenda(DadosVenda.cd_vd, new NpgsqlParameter("trn_pos", (int)enumCartaoTipo.CREDIARIO)));
                 return true;
             }, vd => vd.vlr_cartao = getTotalRecebimentoCartoes(), bControleTRN, "ExcluiPagamentosCrediarioAnterior");
         }
@@ -226,13 +237,15 @@ namespace PDVNFCe.PersistenciaDB
         /// </summary>
         public bool getPagamentosRecebidosCartao(ref DataSet DsRet)
         {
-            string strCampos = "cd_trn_tef,(case when trn_pos = 1 then 'POS' when trn_pos = 4 then 'QR BELTARO' when trn_pos = 5 then 'PIX SCOPE' else 'TEF' END) as tipo_trn," +
-                               "ds_bandeira,nsu_tef,vl_cartao,vl_saque_cartao,(vl_cartao+vl_saque_cartao) as vl_total_cartao,0 as vl_total_doacao";
-            string strCrit = CriterioVenda(lngCdVd) +
-                             " and st_transacao IN (" + ((int)enumCartaoStatusTransacaoTEF.Pendente).ToString() + "," + ((int)enumCartaoStatusTransacaoTEF.Confirmada).ToString() + ")" +
-                             " and tipo_transacao = " + ((int)enumCartaoTpTransacaoTEF.TransacaoPgtoTEF).ToString();
+            StringBuilder strSql = new StringBuilder(" SELECT cd_trn_tef,(case when trn_pos = 1 then 'POS' when trn_pos = 4 then 'QR BELTARO' when trn_pos = 5 then 'PIX SCOPE' else 'TEF' END) as tipo_trn," +
+                               "ds_bandeira,nsu_tef,vl_cartao,vl_saque_cartao,(vl_cartao+vl_saque_cartao) as vl_total_cartao,0 as vl_total_doacao" +
+                               " FROM pdv_vd_tef WHERE " + CriterioVenda + " and st_transacao IN (@pendente, @confirmada)" +
+                               " and tipo_transacao = @tipo_transacao ORDER BY cd_trn_tef");
 
-            return _CnDB.getReg(ref DsRet, "pdv_vd_tef", strCampos, strCrit, "cd_trn_tef", 0);
+            return _CnDB.getReg(ref DsRet, strSql, ParametrosVenda(lngCdVd,
+                new NpgsqlParameter("pendente", (int)enumCartaoStatusTransacaoTEF.Pendente),
+                new NpgsqlParameter("confirmada", (int)enumCartaoStatusTransacaoTEF.Confirmada),
+                new NpgsqlParameter<int>("tipo_transacao", (int)enumCartaoTpTransacaoTEF.TransacaoPgtoTEF)), 1);
         }
 
         /// <summary>
@@ -245,7 +258,8 @@ namespace PDVNFCe.PersistenciaDB
                 if (booControlaTransacao && !_CnDB.BeginTransacion())
                     return false;
 
-                _CnDB.Delete("pdv_comprovantes_armazenados", CriterioVenda(lngCdVd) + " AND cd_cx = " + clsObjetos.intNrCaixa.ToString());
+                _CnDB.ExecutaSQL(new StringBuilder("DELETE FROM pdv_comprovantes_armazenados WHERE " + CriterioVenda + " AND cd_cx = @cd_cx"),
+                    ParametrosVenda(lngCdVd, new NpgsqlParameter("cd_cx", clsObjetos.intNrCaixa)));
 
                 if (booControlaTransacao)
                     _CnDB.CommitTransacion();
@@ -298,10 +312,14 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT COALESCE(MIN(cd_adm_cartao), 0) AS cd_adm_cartao FROM rc_adm_cartao");
-            strSql.Append(" WHERE cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND cd_bandeira_tef = " + ((int)enumDSQRlinx.Pix).ToString());
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_bandeira_tef = @cd_bandeira_tef");
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_bandeira_tef", (int)enumDSQRlinx.Pix)
+            };
 
-            if (!clsObjetos.CN.getReg(ref ds, strSql, 1))
+            if (!clsObjetos.CN.getReg(ref ds, strSql, parametros, 1))
                 return 0;
             return ds.Tables[0].Rows[0]["cd_adm_cartao"].ToLong();
         }
@@ -315,10 +333,10 @@ namespace PDVNFCe.PersistenciaDB
             strSql.Append(" FROM pos_connect_bandeira pcb");
             strSql.Append("     INNER JOIN pos_connect_vinculo_bandeira_ixledor pcv ON pcb.cd_bandeira = pcv.cd_bandeira_pos_connect");
             strSql.Append("     INNER JOIN rc_adm_cartao rac ON pcv.cd_bandeira_ixledor = rac.cd_adm_cartao");
-            strSql.Append(" WHERE rac.cd_emp = " + clsObjetos.intCdEmp.ToString());
+            strSql.Append(" WHERE rac.cd_emp = @cd_emp");
             strSql.Append(" ORDER BY rac.cd_adm_cartao");
 
-            if (string.IsNullOrEmpty(strNome) || !clsObjetos.CN.getReg(ref ds, strSql, 1))
+            if (string.IsNullOrEmpty(strNome) || !clsObjetos.CN.getReg(ref ds, strSql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp) }, 1))
                 return null;
             return ds.Tables[0].Rows.Cast<DataRow>().FirstOrDefault(x => x["nome"].ToString().IndexOf(strNome, StringComparison.OrdinalIgnoreCase) >= 0);
         }
@@ -348,9 +366,15 @@ namespace PDVNFCe.PersistenciaDB
                     return false;
                 }
 
-                strSql.Append(" SELECT (SELECT rz_cli FROM rc_cli WHERE cd_emp = " + objVd.cd_emp.ToString() + " AND cd_cli = " + objVd.cd_cli.ToString() + ") AS rz_cli,");
-                strSql.Append("     (SELECT MAX(ds_conv) FROM rc_cli_conv WHERE cd_emp = " + objVd.cd_emp.ToString() + " AND cd_conv = " + objVd.cd_conv.ToString() + ") AS ds_conv");
-                _CnDB.getReg(ref ds, strSql, 1);
+                strSql.Append(" SELECT (SELECT rz_cli FROM rc_cli WHERE cd_emp = @cd_emp AND cd_cli = @cd_cli) AS rz_cli,");
+                strSql.Append("     (SELECT MAX(ds_conv) FROM rc_cli_conv WHERE cd_emp = @cd_emp AND cd_conv = @cd_conv) AS ds_conv");
+                NpgsqlParameter[] parametros =
+                {
+                    new NpgsqlParameter("cd_emp", objVd.cd_emp),
+                    new NpgsqlParameter("cd_cli", objVd.cd_cli),
+                    new NpgsqlParameter("cd_conv", objVd.cd_conv)
+                };
+                _CnDB.getReg(ref ds, strSql, parametros, 1);
                 DataRow dr = ds.Tables[0].Rows[0];
 
                 if (!clsImpSoftwareBasico.ImprimeCabecalho())
@@ -397,9 +421,9 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT comprovante_arm FROM pdv_comprovantes_armazenados");
-            strSql.Append(" WHERE " + CriterioVenda(lngCdVenda));
+            strSql.Append(" WHERE " + CriterioVenda);
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVenda), 1))
                 return false;
 
             if (booPergunta && clsFuncoes.Pergunta("Deseja reimprimir o comprovante TEF da venda?") == DialogResult.No)
@@ -429,15 +453,16 @@ namespace PDVNFCe.PersistenciaDB
                 strSql.Append(" FROM pdv_vd");
                 strSql.Append("     INNER JOIN pdv_vd_it ON pdv_vd.cd_emp = pdv_vd_it.cd_emp AND pdv_vd.cd_filial = pdv_vd_it.cd_filial AND pdv_vd.cd_vd = pdv_vd_it.cd_vd");
                 strSql.Append("     LEFT JOIN est_prod ON pdv_vd_it.cd_emp = est_prod.cd_emp AND pdv_vd_it.cd_prod = est_prod.cd_prod");
-                strSql.Append(" WHERE pdv_vd.cd_emp = " + clsObjetos.intCdEmp.ToString());
-                strSql.Append(" AND pdv_vd.cd_filial = " + clsObjetos.intCdFilial.ToString());
-                strSql.Append(" AND pdv_vd.cd_vd = " + lngCdVenda.ToString());
+                strSql.Append(" WHERE pdv_vd.cd_emp = @cd_emp");
+                strSql.Append(" AND pdv_vd.cd_filial = @cd_filial");
+                strSql.Append(" AND pdv_vd.cd_vd = @cd_vd");
                 strSql.Append(" AND pdv_vd.vlr_desc_promo > 0");
-                strSql.Append(" AND pdv_vd_it.st_it = " + ((int)enumStProdVd.stNormal).ToString());
-                strSql.Append(" AND pdv_vd_it.tp_tbl_desc = " + ((int)enumTipoDesconto.TipoDescontoLoja).ToString());
+                strSql.Append(" AND pdv_vd_it.st_it = @st_it");
+                strSql.Append(" AND pdv_vd_it.tp_tbl_desc = @tp_tbl_desc");
                 strSql.Append(" ORDER BY pdv_vd_it.cd_it");
 
-                if (!_CnDB.getReg(ref ds, strSql, 1))
+                if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVenda, new NpgsqlParameter("st_it", (int)enumStProdVd.stNormal),
+                    new NpgsqlParameter("tp_tbl_desc", (int)enumTipoDesconto.TipoDescontoLoja)), 1))
                     return false;
 
                 if (booPergunta && clsFuncoes.Pergunta("Deseja reimprimir o comprovante de desconto por kit?") == DialogResult.No)
@@ -501,10 +526,10 @@ namespace PDVNFCe.PersistenciaDB
                 long lngCdVenda = vd == null ? lngCdVd : vd.cd_vd;
 
                 strSql.Append(" SELECT cd_ctr_vale_cp, nr_autorizacao, vlr_vale_cp FROM pdv_vd_rc_cli_fideli_vale_compra");
-                strSql.Append(" WHERE " + CriterioVenda(lngCdVenda));
+                strSql.Append(" WHERE " + CriterioVenda);
                 strSql.Append(" ORDER BY cd_ctr_vale_cp");
 
-                if (!_CnDB.getReg(ref ds, strSql, 1))
+                if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVenda), 1))
                     return false;
 
                 StringBuilder strTexto = new StringBuilder();
@@ -545,10 +570,10 @@ namespace PDVNFCe.PersistenciaDB
             strSql.Append(" SELECT pdv_vd_it.cd_prod, est_prod.ds_usual, pdv_vd_it.qt_it");
             strSql.Append(" FROM pdv_vd_it");
             strSql.Append("     LEFT JOIN est_prod ON pdv_vd_it.cd_emp = est_prod.cd_emp AND pdv_vd_it.cd_prod = est_prod.cd_prod");
-            strSql.Append(" WHERE pdv_vd_it.cd_emp = " + clsObjetos.intCdEmp.ToString());
-            strSql.Append(" AND pdv_vd_it.cd_filial = " + clsObjetos.intCdFilial.ToString());
-            strSql.Append(" AND pdv_vd_it.cd_vd = " + lngCdVd.ToString());
-            strSql.Append(" AND pdv_vd_it.st_it = " + ((int)enumStProdVd.stNormal).ToString());
+            strSql.Append(" WHERE pdv_vd_it.cd_emp = @cd_emp");
+            strSql.Append(" AND pdv_vd_it.cd_filial = @cd_filial");
+            strSql.Append(" AND pdv_vd_it.cd_vd = @cd_vd");
+            strSql.Append(" AND pdv_vd_it.st_it = @st_it");
             strSql.Append(" ORDER BY pdv_vd_it.cd_it");
 
             StringBuilder strTexto = new StringBuilder();
@@ -556,7 +581,7 @@ namespace PDVNFCe.PersistenciaDB
             strTexto.AppendLine("PROTOCOLO: " + sProtocolo);
             strTexto.AppendLine("DATA: " + clsFuncoes.GetDataHora().FormatarData("dd/MM/yyyy HH:mm:ss"));
             strTexto.AppendLine(new string('-', clsObjetos.iECNF.getQtdeColImpressora()));
-            if (_CnDB.getReg(ref ds, strSql, 1))
+            if (_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd, new NpgsqlParameter("st_it", (int)enumStProdVd.stNormal)), 1))
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                     strTexto.AppendLine(clsFuncoes.PreparaTextoRelGerencial(dr["cd_prod"].ToLong().Formatar("000000") + " " + dr["ds_usual"].ToString().Left(27), dr["qt_it"].ToDouble().Formatar("N2"), ' '));
@@ -588,11 +613,20 @@ namespace PDVNFCe.PersistenciaDB
 
         #region :: Auxiliares ::
 
-        private static string CriterioVenda(long lngCdVenda)
+        private const string CriterioVenda = "cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd = @cd_vd";
+
+        /// <summary>
+        /// Parâmetros de CriterioVenda (empresa e filial do caixa, a venda) e os demais do comando.
+        /// </summary>
+        private static NpgsqlParameter[] ParametrosVenda(long lngCdVenda, params NpgsqlParameter[] outros)
         {
-            return "cd_emp = " + clsObjetos.intCdEmp.ToString() +
-                   " AND cd_filial = " + clsObjetos.intCdFilial.ToString() +
-                   " AND cd_vd = " + lngCdVenda.ToString();
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                new NpgsqlParameter("cd_vd", lngCdVenda)
+            };
+            return parametros.Concat(outros).ToArray();
         }
 
         /// <summary>
@@ -604,9 +638,9 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT COALESCE(" + strExpressao + ", 0) AS vlr FROM " + strTabela);
-            strSql.Append(" WHERE " + CriterioVenda(lngCdVenda));
+            strSql.Append(" WHERE " + CriterioVenda);
 
-            if (!_CnDB.getReg(ref ds, strSql, 1))
+            if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVenda), 1))
                 return 0;
             return Math.Round(ds.Tables[0].Rows[0]["vlr"].ToDouble(), 2);
         }

@@ -26,7 +26,7 @@ namespace PDVNFCe.TEF
         private string _sEnderecoIP = string.Empty;
         private string _sIdTerminalTEF = string.Empty;
         private string _sCdEmpTEF = string.Empty;
-        private Label _LabelMsg;
+        private Label _LabelMsg = new Label();
         private int _TpComprovante = 0;
         private Dictionary<string, string> _dicVersaoArq;
         private SortedList ListBandeirasCredito;

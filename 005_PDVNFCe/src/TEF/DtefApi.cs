@@ -1,5 +1,6 @@
 using System.Data;
 using System.Text;
+using Npgsql;
 using PDVNFCe.Objetos;
 
 namespace PDVNFCe.TEF
@@ -20,10 +21,18 @@ namespace PDVNFCe.TEF
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT ds_bandeira AS ds_forma_pag_qr_beltaro, vl_cartao FROM pdv_vd_tef");
-            strSql.AppendFormat(" WHERE cd_emp = {0} AND cd_filial = {1} AND cd_vd = {2}", clsObjetos.intCdEmp, clsObjetos.intCdFilial, lngCdVd);
-            strSql.AppendFormat(" AND trn_pos = {0} AND st_transacao <> {1}", (int)enumCartaoTipo.QRLINX, (int)enumCartaoStatusTransacaoTEF.Cancelada);
+            strSql.Append(" WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd = @cd_vd");
+            strSql.Append(" AND trn_pos = @trn_pos AND st_transacao <> @cancelada");
             strSql.Append(" ORDER BY cd_trn_tef");
-            return clsObjetos.CN.getReg(ref dsRet, strSql);
+            NpgsqlParameter[] parametros =
+            {
+                new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp),
+                new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial),
+                new NpgsqlParameter("cd_vd", lngCdVd),
+                new NpgsqlParameter("trn_pos", (int)enumCartaoTipo.QRLINX),
+                new NpgsqlParameter("cancelada", (int)enumCartaoStatusTransacaoTEF.Cancelada)
+            };
+            return clsObjetos.CN.getReg(ref dsRet, strSql, parametros);
         }
     }
 }

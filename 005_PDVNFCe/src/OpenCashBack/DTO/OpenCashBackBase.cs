@@ -334,7 +334,7 @@ namespace PDVNFCe.OpenCashBack.DTO
         /// Formats cents as a decimal with a dot separator for the SQL text. For example, 1234
         /// becomes "1234" divided by 100, giving "12.34".
         /// </summary>
-        public static string ConvertToDecimal(int value) => (value.ToDecimal() / 100).ToString(System.Globalization.CultureInfo.CreateSpecificCulture("us-US"));
+        public static string ConvertToDecimal(int value) => (value.ToDecimal() / 100).ToString(System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
 
         private static EditSaleResponse EnviarCancelamentoIntegracaoOpencashback(string externalId)
         {

@@ -345,6 +345,7 @@ namespace PDVNFCe.PersistenciaDB.SuperTroco
                         Senha = dr["senha_super_troco"].ToString(),
                         SuperTrocoOfertaPinPad = dr["oferta_pinpad"].ToBool()
                     };
+                    Autorizacao.BasicAuth = integralModel.Token;
 
                     return integralModel;
                 }

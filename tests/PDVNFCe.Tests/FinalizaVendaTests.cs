@@ -1,0 +1,408 @@
+using Npgsql;
+using PDVNFCe.Basicos;
+using PDVNFCe.Conexao;
+using PDVNFCe.Forms;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PDVNFCe.Tests
+{
+    [Collection("DiretorioCorrente")]
+    public class FinalizaVendaTests : IDisposable
+    {
+        private static readonly string Base = "pdvnfce_test_finaliza_venda_" + Process.GetCurrentProcess().Id;
+        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly List<string> janelas = new List<string>();
+        private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>>();
+        private readonly Dictionary<FieldInfo, object> parametros = new Dictionary<FieldInfo, object>();
+        private bool? confirmou;
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "finaliza_teste_" + Guid.NewGuid().ToString("N"));
+        private readonly int porta = PortaLivre();
+        private readonly string impressora;
+        private Servidores.Hospedeiro sefaz;
+
+        public FinalizaVendaTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            impressora = Path.Combine(dirTeste, "impressora.txt");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+
+            // A NFC-e sai pela SEFAZ de stubs/Servidores com um certificado de teste; o cupom, pela
+            // impressora ESC/POS gravando no arquivo da porta.
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
+                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
+                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+                "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
+                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
+                "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 20, 0, 20, 1);" +
+                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
+                "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
+                "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')", cn))
+            {
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+
+            clsObjetos.intCdEmp = 1;
+            clsObjetos.intCdFilial = 1;
+            clsObjetos.intNrCaixa = 1;
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+            clsObjetos.TipoDeEmissorExterno = TipoDeEmissorExterno.DiretoSefaz;
+            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
+            clsObjetos.CN.OpenConnection(false);
+            clsParametros.CarregaParametros();
+            var filial = new PDVNFCe.ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
+            clsObjetos.CN.getReg<PDVNFCe.ClassesBD.PRC_FILIAL>(ref filial);
+            clsObjetos.Filial = filial;
+            new PDVNFCe.Impressoras.clsImpressora().InicializaImpressora();
+            MovimentoCaixa.lngCdUsu = 1;
+            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
+            Venda.lngCdVd = 20;
+            sefaz = new Servidores.Hospedeiro(porta);
+            sefaz.Inicia();
+        }
+
+        [Fact]
+        public void Da_tela_de_venda_metade_em_dinheiro_e_metade_em_cheque_fecha_a_venda_e_imprime_a_NFCe()
+        {
+            respostas[typeof(frmRecbtoCheque)] = f =>
+            {
+                foreach (var c in new[] { "txtBanco=1", "txtAgencia=1234", "txtConta=5678", "txtNrCheque=123", "txtSerie=A", "txtComp=018", "txtClienteDesde=01/2020", "txtCpf=529.982.247-25" })
+                    Campo(f, c.Split('=')[0]).Text = c.Split('=')[1];
+                ((frmModelo)f).Confirma();
+            };
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+            // O cheque cobre o restante: a tela confirma sozinha, como o F2.
+            respostas[typeof(frmFinalizaVenda)] = f => { Dinheiro((frmFinalizaVenda)f, "10,00"); Tecla(f, Keys.F4); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F2); });
+
+                Assert.Equal(0, Venda.lngCdVd);
+                Assert.Equal(0, Controle<DataGridView>(vendas, "grvProdutos").Rows.Count);
+            }
+            Assert.Equal("0 10.0000 10.0000 1 0.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_chqs, nr_ecf, vlr_troco) FROM pdv_vd"));
+            Assert.Equal("1", Consulta("SELECT count(*) FROM pdv_vd_chqs WHERE vl_chq = 10"));
+            string cupom = Impresso();
+            Assert.Contains("DIPIRONA 500MG", cupom);
+            Assert.Contains("GAZE ESTERIL", cupom);
+            Assert.Contains("Dinheiro                                   10,00", cupom);
+            Assert.Contains("Cheques                                    10,00", cupom);
+        }
+
+        [Fact]
+        public void Dinheiro_a_mais_mostra_o_troco_e_o_grava()
+        {
+            Paga(t => { Dinheiro(t, "30,00"); Tecla(t, Keys.F2); });
+
+            Assert.True(confirmou);
+            Assert.Contains(janelas, j => j.StartsWith("frmTroco") && j.Contains("10,00"));
+            Assert.Equal("0 30.0000 10.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_troco) FROM pdv_vd"));
+        }
+
+        [Fact]
+        public void Troco_doado_sai_em_cupom_de_doacao_para_a_entidade()
+        {
+            Parametro("DOACAO_FAZER_PERGUNTA_DOACAO_TROCO", true);
+            Executa(Base, "INSERT INTO est_entidade_doacao (cd_emp, cd_entid, nm_entid) VALUES (1, 7, 'LAR DOS IDOSOS')");
+            respostas[typeof(frmDoacao)] = f => { Campo(f, "txtVlrDoacao").Text = "4,00"; ((frmModelo)f).Confirma(); };
+
+            Paga(t => { Dinheiro(t, "30,00"); Tecla(t, Keys.F2); });
+
+            Assert.Equal("7", Consulta("SELECT string_agg(cd_entid::text, ',') FROM pdv_cupom_nao_fiscal_est_entid_doacao"));
+            string cupom = Impresso();
+            Assert.Contains("RECTO DOACAO", cupom);
+            Assert.Contains("Dinheiro: 4,00", cupom);
+        }
+
+        [Fact]
+        public void Esc_encerra_a_digitacao_e_depois_fecha_sem_fechar_a_venda()
+        {
+            var tela = Paga(t =>
+            {
+                Tecla(t, Keys.F3);
+                Campo(t, "txtVlrDinheiro").Text = "5,00";
+                Tecla(t, Keys.Escape);
+                Assert.False(t.IsDisposed);
+                Tecla(t, Keys.Escape);
+            });
+
+            Assert.True(tela.IsDisposed);
+            Assert.Null(confirmou);
+            Assert.Equal("-1 5.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh) FROM pdv_vd"));
+        }
+
+        // O vale de 25,00 passa do restante (20,00): a tela do vale o recusa e nada é gravado.
+        [Theory]
+        [InlineData(8, 8, "12,00")]
+        [InlineData(25, 0, "20,00")]
+        public void Vale_compras_paga_ate_o_restante(int valor, double vlrTickets, string restante)
+        {
+            Parametro("TROCA_PONTOS_VALE_CP", true);
+            Executa(Base, "INSERT INTO rc_cli_fideli_vale_compra VALUES (1, 44, 1, 'AUT44', " + valor + ")");
+            respostas[typeof(frmRecebtoValeCompras)] = f => ((frmModelo)f).Confirma();
+            string falta = null;
+
+            Paga(t => { Tecla(t, Keys.F6); falta = Campo(t, "lblVlrRestante").Text; t.Close(); });
+
+            Assert.Equal(restante, falta);
+            Assert.Equal(vlrTickets, double.Parse(Consulta("SELECT coalesce(vlr_tickets, 0) FROM pdv_vd"), CultureInfo.InvariantCulture));
+            Assert.Equal(valor > 20, janelas.Any(j => j.Contains("maior que o valor restante")));
+        }
+
+        // O engano inofensivo: o cartão acima do restante é recusado antes de chegar ao TEF.
+        [Fact]
+        public void Cartao_acima_do_restante_e_recusado()
+        {
+            respostas[typeof(frmRecbtoCartoes)] = f => { Campo(f, "txtValor").Text = "25,00"; ((frmModelo)f).Confirma(); };
+
+            Paga(t => { Tecla(t, Keys.F5); t.Close(); });
+
+            Assert.Contains(janelas, j => j.Contains("Valor do cartão inválido. Máximo: 20,00"));
+            Assert.Equal(0, double.Parse(Consulta("SELECT coalesce(vlr_cartao, 0) FROM pdv_vd"), CultureInfo.InvariantCulture));
+        }
+
+        [Fact]
+        public void Desconto_na_venda_baixa_o_liquido()
+        {
+            Parametro("PERMITE_DESC_ARREDON", true);
+            Parametro("PERMITE_DESCONTOS", true);
+            respostas[typeof(frmDescVenda)] = f => { Campo(f, "txtVlrDesc").Text = "2,00"; ((frmModelo)f).Confirma(); };
+            string liquido = null;
+
+            Paga(t => { Tecla(t, Keys.F8); liquido = Campo(t, "lblVlrLiqVenda").Text; t.Close(); });
+
+            Assert.Equal("18,00", liquido);
+            Assert.Equal("2.0000 18.0000", Consulta("SELECT vlr_desc || ' ' || vlr_liq_vd FROM pdv_vd"));
+        }
+
+        // Duplicata só para cliente identificado com crédito liberado.
+        [Theory]
+        [InlineData(1, 0, 0, "consumidor final")]
+        [InlineData(2, 0, 1, "crédito bloqueado")]
+        [InlineData(2, 0, 0, null)]
+        public void Duplicata_fica_para_o_cliente_com_credito(int cdCli, int consFinal, int stsCred, string recusa)
+        {
+            Parametro("FILIAL_PERMITE_TIPO_PGTO_DUPL_PDV", true);
+            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, cons_final, sts_cred) VALUES (1, 2, 'JOSE DA SILVA', '52998224725', " + consFinal + ", " + stsCred + ");" +
+                " UPDATE pdv_vd SET cd_cli = " + cdCli);
+
+            Paga(t =>
+            {
+                Tecla(t, Keys.F9);
+                if (!((TextBox)Campo(t, "txtVlrDuplicata")).ReadOnly) Evento(t, "txtVlrDuplicata_Leave");
+                t.Close();
+            });
+
+            Assert.Equal(recusa == null ? 20 : 0, double.Parse(Consulta("SELECT coalesce(vlr_dup, 0) FROM pdv_vd"), CultureInfo.InvariantCulture));
+            Assert.Equal(recusa != null, janelas.Any(j => recusa != null && j.Contains(recusa)));
+        }
+
+        [Fact]
+        public void Crediario_grava_as_parcelas_do_restante()
+        {
+            Parametro("LIBERA_ATALHO_RECEBIMENTO_CREDIARIO", true);
+            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, cons_final) VALUES (1, 2, 'JOSE DA SILVA', '52998224725', 0);" +
+                " INSERT INTO rc_cli_crediario VALUES (1, 2, 3, 15); UPDATE pdv_vd SET cd_cli = 2");
+            respostas[typeof(frmRecbtoCrediario)] = f => ((frmModelo)f).Confirma();
+
+            Paga(t => Tecla(t, Keys.F12));
+
+            Assert.Equal("1 20.0000", Consulta("SELECT count(*) || ' ' || sum(vl_parc) FROM pdv_vd_cred"));
+        }
+
+        [Fact]
+        public void Convenio_so_em_venda_aberta_para_convenio()
+        {
+            Paga(t => { Tecla(t, Keys.F7); t.Close(); });
+
+            Assert.Contains(janelas, j => j.Contains("deverá ser aberta uma venda convênio"));
+            Assert.Equal(0, double.Parse(Consulta("SELECT coalesce(vlr_conv, 0) FROM pdv_vd"), CultureInfo.InvariantCulture));
+        }
+
+        // Como frmVendas.FinalizaVenda abre a tela.
+        private static frmFinalizaVenda Abre(Action<bool> confirmaOuCancela)
+        {
+            var tela = new frmFinalizaVenda(confirmaOuCancela, null);
+            var bemMais = new Fidelidade.BemMais(clsObjetos.CN);
+            var reshop = new Convenio.ApiReShop();
+            var cresceVendas = new Convenio.ApiCresceVendas(clsObjetos.CN);
+            var propz = new Convenio.ApiPropz(clsObjetos.CN);
+            tela.SetBemMaisFidelidade(ref bemMais);
+            tela.SetApiReShop(ref reshop);
+            tela.SetApiCresceVendas(ref cresceVendas);
+            tela.SetApiPropz(ref propz);
+            return tela;
+        }
+
+        // Abre a tela como frmVendas, dá os passos e responde às janelas que eles abrirem.
+        private frmFinalizaVenda Paga(Action<frmFinalizaVenda> passos)
+        {
+            var tela = Abre(c => confirmou = c);
+            vistas.Add(tela);
+            Janelas(() => { tela.Show(); passos(tela); });
+            return tela;
+        }
+
+        private static void Dinheiro(frmFinalizaVenda tela, string valor)
+        {
+            Tecla(tela, Keys.F3);
+            Campo(tela, "txtVlrDinheiro").Text = valor;
+            Evento(tela, "txtVlrDinheiro_Leave");
+        }
+
+        private void Parametro(string nome, object valor)
+        {
+            FieldInfo campo = typeof(clsParametros).GetField(nome);
+            parametros[campo] = campo.GetValue(null);
+            campo.SetValue(null, valor);
+        }
+
+        private string Impresso()
+        {
+            clsObjetos.iECNF.FecharPorta();
+            return File.ReadAllText(impressora, System.Text.Encoding.GetEncoding(850));
+        }
+
+        private static void Tecla(Form tela, Keys tecla)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { new KeyEventArgs(tecla) });
+        }
+
+        private static void Evento(Form tela, string nome)
+        {
+            typeof(frmFinalizaVenda).GetMethod(nome, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
+        }
+
+        private static T Controle<T>(Form tela, string nome) where T : Control
+        {
+            return (T)tela.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
+        }
+
+        private static Control Campo(Form tela, string nome)
+        {
+            return tela.Controls.Find(nome, true)[0];
+        }
+
+        // Responde às janelas abertas durante a ação: as de respostas fazem o que o teste manda, as
+        // perguntas recebem Sim, os avisos e as outras telas são fechados; o texto de cada uma fica em janelas.
+        private void Janelas(Action acao)
+        {
+            EventHandler responde = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !vistas.Contains(f)).ToArray())
+                {
+                    vistas.Add(f);
+                    janelas.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f)
+                        + string.Join(" / ", Todos(f).Select(c => c.Text).Where(t => t.Length > 0)));
+                    if (respostas.TryGetValue(f.GetType(), out Action<Form> resposta))
+                        resposta(f);
+                    else
+                        Todos(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes")?.PerformClick();
+                    if (!f.IsDisposed) f.Close();
+                }
+            };
+            Application.Idle += responde;
+            try { acao(); }
+            finally { Application.Idle -= responde; }
+        }
+
+        private static IEnumerable<Control> Todos(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
+        }
+
+        public void Dispose()
+        {
+            sefaz?.Dispose();
+            foreach (var p in parametros) p.Key.SetValue(null, p.Value);
+            Environment.CurrentDirectory = dirOriginal;
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+        }
+
+        private static byte[] CertificadoTeste(string dir)
+        {
+            string chave = Path.Combine(dir, "cert.key"), crt = Path.Combine(dir, "cert.crt"), pfx = Path.Combine(dir, "cert.pfx");
+            Openssl("req -x509 -newkey rsa:2048 -nodes -days 30 -subj \"/CN=FARMACIA MODELO LTDA:11222333000181\" -keyout " + chave + " -out " + crt);
+            Openssl("pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:pdv1234 -inkey " + chave + " -in " + crt + " -out " + pfx);
+            return File.ReadAllBytes(pfx);
+        }
+
+        private static void Openssl(string args)
+        {
+            using (var p = Process.Start(new ProcessStartInfo("openssl", args) { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                p.StandardError.ReadToEnd();
+                p.WaitForExit();
+            }
+        }
+
+        private static int PortaLivre()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int p = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return p;
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+
+        private static void Executa(string banco, string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+    }
+}
