@@ -45,6 +45,7 @@ namespace PDVNFCe.Tests
                 // Mostrada, a janela abre o movimento do operador: aqui só se fecha a tela.
                 EventHandler fecha = (s, e) => { foreach (Form f in Application.OpenForms.OfType<frmAbrirMovOperador>().ToArray()) f.Close(); };
                 Application.Idle += fecha;
+                clsObjetos.eStCaixa = enumStCaixa.MovFechado; // nenhum movimento aberto por outro teste
                 menu.Show();
                 Application.Idle -= fecha;
 
