@@ -35,8 +35,6 @@ namespace PDVNFCe.Tests
         public PbmTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            // O cliente SOAP lê o endpoint do .config dos testes; outra classe pode tê-lo lido fora desta pasta.
-            System.Configuration.ConfigurationManager.RefreshSection("system.serviceModel/client");
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
             Executa("postgres", "CREATE DATABASE " + Base);
             string dir = AppDomain.CurrentDomain.BaseDirectory;

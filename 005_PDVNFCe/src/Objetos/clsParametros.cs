@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Npgsql;
 using PDVNFCe.Basicos;
 using System;
@@ -290,8 +291,22 @@ namespace PDVNFCe.Objetos
         /// clsObjetos.intCdFilial, which override them. Each row sets the member of the same name in
         /// clsParametros and clsParametrosPromo; unknown names are ignored.
         /// </summary>
+        // Valores iniciais dos membros: o que saiu da base volta a eles na próxima carga.
+        private static readonly Dictionary<FieldInfo, object> valoresIniciais = new Dictionary<FieldInfo, object>();
+
+        static clsParametros()
+        {
+            foreach (Type tipo in new[] { typeof(clsParametros), typeof(clsParametrosPromo) })
+                foreach (FieldInfo campo in tipo.GetFields(BindingFlags.Public | BindingFlags.Static))
+                    if (!campo.IsInitOnly && !campo.IsLiteral)
+                        valoresIniciais[campo] = campo.GetValue(null);
+        }
+
         public static void CarregaParametros()
         {
+            foreach (KeyValuePair<FieldInfo, object> inicial in valoresIniciais)
+                inicial.Key.SetValue(null, inicial.Value);
+
             DataSet dsParam = null;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT nm_parametro, vl_parametro FROM pdv_parametro");
