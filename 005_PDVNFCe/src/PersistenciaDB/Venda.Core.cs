@@ -164,12 +164,18 @@ namespace PDVNFCe.PersistenciaDB
             if (DadosVenda == null)
                 return false;
 
+            return GravaRegistro(DadosVenda, booControlaTransacao, "AlteraVenda");
+        }
+
+        // Grava um registro pelo UpdateClass, na transação própria quando booControlaTransacao.
+        private bool GravaRegistro<T>(T registro, bool booControlaTransacao, string strMetodo) where T : class
+        {
             try
             {
                 if (booControlaTransacao && !_CnDB.BeginTransacion())
                     return false;
 
-                bool bRetorno = _CnDB.UpdateClass<PDV_VD>(DadosVenda);
+                bool bRetorno = _CnDB.UpdateClass<T>(registro);
 
                 if (booControlaTransacao)
                 {
@@ -181,7 +187,7 @@ namespace PDVNFCe.PersistenciaDB
             catch (Exception ex)
             {
                 if (booControlaTransacao && _CnDB.StateTrnOpen) _CnDB.RollbackTransacion();
-                clsFuncoes.LogSistema("Erro em AlteraVenda: " + ex.Message);
+                clsFuncoes.LogSistema("Erro em " + strMetodo + ": " + ex.Message);
                 return false;
             }
         }
@@ -747,26 +753,7 @@ namespace PDVNFCe.PersistenciaDB
         /// </summary>
         public bool AlteraVendaItens(bool booControlaTransacao = true)
         {
-            try
-            {
-                if (booControlaTransacao && !_CnDB.BeginTransacion())
-                    return false;
-
-                bool bRetorno = _CnDB.UpdateClass<PDV_VD_IT>(DadosVendaItem);
-
-                if (booControlaTransacao)
-                {
-                    if (bRetorno) _CnDB.CommitTransacion();
-                    else _CnDB.RollbackTransacion();
-                }
-                return bRetorno;
-            }
-            catch (Exception ex)
-            {
-                if (booControlaTransacao && _CnDB.StateTrnOpen) _CnDB.RollbackTransacion();
-                clsFuncoes.LogSistema("Erro em AlteraVendaItens: " + ex.Message);
-                return false;
-            }
+            return GravaRegistro(DadosVendaItem, booControlaTransacao, "AlteraVendaItens");
         }
 
         /// <summary>
