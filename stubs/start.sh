@@ -20,13 +20,20 @@ dotnet build PDVNFCe.sln -nologo -v q
 [ -f "$out/PDV.xml" ] || cp 005_PDVNFCe/PDV.xml "$out/"
 
 # Native device stand-ins (stubs/native) are built by the 005 build into its output.
-# Host stand-ins (stubs/Servidores): one program on 127.0.0.1:8080, stopped with the PDV.
+# Host stand-ins (stubs/Servidores): one program on 127.0.0.1:8080 (https on 8443 with a test certificate), stopped with the PDV.
+pids=""
 if ! curl -s -o /dev/null http://127.0.0.1:8080/; then
-  mono stubs/Servidores/bin/Debug/net48/Servidores.exe 8080 > /tmp/pdv-servidores.log 2>&1 &
-  trap 'kill $! 2>/dev/null' EXIT
+  mono stubs/Servidores/bin/Debug/net48/Servidores.exe 8080 8443 > /tmp/pdv-servidores.log 2>&1 & pids="$pids $!"
 fi
+# Satisfaction keypad (serial): a pty pair (socat) stands for its port (/tmp/pdv-teclado in PDV.xml); the far end is
+# stubs/teclado/teclado.sh (a customer's key: echo 9 > /tmp/pdv-teclado.in). Mono opens the pty with libserialpty.so.
+if command -v socat >/dev/null; then
+  socat pty,raw,echo=0,link=/tmp/pdv-teclado EXEC:"bash $PWD/stubs/teclado/teclado.sh /tmp/pdv-teclado.in" & pids="$pids $!"
+fi
+trap 'kill $pids 2>/dev/null' EXIT
 
 cd "$out"
+export LD_PRELOAD="$PWD/libserialpty.so"
 if [ -n "${DISPLAY:-}" ]; then
   mono PDVNFCe.exe
 else

@@ -905,7 +905,7 @@ CREATE TABLE IF NOT EXISTS rc_cli (
     rz_cli                           text,
     cgc_cpf                          text,
     sts_cli                          integer,
-    rot_conv_ext                     text,
+    rot_conv_ext                     integer,
     PRIMARY KEY (cd_emp, cd_cli)
 );
 
@@ -1131,12 +1131,14 @@ CREATE TABLE IF NOT EXISTS glb_grp_usu_autr (
 );
 
 -- NF: the note of a sale as sent (DANFE printing, clsNFCe_emi.EmiteNFCE): v_nfce with the note's
--- row of est_nfce_env and the card payments split by modality (cod_modalidade 1 = debit).
+-- row of est_nfce_env and the card payments split by modality (cod_modalidade 1 = debit); CRM Bônus reads the
+-- sale's partner_promotion_id.
 CREATE OR REPLACE VIEW v_nfce_env AS
 SELECT n.*, COALESCE(t.vlr_cartao_debito, 0) AS vlr_cartao_debito, COALESCE(t.vlr_cartao_credito, 0) AS vlr_cartao_credito,
        0::numeric AS vlr_qr_beltaro, 0::numeric AS vlr_pix_scope, NULL::numeric AS cd_prod_kit, vd.end_cli,
        vd.inf_cpl_nfce, vd.homolog_nfce, vd.url_danfe_nfce, COALESCE(e.chv_nfce, vd.chv_nfce) AS chv_nfce, e.aut_nfce,
-       COALESCE(e.sts_pend, 0) AS sts_pend, e.ds_motivo, COALESCE(e.dt_cad, vd.hr_vd) AS dt_emi
+       COALESCE(e.sts_pend, 0) AS sts_pend, e.ds_motivo, COALESCE(e.dt_cad, vd.hr_vd) AS dt_emi,
+       vd.partner_promotion_id
   FROM v_nfce n
  INNER JOIN pdv_vd vd ON vd.cd_emp = n.cd_emp AND vd.cd_filial = n.cd_filial AND vd.cd_vd = n.cd_vd
   LEFT JOIN est_nfce_env e ON e.cd_emp = vd.cd_emp AND e.cd_filial = vd.cd_filial AND e.cd_nf = vd.nr_ecf AND e.cd_nf_serie = vd.cd_nf_serie
@@ -1955,8 +1957,14 @@ CREATE TABLE IF NOT EXISTS pdv_vd_opencashback (
 );
 
 -- NF: agreement customers of a sale (frmReimpressaoConv reprints the note of an agreement sale).
+-- The agreement receipt (F7 on the payment screen) reads the member's and the agreement's credit status and esp_cli.
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS esp_cli integer;
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS sts_cred integer DEFAULT 0;
+ALTER TABLE rc_cli_conv ADD COLUMN IF NOT EXISTS sts_cred integer DEFAULT 0;
 CREATE OR REPLACE VIEW v_pdv_vd_rc_cli_conv AS
-SELECT cc.cd_emp, cc.cd_conv, cc.cd_cli, cc.ds_conv, cc.tp_conv, c.rz_cli, c.rot_conv_ext
+SELECT cc.cd_emp, cc.cd_conv, cc.cd_cli, cc.ds_conv, cc.tp_conv, c.rz_cli, c.rot_conv_ext, c.esp_cli,
+       CASE WHEN c.sts_cred = 1 THEN 'BLOQUEADO' ELSE 'LIBERADO' END AS sts_cred_conveniado,
+       CASE WHEN cc.sts_cred = 1 THEN 'BLOQUEADO' ELSE 'LIBERADO' END AS sts_cred_convenio
   FROM rc_cli_conv cc
  INNER JOIN rc_cli c ON c.cd_emp = cc.cd_emp AND c.cd_cli = cc.cd_cli;
 
@@ -2127,3 +2135,278 @@ CREATE TABLE IF NOT EXISTS rc_cli_conv_rc_cli (
 );
 -- PR: ReShop sends each sale line's total as sold (ApiReShop.EnviaDadosProcessaOperacao).
 ALTER TABLE pdv_vd_it ADD COLUMN IF NOT EXISTS tot_it numeric(15,4);
+-- A4: the central server's database (stubs/Servidores/OrcamentoSRV.cs runs there the SQL the PDV sends, under the
+-- SQL Server names the PDV uses): crediário debits and their settlements, store-credit notes (NCC).
+CREATE SCHEMA IF NOT EXISTS dbo;
+-- SQL Server compares a datetime with a number of days since 1900-01-01 (DT_VENCTO > 0).
+CREATE OR REPLACE FUNCTION dt_maior_dias(timestamp, integer) RETURNS boolean LANGUAGE sql IMMUTABLE
+  AS 'SELECT $1 > timestamp ''1900-01-01'' + $2 * interval ''1 day''';
+DO $$ BEGIN CREATE OPERATOR > (LEFTARG = timestamp, RIGHTARG = integer, FUNCTION = dt_maior_dias);
+  EXCEPTION WHEN duplicate_function THEN NULL; END $$;
+CREATE TABLE IF NOT EXISTS rc_deb (
+    cd_emp        integer NOT NULL,
+    cd_rc_deb     integer NOT NULL,
+    cd_filial     integer,
+    cd_cli        bigint,
+    nr_fatura     text,
+    parcela       integer DEFAULT 1,
+    dt_lancto     timestamp,
+    dt_vencto     timestamp,
+    vlr_liquido   numeric(15,2),
+    vlr_encargos  numeric(15,2) DEFAULT 0,
+    vlr_desc      numeric(15,2) DEFAULT 0,
+    nr_doc        text,
+    PRIMARY KEY (cd_emp, cd_rc_deb)
+);
+CREATE TABLE IF NOT EXISTS rc_deb_pgto (
+    cd_ctr_pgto     serial PRIMARY KEY,
+    cd_emp          integer,
+    cd_filial       integer,
+    hash_protocolo  text,
+    dt_pag          date,
+    vlr_pgto        numeric(15,2),
+    st_estorno      integer DEFAULT 0,
+    cd_usu_estorno  integer,
+    hist_estorno    text
+);
+CREATE TABLE IF NOT EXISTS rc_deb_pgto_cred (cd_ctr_pgto integer, cd_doc integer, vl_pgto numeric(15,2), cd_usu integer);
+CREATE TABLE IF NOT EXISTS rc_deb_pgto_it (cd_ctr_pgto integer, cd_emp integer, cd_rc_deb integer, vlr_pago numeric(15,2));
+-- Open debits of a customer (clsFaturasWS.getFaturas): what each debit still owes after the settlements not reversed.
+CREATE OR REPLACE FUNCTION ufd_rc_deb_cli_pdv(p_emp integer, p_cli integer, p_filial integer)
+RETURNS TABLE (cd_emp integer, cd_filial integer, cd_rc_deb integer, nr_fatura text, cd_cli bigint, dt_lancto timestamp,
+  dt_fecha timestamp, dt_vencto timestamp, dt_prorrog timestamp, dt_pag timestamp, juros_pagos_ant numeric, juros_pagos_amort numeric,
+  parcela integer, vlr_liquido numeric, vlr_encargos numeric, vlr_total numeric, ds_tp_lanc text, cd_cx integer, tp_reg integer,
+  parc_com_pgto integer, amort_juros numeric, vlr_desc numeric, nr_doc text, perc_desc_pontual numeric, tp_perc_desc integer)
+LANGUAGE sql AS $$
+  SELECT d.cd_emp, d.cd_filial, d.cd_rc_deb, d.nr_fatura, d.cd_cli, d.dt_lancto, NULL::timestamp, d.dt_vencto, NULL::timestamp,
+         NULL::timestamp, 0::numeric, 0::numeric, d.parcela, s.saldo, d.vlr_encargos, s.saldo + d.vlr_encargos - d.vlr_desc, 'FATURA',
+         0, 0, 0, 0::numeric, d.vlr_desc, d.nr_doc, 0::numeric, 0
+    FROM rc_deb d
+   CROSS JOIN LATERAL (SELECT d.vlr_liquido - COALESCE((SELECT sum(i.vlr_pago) FROM rc_deb_pgto_it i JOIN rc_deb_pgto p ON p.cd_ctr_pgto = i.cd_ctr_pgto
+                        WHERE p.st_estorno = 0 AND i.cd_emp = d.cd_emp AND i.cd_rc_deb = d.cd_rc_deb), 0) AS saldo) s
+   WHERE d.cd_emp = p_emp AND d.cd_cli = p_cli AND (p_filial = 0 OR d.cd_filial = p_filial)
+$$;
+-- Currencies a debit may be paid with, as XML; none recorded means any.
+CREATE OR REPLACE FUNCTION dbo.ufd_rc_deb_cli_pdv_moedas_xml(p_emp integer, p_filial integer, p_deb integer) RETURNS text
+  LANGUAGE sql AS 'SELECT NULL::text';
+-- A settlement found by its code (opcao 0) or protocol (1), one row per currency received (frmEstornoFatura).
+CREATE OR REPLACE FUNCTION p_localiza_baixa(p_cod text, p_opcao integer)
+RETURNS TABLE (rz_cli text, cd_cli bigint, cd_ctr_pgto integer, dt_pag date, prot_atend_no_crypt text, cd_doc integer, vl_pgto numeric)
+LANGUAGE sql AS $$
+  SELECT c.rz_cli, d.cd_cli, p.cd_ctr_pgto, p.dt_pag, p.hash_protocolo, r.cd_doc, r.vl_pgto
+    FROM rc_deb_pgto p
+    JOIN rc_deb_pgto_cred r ON r.cd_ctr_pgto = p.cd_ctr_pgto
+    JOIN rc_deb d ON (d.cd_emp, d.cd_rc_deb) = (SELECT i.cd_emp, i.cd_rc_deb FROM rc_deb_pgto_it i WHERE i.cd_ctr_pgto = p.cd_ctr_pgto LIMIT 1)
+    LEFT JOIN rc_cli c ON c.cd_emp = d.cd_emp AND c.cd_cli = d.cd_cli
+   WHERE p.st_estorno = 0 AND CASE WHEN p_opcao = 0 THEN p.cd_ctr_pgto::text = p_cod ELSE p.hash_protocolo = p_cod END
+$$;
+-- The central server's view of its crediário customers (its search path starts at dbo, as SQL Server's does).
+CREATE OR REPLACE VIEW dbo.v_rc_cli_crediario AS
+SELECT cr.cd_emp, cr.cd_cli, cr.qtde_max_parc_vd, cr.vlr_min_parc, c.rz_cli
+  FROM rc_cli_crediario cr LEFT JOIN rc_cli c ON c.cd_emp = cr.cd_emp AND c.cd_cli = cr.cd_cli;
+-- Store-credit notes kept by the central server (OpenCashBack's NCC, vouchers).
+CREATE TABLE IF NOT EXISTS pdv_vd_dev_ncc (
+    cd_ctr_ncc  numeric(15,0) PRIMARY KEY,
+    cd_emp      integer,
+    cd_filial   integer,
+    vlr_ncc     numeric(15,4),
+    cd_usu      bigint,
+    sts_ncc     integer,
+    tipo_ncc    integer,
+    cd_cli      bigint,
+    dt_cad      date
+);
+CREATE OR REPLACE VIEW v_pdv_vd_dev_ncc AS
+SELECT n.*, f.nm_fant FROM pdv_vd_dev_ncc n LEFT JOIN prc_filial f ON f.cd_emp = n.cd_emp AND f.cd_filial = n.cd_filial;
+-- A4: the till's side of an invoice receipt (clsOrcSVR.ConfirmaBaixaFatura, clsFaturasWS.EmiteComprovanteRecebimento):
+-- the non-fiscal receipt with each invoice (tp_reg 0) or instalment (tp_reg 1) it pays.
+CREATE OR REPLACE VIEW v_recebimento_crediario AS
+SELECT c.cd_emp, c.cd_filial, c.cd_cx, c.cd_ctr, c.dt_cupom, c.st_cupom, c.nr_coo, c.cd_cli, c.cd_usu, c.hash_protocolo,
+       c.vlr_to_cupom AS vlr_tot_cupom, COALESCE(c.vlr_dinh, 0) AS vlr_dinh, COALESCE(c.vlr_chqs, 0) AS vlr_chqs,
+       COALESCE(c.vlr_cartao, 0) AS vlr_cartao, r.tp_reg, r.parcela_id, r.parcela_vlr, r.parcela_vlr_cred, r.dt_vencto, r.nrfatura,
+       r.vlr_desc, r.vlrjuros, r.fatura_vlr, r.fatura_vlr_cred, r.filial_origem, r.cd_ctr_pgto, r.vlr_pago, r.vlr_pago_parc
+  FROM pdv_cupom_nao_fiscal c
+  JOIN (SELECT cd_emp, cd_filial, cd_cx, cd_ctr, 0 AS tp_reg, cd_rc_deb AS parcela_id, 0 AS parcela_vlr, 0 AS parcela_vlr_cred, dt_vencto,
+               nrfatura, COALESCE(vlrdesconto, 0) AS vlr_desc, COALESCE(vlrjuros, 0) AS vlrjuros, vlrtotal AS fatura_vlr,
+               COALESCE(vlr_pago, 0) AS fatura_vlr_cred, filial_origem, cd_ctr_pgto, COALESCE(vlr_pago, 0) AS vlr_pago, 0 AS vlr_pago_parc
+          FROM pdv_cupom_nao_fiscal_rec_fatura
+        UNION ALL
+        SELECT cd_emp, cd_filial, cd_cx, cd_ctr, 1, cd_ctr_parc, vlr_parc, COALESCE(vlr_pago, 0), NULL, cd_ctr_parc::text, 0, 0, 0, 0,
+               cd_filial, cd_ctr_pgto, 0, COALESCE(vlr_pago, 0)
+          FROM pdv_cupom_nao_fiscal_rec_parc_cred) r
+    ON r.cd_emp = c.cd_emp AND r.cd_filial = c.cd_filial AND r.cd_cx = c.cd_cx AND r.cd_ctr = c.cd_ctr;
+
+-- C4: SuperTroco integration (PersistenciaDB/SuperTroco): the service per branch, its login MID and the purchase per sale.
+CREATE TABLE IF NOT EXISTS glb_integra_super_troco (
+    cd_integra_super_troco           bigint PRIMARY KEY,
+    status                           integer,
+    flag_habilitado                  integer,
+    operacao_troco                   integer,
+    operacao_outros_meios_pgto       integer,
+    cd_forn_super_troco              bigint,
+    timeout_comunicacao              bigint,
+    url_comunicacao                  text,
+    pin_controle_super_troco         text,
+    usuario_super_troco              text,
+    senha_super_troco                text,
+    oferta_pinpad                    integer,
+    alerta_cancelamento              integer
+);
+CREATE TABLE IF NOT EXISTS glb_integra_super_troco_filial (
+    cd_integra_super_troco           bigint NOT NULL,
+    cd_filial                        integer NOT NULL,
+    PRIMARY KEY (cd_integra_super_troco, cd_filial)
+);
+CREATE TABLE IF NOT EXISTS glb_integra_super_troco_autentica (
+    mid                              text,
+    dt_hr_expira                     timestamp
+);
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_super_troco (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_ctr                           bigint NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cd_forn                          bigint,
+    cd_integra_super_troco           bigint,
+    cd_vd                            bigint,
+    cupom_imp                        text,
+    nsu_pdv                          text,
+    nsu_pdv_cancela                  text,
+    cupom_imp_cancela                text,
+    nr_ecf                           bigint,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
+);
+-- D4: session of a PBM quote (frmVendas.CarregarOrcamento: DermaClub, Interno; ListaPbmItem.CarregaDoOrcamento: concentrator v2).
+CREATE TABLE IF NOT EXISTS est_orc_pbm (
+    cd_emp          integer NOT NULL,
+    cd_filial       integer NOT NULL,
+    cd_orc          bigint NOT NULL,
+    id_terminal     varchar(20),
+    nsu_req         varchar(30),
+    numero_sessao   varchar(40),
+    cd_projeto_ext  integer,
+    cgc_cpf         varchar(14),
+    PRIMARY KEY (cd_emp, cd_filial, cd_orc)
+);
+
+-- M4: PosConnect (Integracoes/PosConnect): the branch's account and key, its POS terminals per till, each order sent
+-- for a sale; NetPoints; LGPD consent (Integracoes/AceiteLGPD, frmVendas.ConsultarClienteLGPD): the customer's answer and its log.
+CREATE TABLE IF NOT EXISTS pos_connect_configuracao (
+    cd_filial                integer NOT NULL PRIMARY KEY,
+    chave_privada            text,
+    url_comunicacao          text,
+    id_conta                 text,
+    tipo_integracao          integer,
+    tempo_confirmacao_venda  integer
+);
+CREATE TABLE IF NOT EXISTS pos_connect_terminal (
+    cd_filial     integer NOT NULL,
+    numero_serie  text NOT NULL,
+    descricao     text,
+    terminal_pdv  integer,
+    status        integer,
+    PRIMARY KEY (cd_filial, numero_serie)
+);
+CREATE TABLE IF NOT EXISTS pdv_vd_pos_connect_pedido_pagamento (
+    cd_emp                     integer NOT NULL,
+    cd_filial                  integer NOT NULL,
+    cd_vd                      bigint NOT NULL,
+    id_pedido_pos_connect      text NOT NULL,
+    dt_envio_pedido            timestamp,
+    status_pedido_pos_connect  text,
+    id_pagamento_pos_connect   text,
+    nsu                        text,
+    tipo_transacao             text,
+    cd_autorizacao_bandeira    text,
+    qtd_parcelas               integer,
+    numero_serie_terminal_pos  text,
+    nm_bandeira                text,
+    nm_portador_cartao         text,
+    valor_pago                 numeric(15,4),
+    status_pagamento           text,
+    dt_hr_pagamento            timestamp,
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, id_pedido_pos_connect)
+);
+-- the NFC-e's card payments leave out the administrator type 6 (clsNFCe.AdicionarPagamentoCartao, MFE).
+ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS tp_adm integer DEFAULT 0;
+-- NetPoints points exchange (WS/clsNetPoints): the customer whose points pay the sale, the partner's product codes.
+ALTER TABLE pdv_vd ADD COLUMN IF NOT EXISTS cd_cli_troca_fidel bigint;
+CREATE TABLE IF NOT EXISTS rc_cli_fideli_pontos_est_prod_para_troca (
+    cd_emp            integer NOT NULL,
+    cd_prod           bigint NOT NULL,
+    cd_prod_parceiro  integer,
+    PRIMARY KEY (cd_emp, cd_prod)
+);
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS aceite_lgpd integer;
+CREATE TABLE IF NOT EXISTS pdv_aceite_lgpd_rc_cli (
+    cd_filial          integer NOT NULL,
+    cd_cli             bigint NOT NULL,
+    cd_ctr             integer NOT NULL,
+    cd_cx              integer,
+    aceite_lgpd        integer,
+    dt_hr_aceite_lgpd  timestamp,
+    documento_aceite   text,
+    cd_usu             bigint,
+    vs_pdv             text,
+    flag_consolidado   integer,
+    PRIMARY KEY (cd_filial, cd_cli, cd_ctr)
+);
+CREATE TABLE IF NOT EXISTS glb_config_ignora_aceite_lgpd_cli (
+    cd_cli                        bigint NOT NULL,
+    cd_config_ignora_aceite_lgpd  integer NOT NULL,
+    PRIMARY KEY (cd_cli, cd_config_ignora_aceite_lgpd)
+);
+CREATE TABLE IF NOT EXISTS glb_config_ignora_aceite_lgpd_conv (
+    cd_conv                       bigint NOT NULL,
+    cd_config_ignora_aceite_lgpd  integer NOT NULL,
+    PRIMARY KEY (cd_conv, cd_config_ignora_aceite_lgpd)
+);
+
+-- B4: Farmácia Popular order data that clsWSFarmaPop reads from the quote (request code, seller login, phone).
+ALTER TABLE est_orc ADD COLUMN IF NOT EXISTS cd_sol_pbm varchar(30);
+ALTER TABLE est_orc ADD COLUMN IF NOT EXISTS usu_nm_farm_popular varchar(60);
+ALTER TABLE est_orc ADD COLUMN IF NOT EXISTS usu_sh_farm_popular varchar(60);
+ALTER TABLE est_orc ADD COLUMN IF NOT EXISTS fone_cli varchar(20);
+-- C4: CRM Bônus customer data of a quote/tele-sales order and of a PDV sale (CrmBonusDadosVendaController).
+CREATE TABLE IF NOT EXISTS est_orc_cpl_crm_bonus (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_orc                           bigint,
+    cd_ped_televd                    bigint,
+    user_id_cliente                  text,
+    utilizou_pin_master              integer,
+    id_campanha                      bigint,
+    cgc_cpf                          text,
+    celular_cli                      text,
+    nome_cliente                     text,
+    email_cli                        text,
+    dt_nasc_cli                      date
+);
+CREATE TABLE IF NOT EXISTS pdv_vd_cpl_crm_bonus (
+    cd_emp                           integer NOT NULL,
+    cd_filial                        integer NOT NULL,
+    cd_vd                            bigint NOT NULL,
+    cd_cx                            integer NOT NULL,
+    cgc_cpf                          text,
+    celular_cli                      text,
+    nome_cliente                     text,
+    email_cli                        text,
+    dt_nasc_cli                      date,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_vd)
+);
+-- C4: the Plataforma Beltaro reads a product's group by company (PlataformaBeltaroDadosVendaController.RetornaGrupoAndFabricante).
+ALTER TABLE est_arv_merc_linha ADD COLUMN IF NOT EXISTS cd_emp integer;
+-- D4: agreements paid only by TEF through a card administrator (frmFinalizaVenda F7 refuses their internal receipt).
+CREATE TABLE IF NOT EXISTS rc_adm_cartao_rc_cli_conv (
+    cd_emp      integer NOT NULL,
+    cd_adm      bigint NOT NULL,
+    cd_conv     bigint NOT NULL,
+    PRIMARY KEY (cd_emp, cd_adm, cd_conv)
+);
+-- A4: cheques of a non-fiscal receipt as the invoice settlement sends them to the central server.
+ALTER TABLE pdv_cupom_nao_fiscal_chqs ADD COLUMN IF NOT EXISTS c3_chq integer;
+CREATE OR REPLACE VIEW v_cupomnaofiscal_cheque AS
+SELECT q.cd_emp, q.cd_filial, q.cd_cx, q.cd_ctr, c.dt_cupom, q.dt_vencto, q.nr_chq, q.c3_chq, q.ano_chq, q.cd_bc_chq AS cd_bc,
+       q.ag_chq, q.nr_cnt_chq, q.vlr_chq, q.cpf_cgc_emi AS cgc_emi, q.nm_emi, q.fone_emi, q.cmc7_chq
+  FROM pdv_cupom_nao_fiscal_chqs q
+  JOIN pdv_cupom_nao_fiscal c ON c.cd_emp = q.cd_emp AND c.cd_filial = q.cd_filial AND c.cd_cx = q.cd_cx AND c.cd_ctr = q.cd_ctr;

@@ -2,7 +2,9 @@
 // PBM portals; TrnCentre's session (iniciarSessao, capturaPreAutorizacao, continuaInterativo, confirmaVenda) answers
 // the authorised products with the PBM price in "dados" (clsOperTEF.RespAutPBM), and the v2 routes confirm or cancel
 // pre-authorisations. DermaClub routes (listardescontos, finalizarvenda, cancelarvenda): the DermaClub members it holds
-// get 15% off the campaign's products.
+// get 15% off the campaign's products. Funcional Card (iniciarSessaoFuncional, salesTransaction, salesConfirmTransaction,
+// salesUpdateInvoiceCode) and e-Pharma (epharma/autenticacao, beneficiary validation, authorisation, sale) answer from the
+// authorisations they hold, priced with their discount.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,12 +36,96 @@ namespace Servidores
         public readonly Dictionary<long, string> VendasDermaClub = new Dictionary<long, string>();
         private long _nsu = 5000;
 
+        // Funcional Card and e-Pharma authorisations: number -> (EAN, quantity, maximum price, discount %); and what was done with them.
+        public readonly Dictionary<string, Tuple<string, int, decimal, decimal>> AutorizacoesFuncional = new Dictionary<string, Tuple<string, int, decimal, decimal>>
+        {
+            { "123", Tuple.Create("7891000001004", 2, 8.90m, 30m) }
+        };
+        public readonly Dictionary<string, Tuple<string, int, decimal, decimal>> AutorizacoesEpharma = new Dictionary<string, Tuple<string, int, decimal, decimal>>
+        {
+            { "777", Tuple.Create("7891000002001", 1, 5.50m, 20m) }
+        };
+        private static readonly HashSet<string> BeneficiariosEpharma = new HashSet<string> { "50:1001" };
+        public readonly Dictionary<string, string> Situacao = new Dictionary<string, string>();
+        private readonly HashSet<string> _tokens = new HashSet<string>();
+
         public void Atender(HttpListenerContext ctx)
         {
-            JObject req = JObject.Parse(Http.Corpo(ctx));
+            string corpo = Http.Corpo(ctx);
+            JObject req = corpo.Length > 0 ? JObject.Parse(corpo) : new JObject();
             JObject resp;
-            lock (PreAutorizacoes) resp = Responde(ctx.Request.Url.AbsolutePath.Substring(Prefixo.Length), req);
+            string rota = ctx.Request.Url.AbsolutePath.Substring(Prefixo.Length);
+            lock (PreAutorizacoes)
+                resp = rota.StartsWith("/epharma/") ? Epharma(rota, req, ctx.Request.Headers) : rota.StartsWith("/sales") || rota == "/iniciarSessaoFuncional"
+                    ? Funcional(rota, req, ctx.Request.Headers["Authorization"]) : Responde(rota, req);
             Http.Responde(ctx, 200, "application/json", resp.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        private JObject Funcional(string rota, JObject req, string autorizacao)
+        {
+            if (rota == "/iniciarSessaoFuncional")
+            {
+                if (string.IsNullOrEmpty((string)req["login"]) || string.IsNullOrEmpty((string)req["url"])) return new JObject { ["token"] = null };
+                string token = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(req["login"] + ":" + req["password"]));
+                _tokens.Add(token);
+                return new JObject { ["token"] = token };
+            }
+            string numero = (string)req["authorizationID"] ?? "";
+            Tuple<string, int, decimal, decimal> aut = null;
+            string erro = !_tokens.Contains((autorizacao ?? "").Replace("Basic ", "")) ? "SESSÃO INVÁLIDA"
+                : !AutorizacoesFuncional.TryGetValue(numero, out aut) ? "AUTORIZAÇÃO " + numero + " NÃO ENCONTRADA" : null;
+            string no = rota == "/salesConfirmTransaction" ? "sales_confirmPreAuthorizedSale" : "Sales_transaction";
+            if (erro != null)
+                return new JObject { ["data"] = new JObject { [no] = new JObject { ["statusCode"] = "1", ["statusMessage"] = erro } } };
+            decimal desconto = Math.Round(aut.Item3 * aut.Item4 / 100, 2), unitario = aut.Item3 - desconto;
+            var dados = new JObject { ["statusCode"] = "0", ["statusMessage"] = "OK", ["authorizationID"] = numero,
+                ["cardPaidValue"] = unitario * aut.Item2, ["moneyPaidValue"] = 0, ["totalValue"] = unitario * aut.Item2 };
+            if (rota == "/salesTransaction")
+                dados["products"] = new JArray(new JObject { ["ean"] = aut.Item1, ["description"] = "PRODUTO " + aut.Item1, ["quantity"] = aut.Item2,
+                    ["maxConsumerPrice"] = aut.Item3, ["unitPrice"] = unitario, ["discount"] = desconto.ToString(System.Globalization.CultureInfo.InvariantCulture) });
+            else if (rota == "/salesConfirmTransaction")
+            {
+                Situacao["F" + numero] = "CONFIRMADA " + string.Join(",", ((JArray)req["products"] ?? new JArray()).Select(p => p["ean"] + "x" + p["quantity"]));
+                dados["authorizationID"] = "9" + numero;
+                dados["receipt"] = "FUNCIONAL CARD@AUTORIZACAO 9" + numero + "@CARTAO: " + dados["cardPaidValue"];
+            }
+            else
+                Situacao["F" + numero] += " NFCE " + req["invoiceCode"];
+            return new JObject { ["data"] = new JObject { [no] = dados } };
+        }
+
+        private JObject Epharma(string rota, JObject req, System.Collections.Specialized.NameValueCollection cab)
+        {
+            string[] partes = rota.Split('/');
+            if (rota == "/epharma/autenticacao")
+            {
+                if (string.IsNullOrEmpty((string)req["username"]) || string.IsNullOrEmpty(cab["url"])) return new JObject { ["data"] = null, ["error"] = "CREDENCIAIS INVÁLIDAS" };
+                string token = Guid.NewGuid().ToString("N");
+                _tokens.Add(token);
+                return new JObject { ["data"] = new JObject { ["token"] = token } };
+            }
+            if (!_tokens.Contains((cab["Authorization"] ?? "").Replace("Bearer ", ""))) return new JObject { ["data"] = null, ["error"] = "TOKEN INVÁLIDO" };
+            if (rota.EndsWith("/validacao"))
+            {
+                string chave = partes[3] + ":" + partes[5];
+                if (!BeneficiariosEpharma.Contains(chave)) return new JObject { ["data"] = null, ["error"] = "BENEFICIÁRIO NÃO ELEGÍVEL" };
+                _tokens.Add("E" + chave);
+                return new JObject { ["data"] = new JObject { ["token"] = "E" + chave, ["beneficiary"] = new JObject { ["cardholderNumber"] = partes[5] } } };
+            }
+            if (!_tokens.Contains(cab["elegibilityToken"] ?? "")) return new JObject { ["data"] = null, ["error"] = "ELEGIBILIDADE NÃO VALIDADA" };
+            Tuple<string, int, decimal, decimal> aut;
+            if (rota.StartsWith("/epharma/transacao/autorizacao/"))
+            {
+                if (!AutorizacoesEpharma.TryGetValue(partes[4], out aut)) return new JObject { ["data"] = null, ["error"] = "AUTORIZAÇÃO NÃO ENCONTRADA" };
+                return new JObject { ["data"] = new JObject { ["authorizationId"] = int.Parse(partes[4]), ["storeSequenceId"] = 1, ["code"] = 0, ["items"] = new JArray(new JObject {
+                    ["ean"] = aut.Item1, ["productName"] = "PRODUTO " + aut.Item1, ["storeMaximumPrice"] = aut.Item3, ["factoryPrice"] = aut.Item3,
+                    ["salePrice"] = Math.Round(aut.Item3 * (100 - aut.Item4) / 100, 2), ["approvedQuantity"] = aut.Item2 }) } };
+            }
+            string numero = (string)req["authorizationId"] ?? "";
+            if (!AutorizacoesEpharma.ContainsKey(numero) || Situacao.ContainsKey("E" + numero))
+                return new JObject { ["success"] = false, ["error"] = "AUTORIZAÇÃO " + numero + " INVÁLIDA", ["messages"] = "VENDA RECUSADA" };
+            Situacao["E" + numero] = "VENDIDA " + req["fiscalDocument"]?["electronicKey"] + " " + string.Join(",", ((JArray)req["items"] ?? new JArray()).Select(i => i["ean"] + "x" + i["quantity"]));
+            return new JObject { ["success"] = true, ["data"] = new JObject { ["saleId"] = ++_nsu, ["saleReceipt"] = "E-PHARMA AUTORIZACAO " + numero, ["storeSequenceId"] = 1 } };
         }
 
         private JObject Responde(string rota, JObject req)

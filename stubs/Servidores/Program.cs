@@ -22,7 +22,7 @@ namespace Servidores
         public static int Main(string[] args)
         {
             int porta = args.Length > 0 ? int.Parse(args[0]) : 8080;
-            using (var host = new Hospedeiro(porta))
+            using (var host = new Hospedeiro(porta, args.Length > 1 ? int.Parse(args[1]) : 0))
             {
                 host.Inicia();
                 Console.WriteLine("Servidores em http://127.0.0.1:" + porta + "/: " + string.Join(", ", host.Servicos.Select(s => s.Prefixo)));
@@ -37,9 +37,14 @@ namespace Servidores
         private readonly HttpListener _listener = new HttpListener();
         public readonly IServico[] Servicos;
 
-        public Hospedeiro(int porta)
+        public Hospedeiro(int porta, int portaHttps = 0)
         {
             _listener.Prefixes.Add("http://127.0.0.1:" + porta + "/");
+            if (portaHttps > 0)
+            {
+                CertificadoHttps.Prepara(portaHttps);
+                _listener.Prefixes.Add("https://127.0.0.1:" + portaHttps + "/");
+            }
             Servicos = typeof(Hospedeiro).Assembly.GetTypes()
                 .Where(t => typeof(IServico).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface)
                 .Select(t => (IServico)Activator.CreateInstance(t))

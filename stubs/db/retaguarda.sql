@@ -134,3 +134,50 @@ ON CONFLICT DO NOTHING;
 INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'PERMITE_DESCONTOS', '1'), (1, 0, 'PERMITE_CONS_PRECO_PDV', '1'), (1, 0, 'PERMITE_MESCLAR_ORCAMENTOS', '1')
 ON CONFLICT DO NOTHING;
+
+-- C4: CRM Bônus, Plataforma Beltaro (HTTPS, port 8443) and SuperTroco stand-ins (stubs/Servidores); each stays off until its flag is set.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'CRM_BONUS_URL', 'http://127.0.0.1:8080/crmbonus'),
+  (1, 0, 'PLATAFORMA_BELTARO_AMBIENTE_INTEGRACAO', '2'),
+  (1, 0, 'PLATAFORMA_BELTARO_TOKEN_AMBIENTE_OUTROS', 'https://127.0.0.1:8443/plataforma/token'),
+  (1, 0, 'PLATAFORMA_BELTARO_MOTOR_DESCONTO_AMBIENTE_OUTROS', 'https://127.0.0.1:8443/plataforma'),
+  (1, 0, 'PLATAFORMA_BELTARO_USUARIO_IXLEDOR_ACESSO', 'pdv-ixledor'),
+  (1, 0, 'PLATAFORMA_BELTARO_SENHA_IXLEDOR_ACESSO', 'segredo-pdv'),
+  (1, 0, 'PLATAFORMA_BELTARO_USUARIO_FILIAL_ACESSO', 'filial1'),
+  (1, 0, 'PLATAFORMA_BELTARO_SENHA_FILIAL_ACESSO', 'filial123')
+ON CONFLICT DO NOTHING;
+INSERT INTO glb_integra_super_troco (cd_integra_super_troco, status, flag_habilitado, operacao_troco, operacao_outros_meios_pgto, cd_forn_super_troco,
+    timeout_comunicacao, url_comunicacao, pin_controle_super_troco, usuario_super_troco, senha_super_troco, oferta_pinpad, alerta_cancelamento)
+  VALUES (1, 1, 0, 1, 0, 900, 30, 'http://127.0.0.1:8080/supertroco/platinum', '1234', 'farmacia1', 'st123', 0, 1) ON CONFLICT DO NOTHING;
+INSERT INTO glb_integra_super_troco_filial (cd_integra_super_troco, cd_filial) VALUES (1, 1) ON CONFLICT DO NOTHING;
+
+-- B4: the televendas server (PdvSRV) and the Farmácia Popular pharmacy login, both on the stubs/Servidores stand-ins.
+INSERT INTO prc_filial_srv_tele (cd_emp, cd_filial, cd_srv, srv, offline, tp_conexao) VALUES (1, 1, 1, '127.0.0.1:8080', 0, 0) ON CONFLICT DO NOTHING;
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'NM_USU_FARMACIA_POPULAR', 'FARMACIA01'), (1, 0, 'SENHA_USU_FARMACIA_POPULAR', 'fp2024')
+ON CONFLICT DO NOTHING;
+
+-- M4: Marka (the store's login), NetPoints and PosConnect (the branch's account, a POS terminal on till 1, Visa
+-- credit and debit) stand-ins (stubs/Servidores); Marka and NetPoints stay off until TP_INTEGRACAO_FIDEL names them
+-- (2, 3), PosConnect until LIBERA_ACESSO_POS_CONNECT is set.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'ID_EMP_MARKA', '1'), (1, 0, 'ID_FILIAL_MARKA', '1'), (1, 0, 'ID_LOGIN_MARKA', 'loja1'), (1, 0, 'SENHA_LOGIN_MARKA', 'marka1'),
+  (1, 0, 'URL_WS_NETPOINTS', 'http://127.0.0.1:8080/netpoints/ws/ResgateProdutosServiceEndpointImpl?wsdl')
+ON CONFLICT DO NOTHING;
+INSERT INTO pos_connect_configuracao VALUES (1, 'sk_loja1', 'http://127.0.0.1:8080/posconnect', 'acc_loja1', 2, 120) ON CONFLICT DO NOTHING;
+INSERT INTO pos_connect_terminal VALUES (1, 'PB0000001', 'POS BALCAO', 1, 1) ON CONFLICT DO NOTHING;
+INSERT INTO rc_adm_cartao (cd_emp, cd_adm_cartao, nm_usual, tp_adm, parc, cd_bandeira_tef) VALUES
+  (1, 10, 'VISA CREDITO', 2, 1, 3), (1, 11, 'VISA DEBITO', 3, 1, 3) ON CONFLICT DO NOTHING;
+INSERT INTO pos_connect_bandeira VALUES (1, 'VISA') ON CONFLICT DO NOTHING;
+INSERT INTO pos_connect_vinculo_bandeira_ixledor VALUES (1, 10, 2), (1, 11, 1) ON CONFLICT DO NOTHING;
+-- A4: the central store server (stubs/Servidores OrcamentoSRV) and a crediário customer with two open invoices there.
+INSERT INTO prc_filial_srv_orc (cd_emp, cd_filial, cd_srv, srv, offline, tp_conexao) VALUES (1, 1, 1, '127.0.0.1:8080', 0, 0) ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli) VALUES (1, 50, 'ANA CREDIARIO') ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli_crediario (cd_emp, cd_cli) VALUES (1, 50) ON CONFLICT DO NOTHING;
+INSERT INTO rc_deb (cd_emp, cd_rc_deb, cd_filial, cd_cli, nr_fatura, dt_lancto, dt_vencto, vlr_liquido) VALUES
+  (1, 900, 1, 50, '900', '2026-11-01', '2026-12-10', 50), (1, 901, 1, 50, '901', '2026-11-01', '2027-01-10', 30) ON CONFLICT DO NOTHING;
+-- D4: Fidelize agreement (SOAP) and ProFarma agreement API stand-ins (stubs/Servidores Fidelize, ProFarma).
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'FIDELIZE_URL', 'http://127.0.0.1:8080/fidelize'), (1, 0, 'FIDELIZE_COD_CONVENIO', '15'), (1, 0, 'FIDELIZE_COD_CONVENIADO', '1'),
+  (1, 0, 'API_CONVENIO_TOKEN_ACESSO', 'chave-loja1')
+ON CONFLICT DO NOTHING;

@@ -34,6 +34,7 @@ namespace PDVNFCe.Tests
 
         public PbmTests()
         {
+            ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
             Executa("postgres", "CREATE DATABASE " + Base);
@@ -209,6 +210,16 @@ namespace PDVNFCe.Tests
             Assert.Equal("1001", chama("GetContrato", new object[0]));
             Assert.False((bool)chama("ConsignaFolha", new object[] { vd, "10", "50.00" }));
             Assert.Equal("MARGEM CONSIGNAVEL INSUFICIENTE", tipo.GetProperty("MsgRetorno").GetValue(consignet));
+        }
+
+        // Sob o Mono, o primeiro SoapHttpClientProtocol do processo (o FarmaPop de DralaRenTests) troca o sistema de
+        // configuração pelo do ASP.NET, que não lê o .config dos testes: o cliente Nortadex ficaria sem endpoint.
+        internal static void ConfiguracaoDoProcesso()
+        {
+            FieldInfo sistema = Type.GetType("System.Configuration.ConfigurationManager, System.Configuration, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")
+                .GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            if (sistema != null && sistema.GetValue(null)?.GetType().Name == "HttpConfigurationSystem")
+                sistema.SetValue(null, Activator.CreateInstance(sistema.DeclaringType.Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
         }
 
         private static clsOperTEF OperacaoPbm(string autorizacao)

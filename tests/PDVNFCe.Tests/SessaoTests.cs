@@ -134,6 +134,9 @@ namespace PDVNFCe.Tests
             Assert.Equal(DateTime.Today.AddDays(-Math.Max(diasDaFalha, 0)).ToString("dd/MM/yyyy"), ConexaoSqLite.GetLicenseServerErro());
         }
 
+        // O arquivo que ConexaoSqLite fixou na primeira vez que foi usada (a pasta corrente de então).
+        private static string ArquivoSqLite => (string)typeof(ConexaoSqLite).GetField("nomePasta", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
         private static void PreparaLicenca(string url, int diasDaFalha)
         {
             clsParametros.URL_API_REST_NFSERVER = url;
@@ -142,7 +145,7 @@ namespace PDVNFCe.Tests
             ConexaoSqLite.CriarTabelaSQlite();
             ConexaoSqLite.DeleteLicenseServer();
             if (diasDaFalha < 0) return;
-            using (var cn = new SQLiteConnection("Data Source=" + Environment.CurrentDirectory + "/DadosNFCe/DadosNFCe.sqlite; Version=3;"))
+            using (var cn = new SQLiteConnection("Data Source=" + ArquivoSqLite + "; Version=3;"))
             using (var cmd = new SQLiteCommand("INSERT INTO PDV_LS_SV (id, value_ls) VALUES (1, @data)", cn))
             {
                 cn.Open();
@@ -186,7 +189,7 @@ namespace PDVNFCe.Tests
             ConexaoSqLite.DeleteLicenseServer();
             File.Delete(arqConfig);
             // Com ele vai o backup que o programa guarda no SQLite; senão a próxima leitura o restaura.
-            File.Delete(Path.Combine(Environment.CurrentDirectory, "DadosNFCe", "DadosNFCe.sqlite"));
+            File.Delete(ArquivoSqLite);
             clsObjetos.CN?.CloseConnection();
             NpgsqlConnection.ClearAllPools();
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);

@@ -43,10 +43,8 @@ namespace PDVNFCe.Basicos
                         clsCompArm.comprovante_arm = retorno_arm;
                         clsCompArm.dt_cad = clsFuncoes.GetData().ToDate();
                         clsCompArm.dt_vd = MovimentoCaixa.sDtMovimento.ToDate();
-                        // The extension string, such as "-tef.txt", is passed through ToInt32 as
-                        // the stored receipt type, so its result depends on how that helper
-                        // handles non-numeric text.
-                        clsCompArm.tp_comp = ExtComp.ToInt32();
+                        // Receipt type: 1 TEF, 2 PBM.
+                        clsCompArm.tp_comp = ExtComp == ExtComprovantes.TEF ? 1 : 2;
 
                         // A failed database save only warns the operator; the file is still
                         // written and the method goes on to return true.

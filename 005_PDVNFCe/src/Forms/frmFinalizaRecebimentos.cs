@@ -39,6 +39,8 @@ namespace PDVNFCe.Forms
 		private bool _ehFormaPag;
 		private bool _controlaTransacao;
 		private double dblMaxValorRecebimento = 0;
+		// While FinalizaCupomNaoFiscal recalculates, a zero remainder must not click Confirma again.
+		private bool _finalizando;
 		public frmFinalizaRecebimentos(enumTpCupomNaoFiscal eTpCupomNaoFiscal, string strMensagem = "", KeyEventArgs e = null, bool ehFormaPag = false, string cpfClienteValeCompra = "", bool controlaTransacao = false)
 		{
 			InitializeComponent();
@@ -279,9 +281,11 @@ namespace PDVNFCe.Forms
 		{
 			CupomNaoFiscal objCupomNaoFiscal = new CupomNaoFiscal(clsObjetos.CN);
 			
-			if (Valida() == false)
+			if (_Confirmou || Valida() == false)
 				return;
+			_finalizando = true;
 			TotalizaRecebimentos();
+			_finalizando = false;
 			if (clsFuncoes.Pergunta("Confirma a finalização do cupom de recebimento?") == DialogResult.No)
 				return;
 			lblMsg.Text = "Finalizando Recebimento...";
@@ -358,12 +362,11 @@ namespace PDVNFCe.Forms
 				lblVlrCartao.Text = objCnf.vlr_cartao.ToDouble().Formatar("N2");
 				lblVlrTotRec.Text = (this.txtVlrDinheiro.Text.ToDouble() + this.lblVlrCheque.Text.ToDouble() + this.lblVlrCartao.Text.ToDouble()).Formatar("N2");
 				TotalizaRestanteTroco();
-				if (this.lblVlrRestante.Text.ToDouble() == 0)
+				if (this.lblVlrRestante.Text.ToDouble() == 0 && !_finalizando)
 				{
-					// Reached after any recalculation, including the call at the start of
-					// FinalizaCupomNaoFiscal. A zero remainder clicks Confirma again, so fully
-					// paying with cheque or card finishes the receipt without a key press. Valida
-					// and the confirmation question still run each time.
+					// Reached after any recalculation but the one inside FinalizaCupomNaoFiscal. A
+					// zero remainder clicks Confirma, so fully paying with cheque or card finishes
+					// the receipt without a key press.
 					btnConfirma.PerformClick();
 				}
 			}

@@ -669,6 +669,12 @@ namespace PDVNFCe.Forms
                 clsFuncoes.Advertencia("Recebimento não habilitado para a forma de pagamento escolhida.");
                 return;
             }
+            // With PosConnect on for the branch and a POS terminal on this till, the card is paid on the terminal.
+            if (frmRecbtoPosConnect.Recebe(this, lblVlrRestante.Text.ToDouble()))
+            {
+                TotalizaRecebimentos();
+                return;
+            }
             this.Enabled = false;
             // Key blocking is released before the modal card dialog opens, because the dialog runs
             // inside this key handler.

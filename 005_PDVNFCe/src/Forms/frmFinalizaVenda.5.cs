@@ -170,7 +170,8 @@ namespace PDVNFCe.Forms
                 // The stored change is the sum of plain change, donation and SuperTroco. For
                 // example, 2.00 + 0.50 + 1.50 gives 3.50.
                 vdFinaliz.vlr_troco = lblVlrTroco.Text.ToDouble() + LBL_DOACAO.Text.ToDouble() + lblVlrSuperTroco.Text.ToDouble();
-                vdFinaliz.vlr_desc = lblVlrDescVenda.Text.ToDouble();
+                // With CRM Bônus the sale discount is shown (and kept) in txtCrmBonus; lblVlrDescVenda is zeroed.
+                vdFinaliz.vlr_desc = HABILITA_CRM_BONUS ? txtCrmBonus.Text.ToDouble() : lblVlrDescVenda.Text.ToDouble();
 
                 clsFuncoes.LogSistema($"Valor Campo lblVlrDescVenda :{lblVlrDescVenda.Text.ToString()}" + $"\nValor DadosVenda.vlr_desc :{vdFinaliz.vlr_desc}", false);
 

@@ -367,7 +367,7 @@ namespace PDVNFCe.Forms
             }
 
             PDVNFCe.PersistenciaDB.SuperTroco.SuperTroco superTroco = new PDVNFCe.PersistenciaDB.SuperTroco.SuperTroco(PDVNFCe.Objetos.clsObjetos.CN);
-            PDVNFCe.SuperTroco.Domain.Models.IntegracaoModel integracaoSuperTroco = superTroco.VerificaSeFilialPossuiIntegracaoComSuperTroco(PDVNFCe.Objetos.clsObjetos.intCdFilial);
+            PDVNFCe.SuperTroco.Domain.Models.IntegracaoModel integracaoSuperTroco = PDVNFCe.Objetos.clsObjetos.SuperTrocoIntegracao = superTroco.VerificaSeFilialPossuiIntegracaoComSuperTroco(PDVNFCe.Objetos.clsObjetos.intCdFilial);
             // Without a SuperTroco integration record, the label keeps its designer state. With a
             // record, the label is enabled only when the branch has SuperTroco switched on.
             if (integracaoSuperTroco != null)

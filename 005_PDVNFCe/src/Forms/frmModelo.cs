@@ -88,7 +88,7 @@ namespace PDVNFCe.Forms
             else if (e.Shift && e.KeyCode == Keys.M)
             {
                 // O menu fiscal que o rótulo lbl_MenuFiscal anuncia em todas as telas.
-                new frmMenuFiscal_PAF_Requisicoes_Externas().ShowDialog(this);
+                using (var frm = new frmMenuFiscal_PAF_Requisicoes_Externas()) frm.ShowDialog(this);
             }
         }
 

@@ -41,12 +41,12 @@ namespace PDVNFCe.Forms
                 if (!vd.ComunicaTecladoPesquisa(ref ret))
                 {    
                     GravaRespostaPesquisa(ref ret);
-                    this.Dispose();
+                    this.Close();
                 }
                 else
                 {
                     GravaRespostaPesquisa(ref ret);
-                    this.Dispose();
+                    this.Close();
                 }
 
 
@@ -55,7 +55,7 @@ namespace PDVNFCe.Forms
             catch (Exception ex)
             {
                 clsFuncoes.Advertencia("Não foi possivel realizar pesquisa de satisfação.\n" + ex.Message.ToString());
-                this.Dispose();
+                this.Close();
             }
 
             return;

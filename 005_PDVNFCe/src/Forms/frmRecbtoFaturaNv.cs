@@ -114,7 +114,9 @@ namespace PDVNFCe.Forms
             cnf.DadosCupomNaoFiscal = new PDV_CUPOM_NAO_FISCAL()
             {
                 tp_cupom_nao_fiscal = enumTpCupomNaoFiscal.TpRecbtoFatura,
-                cd_cli = txtCodCli.Text.ToLong()
+                cd_cli = txtCodCli.Text.ToLong(),
+                // Protocolo da baixa na matriz: loja, caixa e momento; AbreCNF acrescenta o número do cupom.
+                hash_protocolo = clsObjetos.intCdFilial.Formatar("0000") + clsObjetos.intNrCaixa.Formatar("000") + DateTime.Now.ToString("yyyyMMddHHmmss")
             };
             if (!cnf.AbreCNF(Math.Round(dblTotal, 2)))
             {
@@ -207,6 +209,11 @@ namespace PDVNFCe.Forms
             OrcSRV.faturaPaga objFaturasPagas = new OrcSRV.faturaPaga();
             PDV_CUPOM_NAO_FISCAL dadosCnf = new PDV_CUPOM_NAO_FISCAL();
 
+            // A baixa na matriz lê o cupom já finalizado (V_RECEBIMENTO_CREDIARIO, st_cupom normal).
+            if (!cnf.FinalizaCNF(frmRecbto.ValorTrocoFatura, "", 0, true, enumTpCupomNaoFiscal.TpRecbtoFatura))
+            {
+                return false;
+            }
             if (!clsObjetos.iFat.ConfirmaBaixaFatura(ref objFaturasPagas))
             {
                 clsFuncoes.Critica("Não foi possível efetuar a baixa das faturas.");
@@ -215,7 +222,7 @@ namespace PDVNFCe.Forms
             bool booBaixou = clsObjetos.iFat.TpBaixaFatura == enumTipoBaixaFat.offline
                 ? cnf.AlteraCupomNaoFiscalFaturaBaixaOffline()
                 : cnf.AlteraCupomNaoFiscalFaturaBaixa(objFaturasPagas);
-            if (!booBaixou || !cnf.FinalizaCNF(frmRecbto.ValorTrocoFatura, "", 0, true, enumTpCupomNaoFiscal.TpRecbtoFatura))
+            if (!booBaixou)
             {
                 return false;
             }

@@ -839,6 +839,13 @@ namespace PDVNFCe.Forms
                     objVenda.AplicaDescontosVenda(DadosVendaAtual, this, false, AberturaVendaDiretoPDV);
                 }
 
+                if (HABILITA_PLATAFORMA_BELTARO && !booVdTelevendas)
+                {
+                    var oportunidades = new List<PlataformaBeltaro.Controller.OportunidadeInfoDTO>();
+                    var descontos = PlataformaBeltaro.PlataformaBeltaroManager.Resolver<PlataformaBeltaro.Controller.PlataformaBeltaroDadosVendaController>().AplicaDescontosVenda(DadosVendaAtual, ref oportunidades);
+                    PersistenciaDB.Venda.TevePromocaoComBin |= ProdutoComDescontoIxledorMelhorVinculadoABin(descontos, oportunidades);
+                }
+
                 if (USA_BELTARO_PROMO)
                 {
                     if (this.BELTARO_PROMO_EXIBE_SUGESTAO_PDV && !this.BELTARO_PROMO_EXIBE_SUGESTAO)

@@ -266,6 +266,7 @@ namespace PDVNFCe.Forms {
                 {
                     if (venda.InformaCrm(ref vd, this))
                     {
+                        CrmBonus.CrmBonusManager.Resolver<CrmBonus.Controller.CrmBonusDadosVendaController>().ValidaPinCrmBonus(ref vd, this);
                         venda.DadosVenda = vd;
                         if (!venda.AlteraVenda())
                         {

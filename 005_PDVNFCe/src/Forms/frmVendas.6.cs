@@ -447,6 +447,7 @@ namespace PDVNFCe.Forms
                 this.itensDescontoDermaClub = new List<ItemDescontoFinalizarVenda>();
 
                 PersistenciaDB.Venda.ConsultarDadosEstOrcCplPBM(lngCdOrc);
+                ConcentradorPBM.NovoConcentradorPBM.DTO.ListaPbmItem.CarregaDoOrcamento(lngCdOrc);
 
                 foreach (DataRow row in clsObjetos.dsOrcamento.Tables[0].Rows)
                 {

@@ -291,6 +291,7 @@ namespace PDVNFCe.Forms
             double valorVenda = RetornaValorProdVenda();
             if (!ValidaLimitesEmissao(valorVenda) || !ValidaEnderecoCliente(valorVenda))
                 return;
+            ConsultarClienteLGPD();
 
             frmFinalizaVendaConfirmouOrCancelouVenda = false;
             frmFinalizaVenda frm = (dermaClub != null && itensDescontoDermaClub != null)
@@ -815,6 +816,17 @@ namespace PDVNFCe.Forms
             Recarga recarga = new Recarga();
             if (!recarga.AbreCupomNaoFiscalRecarga())
                 return;
+            if (clsParametros.RECARGA_CEL_WS)
+            {
+                clsObjetos.iRecarga = new WS.clsRecargaWS(ref lblDsProd);
+                clsOperTEF objOperTEF = new clsOperTEF(this) { sNrCupom = CupomNaoFiscal.lngCdCtr.ToString(), sDataVenda = clsFuncoes.GetData(), sHoraVenda = clsFuncoes.GetHora() };
+                if (!clsObjetos.iRecarga.EfetuaRecargaCelular(ref objOperTEF) || !recarga.AdicionaCupomNaoFiscalTEFRecarga(ref objOperTEF))
+                {
+                    recarga.CancelaRecarga();
+                    Limpar();
+                    return;
+                }
+            }
             using (frmFinalizaRecebimentos frm = new frmFinalizaRecebimentos(enumTpCupomNaoFiscal.TpRecbtoRecarga))
                 frm.ShowDialog(this);
             if (recarga.VerificaRecargaPendente())

@@ -537,9 +537,9 @@ namespace PDVNFCe.Forms
 
         private void grvProdutos_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            // Column 1 is expected to hold a bool; cells at or past NewRowIndex only get a black
+            // Only a bool in column 1 is coloured; cells at or past NewRowIndex only get a black
             // selection colour and are not cast.
-            if (e.ColumnIndex == 1)
+            if (e.ColumnIndex == 1 && e.Value is bool)
             {
                 if (e.RowIndex < this.grvProdutos.NewRowIndex)
                 {

@@ -260,6 +260,7 @@ namespace PDVNFCe.Objetos
         public static string URL_CARTAO_MARKA = "";
         public static string URL_CONSULTA_NFCE = "";
         public static string URL_FAR_POPULAR = "";
+        public static string URL_WS_NETPOINTS = "http://webservices.netpoints.com.br/ws/ResgateProdutosServiceEndpointImpl?wsdl";
         public static string URL_FAR_POPULAR_HOMOL = "";
         public static string URL_SERV_CANCEL_NFCE = "";
         public static string URL_SERV_EMIS_NFCE = "";

@@ -925,7 +925,8 @@ namespace PDVNFCe.PersistenciaDB
                 DateTime dtLimite = DateTime.Now.AddMinutes(1);
                 while (!bCancelaPesquisa && DateTime.Now < dtLimite)
                 {
-                    string strLido = porta.ReadExisting();
+                    // Sob o Mono, ReadExisting sem bytes à espera bloqueia até chegar algum.
+                    string strLido = porta.BytesToRead > 0 ? porta.ReadExisting() : string.Empty;
                     char chResp = strLido.FirstOrDefault(c => c >= '1' && c <= '9');
                     if (chResp != default(char))
                     {

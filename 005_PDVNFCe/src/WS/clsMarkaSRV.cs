@@ -242,7 +242,7 @@ namespace PDVNFCe.WS
 
                 sbVendaMarka.Append("<items>" + sbItensVendaMarka.ToString() + "</items>");
                 sbVendaMarka.AppendFormat("<id_vendapdv>{0}</id_vendapdv>", dtrLinha["nr_autorizacao_marka"].ToString());
-                sbVendaMarka.AppendFormat("<datahora>{0}</datahora>", clsFuncoes.GetDataHora(0).Formatar("yyyy-mm-dd HH:mm:ss"));
+                sbVendaMarka.AppendFormat("<datahora>{0}</datahora>", clsFuncoes.GetDataHora(0).Formatar("yyyy-MM-dd HH:mm:ss"));
                 if (dtrLinha["nr_cartao_marka"].ToString().Length > 0)
                 {
                     sbVendaMarka.AppendFormat("<cartao>{0}</cartao>", dtrLinha["nr_cartao_marka"].ToString());

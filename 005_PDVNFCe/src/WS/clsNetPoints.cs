@@ -28,7 +28,7 @@ namespace PDVNFCe.WS
 
             try
             {
-                endpoint = "http://webservices.netpoints.com.br/ws/ResgateProdutosServiceEndpointImpl?wsdl";
+                endpoint = clsParametros.URL_WS_NETPOINTS;
 
                 _WsNetPoints = new PDVNFCe.br.com.netpoints.webservices.ResgateProdutosMarisaServiceEndpointClient("ResgateProdutosMarisaServiceEndpointImplPort", endpoint);
 
@@ -77,11 +77,14 @@ namespace PDVNFCe.WS
                 DataRow row = ds.Tables[0].Rows[0];
 
                 ResgatarProdutoNetPoints.resgatarProdutosRequest.atendente = row["Cd_Vend"].ToString();
-                ResgatarProdutoNetPoints.resgatarProdutosRequest.cnpj = row["CGC"].ToInt32();
-                ResgatarProdutoNetPoints.resgatarProdutosRequest.cpf = row["CGC_CPF"].ToInt32();
+                ResgatarProdutoNetPoints.resgatarProdutosRequest.cnpj = row["CGC"].ToLong();
+                ResgatarProdutoNetPoints.resgatarProdutosRequest.cnpjSpecified = true;
+                ResgatarProdutoNetPoints.resgatarProdutosRequest.cpf = row["CGC_CPF"].ToLong();
+                ResgatarProdutoNetPoints.resgatarProdutosRequest.cpfSpecified = true;
                 ResgatarProdutoNetPoints.resgatarProdutosRequest.numeroPedido = clsObjetos.intNrCoo.ToString();
                 ResgatarProdutoNetPoints.resgatarProdutosRequest.senha = clsObjetos.SenhaNetPoints;
                 ResgatarProdutoNetPoints.resgatarProdutosRequest.tipoTransacao = tipoTransacao;
+                ResgatarProdutoNetPoints.resgatarProdutosRequest.tipoTransacaoSpecified = true;
 
                 foreach (DataRow linha in ds.Tables[0].Rows)
                 {

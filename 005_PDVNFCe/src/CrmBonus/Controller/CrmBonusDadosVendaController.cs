@@ -10,6 +10,7 @@ using PDVNFCe.PersistenciaDB;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -86,10 +87,9 @@ namespace PDVNFCe.CrmBonus.Controller
                 {
                     var bonusCampaignItem = new CampaignItem();
                     bonusCampaignItem.Sku = item.cd_prod.ToString();
-                    // Turns the decimal comma into a dot whatever the current culture, so 12,5 is
-                    // sent as "12.5" before formatting.
-                    bonusCampaignItem.ValueOf = item.vlr_tot_it.ToString().Replace(",", ".").Formatar("N2");
-                    bonusCampaignItem.ValuePer = item.vlr_liq_it.ToString().Replace(",", ".").Formatar("N2");
+                    // Sent with a decimal dot whatever the current culture, so 12,5 goes as "12.50".
+                    bonusCampaignItem.ValueOf = item.vlr_tot_it.ToString("0.00", CultureInfo.InvariantCulture);
+                    bonusCampaignItem.ValuePer = item.vlr_liq_it.ToString("0.00", CultureInfo.InvariantCulture);
                     // Quantity is sent as a whole number. ToLong decides what happens to
                     // fractional quantities.
                     bonusCampaignItem.Quantity = item.qt_it.ToLong().ToString();
@@ -102,11 +102,11 @@ namespace PDVNFCe.CrmBonus.Controller
                 bonusCampaignRequest.Payments = RetornaDadosPagamento(dsVenda.Tables[0].Rows[0]);
                 bonusCampaignRequest.Totals = new CrmBonus.Models.Totals
                 {
-                    Subtotal =  _dadosVenda.vlr_vd.ToString().Replace(",", ".").Formatar("N2"),
+                    Subtotal =  _dadosVenda.vlr_vd.ToString("0.00", CultureInfo.InvariantCulture),
                     CrmDiscounts = _dadosVenda.vlr_desc > 0 ?
-                        _dadosVenda.vlr_desc.ToString().Replace(",", ".").Formatar("N2") : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString().Replace(",", ".").Formatar("N2"),
-                    OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString().Replace(",", ".").Formatar("N2"),
-                    Total = _dadosVenda.vlr_liq_vd.ToString().Replace(",", ".").Formatar("N2")
+                        _dadosVenda.vlr_desc.ToString("0.00", CultureInfo.InvariantCulture) : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString("0.00", CultureInfo.InvariantCulture),
+                    OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString("0.00", CultureInfo.InvariantCulture),
+                    Total = _dadosVenda.vlr_liq_vd.ToString("0.00", CultureInfo.InvariantCulture)
                 };
 
                 // Task.Run moves the await onto the thread pool, so blocking with .Result on the
@@ -147,6 +147,64 @@ namespace PDVNFCe.CrmBonus.Controller
                         clsFuncoes.LogSistema($"{"Metódo " + MethodInfo.GetCurrentMethod().Name}{" \r\n" + ex.Message + "."}", false, false);
                 else
                     clsFuncoes.LogSistema($"{"Metódo " + MethodInfo.GetCurrentMethod().Name}{" \r\n" + e.Message + "."}", false, false);
+            }
+        }
+
+        /// <summary>
+        /// Identifies the customer at the partner by a PIN sent to him (typed by the operator in the
+        /// customer password screen) and spreads the bonus he may spend over the sale's items. A
+        /// refusal shows the partner's detail and leaves the sale without bonus.
+        /// </summary>
+        public bool ValidaPinCrmBonus(ref PDV_VD _dadosVenda, Form _frmOwner)
+        {
+            try
+            {
+                var ItensVenda = _venda.ObtenhaListaDeItensDaVenda(clsObjetos.intCdEmp, clsObjetos.intCdFilial, _dadosVenda.cd_vd, enumStProdVd.stNormal, "");
+                var pinSendRequest = new PinSendRequest
+                {
+                    Customer = new Customer { CountryCode = 55, DocumentType = "CPF", DocumentNumber = clsFuncoes.LimpaNumeros(_dadosVenda.cgc_cpf) },
+                    GrossValue = ItensVenda.Sum(x => x.vlr_liq_it).ToString("0.00", CultureInfo.InvariantCulture),
+                    Items = ItensVenda.Select(item => new ItensCrmBonus { Sku = $"{item.cd_prod}", ValueOf = item.vlr_tot_it.ToString("0.00", CultureInfo.InvariantCulture),
+                        ValuePer = item.vlr_liq_it.ToString("0.00", CultureInfo.InvariantCulture), Quantity = item.qt_it.ToLong().ToString() }).ToList()
+                };
+                var enviado = Task.Run(async () => await CrmBonusManager.Resolver<CrmBonusApiController>().SendPinAsync(pinSendRequest)).Result;
+                if (string.IsNullOrEmpty(enviado?.Data?.UserId))
+                {
+                    clsFuncoes.Critica("CRM Bônus: " + (enviado?.Detail ?? "PIN não enviado ao cliente."));
+                    return false;
+                }
+
+                string pin;
+                using (var frmPin = new Forms.frmSenhaNetPoints(true))
+                {
+                    frmPin.ShowDialog(_frmOwner);
+                    pin = frmPin.Senha;
+                }
+                var validado = Task.Run(async () => await CrmBonusManager.Resolver<CrmBonusApiController>().ValidatePinAsync(new PinValidateRequest { Pin = pin, UserId = enviado.Data.UserId })).Result;
+                if (validado?.Data == null)
+                {
+                    clsFuncoes.Critica("CRM Bônus: " + (validado?.Detail ?? "PIN não validado."));
+                    return false;
+                }
+
+                var disponivel = Task.Run(async () => await CrmBonusManager.Resolver<CrmBonusApiController>().GetAvailableBonusAsync(new BonusAvailableRequest { UserId = enviado.Data.UserId })).Result;
+                _dadosVenda.user_id_crm_bonus = enviado.Data.UserId;
+                _dadosVenda.bonus_ids_crm_bonus = string.Join(",", disponivel?.Data?.BonusIds ?? new List<string>());
+
+                // The bonus is spread over the items by their net value; the last one takes the rounding.
+                double bonus = disponivel?.Data?.Discount?.Default ?? 0, total = ItensVenda.Sum(x => x.vlr_liq_it), restante = bonus;
+                for (int i = 0; i < ItensVenda.Count && total > 0; i++)
+                {
+                    ItensVenda[i].vlr_desc_crm_bonus_default = i == ItensVenda.Count - 1 ? Math.Round(restante, 2) : Math.Round(bonus * ItensVenda[i].vlr_liq_it / total, 2);
+                    ItensVenda[i].bonus_used_crm_bonus = _dadosVenda.bonus_ids_crm_bonus;
+                    restante -= ItensVenda[i].vlr_desc_crm_bonus_default;
+                }
+                return _venda.PersisteProdutosAlterados(ItensVenda, false);
+            }
+            catch (Exception e)
+            {
+                clsFuncoes.Critica("CRM Bônus: " + (e is AggregateException ae ? ae.InnerException : e).Message);
+                return false;
             }
         }
 
@@ -233,8 +291,8 @@ namespace PDVNFCe.CrmBonus.Controller
                 {
                     var bonusSubmitItem = new SubmitItem();
                     bonusSubmitItem.Sku = $"{item.cd_prod}";
-                    bonusSubmitItem.ValueOf = item.vlr_tot_it.ToString().Replace(",", ".").Formatar("N2");
-                    bonusSubmitItem.ValuePer = item.vlr_liq_it.ToString().Replace(",", ".").Formatar("N2");
+                    bonusSubmitItem.ValueOf = item.vlr_tot_it.ToString("0.00", CultureInfo.InvariantCulture);
+                    bonusSubmitItem.ValuePer = item.vlr_liq_it.ToString("0.00", CultureInfo.InvariantCulture);
                     bonusSubmitItem.Quantity = item.qt_it.ToLong().ToString();
 
                     bonusSubmitRequest.Items.Add(bonusSubmitItem);
@@ -243,11 +301,11 @@ namespace PDVNFCe.CrmBonus.Controller
                 bonusSubmitRequest.Payments = RetornaDadosPagamento(dsVenda.Tables[0].Rows[0]);
                 bonusSubmitRequest.Totals = new CrmBonus.Models.Totals
                 {
-                    Subtotal = _dadosVenda.vlr_vd.ToString().Replace(",", ".").Formatar("N2"),
+                    Subtotal = _dadosVenda.vlr_vd.ToString("0.00", CultureInfo.InvariantCulture),
                     CrmDiscounts = _dadosVenda.vlr_desc > 0 ?
-                        _dadosVenda.vlr_desc.ToString().Replace(",", ".").Formatar("N2") : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString().Replace(",", ".").Formatar("N2"),
-                    OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString().Replace(",", ".").Formatar("N2"),
-                    Total = _dadosVenda.vlr_liq_vd.ToString().Replace(",", ".").Formatar("N2")
+                        _dadosVenda.vlr_desc.ToString("0.00", CultureInfo.InvariantCulture) : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString("0.00", CultureInfo.InvariantCulture),
+                    OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString("0.00", CultureInfo.InvariantCulture),
+                    Total = _dadosVenda.vlr_liq_vd.ToString("0.00", CultureInfo.InvariantCulture)
                 };
 
                 var bonusSubmitResponse = await CrmBonusManager.Resolver<CrmBonusApiController>().SubmitBonusAsync(bonusSubmitRequest);
@@ -348,8 +406,8 @@ namespace PDVNFCe.CrmBonus.Controller
                 {
                     ItensCrmBonus itensCrmBonus = new ItensCrmBonus();
                     itensCrmBonus.Sku = $"{item.cd_prod}";
-                    itensCrmBonus.ValueOf = item.vlr_tot_it.ToString().Replace(",", ".").Formatar("N2");
-                    itensCrmBonus.ValuePer = item.vlr_liq_it.ToString().Replace(",", ".").Formatar("N2");
+                    itensCrmBonus.ValueOf = item.vlr_tot_it.ToString("0.00", CultureInfo.InvariantCulture);
+                    itensCrmBonus.ValuePer = item.vlr_liq_it.ToString("0.00", CultureInfo.InvariantCulture);
                     itensCrmBonus.Quantity = item.qt_it.ToLong().ToString();
 
                     salesTotalRequest.Items.Add(itensCrmBonus);
@@ -358,11 +416,11 @@ namespace PDVNFCe.CrmBonus.Controller
                 salesTotalRequest.Payments = RetornaDadosPagamento(dsVenda.Tables[0].Rows[0]);
                 salesTotalRequest.Totals = new CrmBonus.Models.Totals
                 {
-                    Subtotal =  _dadosVenda.vlr_vd.ToString().Replace(",", ".").Formatar("N2"),
+                    Subtotal =  _dadosVenda.vlr_vd.ToString("0.00", CultureInfo.InvariantCulture),
                     CrmDiscounts = _dadosVenda.vlr_desc > 0 ?
-                        _dadosVenda.vlr_desc.ToString().Replace(",", ".").Formatar("N2") : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString().Replace(",", ".").Formatar("N2"),
-                    OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString().Replace(",", ".").Formatar("N2"),
-                    Total = _dadosVenda.vlr_liq_vd.ToString().Replace(",", ".").Formatar("N2")
+                        _dadosVenda.vlr_desc.ToString("0.00", CultureInfo.InvariantCulture) : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString("0.00", CultureInfo.InvariantCulture),
+                    OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString("0.00", CultureInfo.InvariantCulture),
+                    Total = _dadosVenda.vlr_liq_vd.ToString("0.00", CultureInfo.InvariantCulture)
                 };
 
                 var responseSalesTotal = await CrmBonusManager.Resolver<CrmBonusApiController>().SubmitSaleTotalAsync(salesTotalRequest);
@@ -469,8 +527,8 @@ namespace PDVNFCe.CrmBonus.Controller
                     {
                         ItensCrmBonus itensCrmBonus = new ItensCrmBonus();
                         itensCrmBonus.Sku = $"{item.cd_prod}";
-                        itensCrmBonus.ValueOf = item.vlr_tot_it.ToString().Replace(",", ".").Formatar("N2");
-                        itensCrmBonus.ValuePer = item.vlr_liq_it.ToString().Replace(",", ".").Formatar("N2");
+                        itensCrmBonus.ValueOf = item.vlr_tot_it.ToString("0.00", CultureInfo.InvariantCulture);
+                        itensCrmBonus.ValuePer = item.vlr_liq_it.ToString("0.00", CultureInfo.InvariantCulture);
                         itensCrmBonus.Quantity = item.qt_it.ToLong().ToString();
 
                         salesTotalRequest.Items.Add(itensCrmBonus);
@@ -480,11 +538,11 @@ namespace PDVNFCe.CrmBonus.Controller
 
                     salesTotalRequest.Totals = new CrmBonus.Models.Totals
                     {
-                        Subtotal = _dadosVenda.vlr_vd.ToString().Replace(",", ".").Formatar("N2"),
+                        Subtotal = _dadosVenda.vlr_vd.ToString("0.00", CultureInfo.InvariantCulture),
                         CrmDiscounts = _dadosVenda.vlr_desc > 0 ?
-                        _dadosVenda.vlr_desc.ToString().Replace(",", ".").Formatar("N2") : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString().Replace(",", ".").Formatar("N2"),
-                        OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString().Replace(",", ".").Formatar("N2"),
-                        Total = _dadosVenda.vlr_liq_vd.ToString().Replace(",", ".").Formatar("N2")
+                        _dadosVenda.vlr_desc.ToString("0.00", CultureInfo.InvariantCulture) : ItensVenda.Sum(x => (x.vlr_desc_crm_bonus_sku + x.vlr_desc_crm_bonus_default)).ToString("0.00", CultureInfo.InvariantCulture),
+                        OtherDiscounts = ItensVenda.Sum(x => x.vlr_desc_it).ToString("0.00", CultureInfo.InvariantCulture),
+                        Total = _dadosVenda.vlr_liq_vd.ToString("0.00", CultureInfo.InvariantCulture)
                     };
 
                     var responseSalesTotal = await CrmBonusManager.Resolver<CrmBonusApiController>().SubmitSaleTotalAsync(salesTotalRequest);
@@ -912,7 +970,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Dinheiro.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "CASH";
-                crmBonusPagamento.Value = dRowVd["vlr_dinh"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_dinh"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -925,7 +983,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Cheque.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "CHECK";
-                crmBonusPagamento.Value = dRowVd["vlr_chqs"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_chqs"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 
                 crmBonusPagamento.Installments = "1";
 
@@ -939,7 +997,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.CartãoDebito.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "DEBIT_CARD";
-                crmBonusPagamento.Value = dRowVd["vlr_cartao_debito"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_cartao_debito"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 // Card instalments come from the TEF record and are an empty string when the sale
                 // has none.
                 crmBonusPagamento.Installments = dRowVd["qt_parc"].ToString();
@@ -954,7 +1012,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.CartãoCredito.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "CREDIT_CARD";
-                crmBonusPagamento.Value = dRowVd["vlr_cartao_credito"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_cartao_credito"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = dRowVd["qt_parc"].ToString();
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -968,7 +1026,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "PIX";
-                crmBonusPagamento.Value = dRowVd["vlr_qr_beltaro"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_qr_beltaro"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -981,7 +1039,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "STORE_CREDIT";
-                crmBonusPagamento.Value = dRowVd["vlr_crediario"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_crediario"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -994,7 +1052,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = dRowVd["ds_bandeira"].ToString();
                 crmBonusPagamento.Type = "LOYALTY_PROGRAM";
-                crmBonusPagamento.Value = dRowVd["vlr_conv"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_conv"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -1007,7 +1065,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "UNSPECIFIED_ELECTRONIC_PAYMENT";
-                crmBonusPagamento.Value = dRowVd["vlr_dup"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_dup"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -1020,7 +1078,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "STORE_CREDIT";
-                crmBonusPagamento.Value = dRowVd["vlr_tickets"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_tickets"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -1033,7 +1091,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "STORE_CREDIT";
-                crmBonusPagamento.Value = dRowVd["vlr_ncc"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_ncc"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);
@@ -1046,7 +1104,7 @@ namespace PDVNFCe.CrmBonus.Controller
                 crmBonusPagamento.SystemId = enumTpPagApiCrmBonus.Outros.GetHashCode().ToString();
                 crmBonusPagamento.SystemName = string.Empty;
                 crmBonusPagamento.Type = "LOYALTY_PROGRAM";
-                crmBonusPagamento.Value = dRowVd["vlr_conv_pbm"].ToDouble().ToString().Replace(",", ".").Formatar("N2");
+                crmBonusPagamento.Value = dRowVd["vlr_conv_pbm"].ToDouble().ToString("0.00", CultureInfo.InvariantCulture);
                 crmBonusPagamento.Installments = "1";
 
                 crmBonusPagamentos.Add(crmBonusPagamento);

@@ -1,6 +1,6 @@
 namespace PDVNFCe.CrmBonus.Response
 {
-    public class PinResendResponse
+    public class PinResendResponse : PinSendResponse
     {
     }
 }

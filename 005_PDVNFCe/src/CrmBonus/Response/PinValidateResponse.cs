@@ -1,6 +1,6 @@
 namespace PDVNFCe.CrmBonus.Response
 {
-    public class PinValidateResponse
+    public class PinValidateResponse : PinSendResponse
     {
     }
 }

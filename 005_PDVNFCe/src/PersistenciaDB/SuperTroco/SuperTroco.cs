@@ -343,7 +343,8 @@ namespace PDVNFCe.PersistenciaDB.SuperTroco
                         PinControle = dr["pin_controle_super_troco"].ToString(),
                         Usuario = dr["usuario_super_troco"].ToString(),
                         Senha = dr["senha_super_troco"].ToString(),
-                        SuperTrocoOfertaPinPad = dr["oferta_pinpad"].ToBool()
+                        SuperTrocoOfertaPinPad = dr["oferta_pinpad"].ToBool(),
+                        MID = ObterToken()
                     };
                     Autorizacao.BasicAuth = integralModel.Token;
 
@@ -580,6 +581,7 @@ namespace PDVNFCe.PersistenciaDB.SuperTroco
                         ", EscapaAspas(MID), data_com_formatacao);
 
                 _conexao.Update(strSQL);
+                clsObjetos.SuperTrocoIntegracao.MID = MID;
                 return true;
             }
             catch (Exception)

@@ -18,6 +18,7 @@ namespace PDVNFCe.PlataformaBeltaro.Controller
     {
         private readonly clsDBConexao _conexaoDB;
         public HashSet<string> itensJaIntegrados { get; set; } = new HashSet<string>();
+        private string _transacaoAtual;
 
         public PlataformaBeltaroDadosVendaController()
         {
@@ -110,6 +111,48 @@ namespace PDVNFCe.PlataformaBeltaro.Controller
             }
 
             return produtos;
+        }
+
+        /// <summary>
+        /// Sends the sale's items (and the card BINs stored for it) to the platform and applies,
+        /// as the item's percent discount, each promotion that beats the program's own price. A
+        /// failure is logged and leaves the items as they are.
+        /// </summary>
+        public Dictionary<string, DescontoInfoDTO> AplicaDescontosVenda(PDV_VD dadosVenda, ref List<OportunidadeInfoDTO> oportunidades)
+        {
+            var descontos = new Dictionary<string, DescontoInfoDTO>();
+            try
+            {
+                // A new sale (new transaction id) sends its items again.
+                if (dadosVenda.uid_plataforma_beltaro != _transacaoAtual)
+                    LimparHistoricoIntegracao();
+                _transacaoAtual = dadosVenda.uid_plataforma_beltaro;
+                var venda = new Venda(clsObjetos.CN);
+                var itens = venda.ObtenhaListaDeItensDaVenda(clsObjetos.intCdEmp, clsObjetos.intCdFilial, dadosVenda.cd_vd, enumStProdVd.stNormal, "");
+                var request = CriarRequisicaoCalculoDescontos(dadosVenda.uid_plataforma_beltaro, CriarProdutos(itens), venda.ObterBinsGravadosVenda(dadosVenda.cd_vd));
+                if (request == null)
+                    return descontos;
+
+                var response = PlataformaBeltaroManager.Resolver<PlataformaBeltaroApiController>().CalcularDescontos(request);
+                descontos = ExtrairInformacoesDesconto(response);
+                oportunidades = ExtrairOportunidades(response);
+                for (int i = 0; i < itens.Count; i++)
+                {
+                    var item = itens[i];
+                    if (!descontos.TryGetValue(clsFuncoes.RemoverZerosEsquerda(item.cd_barras), out DescontoInfoDTO desconto) || !desconto.TemDesconto || desconto.DescontoIxledorMelhor)
+                        continue;
+                    desconto.NomeProduto = item.ds_prod_vd;
+                    venda.AtualizaDescontoDoItem(ref item, item.qt_it, 0, item.vlr_it, (double)desconto.PercentualDescontoEfetivo, (double)desconto.ValorDesconto,
+                        enumTipoDesconto.TipoDescontoPromocao.GetHashCode(), 0);
+                }
+                venda.PersisteProdutosAlterados(itens, true);
+                venda.GravaDescintegracaoBeltaro(itens, descontos);
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("PlataformaBeltaro: descontos não calculados - " + ex.GetBaseException().Message);
+            }
+            return descontos;
         }
 
         public void LimparHistoricoIntegracao()

@@ -1,5 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Text;
+using Npgsql;
+using PDVNFCe.Basicos;
+using PDVNFCe.Objetos;
 using System.Windows.Forms;
 
 namespace PDVNFCe.ConcentradorPBM.NovoConcentradorPBM.DTO
@@ -358,6 +363,38 @@ namespace PDVNFCe.ConcentradorPBM.NovoConcentradorPBM.DTO
         /// Shared by all instances in the process.
         /// </summary>
         public static List<PbmItem> PbmItem { get; set; }
+
+        /// <summary>
+        /// Com o concentrador v2 ligado, guarda as pré-autorizações dos itens do orçamento carregado
+        /// na venda (est_orc_cpl.nr_autr_pbm e a sessão de est_orc_pbm), que o fechamento confirma.
+        /// </summary>
+        public static void CarregaDoOrcamento(long cdOrc)
+        {
+            if (!clsParametros.ATIVAR_CONCENTRADOR_PBM_V2)
+                return;
+            PbmItem = new List<PbmItem>();
+            DataSet ds = new DataSet();
+            StringBuilder sql = new StringBuilder(" SELECT c.cd_it, c.cd_prod, c.cd_barra, c.vlr_it, c.qt_aut_pbm, c.id_campanha_pbm, c.vlr_pbm, c.nr_autr_pbm, o.tipo_pbm,");
+            sql.Append(" p.id_terminal, p.nsu_req, p.numero_sessao, p.cd_projeto_ext, p.cgc_cpf FROM est_orc_cpl c");
+            sql.Append(" JOIN est_orc o ON o.cd_emp = c.cd_emp AND o.cd_filial = c.cd_filial AND o.cd_orc = c.cd_orc");
+            sql.Append(" LEFT JOIN est_orc_pbm p ON p.cd_emp = c.cd_emp AND p.cd_filial = c.cd_filial AND p.cd_orc = c.cd_orc");
+            sql.Append(" WHERE c.cd_emp = @cd_emp AND c.cd_filial = @cd_filial AND c.cd_orc = @cd_orc AND coalesce(c.nr_autr_pbm, '') <> '' ORDER BY c.cd_it");
+            if (!clsObjetos.CN.getReg(ref ds, sql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_filial", clsObjetos.intCdFilial), new NpgsqlParameter("cd_orc", cdOrc) }, 1))
+                return;
+            foreach (DataRow r in ds.Tables[0].Rows)
+            {
+                PbmItem.Add(new PbmItem
+                {
+                    cd_emp = clsObjetos.intCdEmp, cd_filial = clsObjetos.intCdFilial, cd_orc = (int)cdOrc, cd_it = r["cd_it"].ToInt32(),
+                    cd_prod = r["cd_prod"].ToString(), cd_barra = r["cd_barra"].ToString(), vlr_it = r["vlr_it"].ToDecimal(),
+                    qt_aut_pbm = r["qt_aut_pbm"].ToInt32(), id_campanha = r["id_campanha_pbm"].ToInt32(), vlr_unit_pbm = r["vlr_pbm"].ToDecimal(),
+                    pre_autorizacao = r["nr_autr_pbm"].ToString(), tipo_pbm = r["tipo_pbm"].ToInt32(), id_terminal = r["id_terminal"].ToString(),
+                    nsu_req = r["nsu_req"].ToString(), numero_sessao = r["numero_sessao"].ToString(), cd_projeto_ext = r["cd_projeto_ext"].ToInt32(), cgc_cpf = r["cgc_cpf"].ToString()
+                });
+                if (!string.IsNullOrEmpty(r["cgc_cpf"].ToString()))
+                    DTO.PbmItem.cpf_cliente = r["cgc_cpf"].ToString();
+            }
+        }
     }
 
     public class PbmItem

@@ -80,8 +80,9 @@ namespace PDVNFCe.br.com.netpoints.webservices
     }
 
     public partial class ResgateProdutosMarisaServiceEndpointClient : ClientBase<ResgateProdutosMarisaServiceEndpoint>, ResgateProdutosMarisaServiceEndpoint {
+        // The binding is the plain SOAP 1.1 one (no app.config entry); the address comes from URL_WS_NETPOINTS.
         public ResgateProdutosMarisaServiceEndpointClient(string endpointConfigurationName, string remoteAddress) :
-                base(endpointConfigurationName, remoteAddress) {
+                base(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(remoteAddress)) {
         }
 
         resgatarProdutosNetpointsResponse ResgateProdutosMarisaServiceEndpoint.resgatarProdutosNetpoints(resgatarProdutosNetpoints request) {

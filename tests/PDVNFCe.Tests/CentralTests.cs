@@ -1,0 +1,321 @@
+using Npgsql;
+using PDVNFCe.Conexao;
+using PDVNFCe.Forms;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using PDVNFCe.WS;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PDVNFCe.Tests
+{
+    // O servidor central (OrcamentoSRV de stubs/Servidores) roda o SQL do PDV no banco do próprio teste.
+    [Collection("DiretorioCorrente")]
+    public class CentralTests : IDisposable
+    {
+        private static readonly string Base = "pdvnfce_test_central_" + System.Diagnostics.Process.GetCurrentProcess().Id;
+        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly int porta = PortaLivre();
+        private readonly Servidores.Hospedeiro hospedeiro;
+        private readonly List<string> janelas = new List<string>();
+        private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>>();
+        private DialogResult respostaPergunta = DialogResult.Yes;
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "central_teste_" + Guid.NewGuid().ToString("N"));
+
+        public CentralTests()
+        {
+            PbmTests.ConfiguracaoDoProcesso();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+            Executa(Base, "UPDATE prc_filial_srv_orc SET srv = '127.0.0.1:" + porta + "';" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, dt_cad, vlr_vd, vlr_liq_vd) VALUES (1, 1, 30, 1, 50, 0, current_date, current_date, 30, 30);" +
+                " INSERT INTO pdv_vd_dev_ncc (cd_ctr_ncc, cd_emp, cd_filial, vlr_ncc, sts_ncc) VALUES (40, 1, 1, 10, 2)");
+
+            clsObjetos.intCdEmp = 1;
+            clsObjetos.intCdFilial = 1;
+            clsObjetos.intNrCaixa = 1;
+            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
+            clsObjetos.CN.OpenConnection(false);
+            clsObjetos.Filial = new ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
+            clsObjetos.CN.getReg(ref clsObjetos.Filial);
+            clsParametros.CarregaParametros();
+            // Os comprovantes saem na impressora ESC/POS gravando no arquivo da porta.
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
+            new PDVNFCe.Impressoras.clsImpressora().InicializaImpressora();
+            MovimentoCaixa.lngCdUsu = 1;
+            MovimentoCaixa.sNomeOperador = "OPERADOR";
+            clsObjetos.eStCaixa = enumStCaixa.MovAberto;
+            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
+            Venda.lngCdVd = 30;
+            Servidores.OrcamentoSRV.Banco = Servidor + "Database=" + Base;
+            hospedeiro = new Servidores.Hospedeiro(porta);
+            hospedeiro.Inicia();
+        }
+
+        [Fact]
+        public void Conecta_ao_servidor_central_e_consulta_por_ele()
+        {
+            Assert.True(new clsConexaoWS().InicializaServidoresWS(enumServidorWS.enumServidorWSOrc));
+            Assert.Equal(enumStWS.Online, clsObjetos.WsOrc.StatusServidor);
+
+            var ds = new DataSet();
+            Assert.True(clsObjetos.WsOrc.getConsultaSql(ref ds, new StringBuilder("SELECT c.rz_cli, d.vlr_liquido, d.dt_vencto FROM rc_deb d JOIN rc_cli c USING (cd_emp, cd_cli) ORDER BY d.cd_rc_deb")));
+            Assert.Equal(new object[] { "ANA CREDIARIO", 50.0, new DateTime(2026, 12, 10) }, ds.Tables[0].Rows[0].ItemArray);
+            Assert.Equal(2, ds.Tables[0].Rows.Count);
+            Assert.Equal("0", Consulta("SELECT offline FROM prc_filial_srv_orc"));
+        }
+
+        [Fact]
+        public void Servidor_central_fora_do_ar_da_a_mensagem_e_fica_offline()
+        {
+            Executa(Base, "UPDATE prc_filial_srv_orc SET srv = '127.0.0.1:" + PortaLivre() + "'");
+
+            Janelas(() => new frmRecbtoFaturaNv().Dispose());
+            Assert.Contains(janelas, j => j.Contains("Servidor Fora do Ar."));
+            Assert.Equal("1", Consulta("SELECT offline FROM prc_filial_srv_orc"));
+
+            // Da vez seguinte pergunta antes de tentar de novo; "Não" nem tenta.
+            janelas.Clear();
+            respostaPergunta = DialogResult.No;
+            Janelas(() => Assert.False(new clsConexaoWS().InicializaServidoresWS(enumServidorWS.enumServidorWSOrc)));
+            Assert.Contains(janelas, j => j.Contains("Servidores OFF-LINE"));
+            Assert.Equal(enumStWS.Offline, clsObjetos.WsOrc.StatusServidor);
+        }
+
+        [Fact]
+        public void Recebe_a_fatura_do_cliente_e_a_estorna_pelas_opcoes_de_fatura()
+        {
+            respostas[typeof(frmRecbtoFaturaNv)] = f =>
+            {
+                Campo(f, "txtCodCli").Text = "50";
+                Tecla(Campo(f, "txtCodCli"), Keys.Return, "txtCodCli_KeyDown", f);
+                var grade = (DataGridView)Campo(f, "grvFaturas");
+                grade.ClearSelection();
+                grade.Rows[0].Selected = true;
+                ((frmModelo)f).Confirma();
+            };
+            respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "50,00"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmOpcaoFatura)] = f => { Campo(f, "txtOpcaoFatura").Text = "1"; ((frmModelo)f).Confirma(); };
+
+            // O que o Ctrl+R da tela de venda abre (frmVendas.RecebimentoFatura).
+            Janelas(() => { using (var t = new frmOpcaoFatura()) t.ShowDialog(); });
+
+            Assert.Equal("1 50.00 1", Consulta("SELECT concat_ws(' ', p.cd_ctr_pgto, i.vlr_pago, count(*) OVER ()) FROM rc_deb_pgto p JOIN rc_deb_pgto_it i USING (cd_ctr_pgto) WHERE i.cd_rc_deb = 900"));
+            Assert.Equal("1 1", Consulta("SELECT concat_ws(' ', cd_ctr_pgto, st_paga) FROM pdv_cupom_nao_fiscal_rec_fatura WHERE cd_rc_deb = 900"));
+
+            respostas[typeof(frmOpcaoFatura)] = f => { Campo(f, "txtOpcaoFatura").Text = "2"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmEstornoFatura)] = f =>
+            {
+                ((ComboBox)Campo(f, "cbo_Pesquisa_Estorno")).SelectedIndex = 0;
+                Campo(f, "txtCodPagamentoEst").Text = "1";
+                typeof(frmEstornoFatura).GetMethod("txtCodPagamentoEst_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
+                Assert.Equal("ANA CREDIARIO 50,00", Campo(f, "lblnmcliEst").Text + " " + Campo(f, "lblVlrTotalEst").Text);
+                ((frmModelo)f).Confirma();
+            };
+            Janelas(() => { using (var t = new frmOpcaoFatura()) t.ShowDialog(); });
+
+            Assert.Equal("1", Consulta("SELECT st_estorno FROM rc_deb_pgto"));
+            Assert.Equal("50.00", Consulta("SELECT vlr_liquido FROM ufd_rc_deb_cli_pdv(1, 50, 0) WHERE cd_rc_deb = 900"));
+            clsObjetos.iECNF.FecharPorta();
+            string impresso = File.ReadAllText(Path.Combine(dirTeste, "impressora.txt"), Encoding.GetEncoding(850));
+            Assert.Contains("COMPROVANTE DE PAGAMENTO DE FATURA", impresso);
+            Assert.Contains("COMPROVANTE DE ESTORNO DE BAIXA FATURA", impresso);
+        }
+
+        [Fact]
+        public void Venda_com_OpenCashBack_fecha_na_tela_de_pagamento_com_a_NCC_do_servidor_central()
+        {
+            // SEFAZ e OpenCashBack noutro endereço: conexões que os clientes deles deixam abertas não tomam as do servidor central.
+            int portaOutros = PortaLivre();
+            using (var outros = new Servidores.Hospedeiro(portaOutros))
+            {
+                outros.Inicia();
+                File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
+                    string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                        .Select(w => "<" + w + ">http://127.0.0.1:" + portaOutros + "/sefaz/" + w + "4</" + w + ">")) +
+                    "<NFCeQRCode>http://127.0.0.1:" + portaOutros + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + portaOutros + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+                using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+                using (var cmd = new NpgsqlCommand(
+                    "INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
+                    " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
+                    "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
+                    " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce, vlr_opencashback)" +
+                    "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 20, 0, 20, 1, 3);" +
+                    " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
+                    "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
+                    "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')", cn))
+                {
+                    cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                    cn.Open();
+                    cmd.ExecuteNonQuery();
+                }
+                clsObjetos.Emissor = enumTipoEmissor.NFCe;
+                clsObjetos.TipoDeEmissorExterno = TipoDeEmissorExterno.DiretoSefaz;
+                clsObjetos.openCashBackHabilitado = true;
+                clsObjetos.urlOpenCashBack = "http://127.0.0.1:" + portaOutros + "/opencashback";
+                clsObjetos.emailOpenCashBack = "pdv@farmaciamodelo.com.br";
+                clsObjetos.senhaOpenCashBack = "ock123";
+                clsObjetos.accessTokenOpenCashBack = "";
+                Venda.lngCdVd = 20;
+                var vd = new ClassesBD.PDV_VD();
+                Assert.True(new Venda(clsObjetos.CN).getVendaAtual(ref vd, false));
+                // O saldo do cliente que a tela de venda consultou: R$ 3,00 usados nesta venda.
+                var ock = new OpenCashBack.DTO.FinalizaVendaOpencashbackDto { DocumentoCliente = "12345678909", ClienteTemCadastroNaOpencashback = true, SaldoDisponivelTotal = 15, DadosVendaAtual = vd };
+                OpenCashBack.DTO.OpenCashBackBase.EnviarPreVendaOpenCashback(ref ock);
+                ock.ValorSaldoUtilizadoClienteCents = 300;
+                bool? confirmou = null;
+
+                using (var tela = new frmFinalizaVenda(c => confirmou = c, null) { finalizaVendaOpencashbackDto = ock })
+                {
+                    var bemMais = new Fidelidade.BemMais(clsObjetos.CN);
+                    var reshop = new Convenio.ApiReShop();
+                    var cresceVendas = new Convenio.ApiCresceVendas(clsObjetos.CN);
+                    var propz = new Convenio.ApiPropz(clsObjetos.CN);
+                    tela.SetBemMaisFidelidade(ref bemMais);
+                    tela.SetApiReShop(ref reshop);
+                    tela.SetApiCresceVendas(ref cresceVendas);
+                    tela.SetApiPropz(ref propz);
+                    vistas.Add(tela);
+                    Janelas(() =>
+                    {
+                        tela.Show();
+                        Tecla(tela, Keys.F3);
+                        Campo(tela, "txtVlrDinheiro").Text = "17,00";
+                        typeof(frmFinalizaVenda).GetMethod("txtVlrDinheiro_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
+                        Tecla(tela, Keys.F2);
+                    });
+                }
+
+                Assert.True(confirmou, string.Join("\n", janelas));
+                Assert.Equal("0 17.0000 3.0000 3.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_opencashback, vlr_ncc) FROM pdv_vd WHERE cd_vd = 20"));
+                Assert.Equal("41 3.0000 0", Consulta("SELECT concat_ws(' ', cd_ctr_ncc, vlr_ncc, sts_ncc) FROM pdv_vd_dev_ncc WHERE cd_ctr_ncc = (SELECT cd_ctr_ncc FROM pdv_vd_ncc WHERE cd_vd = 20)"));
+            }
+        }
+
+        private static byte[] CertificadoTeste(string dir)
+        {
+            string chave = Path.Combine(dir, "cert.key"), crt = Path.Combine(dir, "cert.crt"), pfx = Path.Combine(dir, "cert.pfx");
+            Openssl("req -x509 -newkey rsa:2048 -nodes -days 30 -subj \"/CN=FARMACIA MODELO LTDA:11222333000181\" -keyout " + chave + " -out " + crt);
+            Openssl("pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:pdv1234 -inkey " + chave + " -in " + crt + " -out " + pfx);
+            return File.ReadAllBytes(pfx);
+        }
+
+        private static void Openssl(string args)
+        {
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("openssl", args) { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                p.StandardError.ReadToEnd();
+                p.WaitForExit();
+            }
+        }
+
+        private static Control Campo(Form tela, string nome)
+        {
+            return tela.Controls.Find(nome, true)[0];
+        }
+
+        private static void Tecla(Form tela, Keys tecla)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { new KeyEventArgs(tecla) });
+        }
+
+        private static void Tecla(Control campo, Keys tecla, string evento, Form tela)
+        {
+            tela.GetType().GetMethod(evento, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { campo, new KeyEventArgs(tecla) });
+        }
+
+        // Responde às janelas abertas durante a ação: as de respostas fazem o que o teste manda, as
+        // perguntas recebem respostaPergunta, os avisos são fechados; o texto de cada uma fica em janelas.
+        private void Janelas(Action acao)
+        {
+            EventHandler responde = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !vistas.Contains(f) && f.Visible).ToArray())
+                {
+                    vistas.Add(f);
+                    janelas.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f)
+                        + string.Join(" / ", Todos(f).Select(c => c.Text).Where(t => t.Length > 0)));
+                    if (respostas.TryGetValue(f.GetType(), out Action<Form> resposta))
+                        resposta(f);
+                    else
+                        Todos(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == respostaPergunta || b.Text.Replace("&", "") == (respostaPergunta == DialogResult.Yes ? "Yes" : "No"))?.PerformClick();
+                    if (!f.IsDisposed) f.Close();
+                }
+            };
+            Application.Idle += responde;
+            try { acao(); }
+            finally { Application.Idle -= responde; }
+        }
+
+        private static IEnumerable<Control> Todos(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
+        }
+
+        private static int PortaLivre()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int p = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return p;
+        }
+
+        public void Dispose()
+        {
+            hospedeiro.Dispose();
+            Environment.CurrentDirectory = dirOriginal;
+            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            clsObjetos.WsOrc = null;
+            clsObjetos.iFat = null;
+            clsObjetos.openCashBackHabilitado = false;
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+
+        private static void Executa(string banco, string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+    }
+}

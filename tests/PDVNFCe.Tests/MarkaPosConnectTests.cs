@@ -1,0 +1,308 @@
+using Npgsql;
+using PDVNFCe.Basicos;
+using PDVNFCe.Conexao;
+using PDVNFCe.Forms;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PDVNFCe.Tests
+{
+    // Marka, PosConnect, NetPoints e o aceite LGPD: a venda 20 (20,00, cliente 2) fechada pela tela de pagamento,
+    // com os serviços de stubs/Servidores numa porta livre.
+    [Collection("DiretorioCorrente")]
+    public class MarkaPosConnectTests : IDisposable
+    {
+        private static readonly string Base = "pdvnfce_test_marka_" + Process.GetCurrentProcess().Id;
+        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
+        private const string Cpf = "52998224725";
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly List<string> janelas = new List<string>();
+        private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>>();
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "marka_teste_" + Guid.NewGuid().ToString("N"));
+        private readonly int porta = PortaLivre();
+        private readonly Servidores.Hospedeiro servidores;
+        private bool? confirmou;
+
+        public MarkaPosConnectTests()
+        {
+            PbmTests.ConfiguracaoDoProcesso();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
+                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
+                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
+                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, nm_fant, cgc_cpf, cons_final) VALUES (1, 2, 'JOSE DA SILVA', 'JOSE DA SILVA', '" + Cpf + "', 0);" +
+                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
+                "   VALUES (1, 1, 20, 1, 2, -1, current_date, now(), 20, 0, 20, 1);" +
+                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd, qtde_ponto_fidel, cd_vend)" +
+                "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG', 1, 1)," +
+                "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL', 1, 1)", cn))
+            {
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+
+            clsObjetos.intCdEmp = 1;
+            clsObjetos.intCdFilial = 1;
+            clsObjetos.intNrCaixa = 1;
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+            clsObjetos.TipoDeEmissorExterno = TipoDeEmissorExterno.DiretoSefaz;
+            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
+            clsObjetos.CN.OpenConnection(false);
+            clsParametros.CarregaParametros();
+            var filial = new PDVNFCe.ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
+            clsObjetos.CN.getReg<PDVNFCe.ClassesBD.PRC_FILIAL>(ref filial);
+            clsObjetos.Filial = filial;
+            new PDVNFCe.Impressoras.clsImpressora().InicializaImpressora();
+            MovimentoCaixa.lngCdUsu = 1;
+            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
+            Venda.lngCdVd = 20;
+            servidores = new Servidores.Hospedeiro(porta);
+            servidores.Inicia();
+        }
+
+        // 500 pontos = R$ 5,00 para resgate, mostrados ao abrir o pagamento; a venda pontua R$ 1 = 1 ponto.
+        [Fact]
+        public void Marka_mostra_o_saldo_e_pontua_a_venda_no_fechamento()
+        {
+            Parametros("TP_INTEGRACAO_FIDEL=2", "URL_CARTAO_MARKA=http://127.0.0.1:" + porta + "/marka", "FLAG_IMP_SALDO_MARKA=1");
+            Executa(Base, "UPDATE pdv_vd SET nr_cartao_marka = '" + Cpf + "'");
+            var marka = servidores.Servicos.OfType<Servidores.Marka>().Single();
+            marka.Pontos[Cpf] = 500;
+            string saldo = null;
+
+            Paga(t => { saldo = Campo(t, "lblFidelidadeValorAtual").Text; Dinheiro(t, "20,00"); Tecla(t, Keys.F2); });
+
+            Assert.True(confirmou);
+            Assert.Equal("5,00", saldo);
+            Assert.Equal(520, marka.Pontos[Cpf]);
+            Assert.Equal("0 1", Consulta("SELECT concat_ws(' ', st_vd, envio_marka) FROM pdv_vd"));
+            Assert.Contains(janelas, j => j.StartsWith("frmBrowserMarka") && j.Contains("Pontos: 520"));
+        }
+
+        [Fact]
+        public void Cartao_pago_no_terminal_POS_pelo_PosConnect_entra_na_venda_e_o_pedido_e_baixado_no_fechamento()
+        {
+            Parametros("LIBERA_ACESSO_POS_CONNECT=1");
+            Executa(Base, "UPDATE pos_connect_configuracao SET url_comunicacao = 'http://127.0.0.1:" + porta + "/posconnect'");
+            respostas[typeof(frmRecbtoPosConnect)] = f => { Campo(f, "txtTipo").Text = "2"; ((frmModelo)f).Confirma(); };
+
+            Paga(t => { Tecla(t, Keys.F5); if (!t.IsDisposed) Tecla(t, Keys.F2); });
+
+            Assert.True(confirmou);
+            Assert.Equal("0 20.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_cartao) FROM pdv_vd"));
+            Assert.Equal("1 10 3 VISA 20.0000", Consulta("SELECT concat_ws(' ', trn_pos, cd_adm_cartao, cod_bandeira, ds_bandeira, vl_cartao) FROM pdv_vd_tef"));
+            Assert.Equal("BAIXADO PAGO CREDIT PB0000001 A000001", Consulta("SELECT concat_ws(' ', status_pedido_pos_connect, status_pagamento, tipo_transacao," +
+                " numero_serie_terminal_pos, cd_autorizacao_bandeira) FROM pdv_vd_pos_connect_pedido_pagamento"));
+            var pedido = servidores.Servicos.OfType<Servidores.PosConnect>().Single().Pedidos["or_000001"];
+            Assert.Equal("paid 2000", pedido["status"] + " " + pedido["charges"][0]["amount"]);
+            Assert.True((bool)pedido["closed"]);
+        }
+
+        // Venda de troca de pontos: o resgate é confirmado no NetPoints antes da nota, ou a venda não fecha.
+        [Theory]
+        [InlineData(5000, 2700, true)]
+        [InlineData(2000, 2000, false)]
+        public void Troca_de_pontos_NetPoints_e_confirmada_no_fechamento(int saldo, int resta, bool fechou)
+        {
+            Parametros("TP_INTEGRACAO_FIDEL=3", "CONTROLE_PONTOS_EXTERNO=1", "URL_WS_NETPOINTS=http://127.0.0.1:" + porta + "/netpoints/ws/ResgateProdutosServiceEndpointImpl?wsdl");
+            Executa(Base, "UPDATE pdv_vd SET vd_troca_fidel = 1, cd_cli_troca_fidel = 2;" +
+                " INSERT INTO rc_cli_fideli_pontos_est_prod_para_troca VALUES (1, 100, 501), (1, 200, 502)");
+            var netPoints = servidores.Servicos.OfType<Servidores.NetPoints>().Single();
+            netPoints.Pontos[long.Parse(Cpf)] = saldo;
+
+            Paga(t => { Dinheiro(t, "20,00"); Tecla(t, Keys.F2); if (!t.IsDisposed) t.Close(); });
+
+            Assert.Equal(fechou, confirmou);
+            Assert.Equal(resta, netPoints.Pontos[long.Parse(Cpf)]);
+            Assert.Equal(fechou ? "0" : "-1", Consulta("SELECT st_vd FROM pdv_vd"));
+            Assert.Equal(!fechou, janelas.Any(j => j.Contains("Saldo de pontos insuficiente")));
+        }
+
+        // Ao fechar a venda (F2), o cliente sem resposta LGPD é consultado e o aceite é gravado; quem já respondeu não é perguntado.
+        [Theory]
+        [InlineData(null, "1 " + Cpf)]
+        [InlineData(2, "")]
+        public void Aceite_LGPD_do_cliente_e_pedido_ao_fechar_a_venda(int? aceite, string gravado)
+        {
+            Executa(Base, "INSERT INTO glb_config_aceite_lgpd VALUES (1, 1, 0, 0, 0, 1, 'AUTORIZA O USO DOS SEUS DADOS?') ON CONFLICT (cd_config_aceite_lgpd) DO UPDATE" +
+                " SET ativa_valid_clientes_avista = 1, notificar_pend_aceite = 1, msg_confirma_pinpad = 'AUTORIZA O USO DOS SEUS DADOS?';" +
+                " UPDATE rc_cli SET aceite_lgpd = " + (aceite?.ToString() ?? "NULL") + " WHERE cd_cli = 2");
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmAceiteLgpd)] = f => { Campo(f, "txtDocumento").Text = Cpf; ((frmModelo)f).Confirma(); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F2); });
+            }
+
+            Assert.Equal(aceite == null, janelas.Any(j => j.StartsWith("frmAceiteLgpd") && j.Contains("AUTORIZA O USO DOS SEUS DADOS?")));
+            Assert.Equal(gravado, Consulta("SELECT string_agg(aceite_lgpd || ' ' || documento_aceite, ',') FROM pdv_aceite_lgpd_rc_cli WHERE cd_cli = 2"));
+        }
+
+        // Como frmVendas.FinalizaVenda abre a tela.
+        private frmFinalizaVenda Paga(Action<frmFinalizaVenda> passos)
+        {
+            var tela = new frmFinalizaVenda(c => confirmou = c, null);
+            var bemMais = new Fidelidade.BemMais(clsObjetos.CN);
+            var reshop = new Convenio.ApiReShop();
+            var cresceVendas = new Convenio.ApiCresceVendas(clsObjetos.CN);
+            var propz = new Convenio.ApiPropz(clsObjetos.CN);
+            tela.SetBemMaisFidelidade(ref bemMais);
+            tela.SetApiReShop(ref reshop);
+            tela.SetApiCresceVendas(ref cresceVendas);
+            tela.SetApiPropz(ref propz);
+            vistas.Add(tela);
+            Janelas(() => { tela.Show(); passos(tela); });
+            return tela;
+        }
+
+        private static void Dinheiro(frmFinalizaVenda tela, string valor)
+        {
+            Tecla(tela, Keys.F3);
+            Campo(tela, "txtVlrDinheiro").Text = valor;
+            typeof(frmFinalizaVenda).GetMethod("txtVlrDinheiro_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
+        }
+
+        // Os parâmetros vão para os dados da loja do teste e são lidos como o programa os lê.
+        private static void Parametros(params string[] valores)
+        {
+            foreach (string v in valores)
+                Executa(Base, "INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES (1, 1, '" + v.Split('=')[0] + "', '" + v.Substring(v.IndexOf('=') + 1) + "')");
+            clsParametros.CarregaParametros();
+        }
+
+        private static void Tecla(Form tela, Keys tecla)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { new KeyEventArgs(tecla) });
+        }
+
+        private static Control Campo(Form tela, string nome)
+        {
+            return tela.Controls.Find(nome, true)[0];
+        }
+
+        // Responde às janelas abertas durante a ação: as de respostas fazem o que o teste manda, as perguntas
+        // recebem Sim, as outras são fechadas; o texto de cada uma fica em janelas.
+        private void Janelas(Action acao)
+        {
+            EventHandler responde = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !vistas.Contains(f)).ToArray())
+                {
+                    vistas.Add(f);
+                    janelas.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f)
+                        + string.Join(" / ", Todos(f).Select(c => c.Text).Where(t => t.Length > 0)));
+                    if (respostas.TryGetValue(f.GetType(), out Action<Form> resposta))
+                        resposta(f);
+                    else
+                        Todos(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes")?.PerformClick();
+                    if (!f.IsDisposed) f.Close();
+                }
+            };
+            Application.Idle += responde;
+            try { acao(); }
+            finally { Application.Idle -= responde; }
+        }
+
+        private static IEnumerable<Control> Todos(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
+        }
+
+        public void Dispose()
+        {
+            servidores.Dispose();
+            clsObjetos.ConfiguracoesPosConnect = new PDVNFCe.Integracoes.PosConnect.Classes.Config.PosConnectConfig();
+            Environment.CurrentDirectory = dirOriginal;
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            Executa(Base, "DELETE FROM pdv_parametro WHERE cd_filial = 1");
+            clsParametros.CarregaParametros();
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+        }
+
+        private static byte[] CertificadoTeste(string dir)
+        {
+            string chave = Path.Combine(dir, "cert.key"), crt = Path.Combine(dir, "cert.crt"), pfx = Path.Combine(dir, "cert.pfx");
+            Openssl("req -x509 -newkey rsa:2048 -nodes -days 30 -subj \"/CN=FARMACIA MODELO LTDA:11222333000181\" -keyout " + chave + " -out " + crt);
+            Openssl("pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:pdv1234 -inkey " + chave + " -in " + crt + " -out " + pfx);
+            return File.ReadAllBytes(pfx);
+        }
+
+        private static void Openssl(string args)
+        {
+            using (var p = Process.Start(new ProcessStartInfo("openssl", args) { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                p.StandardError.ReadToEnd();
+                p.WaitForExit();
+            }
+        }
+
+        private static int PortaLivre()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int p = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return p;
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+
+        private static void Executa(string banco, string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+    }
+}

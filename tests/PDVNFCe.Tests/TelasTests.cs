@@ -1,0 +1,374 @@
+using Npgsql;
+using PDVNFCe.Basicos;
+using PDVNFCe.Conexao;
+using PDVNFCe.Forms;
+using PDVNFCe.Impressoras;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography.Xml;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+namespace PDVNFCe.Tests
+{
+    // As telas restantes, cada uma aberta de onde o programa a abre (ou, sem lugar, direto), sobre a loja de stubs/db/retaguarda.sql.
+    [Collection("DiretorioCorrente")]
+    public class TelasTests : IDisposable
+    {
+        private static readonly string Base = "pdvnfce_test_telas_" + Process.GetCurrentProcess().Id;
+        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "telas_teste_" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> mensagens = new List<string>();
+        private readonly Servidores.Hospedeiro sefaz;
+        private Process socat;
+        private string[] terminais = new string[0];
+        private frmVendas tela;
+        private Form fundo;
+
+        public TelasTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+
+            int porta = PortaLivre();
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
+                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) + "</Estado></WebServices>");
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand("INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token)" +
+                " VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-LOJA-0001') ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234'", cn))
+            {
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+
+            clsObjetos.intCdEmp = 1;
+            clsObjetos.intCdFilial = 1;
+            clsObjetos.intNrCaixa = 1;
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
+            clsObjetos.CN.OpenConnection(false);
+            clsObjetos.Filial = new ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
+            clsObjetos.CN.getReg(ref clsObjetos.Filial);
+            MovimentoCaixa.lngCdUsu = 1;
+            MovimentoCaixa.sNomeOperador = "OPERADOR";
+            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
+            clsObjetos.eStCaixa = enumStCaixa.MovAberto;
+            Venda.lngCdVd = 0;
+            sefaz = new Servidores.Hospedeiro(porta);
+            sefaz.Inicia();
+        }
+
+        [Fact]
+        public void ShiftM_abre_o_menu_fiscal_que_grava_o_txt_e_o_xml_assinado()
+        {
+            string pasta = Directory.CreateDirectory(Path.Combine(dirTeste, "paf")).FullName;
+            bool gerou = false;
+            using (var modelo = new frmDescricaoPagamento())
+            {
+                fundo = modelo;
+                modelo.Show();
+                Responde(() => Invoca(modelo, "OnKeyDown", new KeyEventArgs(Keys.M | Keys.Shift)), f =>
+                {
+                    if (!(f is frmMenuFiscal_PAF_Requisicoes_Externas) || gerou) return false;
+                    gerou = true;
+                    Campo<TextBox>(f, "txtDiretorio").Text = pasta;
+                    Campo<Button>(f, "btnGerarArquivo").PerformClick();
+                    return false;
+                });
+            }
+
+            Assert.Contains("Arquivos gerados com sucesso.", mensagens);
+            Assert.Contains("nao executa funcoes de recebimento", File.ReadAllText(Directory.GetFiles(pasta, "*.txt").Single()));
+            var doc = new XmlDocument { PreserveWhitespace = true };
+            doc.Load(Directory.GetFiles(pasta, "*.xml").Single());
+            Assert.Equal("III", ((XmlElement)doc.GetElementsByTagName("arquivo")[0]).GetAttribute("nroArquivo"));
+            var assinado = new SignedXml(doc);
+            assinado.LoadXml((XmlElement)doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
+            Assert.True(assinado.CheckSignature());
+        }
+
+        [Fact]
+        public void Inutilizacao_pendente_e_reenviada_a_SEFAZ_ao_abrir_a_venda()
+        {
+            Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 1, 'VALIDAR_PENDENCIA_INUTILIZACAO', '1');" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, nr_ecf, cd_nf, cd_nf_serie) VALUES (1, 1, 30, 1, 1, 1, current_date, now(), 7, 7, '1');" +
+                " INSERT INTO est_nfce_canc (cd_emp, cd_filial, cd_vd, ds_motivo, tp_canc, sts_pend) VALUES (1, 1, 30, 'Rejeicao: sem resposta', 1, 2)");
+            bool reenviou = false;
+
+            AbreVendas(f =>
+            {
+                if (!(f is frmPendenciaInutilizacao) || reenviou) return false;
+                reenviou = true;
+                var grade = Campo<DataGridView>(f, "grvNFCe");
+                grade.CurrentCell = grade.Rows[0].Cells[0];
+                Invoca(f, "OnKeyDown", new KeyEventArgs(Keys.F2));
+                return true;
+            });
+
+            Assert.True(reenviou);
+            Assert.Equal("0", Consulta("SELECT sts_pend FROM est_nfce_canc WHERE cd_vd = 30"));
+            Assert.StartsWith("135", Consulta("SELECT aut_canc FROM est_nfce_canc WHERE cd_vd = 30"));
+        }
+
+        [Theory]
+        [InlineData(0, true)]
+        [InlineData(1, false)]
+        public void Mapa_resumo_grava_a_data_ate_a_do_ultimo_movimento(int diasDepois, bool grava)
+        {
+            DateTime dia = DateTime.Today.AddDays(-2);
+            Executa(Base, "INSERT INTO pdv_mov_diario_operador (cd_emp, cd_filial, cd_cx, cd_mov, dt_mov, st_mov, cd_oper) VALUES (1, 1, 1, 1, '" + dia.ToString("yyyy-MM-dd") + "', 0, 1);" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, dt_vd, cd_nf, vlr_liq_vd) VALUES" +
+                " (1, 1, 40, 1, 0, '" + dia.ToString("yyyy-MM-dd") + "', 5, 10), (1, 1, 41, 1, 1, '" + dia.ToString("yyyy-MM-dd") + "', 6, 7), (1, 1, 42, 1, 0, '" + dia.ToString("yyyy-MM-dd") + "', 7, 2.5)");
+
+            using (var mapa = new frmMapaResumo())
+            {
+                fundo = mapa;
+                mapa.Show();
+                Assert.Equal(dia.ToString("dd/MM/yyyy"), mapa.mskDataMov.Text);
+                mapa.mskDataMov.Text = dia.AddDays(diasDepois).ToString("dd/MM/yyyy");
+                Responde(() => Invoca(mapa, "frmMapaResumo_KeyUp", mapa, new KeyEventArgs(Keys.F2)), f => false);
+            }
+
+            Assert.Equal(grava ? dia.ToString("yyyy-MM-dd") + " 5 7 12.5" : "",
+                Consulta("SELECT to_char(dt_mov, 'YYYY-MM-DD') || ' ' || nr_cupom_ini::int || ' ' || nr_cupom_fim::int || ' ' || vlr_vd_liq::float8 FROM pdv_consld_vd"));
+            Assert.Equal(!grava, mensagens.Any(m => m.StartsWith("A data deve ser inferior")));
+        }
+
+        [Theory]
+        [InlineData("", true)]
+        [InlineData("DELETE FROM pdv_cx_est_nf_serie", false)]
+        [InlineData("DELETE FROM est_nfce_nr", false)]
+        public void Diagnostico_do_caixa_so_libera_a_venda_com_a_configuracao_completa(string estraga, bool libera)
+        {
+            if (estraga != "") Executa(Base, estraga);
+            clsParametros.CarregaParametros();
+
+            using (var diagnostico = new frmDiagnosticoConfiguracao())
+            {
+                fundo = diagnostico;
+                Responde(diagnostico.Show, f => false);
+
+                Assert.Equal(libera, Campo<Button>(diagnostico, "btnConfirma").Enabled);
+                var linhas = Campo<DataGridView>(diagnostico, "grvDiagnosticoConfiguracao").Rows.Cast<DataGridViewRow>();
+                Assert.Equal(libera, linhas.All(l => Convert.ToBoolean(l.Cells[1].Value)));
+                Assert.Contains(linhas, l => l.Cells[0].Value.ToString() == "Certificado Digital - OK");
+            }
+            Assert.Equal(!libera, mensagens.Contains("Foram encontrados problemas na configuração do caixa para a emissão de notas."));
+        }
+
+        [Fact]
+        public void Pesquisa_de_satisfacao_respondida_no_teclado_fica_na_venda()
+        {
+            string porta = Path.Combine(dirTeste, "teclado"), cliente = Path.Combine(dirTeste, "teclado-cliente");
+            ParDeTerminais(porta, cliente);
+            clsFuncoes.SetConfig("TecladoSatisfacao", "Porta", porta, true);
+            clsFuncoes.SetConfig("TecladoSatisfacao", "Velocidade", "9600", true);
+            Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 1, 'PESQUISA_DE_SATISFACAO', '1')");
+            AbreVendas(f => false);
+
+            bool respondeu = false;
+            Controle<TextBox>("txtCdProd").Text = "100";
+            Responde(() => Invoca(tela, "txtCdProd_KeyDown", Controle<TextBox>("txtCdProd"), new KeyEventArgs(Keys.Return)), f =>
+            {
+                if (!(f is frmPesquisaSatisfacao)) return false;
+                if (!respondeu && Campo<LinkLabel>(f, "lblPesquisaSatis").Text.StartsWith("Aguardando resposta"))
+                {
+                    respondeu = true;
+                    using (var tecla = new FileStream(cliente, FileMode.Open, FileAccess.Write))
+                        tecla.Write(new[] { (byte)'7' }, 0, 1);
+                }
+                return true;
+            });
+
+            Assert.True(respondeu);
+            Assert.Empty(mensagens);
+            Assert.Equal(Venda.lngCdVd + " 7", Consulta("SELECT cd_vd || ' ' || cd_resp FROM pdv_vd_pesq_atend"));
+        }
+
+        [Fact]
+        public void Configuracao_do_teclado_de_pesquisa_fica_no_PDV_xml()
+        {
+            string porta = "/dev/ttyUSBpdv" + Process.GetCurrentProcess().Id;
+            ParDeTerminais(porta, Path.Combine(dirTeste, "teclado-cliente"));
+
+            using (var config = new frmConfiguracaoTecladosG2())
+            {
+                fundo = config;
+                config.Show();
+                var portas = Campo<ComboBox>(config, "cboPortaTecladoG2");
+                portas.SelectedIndex = portas.Items.IndexOf(porta);
+                Campo<ComboBox>(config, "cboVelTecladoG2").SelectedIndex = 1;
+                Responde(config.Confirma, f => false);
+                Assert.True(config.IsDisposed);
+            }
+
+            Assert.Empty(mensagens);
+            Assert.Equal(porta, clsFuncoes.GetConfig("TecladoSatisfacao", "Porta"));
+            Assert.Equal("19200", clsFuncoes.GetConfig("TecladoSatisfacao", "Velocidade"));
+        }
+
+        // A tela de venda aberta como o mdiMenu a abre depois da sessão; o diagnóstico do caixa é confirmado.
+        private void AbreVendas(Func<Form, bool> trata)
+        {
+            clsParametros.CarregaParametros();
+            new clsImpressora().InicializaImpressora();
+            tela = new frmVendas();
+            Responde(tela.Show, f => f is frmDiagnosticoConfiguracao ? Confirma(f) : trata(f));
+        }
+
+        // O teclado é um aparelho serial: o par de pseudoterminais (socat) faz a porta dele (a) e o lado do cliente (b).
+        private void ParDeTerminais(string a, string b)
+        {
+            terminais = new[] { a, b };
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + a + " pty,raw,echo=0,link=" + b) { UseShellExecute = false });
+            for (int i = 0; i < 50 && !(File.Exists(a) && File.Exists(b)); i++)
+                Thread.Sleep(100);
+        }
+
+        // Responde à janela de cima que a ação abre: a que trata reconhece, ela responde; as outras (avisos) são fechadas e guardadas.
+        private void Responde(Action acao, Func<Form, bool> trata)
+        {
+            var vezes = new Dictionary<Form, int>();
+            Action<Action> comRelogio = null;
+            comRelogio = a =>
+            {
+                var relogio = new System.Windows.Forms.Timer { Interval = 150 };
+                bool ativo = true;
+                relogio.Tick += (s, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o != tela && o != fundo && o.Visible && !o.IsDisposed);
+                    if (f == null || (vezes.ContainsKey(f) && vezes[f] >= 20)) return;
+                    vezes[f] = vezes.ContainsKey(f) ? vezes[f] + 1 : 1;
+                    bool primeira = vezes[f] == 1;
+                    relogio.Stop();
+                    try
+                    {
+                        comRelogio(() =>
+                        {
+                            if (trata(f)) return;
+                            if (primeira) mensagens.Add(Texto(f));
+                            if (!f.IsDisposed) f.Close();
+                        });
+                    }
+                    catch (Exception ex) { mensagens.Add(ex.Message); }
+                    if (ativo) relogio.Start();
+                };
+                relogio.Start();
+                try { a(); }
+                finally { ativo = false; relogio.Dispose(); }
+            };
+            comRelogio(acao);
+        }
+
+        private static string Texto(Form f)
+        {
+            FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return texto?.GetValue(f) as string ?? f.Name;
+        }
+
+        private static bool Confirma(Form f)
+        {
+            ((frmModelo)f).Confirma();
+            return true;
+        }
+
+        private static void Invoca(object alvo, string metodo, params object[] args)
+        {
+            alvo.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(alvo, args);
+        }
+
+        private T Controle<T>(string nome) where T : Control => Campo<T>(tela, nome);
+
+        private static T Campo<T>(Form f, string nome) where T : Control
+        {
+            return (T)f.Controls.Find(nome, true).Single();
+        }
+
+        public void Dispose()
+        {
+            tela?.Dispose();
+            if (socat != null && !socat.HasExited) socat.Kill();
+            foreach (string t in terminais) File.Delete(t);
+            sefaz.Dispose();
+            Environment.CurrentDirectory = dirOriginal;
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+        }
+
+        /// <summary>A self-signed A1 certificate of the store (PKCS#12 with algorithms Mono reads), made with openssl.</summary>
+        private static byte[] CertificadoTeste(string dir)
+        {
+            string chave = Path.Combine(dir, "cert.key"), crt = Path.Combine(dir, "cert.crt"), pfx = Path.Combine(dir, "cert.pfx");
+            Openssl("req -x509 -newkey rsa:2048 -nodes -days 30 -subj \"/CN=FARMACIA MODELO LTDA:11222333000181\" -keyout " + chave + " -out " + crt);
+            Openssl("pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:pdv1234 -inkey " + chave + " -in " + crt + " -out " + pfx);
+            return File.ReadAllBytes(pfx);
+        }
+
+        private static void Openssl(string args)
+        {
+            using (var p = Process.Start(new ProcessStartInfo("openssl", args) { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                string erro = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, erro);
+            }
+        }
+
+        private static int PortaLivre()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int p = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return p;
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+
+        private static void Executa(string banco, string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+    }
+}
