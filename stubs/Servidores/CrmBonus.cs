@@ -1,7 +1,7 @@
 // Stand-in for the CRM Bônus API (CRM_BONUS_URL: /api/Store/credentials/{cnpj}, /api/Pin/send|validate|resend,
 // /api/Bonus/available|campaigns|submit|cancel, /api/Sales/total|cancel): gives each store a key made from its CNPJ,
 // sends the customer a PIN it keeps, lets a validated customer spend his bonus balance up to 10% of the purchase, and
-// on a submitted sale spends it and grants 5% of the total as a new bonus; a cancel gives the balance back.
+// on a submitted sale spends it and grants 5% of the total as a new bonus; cancelling a bonus gives a spent one back and takes an earned one away.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -89,6 +89,7 @@ namespace Servidores
                             Bonus b;
                             if (!Bonus_.TryGetValue(id, out b) || b.UserId != userId) continue;
                             if (b.Usado) Saldos[userId.Substring(4)] += b.Valor;
+                            else if (id.StartsWith("g-") && Saldos.ContainsKey(userId.Substring(4))) Saldos[userId.Substring(4)] -= b.Valor;
                             Bonus_.Remove(id);
                         }
                         Json(ctx, 200, new JObject { ["message"] = "Bônus cancelado." });

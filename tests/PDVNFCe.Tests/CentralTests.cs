@@ -120,22 +120,37 @@ namespace PDVNFCe.Tests
             respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "50,00"; ((frmModelo)f).Confirma(); };
             respostas[typeof(frmOpcaoFatura)] = f => { Campo(f, "txtOpcaoFatura").Text = "1"; ((frmModelo)f).Confirma(); };
 
-            // O que o Ctrl+R da tela de venda abre (frmVendas.RecebimentoFatura).
-            Janelas(() => { using (var t = new frmOpcaoFatura()) t.ShowDialog(); });
-
-            Assert.Equal("1 50.00 1", Consulta("SELECT concat_ws(' ', p.cd_ctr_pgto, i.vlr_pago, count(*) OVER ()) FROM rc_deb_pgto p JOIN rc_deb_pgto_it i USING (cd_ctr_pgto) WHERE i.cd_rc_deb = 900"));
-            Assert.Equal("1 1", Consulta("SELECT concat_ws(' ', cd_ctr_pgto, st_paga) FROM pdv_cupom_nao_fiscal_rec_fatura WHERE cd_rc_deb = 900"));
-
-            respostas[typeof(frmOpcaoFatura)] = f => { Campo(f, "txtOpcaoFatura").Text = "2"; ((frmModelo)f).Confirma(); };
-            respostas[typeof(frmEstornoFatura)] = f =>
+            // A tela de venda abre com o caixa configurado para emitir notas (frmDiagnosticoConfiguracao).
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand("INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234'", cn))
             {
-                ((ComboBox)Campo(f, "cbo_Pesquisa_Estorno")).SelectedIndex = 0;
-                Campo(f, "txtCodPagamentoEst").Text = "1";
-                typeof(frmEstornoFatura).GetMethod("txtCodPagamentoEst_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
-                Assert.Equal("ANA CREDIARIO 50,00", Campo(f, "lblnmcliEst").Text + " " + Campo(f, "lblVlrTotalEst").Text);
-                ((frmModelo)f).Confirma();
-            };
-            Janelas(() => { using (var t = new frmOpcaoFatura()) t.ShowDialog(); });
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.R | Keys.Control); });
+
+                Assert.Equal("1 50.00 1", Consulta("SELECT concat_ws(' ', p.cd_ctr_pgto, i.vlr_pago, count(*) OVER ()) FROM rc_deb_pgto p JOIN rc_deb_pgto_it i USING (cd_ctr_pgto) WHERE i.cd_rc_deb = 900"));
+                Assert.Equal("1 1", Consulta("SELECT concat_ws(' ', cd_ctr_pgto, st_paga) FROM pdv_cupom_nao_fiscal_rec_fatura WHERE cd_rc_deb = 900"));
+
+                respostas[typeof(frmOpcaoFatura)] = f => { Campo(f, "txtOpcaoFatura").Text = "2"; ((frmModelo)f).Confirma(); };
+                respostas[typeof(frmEstornoFatura)] = f =>
+                {
+                    ((ComboBox)Campo(f, "cbo_Pesquisa_Estorno")).SelectedIndex = 0;
+                    Campo(f, "txtCodPagamentoEst").Text = "1";
+                    typeof(frmEstornoFatura).GetMethod("txtCodPagamentoEst_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
+                    Assert.Equal("ANA CREDIARIO 50,00", Campo(f, "lblnmcliEst").Text + " " + Campo(f, "lblVlrTotalEst").Text);
+                    ((frmModelo)f).Confirma();
+                };
+                Janelas(() => Tecla(vendas, Keys.R | Keys.Control));
+            }
 
             Assert.Equal("1", Consulta("SELECT st_estorno FROM rc_deb_pgto"));
             Assert.Equal("50.00", Consulta("SELECT vlr_liquido FROM ufd_rc_deb_cli_pdv(1, 50, 0) WHERE cd_rc_deb = 900"));

@@ -124,6 +124,15 @@ namespace PDVNFCe.Tests
             Assert.True(SpinWait.SpinUntil(() => Consulta("SELECT sale_id_crm_bonus FROM pdv_vd") != "", 10000));
             Assert.Equal("0 2.0000 18.0000 usr-12345678909 7", Consulta("SELECT concat_ws(' ', st_vd, vlr_desc, vlr_liq_vd, user_id_crm_bonus, id_campanha_crm_bonus) FROM pdv_vd"));
             Assert.Equal(5m - 2m + 0.9m, crm.Saldos["12345678909"]);
+
+            // A nota cancelada (como frmCancelNota) cancela no CRM Bônus o bônus que a venda gerou e a venda.
+            var venda = new Venda(clsObjetos.CN);
+            var vd = new PDV_VD { cd_emp = 1, cd_filial = 1, cd_vd = long.Parse(Consulta("SELECT cd_vd FROM pdv_vd")) };
+            clsObjetos.CN.getReg(ref vd);
+            venda.DadosVenda = vd;
+            Janelas(() => Assert.True(venda.CancelaVendaFinalizada(false)));
+            Assert.Equal(5m - 2m, crm.Saldos["12345678909"]);
+            Assert.Empty(crm.Vendas);
         }
 
         [Fact]

@@ -641,7 +641,15 @@ namespace PDVNFCe.PersistenciaDB
                     return false;
 
                 DadosVenda.st_vd = enumStVd.stCancelada;
-                return AlteraVenda();
+                if (!AlteraVenda())
+                    return false;
+
+                // O bônus CRM usado na venda e a venda informada ao CRM Bônus também são cancelados.
+                var crmBonus = CrmBonus.CrmBonusManager.Resolver<CrmBonus.Controller.CrmBonusDadosVendaController>();
+                PDV_VD vendaCrm = DadosVenda;
+                crmBonus.CancelaUtilizacaoBonus(ref vendaCrm);
+                crmBonus.CancelaVendasBonus(ref vendaCrm);
+                return true;
             }
             catch (Exception ex)
             {
