@@ -1131,14 +1131,14 @@ CREATE TABLE IF NOT EXISTS glb_grp_usu_autr (
 );
 
 -- NF: the note of a sale as sent (DANFE printing, clsNFCe_emi.EmiteNFCE): v_nfce with the note's
--- row of est_nfce_env and the card payments split by modality (cod_modalidade 1 = debit); CRM Bônus reads the
--- sale's partner_promotion_id.
+-- row of est_nfce_env (its xml too: the receipts built by clsNFCe.EmiteSAT read it) and the card payments split by
+-- modality (cod_modalidade 1 = debit); CRM Bônus reads the sale's partner_promotion_id.
 CREATE OR REPLACE VIEW v_nfce_env AS
 SELECT n.*, COALESCE(t.vlr_cartao_debito, 0) AS vlr_cartao_debito, COALESCE(t.vlr_cartao_credito, 0) AS vlr_cartao_credito,
        0::numeric AS vlr_qr_beltaro, 0::numeric AS vlr_pix_scope, NULL::numeric AS cd_prod_kit, vd.end_cli,
        vd.inf_cpl_nfce, vd.homolog_nfce, vd.url_danfe_nfce, COALESCE(e.chv_nfce, vd.chv_nfce) AS chv_nfce, e.aut_nfce,
        COALESCE(e.sts_pend, 0) AS sts_pend, e.ds_motivo, COALESCE(e.dt_cad, vd.hr_vd) AS dt_emi,
-       vd.partner_promotion_id
+       vd.partner_promotion_id, e.xml_nfce
   FROM v_nfce n
  INNER JOIN pdv_vd vd ON vd.cd_emp = n.cd_emp AND vd.cd_filial = n.cd_filial AND vd.cd_vd = n.cd_vd
   LEFT JOIN est_nfce_env e ON e.cd_emp = vd.cd_emp AND e.cd_filial = vd.cd_filial AND e.cd_nf = vd.nr_ecf AND e.cd_nf_serie = vd.cd_nf_serie
