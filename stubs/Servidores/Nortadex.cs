@@ -1,5 +1,6 @@
-// Stand-in for the Nortadex convênio service wsconvenio.asmx (SOAP 1.1): cards it holds, transactions it opens, closes,
-// confirms, cancels and partly returns; each answer is an XML text <X_RET> with STATUS (0 ok, 1 refused) and MSG.
+// Stand-in for the Nortadex convênio service wsconvenio.asmx (SOAP 1.1): cards it holds, transactions it opens, validates
+// (net value of the products sent), closes, confirms, cancels and partly returns; each answer is an XML text <X_RET> with
+// STATUS (0 ok, 1 refused) and MSG.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -57,6 +58,15 @@ namespace Servidores
                     t = new Transacao { Id = (++_proximo).ToString(), Cartao = v("CARTAO") };
                     Transacoes[t.Id] = t;
                     return Ok(raiz, "TRANSAÇÃO ABERTA", new XElement("TRANSID", t.Id), new XElement("NOME", c.Nome));
+                case "VALIDAR_PRODUTOS_PARAM":
+                    if (t == null || t.Status != "ABERTA") return Recusa(raiz, "TRANSAÇÃO INVÁLIDA");
+                    return Ok(raiz, "PRODUTOS VALIDADOS", new XElement("TRANSID", t.Id), new XElement("PRODUTOS", p.Descendants("PRODUTO").Select(pr =>
+                    {
+                        long qt = long.Parse((string)pr.Element("QTDE")), bru = qt * long.Parse((string)pr.Element("PRCUNITBRU")), liq = qt * long.Parse((string)pr.Element("PRCUNITLIQ"));
+                        return new XElement("PRODUTO", new XElement("CODBARRAS", (string)pr.Element("CODBARRAS")), new XElement("STATUSPROD", 0), new XElement("QTDE", qt),
+                            new XElement("PRCUNIT", pr.Element("PRCUNITLIQ").Value), new XElement("VLRBRU", bru), new XElement("PERCDESC", bru == 0 ? 0 : (bru - liq) * 10000 / bru),
+                            new XElement("VLRDESC", bru - liq), new XElement("VLRLIQ", liq), new XElement("OBRIGRECEITA", "false"));
+                    })));
                 case "VALIDAR_FORMASPAGTO_PARAM":
                     return Ok(raiz, "OK", new XElement("FORMAPAGTO", new XElement("CODIGO", 1), new XElement("DESCRICAO", "A VISTA")),
                         new XElement("FORMAPAGTO", new XElement("CODIGO", 2), new XElement("DESCRICAO", "2 PARCELAS")));

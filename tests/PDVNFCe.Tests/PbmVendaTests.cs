@@ -154,6 +154,37 @@ namespace PDVNFCe.Tests
             Assert.Equal("CONFIRMADA " + Consulta("SELECT nr_ecf FROM pdv_vd") + " 1780", t.Status + " " + t.DocFiscal + " " + t.ValorCentavos);
         }
 
+        // Venda pelo cartão (Ctrl+F) com o produto lançado: a F2 valida os produtos no Nortadex, que dá o valor autorizado;
+        // F7 na tela de pagamento recebe esse valor pelo Nortadex e o fechamento fecha e confirma a transação.
+        [Fact]
+        public void Venda_Nortadex_pelo_cartao_valida_os_produtos_e_confirma_a_transacao()
+        {
+            PbmTests.ConfiguracaoDoProcesso();
+            Parametro("WEB_SERVICE_PEC_NORTADEX", "http://127.0.0.1:" + porta + "/wsconvenio");
+            Parametro("SENHA_ACESSO_PEC_NORTADEX", "senha1");
+            respostas[typeof(frmNortadexClienteCartao)] = f => { Campo(f, "txtCartao").Text = "6001000100"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmFinalizaVenda)] = f => { Tecla(f, Keys.F7); if (!f.IsDisposed) Tecla(f, Keys.F2); };
+            respostas[typeof(frmNortadex)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() =>
+                {
+                    vendas.Show();
+                    Campo(vendas, "txtCdProd").Text = "7891000001004";
+                    typeof(frmVendas).GetMethod("txtCdProd_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vendas, new object[] { Campo(vendas, "txtCdProd"), new KeyEventArgs(Keys.Return) });
+                    Tecla(vendas, Keys.Control | Keys.F);
+                    Tecla(vendas, Keys.F2);
+                });
+            }
+
+            Assert.Equal("0 8.9000", Consulta("SELECT concat_ws(' ', st_vd, vlr_conv) FROM pdv_vd"));
+            var t = hospedeiro.Servicos.OfType<Servidores.Nortadex>().Single().Transacoes.Values.Single();
+            Assert.Equal("CONFIRMADA " + Consulta("SELECT nr_ecf FROM pdv_vd") + " 890", t.Status + " " + t.DocFiscal + " " + t.ValorCentavos);
+        }
+
         // Funcional Card pelo concentrador: a pré-autorização traz os produtos com o desconto em %, a confirmação devolve o
         // comprovante e a nova autorização; uma autorização desconhecida mostra a mensagem do programa.
         [Fact]

@@ -292,6 +292,10 @@ namespace PDVNFCe.Forms
             if (!ValidaLimitesEmissao(valorVenda) || !ValidaEnderecoCliente(valorVenda))
                 return;
             ConsultarClienteLGPD();
+            // Venda pelo cartão (Ctrl+F): os produtos são validados no Nortadex, que dá o valor autorizado; os totais
+            // gravados são os que o recebimento Nortadex desconta.
+            if (transacaoNortadexAberta && venda.AtualizaValoresVenda(false, false))
+                using (var nortadex = new PDVNFCe.Nortadex.clsWsConvenioNortadex()) nortadex.ValidarProdutosVenda();
 
             frmFinalizaVendaConfirmouOrCancelouVenda = false;
             frmFinalizaVenda frm = (dermaClub != null && itensDescontoDermaClub != null)

@@ -389,6 +389,41 @@ namespace PDVNFCe.Nortadex
             }
         }
 
+        /// <summary>
+        /// Valida os itens da venda atual na transação aberta e grava em PDV_VD_NORTADEX.vlr_aut a soma
+        /// dos valores líquidos dos produtos aceitos (preços enviados em centavos).
+        /// </summary>
+        public bool ValidarProdutosVenda()
+        {
+            var nortadex = new PDV_VD_NORTADEX { cd_emp = clsObjetos.intCdEmp, cd_filial = clsObjetos.intCdFilial, cd_vd = PersistenciaDB.Venda.lngCdVd };
+            DataSet ds = new DataSet();
+            StringBuilder sb = new StringBuilder(" SELECT cd_barras, ds_prod_vd, qt_it, vlr_it, vlr_liq_it FROM pdv_vd_it");
+            sb.Append(" WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd = @cd_vd AND st_it = @st_it ORDER BY cd_it");
+            if (!clsObjetos.CN.getReg(ref nortadex, 1, "") || !clsObjetos.CN.getReg(ref ds, sb, new[] { new Npgsql.NpgsqlParameter("cd_emp", nortadex.cd_emp),
+                new Npgsql.NpgsqlParameter("cd_filial", nortadex.cd_filial), new Npgsql.NpgsqlParameter("cd_vd", nortadex.cd_vd),
+                new Npgsql.NpgsqlParameter("st_it", (int)enumStProdVd.stNormal) }, 1))
+                return false;
+
+            var produtos = ds.Tables[0].Rows.Cast<DataRow>().Select(item => new VALIDAR_PRODUTOS_PARAM.PRODUTO
+            {
+                CODBARRAS = item["cd_barras"].ToString().Right(13),
+                DESCRICAO = item["ds_prod_vd"].ToString(),
+                QTDE = item["qt_it"].ToInt32().ToString(),
+                PRCUNITBRU = Math.Round(item["vlr_it"].ToDouble() * 100).ToString(),
+                PRCUNITLIQ = Math.Round(item["vlr_liq_it"].ToDouble() / item["qt_it"].ToDouble() * 100).ToString()
+            }).ToList();
+            XmlDocument xmlDoc = ValidarProdutos(nortadex.nr_cartao, nortadex.cpf_cgc.LimpaNumeros(), nortadex.nr_transacao, produtos);
+            if (xmlDoc?.DocumentElement?.Name != "VALIDAR_PRODUTOS_RET")
+                return false;
+
+            var retorno = (RetornoProdutosNortadex.RetornoProdutosNortadex)new XmlSerializer(typeof(RetornoProdutosNortadex.RetornoProdutosNortadex)).Deserialize(new XmlNodeReader(xmlDoc.DocumentElement));
+            // Relida: a validação pode ter trocado a transação (TRANSAÇÃO INVÁLIDA).
+            if (!clsObjetos.CN.getReg(ref nortadex, 1, ""))
+                return false;
+            nortadex.vlr_aut = retorno.Produtos.Where(p => p.StatusProduto == 0).Sum(p => p.ValorLiquido);
+            return clsObjetos.CN.UpdateClass<PDV_VD_NORTADEX>(nortadex);
+        }
+
         public XmlDocument ConsultaPecPbmsConvenio(string cartao)
         {
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
