@@ -64,7 +64,7 @@ namespace Servidores
                 HttpListenerContext ctx;
                 try { ctx = _listener.GetContext(); }
                 catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Atende(ctx));
+                new Thread(() => Atende(ctx)) { IsBackground = true }.Start();
             }
         }
 

@@ -117,11 +117,7 @@ namespace PDVNFCe.Tests
         [Fact]
         public void Cartao_pago_no_terminal_POS_pelo_PosConnect_entra_na_venda_e_o_pedido_e_baixado_no_fechamento()
         {
-            Parametros("LIBERA_ACESSO_POS_CONNECT=1");
-            Executa(Base, "UPDATE pos_connect_configuracao SET url_comunicacao = 'http://127.0.0.1:" + porta + "/posconnect'");
-            respostas[typeof(frmRecbtoPosConnect)] = f => { Campo(f, "txtTipo").Text = "2"; ((frmModelo)f).Confirma(); };
-
-            Paga(t => { Tecla(t, Keys.F5); if (!t.IsDisposed) Tecla(t, Keys.F2); });
+            PagaNoTerminalPos();
 
             Assert.True(confirmou);
             Assert.Equal("0 20.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_cartao) FROM pdv_vd"));
@@ -131,6 +127,22 @@ namespace PDVNFCe.Tests
             var pedido = servidores.Servicos.OfType<Servidores.PosConnect>().Single().Pedidos["or_000001"];
             Assert.Equal("paid 2000", pedido["status"] + " " + pedido["charges"][0]["amount"]);
             Assert.True((bool)pedido["closed"]);
+        }
+
+        // A nota cancelada (como frmCancelNota) avisa que o pagamento no POS não é estornado e cancela o pedido no PosConnect.
+        [Fact]
+        public void Nota_cancelada_avisa_do_pagamento_no_POS_e_cancela_o_pedido_PosConnect()
+        {
+            PagaNoTerminalPos();
+            var vd = new PDVNFCe.ClassesBD.PDV_VD { cd_emp = 1, cd_filial = 1, cd_vd = 20 };
+            clsObjetos.CN.getReg(ref vd);
+            var venda = new Venda(clsObjetos.CN) { DadosVenda = vd };
+
+            Janelas(() => Assert.True(venda.CancelaVendaFinalizada(false)));
+
+            Assert.Contains(janelas, j => j.Contains("O pagamento Pos Connect da venda não será estornado"));
+            Assert.Equal("1 CANCELADO", Consulta("SELECT concat_ws(' ', (SELECT st_vd FROM pdv_vd), status_pedido_pos_connect) FROM pdv_vd_pos_connect_pedido_pagamento"));
+            Assert.Equal("canceled", (string)servidores.Servicos.OfType<Servidores.PosConnect>().Single().Pedidos["or_000001"]["status"]);
         }
 
         // Venda de troca de pontos: o resgate é confirmado no NetPoints antes da nota, ou a venda não fecha.
@@ -173,6 +185,15 @@ namespace PDVNFCe.Tests
 
             Assert.Equal(aceite == null, janelas.Any(j => j.StartsWith("frmAceiteLgpd") && j.Contains("AUTORIZA O USO DOS SEUS DADOS?")));
             Assert.Equal(gravado, Consulta("SELECT string_agg(aceite_lgpd || ' ' || documento_aceite, ',') FROM pdv_aceite_lgpd_rc_cli WHERE cd_cli = 2"));
+        }
+
+        // A venda 20 paga no crédito no terminal POS pelo PosConnect (F5) e fechada (F2).
+        private void PagaNoTerminalPos()
+        {
+            Parametros("LIBERA_ACESSO_POS_CONNECT=1");
+            Executa(Base, "UPDATE pos_connect_configuracao SET url_comunicacao = 'http://127.0.0.1:" + porta + "/posconnect'");
+            respostas[typeof(frmRecbtoPosConnect)] = f => { Campo(f, "txtTipo").Text = "2"; ((frmModelo)f).Confirma(); };
+            Paga(t => { Tecla(t, Keys.F5); if (!t.IsDisposed) Tecla(t, Keys.F2); });
         }
 
         // Como frmVendas.FinalizaVenda abre a tela.

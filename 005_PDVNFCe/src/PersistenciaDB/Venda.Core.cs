@@ -629,6 +629,10 @@ namespace PDVNFCe.PersistenciaDB
         {
             try
             {
+                var posConnect = new Integracoes.PosConnect.PosConnect();
+                if (!posConnect.ValidaCancelamentoVendaPosConnect(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd))
+                    return false;
+
                 EST_NFCE_ENV estEnv = new EST_NFCE_ENV();
                 estEnv.cd_emp = DadosVenda.cd_emp;
                 estEnv.cd_filial = DadosVenda.cd_filial;
@@ -645,10 +649,14 @@ namespace PDVNFCe.PersistenciaDB
                     return false;
 
                 // O bônus CRM usado na venda e a venda informada ao CRM Bônus também são cancelados.
-                var crmBonus = CrmBonus.CrmBonusManager.Resolver<CrmBonus.Controller.CrmBonusDadosVendaController>();
-                PDV_VD vendaCrm = DadosVenda;
-                crmBonus.CancelaUtilizacaoBonus(ref vendaCrm);
-                crmBonus.CancelaVendasBonus(ref vendaCrm);
+                if (!string.IsNullOrEmpty(DadosVenda.user_id_crm_bonus))
+                {
+                    var crmBonus = CrmBonus.CrmBonusManager.Resolver<CrmBonus.Controller.CrmBonusDadosVendaController>();
+                    PDV_VD vendaCrm = DadosVenda;
+                    crmBonus.CancelaUtilizacaoBonus(ref vendaCrm);
+                    crmBonus.CancelaVendasBonus(ref vendaCrm);
+                }
+                posConnect.CancelarPedidosPosConnectVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd);
                 return true;
             }
             catch (Exception ex)
