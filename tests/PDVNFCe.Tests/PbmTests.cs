@@ -34,8 +34,6 @@ namespace PDVNFCe.Tests
 
         public PbmTests()
         {
-            // Como em MarkaPosConnectTests: as chamadas que esperam na thread da tela precisam do pool de threads livre.
-            ThreadPool.SetMinThreads(32, 32);
             ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
