@@ -34,6 +34,9 @@ namespace PDVNFCe.Tests
 
         public PbmTests()
         {
+            // Numa saída de build nova, sem a pasta Logs que a contingência NFC-e (clsNFCe.10) cria, a primeira chamada
+            // Nortadex esperava 60 s; a causa não foi achada.
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"));
             ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
