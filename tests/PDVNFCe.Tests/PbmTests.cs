@@ -34,9 +34,10 @@ namespace PDVNFCe.Tests
 
         public PbmTests()
         {
-            // Numa saída de build nova, sem a pasta Logs que a contingência NFC-e (clsNFCe.10) cria, a primeira chamada
-            // Nortadex esperava 60 s; a causa não foi achada.
-            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"));
+            // Sob o Mono, a chamada WCF síncrona (Nortadex) pode continuar no contexto de sincronização da thread que espera
+            // por ela: com o das telas, a chamada só terminava no tempo limite (60 s).
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(null);
             ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
