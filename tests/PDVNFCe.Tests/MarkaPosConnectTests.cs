@@ -39,9 +39,6 @@ namespace PDVNFCe.Tests
 
         public MarkaPosConnectTests()
         {
-            // A consulta Marka espera na thread da tela pela resposta assíncrona, que o Mono entrega pelo pool de
-            // threads, como o HttpListener do servidor de teste: com o pool ainda pequeno, a primeira resposta tardava.
-            ThreadPool.SetMinThreads(32, 32);
             PbmTests.ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);

@@ -34,10 +34,6 @@ namespace PDVNFCe.Tests
 
         public PbmTests()
         {
-            // Sob o Mono, a chamada WCF síncrona (Nortadex) pode continuar no contexto de sincronização da thread que espera
-            // por ela: com o das telas, a chamada só terminava no tempo limite (60 s).
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            SynchronizationContext.SetSynchronizationContext(null);
             ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
@@ -218,8 +214,12 @@ namespace PDVNFCe.Tests
 
         // Sob o Mono, o primeiro SoapHttpClientProtocol do processo (o FarmaPop de DralaRenTests) troca o sistema de
         // configuração pelo do ASP.NET, que não lê o .config dos testes: o cliente Nortadex ficaria sem endpoint.
+        // Ainda sob o Mono, a chamada síncrona (WCF, HttpWebRequest) pode continuar no contexto de sincronização da thread
+        // que espera por ela: com o das telas, só terminava no tempo limite (60 s, 100 s) quando havia uma só CPU.
         internal static void ConfiguracaoDoProcesso()
         {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(null);
             FieldInfo sistema = Type.GetType("System.Configuration.ConfigurationManager, System.Configuration, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")
                 .GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
             if (sistema != null && sistema.GetValue(null)?.GetType().Name == "HttpConfigurationSystem")
