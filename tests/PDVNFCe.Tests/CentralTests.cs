@@ -10,13 +10,12 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -230,23 +229,6 @@ namespace PDVNFCe.Tests
             }
         }
 
-        private static byte[] CertificadoTeste(string dir)
-        {
-            string chave = Path.Combine(dir, "cert.key"), crt = Path.Combine(dir, "cert.crt"), pfx = Path.Combine(dir, "cert.pfx");
-            Openssl("req -x509 -newkey rsa:2048 -nodes -days 30 -subj \"/CN=FARMACIA MODELO LTDA:11222333000181\" -keyout " + chave + " -out " + crt);
-            Openssl("pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:pdv1234 -inkey " + chave + " -in " + crt + " -out " + pfx);
-            return File.ReadAllBytes(pfx);
-        }
-
-        private static void Openssl(string args)
-        {
-            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("openssl", args) { UseShellExecute = false, RedirectStandardError = true }))
-            {
-                p.StandardError.ReadToEnd();
-                p.WaitForExit();
-            }
-        }
-
         private static Control Campo(Form tela, string nome)
         {
             return tela.Controls.Find(nome, true)[0];
@@ -290,15 +272,6 @@ namespace PDVNFCe.Tests
             return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
         }
 
-        private static int PortaLivre()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
-        }
-
         public void Dispose()
         {
             hospedeiro.Dispose();
@@ -320,16 +293,6 @@ namespace PDVNFCe.Tests
             {
                 cn.Open();
                 return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
             }
         }
     }

@@ -12,12 +12,12 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -120,15 +120,6 @@ namespace PDVNFCe.Tests
             return (T)typeof(frmVendas).GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
         }
 
-        private static int PortaLivre()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int porta = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return porta;
-        }
-
         private static int Avisos(Action acao)
         {
             int avisos = 0;
@@ -149,16 +140,6 @@ namespace PDVNFCe.Tests
             clsObjetos.CN.CloseConnection();
             NpgsqlConnection.ClearAllPools();
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
         }
     }
 }

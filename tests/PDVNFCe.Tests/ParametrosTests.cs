@@ -4,6 +4,7 @@ using PDVNFCe.Objetos;
 using System;
 using System.IO;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -67,15 +68,6 @@ namespace PDVNFCe.Tests
             clsObjetos.CN.CloseConnection();
             NpgsqlConnection.ClearAllPools();
             Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            {
-                cn.Open();
-                using (var cmd = new NpgsqlCommand(sql, cn)) cmd.ExecuteNonQuery();
-            }
         }
     }
 }

@@ -14,11 +14,11 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -256,11 +256,6 @@ namespace PDVNFCe.Tests
             tela.GetType().GetMethod(tela.GetType().Name + "_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, new KeyEventArgs(tecla) });
         }
 
-        private static T Controle<T>(Form tela, string nome) where T : Control
-        {
-            return (T)tela.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
-        }
-
         // Devolve os textos das caixas de mensagem que a ação abriu (FechaMensagens as responde todas).
         private List<string> Mensagens(Action acao)
         {
@@ -276,15 +271,6 @@ namespace PDVNFCe.Tests
                 mensagens.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) ?? f.Text));
                 f.DialogResult = resposta;
             }
-        }
-
-        private static int PortaLivre()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
         }
 
         public void Dispose()
@@ -306,16 +292,6 @@ namespace PDVNFCe.Tests
             {
                 cn.Open();
                 return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
             }
         }
     }

@@ -11,12 +11,11 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -263,11 +262,6 @@ namespace PDVNFCe.Tests
             campo.SetValue(null, valor);
         }
 
-        private static void Tecla(Form tela, Keys tecla)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { new KeyEventArgs(tecla) });
-        }
-
         private static Control Campo(Form tela, string nome)
         {
             return tela.Controls.Find(nome, true)[0];
@@ -315,23 +309,6 @@ namespace PDVNFCe.Tests
             try { Directory.Delete(dirTeste, true); } catch (Exception) { }
         }
 
-        private static byte[] CertificadoTeste(string dir)
-        {
-            string chave = Path.Combine(dir, "cert.key"), crt = Path.Combine(dir, "cert.crt"), pfx = Path.Combine(dir, "cert.pfx");
-            Openssl("req -x509 -newkey rsa:2048 -nodes -days 30 -subj \"/CN=FARMACIA MODELO LTDA:11222333000181\" -keyout " + chave + " -out " + crt);
-            Openssl("pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:pdv1234 -inkey " + chave + " -in " + crt + " -out " + pfx);
-            return File.ReadAllBytes(pfx);
-        }
-
-        private static void Openssl(string args)
-        {
-            using (var p = Process.Start(new ProcessStartInfo("openssl", args) { UseShellExecute = false, RedirectStandardError = true }))
-            {
-                p.StandardError.ReadToEnd();
-                p.WaitForExit();
-            }
-        }
-
         // F7 na tela de pagamento de uma venda de convênio Consignet: a Consignet responde e o convênio recebe o restante.
         [Fact]
         public void Convenio_Consignet_pela_F7_da_tela_de_pagamento()
@@ -364,15 +341,6 @@ namespace PDVNFCe.Tests
             Assert.DoesNotContain(janelas, j => j.Contains("Consignet"));
         }
 
-        private static int PortaLivre()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
-        }
-
         private static string Consulta(string sql)
         {
             using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
@@ -380,16 +348,6 @@ namespace PDVNFCe.Tests
             {
                 cn.Open();
                 return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
             }
         }
     }

@@ -13,12 +13,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -219,11 +218,6 @@ namespace PDVNFCe.Tests
             return hospedeiro.Servicos.OfType<Servidores.Cashback>().Single();
         }
 
-        private static T Controle<T>(Form tela, string nome) where T : Control
-        {
-            return (T)tela.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
-        }
-
         // Devolve os textos das caixas de mensagem que a ação abriu (FechaMensagens as responde todas).
         private List<string> Mensagens(Action acao)
         {
@@ -239,15 +233,6 @@ namespace PDVNFCe.Tests
                 mensagens.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) ?? f.Text));
                 f.Close();
             }
-        }
-
-        private static int PortaLivre()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
         }
 
         public void Dispose()
@@ -271,16 +256,6 @@ namespace PDVNFCe.Tests
             {
                 cn.Open();
                 return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
             }
         }
     }

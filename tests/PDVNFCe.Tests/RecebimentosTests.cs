@@ -10,6 +10,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -152,12 +153,6 @@ namespace PDVNFCe.Tests
                 cn.Open();
                 return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
             }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn)) { cn.Open(); cmd.ExecuteNonQuery(); }
         }
     }
 }

@@ -12,13 +12,12 @@ using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static PDVNFCe.Integracoes.LicenseServer.LicenseServer;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -173,15 +172,6 @@ namespace PDVNFCe.Tests
             finally { Application.Idle -= ocioso; }
         }
 
-        private static int PortaLivre()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
-        }
-
         public void Dispose()
         {
             Thread.CurrentThread.CurrentCulture = culturaOriginal;
@@ -207,16 +197,6 @@ namespace PDVNFCe.Tests
             {
                 cn.Open();
                 return Convert.ToInt32(cmd.ExecuteScalar());
-            }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
             }
         }
     }

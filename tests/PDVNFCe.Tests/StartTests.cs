@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -74,15 +75,6 @@ namespace PDVNFCe.Tests
         private static string Tag(string nome, string valor)
         {
             return "<" + nome + ">" + clsFuncoes.Crypt2(valor) + "</" + nome + ">";
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            {
-                cn.Open();
-                using (var cmd = new NpgsqlCommand(sql, cn)) cmd.ExecuteNonQuery();
-            }
         }
     }
 }

@@ -16,6 +16,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -175,15 +176,6 @@ namespace PDVNFCe.Tests
             }
         }
 
-        private static int PortaLivre()
-        {
-            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            l.Start();
-            int porta = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return porta;
-        }
-
         private void Paga(string tipo, string valor, string cartao)
         {
             using (var tela = new frmRecbtoCartoes(enumTpCupom.CupomFiscal, 6000, false, false, false))
@@ -253,12 +245,6 @@ namespace PDVNFCe.Tests
                 cn.Open();
                 return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
             }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            using (var cmd = new NpgsqlCommand(sql, cn)) { cn.Open(); cmd.ExecuteNonQuery(); }
         }
     }
 }

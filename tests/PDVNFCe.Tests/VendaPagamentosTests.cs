@@ -6,6 +6,7 @@ using PDVNFCe.PersistenciaDB;
 using System;
 using System.IO;
 using Xunit;
+using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
@@ -142,15 +143,6 @@ namespace PDVNFCe.Tests
             {
                 cn.Open();
                 using (var cmd = new NpgsqlCommand(sql, cn)) return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
-
-        private static void Executa(string banco, string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + banco))
-            {
-                cn.Open();
-                using (var cmd = new NpgsqlCommand(sql, cn)) cmd.ExecuteNonQuery();
             }
         }
     }
