@@ -1,6 +1,9 @@
 using Npgsql;
+using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -58,6 +61,39 @@ namespace PDVNFCe.Tests
         internal static T Controle<T>(Form tela, string nome) where T : Control
         {
             return (T)tela.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
+        }
+
+        // Responde às janelas abertas durante a ação: as de respostas fazem o que o teste manda, as
+        // perguntas recebem Sim, os avisos e as outras telas são fechados; o texto de cada uma fica em janelas.
+        internal static void Janelas(Action acao, HashSet<Form> vistas, List<string> janelas, Dictionary<Type, Action<Form>> respostas)
+        {
+            EventHandler responde = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !vistas.Contains(f)).ToArray())
+                {
+                    vistas.Add(f);
+                    janelas.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f)
+                        + string.Join(" / ", Todos(f).Select(c => c.Text).Where(t => t.Length > 0)));
+                    if (respostas.TryGetValue(f.GetType(), out Action<Form> resposta))
+                        resposta(f);
+                    else
+                        Todos(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes")?.PerformClick();
+                    if (!f.IsDisposed) f.Close();
+                }
+            };
+            Application.Idle += responde;
+            try { acao(); }
+            finally { Application.Idle -= responde; }
+        }
+
+        internal static IEnumerable<Control> Todos(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
+        }
+
+        internal static Control Campo(Form tela, string nome)
+        {
+            return tela.Controls.Find(nome, true)[0];
         }
     }
 }

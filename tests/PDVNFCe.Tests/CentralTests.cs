@@ -229,11 +229,6 @@ namespace PDVNFCe.Tests
             }
         }
 
-        private static Control Campo(Form tela, string nome)
-        {
-            return tela.Controls.Find(nome, true)[0];
-        }
-
         private static void Tecla(Form tela, Keys tecla)
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { new KeyEventArgs(tecla) });
@@ -265,11 +260,6 @@ namespace PDVNFCe.Tests
             Application.Idle += responde;
             try { acao(); }
             finally { Application.Idle -= responde; }
-        }
-
-        private static IEnumerable<Control> Todos(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
         }
 
         public void Dispose()

@@ -227,37 +227,9 @@ namespace PDVNFCe.Tests
             clsParametros.CarregaParametros();
         }
 
-        private static Control Campo(Form tela, string nome)
-        {
-            return tela.Controls.Find(nome, true)[0];
-        }
-
-        // Responde às janelas abertas durante a ação: as de respostas fazem o que o teste manda, as perguntas
-        // recebem Sim, as outras são fechadas; o texto de cada uma fica em janelas.
         private void Janelas(Action acao)
         {
-            EventHandler responde = (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !vistas.Contains(f)).ToArray())
-                {
-                    vistas.Add(f);
-                    janelas.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f)
-                        + string.Join(" / ", Todos(f).Select(c => c.Text).Where(t => t.Length > 0)));
-                    if (respostas.TryGetValue(f.GetType(), out Action<Form> resposta))
-                        resposta(f);
-                    else
-                        Todos(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes")?.PerformClick();
-                    if (!f.IsDisposed) f.Close();
-                }
-            };
-            Application.Idle += responde;
-            try { acao(); }
-            finally { Application.Idle -= responde; }
-        }
-
-        private static IEnumerable<Control> Todos(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
+            Apoio.Janelas(acao, vistas, janelas, respostas);
         }
 
         public void Dispose()

@@ -118,11 +118,6 @@ namespace PDVNFCe.Tests
             Assert.Equal(selecionada, frmErroPagPinPad.OpcaoSelecionada);
         }
 
-        private static Control Campo(Form tela, string nome)
-        {
-            return tela.Controls.Find(nome, true)[0];
-        }
-
         // Fecha as caixas de mensagem abertas durante a ação e conta quantas foram.
         private static int Avisos(Action acao)
         {
