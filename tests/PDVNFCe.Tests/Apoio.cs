@@ -1,4 +1,9 @@
 using Npgsql;
+using PDVNFCe.ClassesBD;
+using PDVNFCe.Conexao;
+using PDVNFCe.Impressoras;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -32,6 +37,25 @@ namespace PDVNFCe.Tests
                 cn.Open();
                 cmd.ExecuteNonQuery();
             }
+        }
+
+        // O caixa 1 da filial 1 sobre o banco de teste, emitindo NFC-e direto à SEFAZ, com a impressora iniciada e o movimento de hoje.
+        internal static void AbreCaixaNFCe(string banco)
+        {
+            clsObjetos.intCdEmp = 1;
+            clsObjetos.intCdFilial = 1;
+            clsObjetos.intNrCaixa = 1;
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+            clsObjetos.TipoDeEmissorExterno = TipoDeEmissorExterno.DiretoSefaz;
+            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", banco, "pdv", "pdv");
+            clsObjetos.CN.OpenConnection(false);
+            clsParametros.CarregaParametros();
+            var filial = new PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
+            clsObjetos.CN.getReg(ref filial);
+            clsObjetos.Filial = filial;
+            new clsImpressora().InicializaImpressora();
+            MovimentoCaixa.lngCdUsu = 1;
+            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
         }
 
         /// <summary>A self-signed A1 certificate of the store (PKCS#12 with algorithms Mono reads), made with openssl.</summary>

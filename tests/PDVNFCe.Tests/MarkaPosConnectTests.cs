@@ -75,20 +75,7 @@ namespace PDVNFCe.Tests
                 cmd.ExecuteNonQuery();
             }
 
-            clsObjetos.intCdEmp = 1;
-            clsObjetos.intCdFilial = 1;
-            clsObjetos.intNrCaixa = 1;
-            clsObjetos.Emissor = enumTipoEmissor.NFCe;
-            clsObjetos.TipoDeEmissorExterno = TipoDeEmissorExterno.DiretoSefaz;
-            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
-            clsObjetos.CN.OpenConnection(false);
-            clsParametros.CarregaParametros();
-            var filial = new PDVNFCe.ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
-            clsObjetos.CN.getReg<PDVNFCe.ClassesBD.PRC_FILIAL>(ref filial);
-            clsObjetos.Filial = filial;
-            new PDVNFCe.Impressoras.clsImpressora().InicializaImpressora();
-            MovimentoCaixa.lngCdUsu = 1;
-            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
+            AbreCaixaNFCe(Base);
             Venda.lngCdVd = 20;
             servidores = new Servidores.Hospedeiro(porta);
             servidores.Inicia();

@@ -68,21 +68,8 @@ namespace PDVNFCe.Tests
                 cmd.ExecuteNonQuery();
             }
 
-            clsObjetos.intCdEmp = 1;
-            clsObjetos.intCdFilial = 1;
-            clsObjetos.intNrCaixa = 1;
-            clsObjetos.Emissor = enumTipoEmissor.NFCe;
-            clsObjetos.TipoDeEmissorExterno = TipoDeEmissorExterno.DiretoSefaz;
-            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
-            clsObjetos.CN.OpenConnection(false);
-            clsParametros.CarregaParametros();
-            var filial = new ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
-            clsObjetos.CN.getReg(ref filial);
-            clsObjetos.Filial = filial;
-            new Impressoras.clsImpressora().InicializaImpressora();
-            MovimentoCaixa.lngCdUsu = 1;
+            AbreCaixaNFCe(Base);
             MovimentoCaixa.sNomeOperador = "OPERADOR";
-            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
             clsObjetos.eStCaixa = enumStCaixa.MovAberto;
             clsObjetos.dsOrcamento = null;
             Venda.lngCdVd = 0;
