@@ -181,3 +181,11 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'FIDELIZE_URL', 'http://127.0.0.1:8080/fidelize'), (1, 0, 'FIDELIZE_COD_CONVENIO', '15'), (1, 0, 'FIDELIZE_COD_CONVENIADO', '1'),
   (1, 0, 'API_CONVENIO_TOKEN_ACESSO', 'chave-loja1')
 ON CONFLICT DO NOTHING;
+-- I25: customer 7, a municipal servant: agreement 40 of type Consignet (4) with his registration there, and the CPF that
+-- the Consignet and Fidelize stand-ins know (payroll margin 200.00; Fidelize card 6363000100).
+INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, sts_cli, cons_final, id_consignet) VALUES (1, 7, 'JOSE SERVIDOR', '12345678909', 0, 0, 'SRV7')
+ON CONFLICT (cd_emp, cd_cli) DO UPDATE SET cgc_cpf = EXCLUDED.cgc_cpf, id_consignet = EXCLUDED.id_consignet;
+INSERT INTO rc_cli_conv (cd_emp, cd_conv, cd_cli, ds_conv, tp_conv, id_consignet) VALUES (1, 40, 7, 'PREFEITURA CONSIGNET', 4, 'PREF40') ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli_conv_rc_cli (cd_emp, cd_cli, cd_conv, matricula) VALUES (1, 7, 40, 'M123') ON CONFLICT DO NOTHING;
+-- I25: the payment method CONVENIO (3) takes agreement receipts (currency type 4, TpFormaPgtoConvenio).
+INSERT INTO est_forma_pgto_moeda (cd_emp, cd_frm_pgto, cd_tp_moeda) VALUES (1, 3, 4) ON CONFLICT DO NOTHING;

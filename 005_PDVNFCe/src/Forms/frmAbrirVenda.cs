@@ -138,6 +138,18 @@ namespace PDVNFCe.Forms
                 cd_conv = txtCdConv.Text.ToLong(),
                 nr_cartao_marka = CartaoFidelidade
             };
+            // Convênio Fidelize: o cliente é consultado pelo CPF no Fidelize e a venda leva o cartão dele.
+            if (booConvenioWS)
+            {
+                DataSet dsFidelize = new DataSet();
+                if (!new Fidelize().ConsultaClienteFidelize(strCgcCpfCli, ref dsFidelize) || dsFidelize.Tables.Count == 0 || dsFidelize.Tables[0].Rows.Count == 0)
+                {
+                    clsFuncoes.Advertencia("Cliente não liberado para compras no " + Fidelize.getNomeFidelize() + ".");
+                    return;
+                }
+                objVenda.DadosVenda.tp_vd_api = (int)enumTipoVendaConvenioApi.fidelize;
+                objVenda.DadosVenda.nr_cartao_api = dsFidelize.Tables[0].Rows[0]["nr_cartao"].ToString();
+            }
             if (!objVenda.AbreVenda(Owner, booIncentivaDotz))
             {
                 clsFuncoes.Critica("Não foi possível abrir venda.");

@@ -150,6 +150,7 @@ namespace PDVNFCe.Forms
             double dblVlrVendasComprometidas = 0;
             bool booExisteBloqueioProdConvenio = false;
             Objetos.enumTipoConv enumTpConvenio = Objetos.enumTipoConv.APrazo;
+            ApiConsignet consignet = null;
 
             if (Basicos.ExtensionMethods.ToDouble(lblVlrLiqVenda.Text) == 0) //Checando se o valor do cupom está zerado (0)
                 return;
@@ -165,7 +166,7 @@ namespace PDVNFCe.Forms
                 // before anything else. If the connection fails, the payment stops.
                 if (ApiConsignet.ConvenioEhConsignet(cDadosVenda.cd_emp, cDadosVenda.cd_conv))
                 {
-                    var consignet = new ApiConsignet(this);
+                    consignet = new ApiConsignet(this);
                     if (!consignet.TentaConectar())
                     {
                         return;
@@ -337,6 +338,8 @@ namespace PDVNFCe.Forms
 
                             //Chama o formulário para o recebimento do convenio
                             frmRecbtoConv fRecConv = new frmRecbtoConv(Basicos.ExtensionMethods.ToDouble(lblVlrLiqVenda.Text), Basicos.ExtensionMethods.ToDouble(lblVlrRestante.Text), 0D);
+                            // Convênio Consignet: o recebimento consulta a margem e consigna a venda em folha.
+                            fRecConv.Consignet = consignet;
                             fRecConv.ShowDialog(this);
                             fRecConv = null;
 

@@ -1,7 +1,10 @@
+using System;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
+using PDVNFCe.Convenio;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 
@@ -16,6 +19,11 @@ namespace PDVNFCe.Forms
         private readonly double _dblVlrMaximo;
         private readonly PDV_VD _dadosVenda = new PDV_VD();
         private readonly Venda _venda = new Venda(clsObjetos.CN);
+
+        /// <summary>
+        /// Convênio Consignet (frmFinalizaVenda já testou a comunicação): a venda é consignada na folha do conveniado.
+        /// </summary>
+        internal ApiConsignet Consignet { get; set; }
 
         public frmRecbtoConv(double dblVlrLiqVenda, double dblVlrRestante, double dblVlrConvPbm)
         {
@@ -57,6 +65,9 @@ namespace PDVNFCe.Forms
                 return;
             }
 
+            if (Consignet != null && !Consignet.VendaSemComunicacao && !ConsignaFolhaConsignet(dblValor))
+                return;
+
             _dadosVenda.vlr_conv = dblValor;
             _dadosVenda.qt_parc_conv = txtParcelas.Text.ToInt32();
             _venda.DadosVenda = _dadosVenda;
@@ -67,6 +78,36 @@ namespace PDVNFCe.Forms
                 return;
             }
             Close();
+        }
+
+        /// <summary>
+        /// Consulta a margem do conveniado, recusa valor acima dela e consigna o valor em folha nas parcelas
+        /// informadas; o contrato e a folha de desconto ficam na venda.
+        /// </summary>
+        private bool ConsignaFolhaConsignet(double dblValor)
+        {
+            if (!Consignet.ConsultaSaldo(_dadosVenda.cd_cli, _dadosVenda.cd_conv))
+            {
+                if (!Consignet.VendaSemComunicacao)
+                    clsFuncoes.Critica("Consignet: " + Consignet.MsgRetorno);
+                return Consignet.VendaSemComunicacao;
+            }
+            double dblMargem = Consignet.GetSaldo().ToDouble();
+            if (dblValor > dblMargem)
+            {
+                clsFuncoes.Advertencia("Valor acima da margem consignável: " + dblMargem.Formatar());
+                return false;
+            }
+            int intParcelas = txtParcelas.Text.ToInt32();
+            string strVlrParcela = Math.Round(dblValor / intParcelas, 2).ToString("0.00", CultureInfo.InvariantCulture);
+            if (!Consignet.ConsignaFolha(_dadosVenda, intParcelas.ToString(), strVlrParcela))
+            {
+                clsFuncoes.Critica("Consignet: " + Consignet.MsgRetorno);
+                return false;
+            }
+            _dadosVenda.nr_contrato_consignet = Consignet.GetContrato();
+            _dadosVenda.folha_desconto_consignet = Consignet.GetFolhaDesconto();
+            return true;
         }
     }
 }

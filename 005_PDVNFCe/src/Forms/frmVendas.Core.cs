@@ -296,6 +296,8 @@ namespace PDVNFCe.Forms
             // gravados são os que o recebimento Nortadex desconta.
             if (transacaoNortadexAberta && venda.AtualizaValoresVenda(false, false))
                 using (var nortadex = new PDVNFCe.Nortadex.clsWsConvenioNortadex()) nortadex.ValidarProdutosVenda();
+            if (!EnviaPreVendaFidelize(venda))
+                return;
 
             frmFinalizaVendaConfirmouOrCancelouVenda = false;
             frmFinalizaVenda frm = (dermaClub != null && itensDescontoDermaClub != null)
@@ -321,6 +323,26 @@ namespace PDVNFCe.Forms
             {
                 MostraProdutos();
             }
+        }
+
+        /// <summary>
+        /// Venda Fidelize ainda sem liberação: os itens vão ao Fidelize antes do recebimento; a liberação e o
+        /// desconto dados ficam na venda. False quando o Fidelize não libera a venda.
+        /// </summary>
+        private bool EnviaPreVendaFidelize(Venda venda)
+        {
+            PDV_VD vd = new PDV_VD();
+            if (!venda.getVendaAtual(ref vd, false) || vd.tp_vd_api != (int)enumTipoVendaConvenioApi.fidelize || !string.IsNullOrEmpty(vd.nr_autorizacao_marka))
+                return true;
+            if (!venda.AtualizaValoresVenda(false, false) || !venda.getVendaAtual(ref vd, false))
+                return false;
+            venda.DadosVenda = vd;
+            if (!new PDVNFCe.Convenio.Fidelize().EnviarDadosPreVenda(ref venda, clsObjetos.CN))
+            {
+                clsFuncoes.Advertencia("Venda não liberada pelo " + PDVNFCe.Convenio.Fidelize.getNomeFidelize() + ".");
+                return false;
+            }
+            return venda.AlteraVenda() && venda.AtualizaValoresVenda(false, false);
         }
 
         #endregion
@@ -680,6 +702,9 @@ namespace PDVNFCe.Forms
 
             if (clsObjetos.dsOrcamento == null || clsObjetos.dsOrcamento.Tables[0].Rows.Count == 0)
             {
+                // Venda Fidelize: aberta por frmAbrirVenda com o cliente já consultado, sem orçamento PBM.
+                if (objOperTEF?.RespAutPBM.eTipoPBM == enumTpConv.Fidelize)
+                    return !new Venda(clsObjetos.CN).VendaAberta(false);
                 clsFuncoes.Advertencia("Autorização PBM não encontrada.");
                 return true;
             }

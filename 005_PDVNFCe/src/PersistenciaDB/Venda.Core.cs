@@ -583,6 +583,7 @@ namespace PDVNFCe.PersistenciaDB
                         return false;
                     DadosVenda = vd;
                 }
+                CancelaVendaFidelize();
                 if (DadosVenda.cd_usu_cancel == 0)
                     DadosVenda.cd_usu_cancel = MovimentoCaixa.lngCdUsu;
                 DadosVenda.st_vd = enumStVd.stCancelada;
@@ -622,6 +623,27 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         /// <summary>
+        /// Venda Fidelize liberada (pré-venda ou confirmada): cancelada no Fidelize, que deixa pend_conf_fidelize
+        /// em DadosVenda; uma falha é avisada e o cancelamento da venda segue.
+        /// </summary>
+        private void CancelaVendaFidelize()
+        {
+            if (DadosVenda.tp_vd_api != (int)enumTipoVendaConvenioApi.fidelize || string.IsNullOrEmpty(DadosVenda.nr_autorizacao_marka))
+                return;
+            long lngVendaAtual = lngCdVd;
+            try
+            {
+                PDV_VD vendaFidelize = DadosVenda;
+                new PDVNFCe.Convenio.Fidelize().CancelaVendaFidelize(ref vendaFidelize);
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.Advertencia(ex.Message);
+            }
+            lngCdVd = lngVendaAtual;
+        }
+
+        /// <summary>
         /// Cancela (ou inutiliza) na SEFAZ a nota da venda finalizada em DadosVenda e grava a venda
         /// como cancelada.
         /// </summary>
@@ -644,6 +666,7 @@ namespace PDVNFCe.PersistenciaDB
                 if (!new clsNFCe(_CnDB).CancelaOuInutilizaNota(estEnv, DadosVenda, ehCancelamentoAutomatico))
                     return false;
 
+                CancelaVendaFidelize();
                 DadosVenda.st_vd = enumStVd.stCancelada;
                 if (!AlteraVenda())
                     return false;
@@ -655,6 +678,13 @@ namespace PDVNFCe.PersistenciaDB
                     PDV_VD vendaCrm = DadosVenda;
                     crmBonus.CancelaUtilizacaoBonus(ref vendaCrm);
                     crmBonus.CancelaVendasBonus(ref vendaCrm);
+                }
+                // A consignação Consignet da venda é quitada.
+                if (!string.IsNullOrEmpty(DadosVenda.nr_contrato_consignet))
+                {
+                    var consignet = new PDVNFCe.Convenio.ApiConsignet(null);
+                    if (!consignet.QuitaConsignacao(DadosVenda, "CANCELAMENTO DA VENDA " + DadosVenda.cd_vd))
+                        clsFuncoes.Advertencia("Não foi possível quitar a consignação Consignet: " + consignet.MsgRetorno);
                 }
                 posConnect.CancelarPedidosPosConnectVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd);
                 return true;

@@ -208,6 +208,10 @@ namespace PDVNFCe.PersistenciaDB
                 if (!getVendaAtual(ref vd))
                     return false;
 
+                // Venda Fidelize: a pré-venda liberada antes do recebimento é confirmada no fechamento.
+                if (vd.tp_vd_api == (int)enumTipoVendaConvenioApi.fidelize && !string.IsNullOrEmpty(vd.nr_autorizacao_marka))
+                    return new PDVNFCe.Convenio.Fidelize().ConfirmarVenda(ref vd, ObtenhaListaDeItensAtivosDaVenda(false)) && _CnDB.UpdateClass<PDV_VD>(vd);
+
                 if (vd.tipo_pbm != enumTpConv.FarmaciaPopular)
                     return true;
 

@@ -395,6 +395,11 @@ namespace PDVNFCe.PersistenciaDB
                 strTexto.AppendLine(new string('-', clsObjetos.iECNF.getQtdeColImpressora()));
                 strTexto.AppendLine(clsFuncoes.PreparaTextoRelGerencial("VALOR CONVENIO", objVd.vlr_conv.Formatar("N2"), '.'));
                 strTexto.AppendLine(clsFuncoes.PreparaTextoRelGerencial("PARCELAS", Math.Max(objVd.qt_parc_conv, 1).ToString(), '.'));
+                if (!string.IsNullOrEmpty(objVd.nr_contrato_consignet))
+                {
+                    strTexto.AppendLine(clsFuncoes.PreparaTextoRelGerencial("CONTRATO CONSIGNET", objVd.nr_contrato_consignet, '.'));
+                    strTexto.AppendLine(clsFuncoes.PreparaTextoRelGerencial("FOLHA DE DESCONTO", objVd.folha_desconto_consignet, '.'));
+                }
                 strTexto.AppendLine(new string('-', clsObjetos.iECNF.getQtdeColImpressora()));
                 strTexto.AppendLine("RECONHECO E PAGAREI A IMPORTANCIA ACIMA.");
                 strTexto.AppendLine();
