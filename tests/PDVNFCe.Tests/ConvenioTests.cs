@@ -98,7 +98,26 @@ namespace PDVNFCe.Tests
             Assert.Equal("0 14.4000 2 1001 " + DateTime.Today.AddMonths(1).ToString("yyyy/MM"),
                 Consulta("SELECT concat_ws(' ', st_vd, vlr_conv, qt_parc_conv, nr_contrato_consignet, folha_desconto_consignet) FROM pdv_vd"));
             Assert.Equal(200m - 14.40m, consignet.Margens["12345678909"]);
-            Assert.Contains("CONTRATO CONSIGNET", File.ReadAllText(Path.Combine(dirTeste, "impressora.txt")));
+            string impressora = Path.Combine(dirTeste, "impressora.txt");
+            Assert.Contains("CONTRATO CONSIGNET", File.ReadAllText(impressora));
+
+            // A reimpressão do convênio (F7 opção 3) traz o comprovante guardado da consignação.
+            int antes = File.ReadAllText(impressora).Length;
+            respostas[typeof(frmOpcaoVenda)] = f => { Campo(f, "txtCdOpcao").Text = "3"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmReimpressaoConv)] = f =>
+            {
+                Campo(f, "txtNrCupom").Text = Consulta("SELECT nr_ecf FROM pdv_vd");
+                Campo(f, "txtNrCaixa").Text = "1";
+                Campo(f, "mskDtVenda").Text = DateTime.Today.ToString("dd/MM/yyyy");
+                typeof(frmReimpressaoConv).GetMethod("txtNrCaixa_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
+                ((frmModelo)f).Confirma();
+            };
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F7); });
+            }
+            Assert.Contains("CONSIGNET - CONTRATO 1001", File.ReadAllText(impressora).Substring(antes));
 
             Cancela();
             Assert.Equal("QUITADO", consignet.Contratos["1001"].Status);

@@ -107,7 +107,20 @@ namespace PDVNFCe.Forms
             }
             _dadosVenda.nr_contrato_consignet = Consignet.GetContrato();
             _dadosVenda.folha_desconto_consignet = Consignet.GetFolhaDesconto();
-            return true;
+
+            // Guardado como comprovante do convênio da venda, para a reimpressão (F7 opção 3).
+            PDV_COMPROVANTES_ARMAZENADOS comprovante = new PDV_COMPROVANTES_ARMAZENADOS
+            {
+                cd_emp = _dadosVenda.cd_emp,
+                cd_filial = _dadosVenda.cd_filial,
+                cd_cx = _dadosVenda.cd_cx,
+                cd_vd = _dadosVenda.cd_vd.ToInt32(),
+                comprovante_arm = new[] { "CONSIGNET - CONTRATO " + _dadosVenda.nr_contrato_consignet + "\nFOLHA DE DESCONTO " + _dadosVenda.folha_desconto_consignet + "\nPARCELAS " + intParcelas },
+                dt_cad = clsFuncoes.GetData().ToDate(),
+                dt_vd = _dadosVenda.dt_vd,
+                tp_comp = 2
+            };
+            return _venda.AdicionaComprovanteTefPbm(ref comprovante, true);
         }
     }
 }

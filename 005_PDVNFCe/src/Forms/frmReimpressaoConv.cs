@@ -136,7 +136,8 @@ namespace PDVNFCe.Forms
                         // Commas become line breaks and braces are dropped, so the stored text is
                         // printed as one field per line; an empty or null column yields an empty
                         // string and is skipped.
-                        resultComprovantePBM = Linha["COMPROVANTE_ARM"].ToString()
+                        // The column is a text array, read here as its elements joined by commas.
+                        resultComprovantePBM = (Linha["COMPROVANTE_ARM"] is string[] comprovantes ? string.Join(",", comprovantes) : Linha["COMPROVANTE_ARM"].ToString())
                             .Trim()
                             .Replace(",", "\n")
                             .Replace("{", "").Replace("}", "");
