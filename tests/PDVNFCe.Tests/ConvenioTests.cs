@@ -166,6 +166,24 @@ namespace PDVNFCe.Tests
             Assert.Equal("2", Consulta("SELECT pend_conf_fidelize FROM pdv_vd"));
         }
 
+        // Cliente cujo CPF o Fidelize não conhece: a venda Fidelize não abre.
+        [Fact]
+        public void Venda_Fidelize_nao_abre_para_cliente_que_o_Fidelize_nao_conhece()
+        {
+            Parametro("FIDELIZE_LIBERADO_PARA_FILIAL", true);
+            hospedeiro.Servicos.OfType<Servidores.Fidelize>().Single().Cartoes.Remove("12345678909");
+            respostas[typeof(frmOpcaoVenda)] = f => { Campo(f, "txtCdOpcao").Text = "4"; ((frmModelo)f).Confirma(); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F7); });
+            }
+
+            Assert.Contains(janelas, j => j.Contains("Cliente não liberado para compras no Fidelize."));
+            Assert.Equal("0", Consulta("SELECT count(*) FROM pdv_vd"));
+        }
+
         // A venda Fidelize em andamento cancelada (F11) depois da pré-venda cancela a liberação no Fidelize.
         [Fact]
         public void Venda_Fidelize_cancelada_em_andamento_cancela_a_pre_venda()
