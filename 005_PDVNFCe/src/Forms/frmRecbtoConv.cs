@@ -86,6 +86,12 @@ namespace PDVNFCe.Forms
         /// </summary>
         private bool ConsignaFolhaConsignet(double dblValor)
         {
+            // Um novo valor substitui o anterior: a consignação anterior é quitada antes.
+            if (!string.IsNullOrEmpty(_dadosVenda.nr_contrato_consignet) && !Consignet.QuitaConsignacao(_dadosVenda, "VALOR DO CONVENIO ALTERADO"))
+            {
+                clsFuncoes.Critica("Consignet: " + Consignet.MsgRetorno);
+                return false;
+            }
             if (!Consignet.ConsultaSaldo(_dadosVenda.cd_cli, _dadosVenda.cd_conv))
             {
                 if (!Consignet.VendaSemComunicacao)

@@ -584,6 +584,7 @@ namespace PDVNFCe.PersistenciaDB
                     DadosVenda = vd;
                 }
                 CancelaVendaFidelize();
+                QuitaConsignacaoConsignet();
                 if (DadosVenda.cd_usu_cancel == 0)
                     DadosVenda.cd_usu_cancel = MovimentoCaixa.lngCdUsu;
                 DadosVenda.st_vd = enumStVd.stCancelada;
@@ -644,6 +645,18 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         /// <summary>
+        /// Venda consignada em folha pela Consignet: a consignação é quitada; uma falha é avisada e o cancelamento segue.
+        /// </summary>
+        private void QuitaConsignacaoConsignet()
+        {
+            if (string.IsNullOrEmpty(DadosVenda.nr_contrato_consignet))
+                return;
+            var consignet = new PDVNFCe.Convenio.ApiConsignet(null);
+            if (!consignet.QuitaConsignacao(DadosVenda, "CANCELAMENTO DA VENDA " + DadosVenda.cd_vd))
+                clsFuncoes.Advertencia("Não foi possível quitar a consignação Consignet: " + consignet.MsgRetorno);
+        }
+
+        /// <summary>
         /// Cancela (ou inutiliza) na SEFAZ a nota da venda finalizada em DadosVenda e grava a venda
         /// como cancelada.
         /// </summary>
@@ -679,13 +692,7 @@ namespace PDVNFCe.PersistenciaDB
                     crmBonus.CancelaUtilizacaoBonus(ref vendaCrm);
                     crmBonus.CancelaVendasBonus(ref vendaCrm);
                 }
-                // A consignação Consignet da venda é quitada.
-                if (!string.IsNullOrEmpty(DadosVenda.nr_contrato_consignet))
-                {
-                    var consignet = new PDVNFCe.Convenio.ApiConsignet(null);
-                    if (!consignet.QuitaConsignacao(DadosVenda, "CANCELAMENTO DA VENDA " + DadosVenda.cd_vd))
-                        clsFuncoes.Advertencia("Não foi possível quitar a consignação Consignet: " + consignet.MsgRetorno);
-                }
+                QuitaConsignacaoConsignet();
                 posConnect.CancelarPedidosPosConnectVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd);
                 return true;
             }
