@@ -1031,7 +1031,8 @@ CREATE OR REPLACE VIEW v_nfce AS
 SELECT v.cd_emp, v.cd_filial, v.cd_cx, v.cd_vd, v.nr_ecf, v.dt_vd, v.hr_vd, v.cd_cli,
        COALESCE(NULLIF(v.cgc_cpf, ''), c.cgc_cpf) AS cgc_cpf, COALESCE(NULLIF(v.nm_cli, ''), c.rz_cli) AS nm_cli,
        COALESCE(v.vlr_dinh, 0) AS vlr_dinh, COALESCE(v.vlr_chqs, 0) AS vlr_chqs, COALESCE(v.vlr_cartao, 0) AS vlr_cartao,
-       COALESCE(v.vlr_troco, 0) AS vlr_troco, 0::numeric AS vlr_crediario, COALESCE(v.vlr_conv, 0) AS vlr_conv,
+       COALESCE(v.vlr_troco, 0) AS vlr_troco,
+       COALESCE((SELECT sum(cr.vl_parc) FROM pdv_vd_cred cr WHERE cr.cd_emp = v.cd_emp AND cr.cd_filial = v.cd_filial AND cr.cd_vd = v.cd_vd), 0)::numeric AS vlr_crediario, COALESCE(v.vlr_conv, 0) AS vlr_conv,
        COALESCE(v.vlr_dup, 0) AS vlr_dup, COALESCE(v.vlr_tickets, 0) AS vlr_tickets, COALESCE(v.vlr_ncc, 0) AS vlr_ncc,
        COALESCE(v.vlr_cartoes_beltaro, 0) AS vlr_cartoes_beltaro, COALESCE(v.vlr_conv_pbm, 0) AS vlr_conv_pbm,
        COALESCE(v.vlr_desc, 0) AS vlr_desc, COALESCE(v.vlr_vd, 0) AS vlr_to_bruto_it, COALESCE(v.vlr_tot_prod, v.vlr_vd, 0) AS vlr_to_liq_it,
@@ -1138,7 +1139,7 @@ SELECT n.*, COALESCE(t.vlr_cartao_debito, 0) AS vlr_cartao_debito, COALESCE(t.vl
        0::numeric AS vlr_qr_beltaro, 0::numeric AS vlr_pix_scope, NULL::numeric AS cd_prod_kit, vd.end_cli,
        vd.inf_cpl_nfce, vd.homolog_nfce, vd.url_danfe_nfce, COALESCE(e.chv_nfce, vd.chv_nfce) AS chv_nfce, e.aut_nfce,
        COALESCE(e.sts_pend, 0) AS sts_pend, e.ds_motivo, COALESCE(e.dt_cad, vd.hr_vd) AS dt_emi,
-       vd.partner_promotion_id, e.xml_nfce
+       vd.partner_promotion_id, e.xml_nfce, vd.nr_mfe
   FROM v_nfce n
  INNER JOIN pdv_vd vd ON vd.cd_emp = n.cd_emp AND vd.cd_filial = n.cd_filial AND vd.cd_vd = n.cd_vd
   LEFT JOIN est_nfce_env e ON e.cd_emp = vd.cd_emp AND e.cd_filial = vd.cd_filial AND e.cd_nf = vd.nr_ecf AND e.cd_nf_serie = vd.cd_nf_serie
@@ -1297,6 +1298,8 @@ ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cst_tp_trib_cofins integer DEF
 ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS sts_preco integer DEFAULT 0;
 ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS perc_desc numeric(15,4) DEFAULT 0;
 ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS perc_desc_limite numeric(15,4) DEFAULT 0;
+-- 2: the product has a "verba" (supplier-funded) discount the PDV may give up to perc_desc_limite (Ctrl+Shift+D).
+ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS flag_verba_descon integer DEFAULT 0;
 
 -- Programmed price of a product until dt_vencto (Produto.BuscaPrecoProgramado, price check F8).
 CREATE TABLE IF NOT EXISTS est_prod_preco_prg (
@@ -1399,7 +1402,7 @@ RETURNS TABLE (cd_emp integer, cd_filial integer, cd_prod bigint, tp_prod intege
 LANGUAGE sql STABLE AS $$
 SELECT c.cd_emp, c.cd_filial, c.cd_prod, COALESCE(c.tp_prod, 0), ROUND(COALESCE(pr.vlr_tabela, 0), p_casas),
        ROUND(COALESCE(pr.vlr_oferta, 0), p_casas), COALESCE(pr.perc_desc, 0), COALESCE(pr.perc_desc, 0),
-       COALESCE(pr.perc_desc_limite, 0), 0::numeric, 0, 0, 0, 1, COALESCE(c.qt_est, 0), COALESCE(p.qtde_ponto_fidel, 0),
+       COALESCE(pr.perc_desc_limite, 0), 0::numeric, 0, 0, COALESCE(pr.flag_verba_descon, 0), 1, COALESCE(c.qt_est, 0), COALESCE(p.qtde_ponto_fidel, 0),
        0, ''::text, 0, COALESCE(c.perc_pis, 0), COALESCE(t.perc_red_vd, 0), COALESCE(c.perc_cofins, 0), COALESCE(c.vlr_custo, 0)
   FROM est_prod_cpl c
  INNER JOIN est_prod p ON p.cd_emp = c.cd_emp AND p.cd_prod = c.cd_prod
@@ -2410,3 +2413,140 @@ SELECT q.cd_emp, q.cd_filial, q.cd_cx, q.cd_ctr, c.dt_cupom, q.dt_vencto, q.nr_c
        q.ag_chq, q.nr_cnt_chq, q.vlr_chq, q.cpf_cgc_emi AS cgc_emi, q.nm_emi, q.fone_emi, q.cmc7_chq
   FROM pdv_cupom_nao_fiscal_chqs q
   JOIN pdv_cupom_nao_fiscal c ON c.cd_emp = q.cd_emp AND c.cd_filial = q.cd_filial AND c.cd_cx = q.cd_cx AND c.cd_ctr = q.cd_ctr;
+
+-- I20: objects that the sale screen's jobs query (discounts by job title and "verba", merging budgets, discount hub,
+-- DermaClub, PBM customers, crediário slip, loyalty card types).
+-- Discount by job title (Ctrl+Shift+C): the discount of the approving user's job title (fp_func.cd_func_usu -> cd_cargo)
+-- for the product (cd_prod) or for every product (cd_prod 0), in the branch or in every branch (cd_filial 0); the row
+-- for the product comes first (tp_nivel_perc 1 = product, 0 = all products).
+CREATE TABLE IF NOT EXISTS est_prod_desc_cargo (
+    cd_emp              integer NOT NULL,
+    cd_tbl_desc_cargo   integer NOT NULL,
+    cd_cargo            integer NOT NULL,
+    cd_filial           integer NOT NULL DEFAULT 0,
+    cd_prod             bigint NOT NULL DEFAULT 0,
+    perc_desc           numeric(15,4) NOT NULL,
+    PRIMARY KEY (cd_emp, cd_tbl_desc_cargo)
+);
+CREATE OR REPLACE FUNCTION ufd_est_prod_desc_funcionario_cargo(p_cd_emp integer, p_cd_filial integer, p_cd_prod bigint, p_cd_usu bigint)
+RETURNS TABLE (cd_tbl_desc_cargo integer, tp_nivel_perc integer, perc_desc numeric)
+LANGUAGE sql STABLE AS $$
+SELECT d.cd_tbl_desc_cargo, CASE WHEN d.cd_prod = p_cd_prod THEN 1 ELSE 0 END, d.perc_desc
+  FROM fp_func f
+ INNER JOIN est_prod_desc_cargo d ON d.cd_emp = f.cd_emp AND d.cd_cargo = f.cd_cargo
+ WHERE f.cd_emp = p_cd_emp AND f.cd_func_usu = p_cd_usu AND COALESCE(f.sts_fun, 0) = 0
+   AND d.cd_filial IN (0, p_cd_filial) AND d.cd_prod IN (0, p_cd_prod)
+ ORDER BY d.cd_prod DESC, d.cd_filial DESC
+ LIMIT 1
+$$;
+-- "Verba" discounts given per terminal (frmVendas.DeleteTempDescontoVerba clears the terminal's rows).
+CREATE TABLE IF NOT EXISTS prc_filial_verba_desc_controle (
+    cd_emp       integer NOT NULL,
+    cd_filial    integer NOT NULL,
+    hostname     varchar(100) NOT NULL,
+    cd_prod      bigint NOT NULL,
+    perc_desc    numeric(15,4),
+    cd_usu       bigint,
+    PRIMARY KEY (cd_emp, cd_filial, hostname, cd_prod)
+);
+-- M (frmMesclaOrcamentos): merges the budgets listed (the first one gives the header: customer, seller, payment) into a
+-- new pending budget with every item renumbered in list order; the merged budgets are cancelled. Returns the new number.
+CREATE OR REPLACE FUNCTION f_mesclar_orcamentos(p_cd_emp integer, p_cd_filial integer, p_orcs text) RETURNS bigint
+LANGUAGE plpgsql AS $$
+DECLARE
+    v_orcs bigint[] := string_to_array(replace(p_orcs, ' ', ''), ',')::bigint[];
+    v_novo bigint;
+BEGIN
+    IF (SELECT count(*) FROM est_orc WHERE cd_emp = p_cd_emp AND cd_filial = p_cd_filial AND cd_orc = ANY (v_orcs)
+           AND sts_orc IN ('0', '3')) < 2 THEN
+        RAISE EXCEPTION 'Orçamentos % não encontrados ou já baixados.', p_orcs;
+    END IF;
+    SELECT COALESCE(max(cd_orc), 0) + 1 INTO v_novo FROM est_orc WHERE cd_emp = p_cd_emp AND cd_filial = p_cd_filial;
+    INSERT INTO est_orc
+    SELECT (jsonb_populate_record(NULL::est_orc, to_jsonb(o) || jsonb_build_object('cd_orc', v_novo, 'sts_orc', '0',
+            'vlr_prod', (SELECT sum(COALESCE(x.vlr_prod, 0)) FROM est_orc x
+                          WHERE x.cd_emp = p_cd_emp AND x.cd_filial = p_cd_filial AND x.cd_orc = ANY (v_orcs))))).*
+      FROM est_orc o WHERE o.cd_emp = p_cd_emp AND o.cd_filial = p_cd_filial AND o.cd_orc = v_orcs[1];
+    INSERT INTO est_orc_cpl
+    SELECT (jsonb_populate_record(NULL::est_orc_cpl, to_jsonb(i) || jsonb_build_object('cd_orc', v_novo,
+            'cd_it', row_number() OVER (ORDER BY a.ord, i.cd_it)))).*
+      FROM est_orc_cpl i
+     INNER JOIN unnest(v_orcs) WITH ORDINALITY a(cd_orc, ord) ON a.cd_orc = i.cd_orc
+     WHERE i.cd_emp = p_cd_emp AND i.cd_filial = p_cd_filial;
+    UPDATE est_orc SET sts_orc = '2' WHERE cd_emp = p_cd_emp AND cd_filial = p_cd_filial AND cd_orc = ANY (v_orcs);
+    RETURN v_novo;
+END
+$$;
+-- Discount hub (Ctrl+Shift+H): the partner's API address, its identifier there and whether the customer must be
+-- registered (0 optional, 2 required).
+ALTER TABLE glb_parceiro ADD COLUMN IF NOT EXISTS endpoint_parceiro text;
+ALTER TABLE glb_parceiro ADD COLUMN IF NOT EXISTS cd_identificador text;
+ALTER TABLE glb_parceiro ADD COLUMN IF NOT EXISTS exige_cadastro integer DEFAULT 0;
+-- DermaClub and PBM programmes (Shift+F7, frmPopupPBM, Venda.ObtenhaListaDeItensDaVendaDermaClub): a project (its id at
+-- the concentrator, cd_projeto_ext), its products and the agreements it runs under; products sold under an agreement;
+-- the agreement's instructions and whether it is enabled (conv_habilitado 0).
+CREATE TABLE IF NOT EXISTS est_pbm_projeto (
+    cd_emp          integer NOT NULL,
+    cd_projeto      integer NOT NULL,
+    ds_projeto      varchar(60),
+    cd_projeto_ext  integer,
+    PRIMARY KEY (cd_emp, cd_projeto)
+);
+CREATE TABLE IF NOT EXISTS est_pbm_projeto_est_prod (
+    cd_emp      integer NOT NULL,
+    cd_projeto  integer NOT NULL,
+    cd_prod     bigint NOT NULL,
+    PRIMARY KEY (cd_emp, cd_projeto, cd_prod)
+);
+CREATE TABLE IF NOT EXISTS est_pbm_projeto_rc_cli_conv (
+    cd_emp      integer NOT NULL,
+    cd_projeto  integer NOT NULL,
+    cd_conv     bigint NOT NULL,
+    PRIMARY KEY (cd_emp, cd_projeto, cd_conv)
+);
+CREATE TABLE IF NOT EXISTS est_prod_rc_cli_conv (
+    cd_emp      integer NOT NULL,
+    cd_prod     bigint NOT NULL,
+    cd_conv     bigint NOT NULL,
+    PRIMARY KEY (cd_emp, cd_prod, cd_conv)
+);
+ALTER TABLE rc_cli_conv ADD COLUMN IF NOT EXISTS conv_habilitado integer DEFAULT 0;
+ALTER TABLE rc_cli_conv ADD COLUMN IF NOT EXISTS instrucoes text;
+-- PBM sales (F7 option 2, Ctrl+Alt+P, Ctrl+Shift+F3; Cliente.GetClienteCliPbm): the enabled agreements whose customer
+-- is a PBM (rot_conv_ext = enumTpConv); rot_conv_ext_auto_pdv 1 picks that customer without asking.
+ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS rot_conv_ext_auto_pdv integer DEFAULT 0;
+CREATE OR REPLACE VIEW v_rc_cli_conv_pbm AS
+SELECT cc.cd_emp, c.cd_cli, c.rz_cli, cc.cd_conv, cc.ds_conv, c.rot_conv_ext, c.rot_conv_ext_auto_pdv
+  FROM rc_cli_conv cc
+ INNER JOIN rc_cli c ON c.cd_emp = cc.cd_emp AND c.cd_cli = cc.cd_cli
+ WHERE COALESCE(c.rot_conv_ext, 0) <> 0 AND COALESCE(cc.conv_habilitado, 0) = 0 AND COALESCE(c.sts_cli, 0) = 0;
+-- Crediário slip (Faturas.MontaComprovanteRecebimentoCrediario): one row per instalment of the sale, with the count
+-- of instalments, the customer's print type (1 = one slip per instalment) and the branch's message; and the sale's items.
+ALTER TABLE rc_cli_crediario ADD COLUMN IF NOT EXISTS tp_impressao integer DEFAULT 0;
+ALTER TABLE prc_filial ADD COLUMN IF NOT EXISTS msg_venda_crediario text;
+CREATE OR REPLACE VIEW v_pdv_vd_cred AS
+SELECT v.cd_emp, v.cd_filial, v.cd_cx, v.cd_vd, v.dt_vd, v.nr_ecf, v.cd_cli, c.rz_cli,
+       COALESCE(NULLIF(v.cgc_cpf, ''), c.cgc_cpf) AS cgc_cpf, v.nm_comprador, cr.nr_fatura, cr.cd_parc, cr.dt_parc, cr.vl_parc,
+       count(*) OVER (PARTITION BY cr.cd_emp, cr.cd_filial, cr.cd_vd) AS qt_parc, COALESCE(cc.tp_impressao, 0) AS tp_impressao,
+       f.msg_venda_crediario
+  FROM pdv_vd_cred cr
+ INNER JOIN pdv_vd v ON v.cd_emp = cr.cd_emp AND v.cd_filial = cr.cd_filial AND v.cd_vd = cr.cd_vd
+  LEFT JOIN rc_cli c ON c.cd_emp = v.cd_emp AND c.cd_cli = v.cd_cli
+  LEFT JOIN rc_cli_crediario cc ON cc.cd_emp = v.cd_emp AND cc.cd_cli = v.cd_cli
+  LEFT JOIN prc_filial f ON f.cd_emp = v.cd_emp AND f.cd_filial = v.cd_filial;
+CREATE OR REPLACE VIEW v_pdv_vd_cred_produtos AS
+SELECT v.cd_emp, v.cd_filial, v.cd_cx, v.cd_vd, v.dt_vd, i.cd_it, i.st_it, i.cd_barras AS ean,
+       COALESCE(NULLIF(i.ds_prod_vd, ''), p.ds_prod) AS ds_prod, i.cd_prod, i.qt_it, i.vlr_liq_it
+  FROM pdv_vd v
+ INNER JOIN pdv_vd_it i ON i.cd_emp = v.cd_emp AND i.cd_filial = v.cd_filial AND i.cd_vd = v.cd_vd
+  LEFT JOIN est_prod p ON p.cd_emp = i.cd_emp AND p.cd_prod = i.cd_prod;
+-- Loyalty card types of Beltaro Promo (Ctrl+N, clsFidelidade.GetTipoCartao); sts_tp_cartao '1' = active.
+CREATE TABLE IF NOT EXISTS glb_tp_fidel_linxpromo (
+    cd_emp             integer NOT NULL,
+    cd_ctr             bigint NOT NULL,
+    cd_tp_cartao       varchar(10),
+    ds_tp_cartao       varchar(60),
+    prefixo_tp_cartao  varchar(10),
+    sts_tp_cartao      varchar(1) DEFAULT '1',
+    PRIMARY KEY (cd_emp, cd_ctr)
+);

@@ -181,3 +181,40 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'FIDELIZE_URL', 'http://127.0.0.1:8080/fidelize'), (1, 0, 'FIDELIZE_COD_CONVENIO', '15'), (1, 0, 'FIDELIZE_COD_CONVENIADO', '1'),
   (1, 0, 'API_CONVENIO_TOKEN_ACESSO', 'chave-loja1')
 ON CONFLICT DO NOTHING;
+-- I20: rows of the sale screen's jobs. Discounts by job title (sellers, cargo 1: 10% on every product, 15% on 100) and
+-- "verba" (100 and 200, up to their perc_desc_limite), both allowed at the till; a donation entity (Ctrl+D); the
+-- DermaClub project of product 100 (concentrator id 1033, stubs/Servidores/Pbm.cs) and the PBM customers picked on a PBM
+-- sale (TrnCentre automatically); the Daldaren discount partner (Ctrl+Shift+H, stubs/Servidores/Daldaren.cs); a loyalty
+-- card type (Ctrl+N); the Consignet agreement 40 of customer 7 (stubs/Servidores/Consignet.cs); the currencies each
+-- payment method takes (F3 cash ... F12 crediário on the payment screen).
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'PERMITE_DESCONTO_CARGOS_PDV', '1'), (1, 0, 'PERMITE_DESCONTO_VERBA_PDV', '1')
+ON CONFLICT DO NOTHING;
+INSERT INTO est_prod_desc_cargo (cd_emp, cd_tbl_desc_cargo, cd_cargo, cd_filial, cd_prod, perc_desc) VALUES
+  (1, 1, 1, 0, 0, 10), (1, 2, 1, 1, 100, 15) ON CONFLICT DO NOTHING;
+UPDATE est_prod_preco SET flag_verba_descon = 2 WHERE cd_emp = 1 AND cd_filial = 1 AND cd_prod IN (100, 200) AND flag_verba_descon = 0;
+INSERT INTO est_entidade_doacao (cd_emp, cd_entid, nm_entid, msg_imp_cupom_entid) VALUES
+  (1, 1, 'LAR SAO VICENTE', 'O LAR SAO VICENTE AGRADECE A SUA DOACAO') ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final, rot_conv_ext, rot_conv_ext_auto_pdv) VALUES
+  (1, 60, 'DERMACLUB', 0, 16, 0), (1, 61, 'TRN CENTRE', 0, 4, 1), (1, 62, 'FUNCIONAL CARD', 0, 6, 0), (1, 63, 'E-PHARMA', 0, 3, 0)
+ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli_conv (cd_emp, cd_conv, cd_cli, ds_conv, tp_conv, instrucoes) VALUES
+  (1, 60, 60, 'DERMACLUB', 0, 'DESCONTO DERMACLUB PARA O CLIENTE CADASTRADO NO PROGRAMA: SHIFT+F7 COM O CPF DO CLIENTE.'),
+  (1, 61, 61, 'TRN CENTRE', 0, NULL), (1, 62, 62, 'FUNCIONAL CARD', 0, NULL), (1, 63, 63, 'E-PHARMA', 0, NULL)
+ON CONFLICT DO NOTHING;
+INSERT INTO est_pbm_projeto (cd_emp, cd_projeto, ds_projeto, cd_projeto_ext) VALUES (1, 1, 'DERMACLUB', 1033) ON CONFLICT DO NOTHING;
+INSERT INTO est_pbm_projeto_est_prod (cd_emp, cd_projeto, cd_prod) VALUES (1, 1, 100) ON CONFLICT DO NOTHING;
+INSERT INTO est_pbm_projeto_rc_cli_conv (cd_emp, cd_projeto, cd_conv) VALUES (1, 1, 60) ON CONFLICT DO NOTHING;
+INSERT INTO glb_parceiro (cd_emp, cd_parceiro, ds_parceiro, endpoint_parceiro, cd_identificador, exige_cadastro) VALUES
+  (1, 1, 'DALDAREN', 'http://127.0.0.1:8080/daldaren/', 'FARMACIA1', 0) ON CONFLICT DO NOTHING;
+INSERT INTO glb_tp_fidel_linxpromo (cd_emp, cd_ctr, cd_tp_cartao, ds_tp_cartao, prefixo_tp_cartao, sts_tp_cartao) VALUES
+  (1, 1, '1', 'CARTAO FIDELIDADE', '6370', '1') ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, cons_final, id_consignet) VALUES (1, 7, 'JOSE SERVIDOR', '12345678909', 0, 'SRV7') ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli_conv (cd_emp, cd_conv, cd_cli, ds_conv, tp_conv, id_consignet) VALUES (1, 40, 7, 'PREFEITURA', 4, 'PREF40') ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli_conv_rc_cli (cd_emp, cd_cli, cd_conv, matricula) VALUES (1, 7, 40, 'M123') ON CONFLICT DO NOTHING;
+-- Currencies (enumTpFormaPgto): A VISTA takes cash, cheques, card, crediário, vouchers and duplicata; CARTAO the card;
+-- CONVENIO the agreement, cash and card.
+INSERT INTO est_forma_pgto_moeda (cd_emp, cd_frm_pgto, cd_tp_moeda) VALUES
+  (1, 1, 0), (1, 1, 1), (1, 1, 2), (1, 1, 3), (1, 1, 5), (1, 1, 6), (1, 1, 7), (1, 1, 8),
+  (1, 2, 3), (1, 3, 4), (1, 3, 0), (1, 3, 3)
+ON CONFLICT DO NOTHING;

@@ -273,10 +273,8 @@ namespace PDVNFCe.Tests
         public void Convenio_Consignet_pela_F7_da_tela_de_pagamento()
         {
             clsParametros.CONSIGNET_ENDERECO_COMUNICACAO = "http://127.0.0.1:" + porta + "/consignet";
-            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, cons_final, id_consignet) VALUES (1, 7, 'JOSE SERVIDOR', '12345678909', 0, 'SRV7');" +
-                " INSERT INTO rc_cli_conv (cd_emp, cd_conv, cd_cli, ds_conv, tp_conv, id_consignet) VALUES (1, 40, 7, 'PREFEITURA', 4, 'PREF40');" +
-                " INSERT INTO rc_cli_conv_rc_cli (cd_emp, cd_cli, cd_conv, matricula) VALUES (1, 7, 40, 'M123');" +
-                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, cd_conv, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce) VALUES (1, 1, 20, 1, 7, 40, -1, current_date, now(), 20, 0, 20, 1);" +
+            // O servidor 7 e o convênio 40 vêm de stubs/db/retaguarda.sql.
+            Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, cd_conv, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce) VALUES (1, 1, 20, 1, 7, 40, -1, current_date, now(), 20, 0, 20, 1);" +
                 " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd, libera_vd_conv)" +
                 "   VALUES (1, 1, 20, 1, 100, 1, 1, 20, 20, 0, 20, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG', 1)");
             Venda.lngCdVd = 20;
