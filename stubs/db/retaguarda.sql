@@ -192,6 +192,10 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
 ON CONFLICT DO NOTHING;
 INSERT INTO est_prod_desc_cargo (cd_emp, cd_tbl_desc_cargo, cd_cargo, cd_filial, cd_prod, perc_desc) VALUES
   (1, 1, 1, 0, 0, 10), (1, 2, 1, 1, 100, 15) ON CONFLICT DO NOTHING;
+-- The managers' group (Carla, user 4) may authorise a verba discount (procedure 42).
+INSERT INTO glb_grp_usu (cd_grp, nm_grp, td_priv) VALUES (3, 'GERENTES', 0) ON CONFLICT DO NOTHING;
+INSERT INTO glb_usu_grp (cd_usu, cd_grp) VALUES (4, 3) ON CONFLICT DO NOTHING;
+INSERT INTO glb_grp_usu_autr (cd_grp, cd_procd, tp_procd) VALUES (3, 42, 1) ON CONFLICT DO NOTHING;
 UPDATE est_prod_preco SET flag_verba_descon = 2 WHERE cd_emp = 1 AND cd_filial = 1 AND cd_prod IN (100, 200) AND flag_verba_descon = 0;
 INSERT INTO est_entidade_doacao (cd_emp, cd_entid, nm_entid, msg_imp_cupom_entid) VALUES
   (1, 1, 'LAR SAO VICENTE', 'O LAR SAO VICENTE AGRADECE A SUA DOACAO') ON CONFLICT DO NOTHING;
@@ -212,6 +216,9 @@ INSERT INTO glb_tp_fidel_linxpromo (cd_emp, cd_ctr, cd_tp_cartao, ds_tp_cartao, 
 INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, cons_final, id_consignet) VALUES (1, 7, 'JOSE SERVIDOR', '12345678909', 0, 'SRV7') ON CONFLICT DO NOTHING;
 INSERT INTO rc_cli_conv (cd_emp, cd_conv, cd_cli, ds_conv, tp_conv, id_consignet) VALUES (1, 40, 7, 'PREFEITURA', 4, 'PREF40') ON CONFLICT DO NOTHING;
 INSERT INTO rc_cli_conv_rc_cli (cd_emp, cd_cli, cd_conv, matricula) VALUES (1, 7, 40, 'M123') ON CONFLICT DO NOTHING;
+-- Ana (customer 50, CPF 111.444.777-35) may take up to 3 crediário instalments of at least 15,00.
+UPDATE rc_cli SET cgc_cpf = '11144477735', cons_final = 0 WHERE cd_emp = 1 AND cd_cli = 50 AND cgc_cpf IS NULL;
+UPDATE rc_cli_crediario SET qtde_max_parc_vd = 3, vlr_min_parc = 15 WHERE cd_emp = 1 AND cd_cli = 50 AND qtde_max_parc_vd IS NULL;
 -- Currencies (enumTpFormaPgto): A VISTA takes cash, cheques, card, crediário, vouchers and duplicata; CARTAO the card;
 -- CONVENIO the agreement, cash and card.
 INSERT INTO est_forma_pgto_moeda (cd_emp, cd_frm_pgto, cd_tp_moeda) VALUES

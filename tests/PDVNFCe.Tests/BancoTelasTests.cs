@@ -1,0 +1,273 @@
+using Npgsql;
+using PDVNFCe.Forms;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static PDVNFCe.Tests.Apoio;
+
+namespace PDVNFCe.Tests
+{
+    // Atalhos da tela de venda que só leem objetos do banco e linhas da retaguarda (stubs/db/retaguarda.sql):
+    // descontos por cargo e de verba, mesclagem de orçamentos, hub de descontos, DermaClub, cliente PBM, crediário,
+    // tipos de cartão fidelidade e doação.
+    [Collection("DiretorioCorrente")]
+    public class BancoTelasTests : IDisposable
+    {
+        private const string Base = "pdvnfce_test_banco_telas";
+        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly List<string> janelas = new List<string>();
+        private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>>();
+        private readonly Dictionary<FieldInfo, object> parametros = new Dictionary<FieldInfo, object>();
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "banco_telas_" + Guid.NewGuid().ToString("N"));
+        private readonly int porta = PortaLivre();
+        private readonly Servidores.Hospedeiro hospedeiro;
+
+        public BancoTelasTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
+                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
+                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-LOJA-0001')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
+                // Os endereços da retaguarda, na porta do teste.
+                " UPDATE glb_parceiro SET endpoint_parceiro = 'http://127.0.0.1:" + porta + "/daldaren/';" +
+                " UPDATE pdv_parametro SET vl_parametro = replace(vl_parametro, '127.0.0.1:8080', '127.0.0.1:" + porta + "')", cn))
+            {
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+            AbreCaixaNFCe(Base);
+            MovimentoCaixa.sNomeOperador = "OPERADOR";
+            clsObjetos.eStCaixa = enumStCaixa.MovAberto;
+            clsObjetos.dsOrcamento = null;
+            Venda.lngCdVd = 0;
+            hospedeiro = new Servidores.Hospedeiro(porta);
+            hospedeiro.Inicia();
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+        }
+
+        // Venda aberta 20 com a dipirona (100, do DermaClub) e a gaze (200).
+        private void VendaAberta(long cdCli = 1)
+        {
+            Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce, cd_frm_pgto)" +
+                "   VALUES (1, 1, 20, 1, " + cdCli + ", -1, current_date, now(), 20, 0, 20, 1, 1);" +
+                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
+                "   VALUES (1, 1, 20, 1, 100, 1, 1, 10, 10, 0, 10, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
+                "          (1, 1, 20, 2, 200, 1, 2, 5, 10, 0, 10, 0, '30059090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')");
+            Venda.lngCdVd = 20;
+        }
+
+        // A gerente Carla (usuário 4, senha 1234) autoriza.
+        private static void Gerente(Form f)
+        {
+            Campo(f, "txtCdUsuario").Text = "4";
+            Campo(f, "txtSenha").Text = "1234";
+            ((frmModelo)f).Confirma();
+        }
+
+        private void NaVenda(Action<frmVendas> passos)
+        {
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); passos(vendas); });
+            }
+        }
+
+        private static void Linha(frmVendas vendas, int linha)
+        {
+            var grade = Controle<DataGridView>(vendas, "grvProdutos");
+            grade.ClearSelection();
+            grade.Rows[linha].Selected = true;
+        }
+
+        // Ctrl+Shift+C: o cargo de vendedora da gerente dá 15% na dipirona; Ctrl+Shift+D: a gaze tem verba até 10%.
+        [Fact]
+        public void Descontos_por_cargo_e_de_verba_pelas_teclas_da_venda()
+        {
+            VendaAberta();
+            respostas[typeof(frmAutorizacao)] = Gerente;
+            respostas[typeof(frmDescontoCargo)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmDescontoVerba)] = f => { Campo(f, "txtPercDesc").Text = "10"; ((frmModelo)f).Confirma(); };
+
+            NaVenda(v =>
+            {
+                Linha(v, 0);
+                Tecla(v, Keys.Control | Keys.Shift | Keys.C);
+                Linha(v, 1);
+                Tecla(v, Keys.Control | Keys.Shift | Keys.D);
+            });
+
+            Assert.DoesNotContain(janelas, j => j.Contains("Erro") || j.Contains("sem Desconto"));
+            Assert.Equal("1.5000 2 4 0.0000 0|1.0000 -1 0 10.0000 4", Consulta("SELECT string_agg(concat_ws(' ', vlr_desc_it, cd_tbl_desc, cd_vend_lib, perc_desc_verba, cd_vend_verba), '|' ORDER BY cd_it) FROM pdv_vd_it"));
+        }
+
+        // M: dois orçamentos do dia viram um só, com os itens dos dois, que a venda carrega (baixando-o); os de origem saem da lista.
+        [Fact]
+        public void M_mescla_os_orcamentos_marcados_num_novo_que_vai_para_a_venda()
+        {
+            Executa(Base, "INSERT INTO est_orc (cd_emp, cd_filial, cd_orc, sts_orc, dt_emi, nm_cli, cd_cli, cd_vend, vlr_prod, tipo_pbm, nr_ped_televd) VALUES" +
+                " (1, 1, 10, '0', current_date, 'CONSUMIDOR FINAL', 1, 3, 17.80, -1, 0), (1, 1, 11, '0', current_date, 'CONSUMIDOR FINAL', 1, 3, 5.50, -1, 0);" +
+                " INSERT INTO est_orc_cpl (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_barra, ds_usual, qt, vlr_it, vlr_tot_it, vlr_desc) VALUES" +
+                " (1, 1, 10, 1, 100, '7891000001004', 'DIPIRONA 500MG', 2, 8.90, 17.80, 0), (1, 1, 11, 1, 200, '7891000002001', 'GAZE ESTERIL', 1, 5.50, 5.50, 0)");
+            respostas[typeof(frmMesclaOrcamentos)] = f =>
+            {
+                foreach (DataGridViewRow r in Controle<DataGridView>(f, "dtmesclaOrcamentos").Rows)
+                    r.Cells[0].Style.BackColor = Color.Yellow;
+                ((frmModelo)f).Confirma();
+            };
+            respostas[typeof(frmOrcamento)] = f => ((frmModelo)f).Confirma();
+
+            NaVenda(v => Tecla(v, Keys.M));
+
+            Assert.Equal("12 1 23.3000 1:100:2.0000,2:200:1.0000", Consulta("SELECT concat_ws(' ', o.cd_orc, o.sts_orc, o.vlr_prod, string_agg(i.cd_it || ':' || i.cd_prod || ':' || i.qt, ',' ORDER BY i.cd_it))" +
+                " FROM est_orc o JOIN est_orc_cpl i USING (cd_emp, cd_filial, cd_orc) WHERE o.cd_orc = 12 GROUP BY o.cd_emp, o.cd_filial, o.cd_orc"));
+            Assert.Equal("2,2", Consulta("SELECT string_agg(sts_orc, ',') FROM est_orc WHERE cd_orc IN (10, 11)"));
+            Assert.Equal("100,200", Consulta("SELECT string_agg(cd_prod::text, ',' ORDER BY cd_it) FROM pdv_vd_it"));
+        }
+
+        // Ctrl+Shift+H: o parceiro Daldaren da retaguarda reconhece o CPF, que fica na venda com o nome que ele devolve.
+        [Fact]
+        public void Hub_de_descontos_grava_o_parceiro_e_o_cliente_dele_na_venda()
+        {
+            Parametro("LIBERA_HUB_DESCONTOS", true);
+            VendaAberta();
+            respostas[typeof(frmHubDescontos)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmCpfDesconto)] = f => { Campo(f, "txtCpf").Text = "123.456.789-09"; ((frmModelo)f).Confirma(); };
+
+            NaVenda(v => Tecla(v, Keys.Control | Keys.Shift | Keys.H));
+
+            Assert.Equal("1 12345678909 MARIA DA SILVA", Consulta("SELECT concat_ws(' ', cd_parceiro, cpf_cliente_parceiro, nome_cliente_parceiro) FROM pdv_vd"));
+        }
+
+        // Shift+F7: a dipirona é do projeto DermaClub 1033; o concentrador dá 15% a quem é do programa.
+        [Fact]
+        public void Shift_F7_da_o_desconto_DermaClub_ao_item_do_projeto()
+        {
+            VendaAberta();
+            respostas[typeof(frmCredencialDermaClub)] = f => { Campo(f, "txtCpf").Text = "123.456.789-09"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmAutorizacaoDermaClub)] = f => ((frmModelo)f).Confirma();
+
+            NaVenda(v => Tecla(v, Keys.Shift | Keys.F7));
+
+            Assert.DoesNotContain(janelas, j => j.Contains("Erro ao consultar"));
+            Assert.Equal("1.5000|0.0000", Consulta("SELECT string_agg(vlr_desc_it::text, '|' ORDER BY cd_it) FROM pdv_vd_it"));
+        }
+
+        // Venda PBM (F7, opção 2): o orçamento autorizado pela TrnCentre vai para o cliente TrnCentre da retaguarda.
+        [Fact]
+        public void Venda_PBM_toma_o_cliente_da_PBM()
+        {
+            Executa(Base, "INSERT INTO est_orc (cd_emp, cd_filial, cd_orc, sts_orc, nm_cli) VALUES (1, 1, 10, '0', 'MARIA');" +
+                " INSERT INTO est_orc_cpl (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, qt, vlr_it, vlr_tot_it) VALUES (1, 1, 10, 1, 100, 1, 8.90, 8.90)");
+            var oper = new TEF.clsOperTEF();
+            oper.RespAutPBM.eTipoPBM = enumTpConv.TransCenter;
+            using (var tela = new frmOrcamento(oper))
+            {
+                vistas.Add(tela);
+                Janelas(() => { tela.Show(); Campo(tela, "txtCdOrc").Text = "10"; tela.Confirma(); });
+                Assert.True(tela.Confirmou);
+                Assert.Equal(61, tela.CodigoClientePbm);
+            }
+        }
+
+        // F12: o crediário da cliente Ana fecha a venda; sai a autorização de débito e a parcela entra nos pagamentos da NFC-e.
+        [Fact]
+        public void F12_crediario_imprime_a_autorizacao_de_debito_e_vai_para_a_NFCe()
+        {
+            Parametro("LIBERA_ATALHO_RECEBIMENTO_CREDIARIO", true);
+            VendaAberta(50);
+            respostas[typeof(frmRecbtoCrediario)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmFinalizaVenda)] = f => { Tecla(f, Keys.F12); if (!f.IsDisposed) Tecla(f, Keys.F2); };
+
+            NaVenda(v => Tecla(v, Keys.F2));
+
+            Assert.Equal("0 20.0000", Consulta("SELECT v.st_vd || ' ' || n.vlr_crediario FROM pdv_vd v JOIN v_nfce n USING (cd_emp, cd_filial, cd_vd) LIMIT 1"));
+            Assert.Contains("<tPag>05</tPag>", Consulta("SELECT xml_nfce FROM est_nfce_env"));
+            clsObjetos.iECNF.FecharPorta();
+            string cupom = File.ReadAllText(Path.Combine(dirTeste, "impressora.txt"), System.Text.Encoding.GetEncoding(850));
+            Assert.Contains("AUTORIZACAO DE DEBITO", cupom);
+            Assert.Contains("ANA CREDIARIO", cupom);
+        }
+
+        // Ctrl+N lista os tipos de cartão fidelidade da retaguarda; Ctrl+D doa para a entidade cadastrada.
+        [Fact]
+        public void Ctrl_N_lista_os_cartoes_fidelidade_e_Ctrl_D_doa_para_a_entidade()
+        {
+            Parametro("USA_BELTARO_PROMO", true, typeof(clsParametrosPromo));
+            string[] tipos = null;
+            respostas[typeof(frmFidelidadeBeltaroPromo)] = f => tipos = Controle<ComboBox>(f, "cbTipoCartao").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+            respostas[typeof(frmDoacao)] = f => { Campo(f, "txtVlrDoacao").Text = "5,00"; ((frmModelo)f).Confirma(); };
+
+            NaVenda(v => { Tecla(v, Keys.Control | Keys.N); Tecla(v, Keys.Control | Keys.D); });
+
+            Assert.Equal(new[] { "Selecione", "CARTAO FIDELIDADE" }, tipos);
+            Assert.Equal("1 5.0000", Consulta("SELECT e.cd_entid || ' ' || c.vlr_to_cupom FROM pdv_cupom_nao_fiscal_est_entid_doacao e JOIN pdv_cupom_nao_fiscal c USING (cd_emp, cd_filial, cd_cx, cd_ctr)"));
+        }
+
+        private void Parametro(string nome, object valor, Type classe = null)
+        {
+            FieldInfo campo = (classe ?? typeof(clsParametros)).GetField(nome);
+            if (!parametros.ContainsKey(campo)) parametros[campo] = campo.GetValue(null);
+            campo.SetValue(null, valor);
+        }
+
+        private void Janelas(Action acao)
+        {
+            Apoio.Janelas(acao, vistas, janelas, respostas);
+        }
+
+        public void Dispose()
+        {
+            hospedeiro.Dispose();
+            foreach (var p in parametros) p.Key.SetValue(null, p.Value);
+            clsObjetos.dsOrcamento = null;
+            Venda.lngCdVd = 0;
+            Environment.CurrentDirectory = dirOriginal;
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+    }
+}
