@@ -2550,3 +2550,16 @@ CREATE TABLE IF NOT EXISTS glb_tp_fidel_linxpromo (
     sts_tp_cartao      varchar(1) DEFAULT '1',
     PRIMARY KEY (cd_emp, cd_ctr)
 );
+-- Columns that the code's SQL reads or writes and the tables above lacked (found checking every table and column the
+-- SQL names): product flags (controlled, prescription, PMC control, merchandise line, MS registration), the barcode that
+-- is the GTIN of the note, the tax regime of a tax code, the card transaction of a Beltaro BIN, OpenCashBack's cashback
+-- earned.
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS flag_produto_controlado integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS flag_requer_receit integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS ctr_pmc integer DEFAULT 0;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS cd_arv_merc_linha integer;
+ALTER TABLE est_prod ADD COLUMN IF NOT EXISTS nr_reg_ms varchar(20);
+ALTER TABLE est_prod_cd_barra ADD COLUMN IF NOT EXISTS gtin integer DEFAULT 0;
+ALTER TABLE est_trib ADD COLUMN IF NOT EXISTS tipo_regime_empresa integer;
+ALTER TABLE pdv_vd_beltaro_integracao_bins ADD COLUMN IF NOT EXISTS cd_trn_tef integer;
+ALTER TABLE pdv_vd_opencashback ADD COLUMN IF NOT EXISTS cashback_acumulado numeric(15,4);
