@@ -1199,9 +1199,7 @@ namespace ZalreRo
 				{
 					Directory.CreateDirectory(Path.Combine(Environment.CurrentDirectory, "MFe"));
 				}
-				// A folder named "MFe" is created, but the path used here is "Mfe". The two match
-				// only on a file system that ignores case.
-				string text3 = Path.Combine(Environment.CurrentDirectory, "Mfe");
+				string text3 = Path.Combine(Environment.CurrentDirectory, "MFe");
 				string sourcePath = "Cfe" + NFe.infNFe.ID + ".xml";
 				clsConverterNFCe.ConverterNFCeXml(text, empresa, text3 + "\\" + sourcePath);
 				result = clsConverterNFCe.ConverterSAT(versao);

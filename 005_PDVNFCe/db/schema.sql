@@ -1138,7 +1138,7 @@ SELECT n.*, COALESCE(t.vlr_cartao_debito, 0) AS vlr_cartao_debito, COALESCE(t.vl
        0::numeric AS vlr_qr_beltaro, 0::numeric AS vlr_pix_scope, NULL::numeric AS cd_prod_kit, vd.end_cli,
        vd.inf_cpl_nfce, vd.homolog_nfce, vd.url_danfe_nfce, COALESCE(e.chv_nfce, vd.chv_nfce) AS chv_nfce, e.aut_nfce,
        COALESCE(e.sts_pend, 0) AS sts_pend, e.ds_motivo, COALESCE(e.dt_cad, vd.hr_vd) AS dt_emi,
-       vd.partner_promotion_id, e.xml_nfce
+       vd.partner_promotion_id, e.xml_nfce, vd.nr_mfe
   FROM v_nfce n
  INNER JOIN pdv_vd vd ON vd.cd_emp = n.cd_emp AND vd.cd_filial = n.cd_filial AND vd.cd_vd = n.cd_vd
   LEFT JOIN est_nfce_env e ON e.cd_emp = vd.cd_emp AND e.cd_filial = vd.cd_filial AND e.cd_nf = vd.nr_ecf AND e.cd_nf_serie = vd.cd_nf_serie

@@ -162,10 +162,10 @@ namespace PDVNFCe
             string strCNPJ = "";
             if (clsObjetos.Emissor == enumTipoEmissor.MFE)
             {
-                // For the BEMATECH development kit the tax number comes from the branch record;
-                // any other kit supplies its own issuer number, and likewise the state
+                // Without a development kit the tax number comes from the branch record (as in
+                // clsNFCe.3); a kit supplies its own issuer number, and likewise the state
                 // registration below.
-                strCNPJ = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.bematech ? clsFuncoes.LimpaNumeros(rowF["cgc"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemCNPJEmissor();
+                strCNPJ = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.nenhum ? clsFuncoes.LimpaNumeros(rowF["cgc"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemCNPJEmissor();
             }
             else
             {
@@ -184,7 +184,7 @@ namespace PDVNFCe
 
             if (clsObjetos.Emissor == enumTipoEmissor.MFE)
             {
-                strIE = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.bematech ? clsFuncoes.LimpaNumeros(rowF["insc_est"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemInscEstadualEmissor();
+                strIE = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.nenhum ? clsFuncoes.LimpaNumeros(rowF["insc_est"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemInscEstadualEmissor();
             }
             else
             {
@@ -302,7 +302,7 @@ namespace PDVNFCe
                 }
             }
 
-            NFCe.Mfe.CNPJSoftwareHouse = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.bematech ? clsObjetos.CNPJSoftwareHouse : clsObjetos.DadosKitDesenvMFE.ObtemCNPJSoftwareHouse();
+            NFCe.Mfe.CNPJSoftwareHouse = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.nenhum ? clsObjetos.CNPJSoftwareHouse : clsObjetos.DadosKitDesenvMFE.ObtemCNPJSoftwareHouse();
             NFCe.Mfe.CodigoAtivacaoSAT = rowNota["cod_ativacao_mfe"].ToString();
             // A nonempty municipal registration marks a service provider under the normal
             // municipal regime with no ISSQN apportionment; when it is empty only apportionment is

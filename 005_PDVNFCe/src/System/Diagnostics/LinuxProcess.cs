@@ -161,6 +161,8 @@ namespace System.Diagnostics
                 if (p.FileName == "(mono)")
                 {
                     string[] args = GetCommandLine(p.PID);
+                    // A mono process that is ending has an empty command line: no program to name.
+                    if (args.Length < 2) continue;
                     newProcess.ProcessName = Path.GetFileName(args[1]);
                 }
                 else

@@ -1,0 +1,187 @@
+using Npgsql;
+using PDVNFCe.Forms;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static PDVNFCe.Tests.Apoio;
+
+namespace PDVNFCe.Tests
+{
+    // O caixa emite pelo MF-e: os comandos vão às pastas do Integrador (stubs/Integrador, iniciado aqui sobre pastas
+    // temporárias); em SP, sem a SEFAZ, a nota sai em contingência pelo caminho do SAT.
+    [Collection("DiretorioCorrente")]
+    public class MfeTests : IDisposable
+    {
+        private const string Base = "pdvnfce_test_mfe";
+        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly List<string> janelas = new List<string>();
+        private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "mfe_teste_" + Guid.NewGuid().ToString("N"));
+        private readonly string impressora;
+        private readonly int porta = PortaLivre();
+        private readonly Process integrador;
+        private bool? confirmou;
+
+        public MfeTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            impressora = Path.Combine(dirTeste, "impressora.txt");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+
+            // A SEFAZ fica numa porta sem servidor (fora do ar); o cupom sai pela impressora gravando no arquivo da porta.
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"1\">" +
+                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
+                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+                "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora>" +
+                "<ParametrosCaixa><ImpContingOffLine>1</ImpContingOffLine></ParametrosCaixa></PDV>");
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
+                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token, ativacao_sat, sign_sat) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001', '12345678', 'SIGNAC-TESTE')" +
+                "   ON CONFLICT (cd_emp, cd_filial, cd_cx) DO UPDATE SET ativacao_sat = '12345678', sign_sat = 'SIGNAC-TESTE';" +
+                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
+                " UPDATE pdv_cx SET emissor = 1;" +
+                " UPDATE pdv_parametro SET vl_parametro = '1' WHERE nm_parametro = 'AMBIENTE_PRODUCAO_NFCE';" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
+                "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 20, 0, 20, 1);" +
+                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
+                "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
+                "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')", cn))
+            {
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+
+            AbreCaixaNFCe(Base);
+            // Como a abertura: o emissor vem de pdv_cx.emissor e as pastas do Integrador, de PASTA_INPUT_MFE / PASTA_OUTPUT_MFE.
+            clsObjetos.Emissor = (enumTipoEmissor)int.Parse(Consulta("SELECT emissor FROM pdv_cx WHERE cd_cx = 1"));
+            clsObjetos.FoldeInputMFe = Path.Combine(dirTeste, "input");
+            clsObjetos.FoldeOutputMFe = Path.Combine(dirTeste, "output");
+            clsObjetos.DadosSessaoMFE = null;
+            Venda.lngCdVd = 20;
+            integrador = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "stubs/Integrador/bin/Debug/net48/Integrador.exe") + "\" \""
+                + clsObjetos.FoldeInputMFe + "\" \"" + clsObjetos.FoldeOutputMFe + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.StartsWith("Integrador:", integrador.StandardOutput.ReadLine());
+        }
+
+        [Fact]
+        public void Venda_de_dois_itens_fecha_com_o_CFe_do_MFe_gravado_e_impresso()
+        {
+            string chave = FechaVenda();
+
+            Assert.Matches("^CFe23[0-9]{42}$", chave);
+            Assert.Equal(chave, Consulta("SELECT e.chv_nfce FROM est_nfce_env e JOIN pdv_vd v ON e.cd_nf = v.nr_ecf AND e.cd_nf_serie = v.cd_nf_serie WHERE v.cd_vd = 20"));
+            string cupom = Impresso();
+            Assert.Contains("CUPOM FISCAL ELETRONICO - SAT", cupom);
+            Assert.Contains("DIPIRONA 500MG", cupom);
+            Assert.Contains("GAZE ESTERIL", cupom);
+        }
+
+        [Fact]
+        public void Ultima_venda_e_cancelada_no_MFe_e_o_comprovante_sai()
+        {
+            string chave = FechaVenda();
+
+            bool ok = false;
+            Janelas(() => ok = new Mfe(clsObjetos.CN).CancelarUltimaVenda(chave, 20, 1));
+
+            Assert.True(ok, string.Join(" | ", janelas));
+            Assert.Equal(chave, Consulta("SELECT chv_nfce FROM est_nfce_canc WHERE cd_vd = 20"));
+            Assert.Contains("CANCELAMENTO DE MFE", Impresso());
+        }
+
+        [Fact]
+        public void Em_SP_sem_a_SEFAZ_a_nota_sai_pelo_SAT_e_e_impressa()
+        {
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+
+            FechaVenda();
+
+            Assert.True(Consulta("SELECT tp_emis FROM pdv_vd WHERE cd_vd = 20") == "4", string.Join(" | ", janelas)); // TpEmisSAT
+            Assert.Contains("CUPOM FISCAL ELETRONICO - SAT", Impresso());
+        }
+
+        // Fecha a venda 20 pela tela de pagamento, em dinheiro, e devolve a chave gravada na venda.
+        private string FechaVenda()
+        {
+            var tela = new frmFinalizaVenda(c => confirmou = c, null);
+            var bemMais = new Fidelidade.BemMais(clsObjetos.CN);
+            var reshop = new Convenio.ApiReShop();
+            var cresceVendas = new Convenio.ApiCresceVendas(clsObjetos.CN);
+            var propz = new Convenio.ApiPropz(clsObjetos.CN);
+            tela.SetBemMaisFidelidade(ref bemMais);
+            tela.SetApiReShop(ref reshop);
+            tela.SetApiCresceVendas(ref cresceVendas);
+            tela.SetApiPropz(ref propz);
+            vistas.Add(tela);
+            Janelas(() =>
+            {
+                tela.Show();
+                Tecla(tela, Keys.F3);
+                Campo(tela, "txtVlrDinheiro").Text = "20,00";
+                typeof(frmFinalizaVenda).GetMethod("txtVlrDinheiro_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
+                Tecla(tela, Keys.F2);
+            });
+            Assert.True(confirmou == true, string.Join(" | ", janelas));
+            return Consulta("SELECT chv_nfce FROM pdv_vd WHERE cd_vd = 20");
+        }
+
+        private string Impresso()
+        {
+            clsObjetos.iECNF.FecharPorta();
+            return File.ReadAllText(impressora, System.Text.Encoding.GetEncoding(850));
+        }
+
+        private void Janelas(Action acao)
+        {
+            Apoio.Janelas(acao, vistas, janelas, new Dictionary<Type, Action<Form>> { [typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma() });
+        }
+
+        public void Dispose()
+        {
+            integrador.Kill();
+            integrador.WaitForExit();
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+            Environment.CurrentDirectory = dirOriginal;
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            if (Environment.GetEnvironmentVariable("NF_GUARDA") == null) try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar());
+            }
+        }
+    }
+}
