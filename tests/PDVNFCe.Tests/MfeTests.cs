@@ -48,10 +48,10 @@ namespace PDVNFCe.Tests
             // A SEFAZ fica numa porta sem servidor (fora do ar); o cupom sai pela impressora gravando no arquivo da porta.
             Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
             Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"1\">" +
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices>" + string.Concat(new[] { "35", "23" }.Select(uf => "<Estado cUF=\"" + uf + "\" tpAmb=\"1\">" +
                 string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
                     .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado>")) + "</WebServices>");
             File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
                 "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora>" +
                 "<ParametrosCaixa><ImpContingOffLine>1</ImpContingOffLine></ParametrosCaixa></PDV>");
@@ -61,8 +61,9 @@ namespace PDVNFCe.Tests
                 " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
                 " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token, ativacao_sat, sign_sat) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001', '12345678', 'SIGNAC-TESTE')" +
                 "   ON CONFLICT (cd_emp, cd_filial, cd_cx) DO UPDATE SET ativacao_sat = '12345678', sign_sat = 'SIGNAC-TESTE';" +
-                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
-                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
+                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token, ativacao_sat, sign_sat)" +
+                "   VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123', '12345678', 'SIGNAC-TESTE')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234', ativacao_sat = '12345678', sign_sat = 'SIGNAC-TESTE';" +
                 " UPDATE pdv_cx SET emissor = 1;" +
                 " UPDATE pdv_parametro SET vl_parametro = '1' WHERE nm_parametro = 'AMBIENTE_PRODUCAO_NFCE';" +
                 " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
@@ -123,6 +124,18 @@ namespace PDVNFCe.Tests
 
             Assert.True(Consulta("SELECT tp_emis FROM pdv_vd WHERE cd_vd = 20") == "4", string.Join(" | ", janelas)); // TpEmisSAT
             Assert.Contains("CUPOM FISCAL ELETRONICO - SAT", Impresso());
+        }
+
+        [Fact]
+        public void No_Ceara_a_nota_do_emissor_NFCe_sai_pelo_SAT()
+        {
+            clsObjetos.Emissor = enumTipoEmissor.NFCe;
+            Executa(Base, "UPDATE glb_cid SET ds_cid = 'FORTALEZA', uf = 'CE', cd_uf_ibge = 23, cd_municipio_ibge = '2304400'");
+
+            string chave = FechaVenda();
+
+            Assert.Matches("^CFe23[0-9]{42}$", chave);
+            Assert.Contains("DIPIRONA 500MG", Impresso());
         }
 
         // Fecha a venda 20 pela tela de pagamento, em dinheiro, e devolve a chave gravada na venda.
