@@ -30,6 +30,8 @@ fi
 if command -v socat >/dev/null; then
   socat pty,raw,echo=0,link=/tmp/pdv-teclado EXEC:"bash $PWD/stubs/teclado/teclado.sh /tmp/pdv-teclado.in" & pids="$pids $!"
 fi
+# MF-e Integrador Fiscal (stubs/Integrador): answers the commands of /tmp/pdv-mfe/input in /tmp/pdv-mfe/output.
+mono stubs/Integrador/bin/Debug/net48/Integrador.exe /tmp/pdv-mfe/input /tmp/pdv-mfe/output > /tmp/pdv-integrador.log 2>&1 & pids="$pids $!"
 trap 'kill $pids 2>/dev/null' EXIT
 
 cd "$out"
