@@ -17,7 +17,8 @@ using static PDVNFCe.Tests.Apoio;
 namespace PDVNFCe.Tests
 {
     // O caixa emite pelo MF-e: os comandos vão às pastas do Integrador (stubs/Integrador, iniciado aqui sobre pastas
-    // temporárias); em SP, sem a SEFAZ, a nota sai em contingência pelo caminho do SAT.
+    // temporárias). Com o emissor NFC-e: em SP, sem a SEFAZ, a nota em contingência fica como SAT; no Ceará ela sai
+    // pelo SAT da biblioteca (stubs/IxledorCFe).
     [Collection("DiretorioCorrente")]
     public class MfeTests : IDisposable
     {
@@ -116,14 +117,25 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
-        public void Em_SP_sem_a_SEFAZ_a_nota_sai_pelo_SAT_e_e_impressa()
+        public void Em_SP_sem_a_SEFAZ_a_nota_sai_em_contingencia_como_SAT_e_e_impressa()
         {
             clsObjetos.Emissor = enumTipoEmissor.NFCe;
 
             FechaVenda();
 
-            Assert.True(Consulta("SELECT tp_emis FROM pdv_vd WHERE cd_vd = 20") == "4", string.Join(" | ", janelas)); // TpEmisSAT
+            Assert.Equal("4", Consulta("SELECT tp_emis FROM pdv_vd WHERE cd_vd = 20")); // TpEmisSAT
             Assert.Contains("CUPOM FISCAL ELETRONICO - SAT", Impresso());
+        }
+
+        [Fact]
+        public void MFe_recusa_a_venda_sem_codigo_de_ativacao_e_a_venda_nao_fecha()
+        {
+            Executa(Base, "UPDATE pdv_cx_nfce SET ativacao_sat = NULL");
+
+            string chave = FechaVenda(false);
+
+            Assert.Equal("", chave);
+            Assert.Contains(janelas, j => j.Contains("Falha ao capturar o retorno do Integrador MFE."));
         }
 
         [Fact]
@@ -139,7 +151,7 @@ namespace PDVNFCe.Tests
         }
 
         // Fecha a venda 20 pela tela de pagamento, em dinheiro, e devolve a chave gravada na venda.
-        private string FechaVenda()
+        private string FechaVenda(bool fecha = true)
         {
             var tela = new frmFinalizaVenda(c => confirmou = c, null);
             var bemMais = new Fidelidade.BemMais(clsObjetos.CN);
@@ -159,7 +171,7 @@ namespace PDVNFCe.Tests
                 typeof(frmFinalizaVenda).GetMethod("txtVlrDinheiro_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
                 Tecla(tela, Keys.F2);
             });
-            Assert.True(confirmou == true, string.Join(" | ", janelas));
+            if (fecha) Assert.True(confirmou == true, string.Join(" | ", janelas));
             return Consulta("SELECT chv_nfce FROM pdv_vd WHERE cd_vd = 20");
         }
 
