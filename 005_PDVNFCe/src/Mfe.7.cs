@@ -72,7 +72,7 @@ namespace PDVNFCe
                 strSQL.Append("     vlr_imposto, vlr_imposto_uf, vlr_imposto_mun, vlr_desc_tot_rat,");
                 strSQL.Append("     inf_cpl_nfce, homolog_nfce, url_danfe_nfce, chv_nfce, aut_nfce, sts_pend, ");
                 strSQL.Append("     ds_motivo, dt_emi,vlr_troco,cod_ativacao_mfe,signacmfe, nr_mfe, nr_cest");
-                strSQL.Append("     , cfop, nr_serv, origem_produto, tx_red_it"); // PreencheDados (itens) lê estas também
+                strSQL.Append("     , cfop, nr_serv, origem_produto, tx_red_it"); // PreencheDados reads these for the items too
                 strSQL.Append(" FROM v_nfce_env");
                 strSQL.AppendFormat(" WHERE v_nfce_env.cd_emp = {0}", clsObjetos.intCdEmp);
                 strSQL.AppendFormat(" AND v_nfce_env.cd_filial = {0}", clsObjetos.intCdFilial);
