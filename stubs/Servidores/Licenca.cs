@@ -26,7 +26,7 @@ namespace Servidores
                 {
                     status = 4,
                     titulo = "LICENÇA BLOQUEADA",
-                    mensagem = "Não há licença ativa para o CNPJ " + cnpjFormatado + ".\nContate o suporte do Beltaro Ixledor."
+                    mensagem = "Não há licença ativa para o CNPJ " + cnpjFormatado + "."
                 }));
             else if (partes[0] == "desbloquear")
                 Http.Responde(ctx, 200, "application/json", JsonConvert.SerializeObject(new

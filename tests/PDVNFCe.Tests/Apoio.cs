@@ -12,6 +12,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -109,6 +110,20 @@ namespace PDVNFCe.Tests
             try { acao(); }
             finally { Application.Idle -= responde; }
         }
+
+        // A janela ativa que um gerenciador de janelas marcaria (a raiz do Xvfb não tem um): a tela em que o operador digita.
+        internal static void Ativa(Form tela)
+        {
+            IntPtr d = XOpenDisplay(IntPtr.Zero), janela = tela?.Handle ?? IntPtr.Zero;
+            XChangeProperty(d, XDefaultRootWindow(d), XInternAtom(d, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, ref janela, 1);
+            XCloseDisplay(d);
+        }
+
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr nome);
+        [DllImport("libX11")] private static extern IntPtr XDefaultRootWindow(IntPtr d);
+        [DllImport("libX11")] private static extern IntPtr XInternAtom(IntPtr d, string nome, bool soSeExiste);
+        [DllImport("libX11")] private static extern int XChangeProperty(IntPtr d, IntPtr w, IntPtr prop, IntPtr tipo, int formato, int modo, ref IntPtr valor, int n);
+        [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr d);
 
         internal static IEnumerable<Control> Todos(Control c)
         {

@@ -1,4 +1,9 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
+using PDVNFCe.Basicos;
 using PDVNFCe.Forms;
 using Xunit;
 
@@ -50,6 +55,35 @@ namespace PDVNFCe.Tests
             tela.Tecla(Keys.Escape);
             Assert.Equal(fechou, tela.IsDisposed);
             tela.Dispose();
+        }
+
+        // Tela mostrada com dono, que mostrou um aviso e nunca foi descartada (como várias chamadas fazem): os finalizadores
+        // não refazem o layout dela fora da thread das telas (no Mono, o GDI+ derrubava o programa).
+        [Fact]
+        public void Dialogo_nao_descartado_e_finalizado_sem_layout_fora_da_thread_das_telas()
+        {
+            int fora = 0, telas = Thread.CurrentThread.ManagedThreadId;
+            EventHandler fechaAviso = (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray()) f.Close(); };
+            Application.Idle += fechaAviso;
+            using (var dono = new Tela(false))
+            {
+                dono.Show();
+                for (int i = 0; i < 3; i++)
+                    MostraESolta(dono, () => { if (Thread.CurrentThread.ManagedThreadId != telas) fora++; });
+            }
+            Application.Idle -= fechaAviso;
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(0, fora);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void MostraESolta(Form dono, Action layout)
+        {
+            var frm = new Tela(false);
+            frm.Layout += (s, e) => layout();
+            frm.Shown += (s, e) => { clsFuncoes.Advertencia("Informe o valor da doação."); frm.Close(); };
+            frm.ShowDialog(dono);
         }
     }
 }

@@ -4,8 +4,10 @@ using PDVNFCe.ECNFs;
 using PDVNFCe.Forms;
 using PDVNFCe.Objetos;
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 using static PDVNFCe.Tests.Apoio;
@@ -60,6 +62,30 @@ namespace PDVNFCe.Tests
                 Assert.IsType<clsImpSpooler>(clsObjetos.iECNF);
                 menu.Close();
             }
+        }
+
+        // Sem a seção Impressora (um PDV.xml novo): recusada a impressora e cancelada a pergunta, o programa termina limpo.
+        [Fact]
+        public void Sem_impressora_o_programa_termina_depois_da_pergunta()
+        {
+            // O programa lê o PDV.xml da pasta dele, a mesma do teste.
+            File.WriteAllText(arqConfig, Regex.Replace(File.ReadAllText(arqConfig), "<Impressora>.*</Impressora>", ""));
+            string log = Path.Combine(Environment.CurrentDirectory, "Log", "PDV" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            string antes = File.Exists(log) ? File.ReadAllText(log) : "";
+            var inicio = new ProcessStartInfo("mono", "\"" + Path.Combine(Environment.CurrentDirectory, "PDVNFCe.exe") + "\"")
+                { UseShellExecute = false, RedirectStandardError = true };
+            using (var pdv = Process.Start(inicio))
+            {
+                var erro = pdv.StandardError.ReadToEndAsync();
+                // Os avisos e a configuração do caixa recebem Esc, como o operador que não tem a impressora.
+                for (int i = 0; i < 120 && !pdv.WaitForExit(500); i++)
+                    Process.Start("xdotool", "key Escape").WaitForExit();
+                if (!pdv.HasExited) pdv.Kill();
+                pdv.WaitForExit();
+                Assert.DoesNotContain("Exception", erro.Result);
+                Assert.Equal(0, pdv.ExitCode);
+            }
+            Assert.Contains("Critica: Não foi possivel iniciar a impressora.", File.ReadAllText(log).Substring(antes.Length));
         }
 
         public void Dispose()

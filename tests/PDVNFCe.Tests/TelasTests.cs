@@ -112,6 +112,24 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void ShiftM_na_venda_abre_o_menu_fiscal_e_Esc_devolve_a_venda()
+        {
+            AbreVendas(f => false);
+            bool abriu = false;
+            Responde(() => Invoca(tela, "OnKeyDown", new KeyEventArgs(Keys.M | Keys.Shift)), f =>
+            {
+                if (!(f is frmMenuFiscal_PAF_Requisicoes_Externas)) return false;
+                abriu = true;
+                Invoca(f, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                return true;
+            });
+
+            Assert.True(abriu);
+            Assert.True(tela.Enabled);
+            Assert.Empty(mensagens);
+        }
+
+        [Fact]
         public void Inutilizacao_pendente_e_reenviada_a_SEFAZ_ao_abrir_a_venda()
         {
             Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 1, 'VALIDAR_PENDENCIA_INUTILIZACAO', '1');" +
@@ -188,12 +206,24 @@ namespace PDVNFCe.Tests
             clsFuncoes.SetConfig("TecladoSatisfacao", "Porta", porta, true);
             clsFuncoes.SetConfig("TecladoSatisfacao", "Velocidade", "9600", true);
             Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 1, 'PESQUISA_DE_SATISFACAO', '1')");
-            AbreVendas(f => false);
+            clsParametros.CarregaParametros();
+            new clsImpressora().InicializaImpressora();
 
+            // A venda modal, como o mdiMenu a abre: a pesquisa aberta pela tecla do produto tem de fechar sozinha.
+            var venda = new frmVendas();
             bool respondeu = false;
-            Controle<TextBox>("txtCdProd").Text = "100";
-            Responde(() => Invoca(tela, "txtCdProd_KeyDown", Controle<TextBox>("txtCdProd"), new KeyEventArgs(Keys.Return)), f =>
+            int depois = 0;
+            Responde(() => venda.ShowDialog(), f =>
             {
+                if (f is frmDiagnosticoConfiguracao) return Confirma(f);
+                if (f == venda)
+                {
+                    Ativa(venda);
+                    Campo<TextBox>(venda, "txtCdProd").Text = "100";
+                    Invoca(venda, "txtCdProd_KeyDown", Campo<TextBox>(venda, "txtCdProd"), new KeyEventArgs(Keys.Return));
+                    venda.Close();
+                    return true;
+                }
                 if (!(f is frmPesquisaSatisfacao)) return false;
                 if (!respondeu && Campo<LinkLabel>(f, "lblPesquisaSatis").Text.StartsWith("Aguardando resposta"))
                 {
@@ -201,10 +231,14 @@ namespace PDVNFCe.Tests
                     using (var tecla = new FileStream(cliente, FileMode.Open, FileAccess.Write))
                         tecla.Write(new[] { (byte)'7' }, 0, 1);
                 }
+                if (respondeu && ++depois == 10) f.DialogResult = DialogResult.Abort; // respondida e ainda aberta 1,5 s depois
                 return true;
             });
+            Ativa(null);
+            venda.Dispose();
 
             Assert.True(respondeu);
+            Assert.InRange(depois, 0, 9);
             Assert.Empty(mensagens);
             Assert.Equal(Venda.lngCdVd + " 7", Consulta("SELECT cd_vd || ' ' || cd_resp FROM pdv_vd_pesq_atend"));
         }

@@ -514,8 +514,9 @@ namespace PDVNFCe.Basicos
         public static void FecharSistema(bool booForcar = false)
         {
             LogSistema("Fechando o sistema.");
-            if (booForcar) Environment.Exit(0);
-            Application.Exit();
+            // Sem forçar, as telas abertas se fecham antes; nos dois casos o programa termina aqui, como os chamadores esperam.
+            if (!booForcar) Application.Exit();
+            Environment.Exit(0);
         }
 
         public static void LimparPasta(string strPasta)

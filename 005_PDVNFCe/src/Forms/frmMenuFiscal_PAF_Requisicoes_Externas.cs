@@ -44,8 +44,6 @@ namespace PDVNFCe.Forms
             // sees the key before the focused control.
             if (keys != Keys.Escape)
                 return;
-            // Dispose is called before Close on the same form.
-            this.Dispose();
             this.Close();
         }
 

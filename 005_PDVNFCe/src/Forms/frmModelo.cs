@@ -92,6 +92,14 @@ namespace PDVNFCe.Forms
             }
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // Os avisos abertos sobre a tela ficam ligados a ela: se ela não for descartada, o finalizador deles (no Mono)
+            // refaria o layout dela fora da thread das telas e o GDI+ derrubaria o programa. A ligação se desfaz ao fechar.
+            foreach (Form frm in OwnedForms) RemoveOwnedForm(frm);
+            base.OnFormClosed(e);
+        }
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);

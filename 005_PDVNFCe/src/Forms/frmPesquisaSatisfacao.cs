@@ -37,16 +37,17 @@ namespace PDVNFCe.Forms
                 vd.LabelMsg = this.lblPesquisaSatis;
 
                 // Both outcomes save the answer and close the form, so a failed keypad exchange
-                // still records whatever ret holds.
+                // still records whatever ret holds. Ainda no Shown, o Mono perde o Close() enquanto a
+                // venda (modal) é a tela ativa: o DialogResult encerra a janela modal.
                 if (!vd.ComunicaTecladoPesquisa(ref ret))
                 {    
                     GravaRespostaPesquisa(ref ret);
-                    this.Close();
+                    this.DialogResult = DialogResult.OK;
                 }
                 else
                 {
                     GravaRespostaPesquisa(ref ret);
-                    this.Close();
+                    this.DialogResult = DialogResult.OK;
                 }
 
 

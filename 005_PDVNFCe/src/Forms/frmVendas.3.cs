@@ -537,6 +537,7 @@ namespace PDVNFCe.Forms
                         ExecutarComControleDeTeclasPressionadas(new Action(() => ListaOrcamento()));
                         break;
                     case Keys.M:
+                        if (e.Shift) break; // Shift+M: o menu fiscal do frmModelo
                         e.Handled = true;
                         ExecutarComControleDeTeclasPressionadas(new Action(() => MesclarOrcamentos()));
                         break;
