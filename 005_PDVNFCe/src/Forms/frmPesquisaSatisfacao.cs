@@ -37,8 +37,8 @@ namespace PDVNFCe.Forms
                 vd.LabelMsg = this.lblPesquisaSatis;
 
                 // Both outcomes save the answer and close the form, so a failed keypad exchange
-                // still records whatever ret holds. Ainda no Shown, o Mono perde o Close() enquanto a
-                // venda (modal) é a tela ativa: o DialogResult encerra a janela modal.
+                // still records whatever ret holds. Still inside Shown, Mono drops Close() while the
+                // modal sale screen is the active window; setting DialogResult ends the modal loop.
                 if (!vd.ComunicaTecladoPesquisa(ref ret))
                 {    
                     GravaRespostaPesquisa(ref ret);
