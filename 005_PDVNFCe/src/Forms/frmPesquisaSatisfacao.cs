@@ -37,16 +37,17 @@ namespace PDVNFCe.Forms
                 vd.LabelMsg = this.lblPesquisaSatis;
 
                 // Both outcomes save the answer and close the form, so a failed keypad exchange
-                // still records whatever ret holds.
+                // still records whatever ret holds. Still inside Shown, Mono drops Close() while the
+                // modal sale screen is the active window; setting DialogResult ends the modal loop.
                 if (!vd.ComunicaTecladoPesquisa(ref ret))
                 {    
                     GravaRespostaPesquisa(ref ret);
-                    this.Close();
+                    this.DialogResult = DialogResult.OK;
                 }
                 else
                 {
                     GravaRespostaPesquisa(ref ret);
-                    this.Close();
+                    this.DialogResult = DialogResult.OK;
                 }
 
 
