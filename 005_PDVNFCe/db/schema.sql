@@ -225,7 +225,7 @@ CREATE TABLE IF NOT EXISTS pdv_vd (
     chv_nfce                         text,
     st_imp                           integer,
     cd_cli_pbm                       bigint,
-    nr_tel_cupom                     text,
+    nr_tel_cupom                     text DEFAULT '',
     qtde_pontos_fidel_externo        numeric(15,4),
     pend_conf_fidelize               integer,
     nr_mfe                           bigint,

@@ -1,4 +1,8 @@
 using System;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
@@ -8,6 +12,7 @@ using PDVNFCe.Impressoras;
 using PDVNFCe.Integracoes.LicenseServer;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
+using PDVNFCe.WS;
 using static PDVNFCe.Integracoes.LicenseServer.LicenseServer;
 
 namespace PDVNFCe
@@ -62,7 +67,46 @@ namespace PDVNFCe
                 }
                 clsFuncoes.LogSistema("Empresa " + clsObjetos.intCdEmp + ", filial " + clsObjetos.intCdFilial + " (" + clsObjetos.Filial.rz_filial + "), caixa " + clsObjetos.intNrCaixa);
 
+                // O caixa (pdv_cx): gaveta, emissor, QR Beltaro na tela e caixa de NFC-e.
+                PDV_CX dadosCaixa = new PDV_CX();
+                if (new Caixa(clsObjetos.CN).GetDadosCaixa(ref dadosCaixa))
+                {
+                    clsObjetos.PossuiGaveta = dadosCaixa.util_gav == 1;
+                    clsObjetos.Emissor = (enumTipoEmissor)dadosCaixa.emissor;
+                    clsObjetos.ExibeQrBeltaroTela = dadosCaixa.exibe_qrlinx_tela == 1;
+                    clsObjetos.bflagNFce = dadosCaixa.flag_nfce == 1;
+                }
+
                 clsParametros.CarregaParametros();
+                clsObjetos.EmitirContigenciaSistema = clsParametros.EMITIR_CONTINGENCIA_SISTEMA;
+                clsObjetos.PAF_SC = clsParametros.PAF_SC;
+                clsObjetos.PAF_SC_VERSAO = clsParametros.PAF_SC_VERSAO;
+                clsObjetos.booPDVTelevendas = clsParametros.PDV_TELEVENDAS;
+                clsObjetos.FoldeInputMFe = clsParametros.PASTA_INPUT_MFE;
+                clsObjetos.FoldeOutputMFe = clsParametros.PASTA_OUTPUT_MFE;
+                clsObjetos.openCashBackHabilitado = clsParametros.OPENCASHBACK_HABILITADO;
+                clsObjetos.urlOpenCashBack = clsParametros.OPENCASHBACK_URL;
+                clsObjetos.emailOpenCashBack = clsParametros.OPENCASHBACK_EMAIL;
+                clsObjetos.senhaOpenCashBack = clsParametros.OPENCASHBACK_SENHA;
+                clsObjetos.ockTerminalHeaderOpenCashBack = clsParametros.OPENCASHBACK_TERMINAL;
+                clsObjetos.ockUpVersionHeaderOpenCashBack = clsParametros.OPENCASHBACK_VERSAO;
+                clsObjetos.responsavelTecnico = new ResponsavelTecnico
+                {
+                    CNPJ = clsParametros.RESPONSAVEL_TECNICO_CNPJ,
+                    Contato = clsParametros.RESPONSAVEL_TECNICO_CONTATO,
+                    Email = clsParametros.RESPONSAVEL_TECNICO_EMAIL,
+                    Telefone = clsParametros.RESPONSAVEL_TECNICO_TELEFONE,
+                    IdCSRT = clsParametros.RESPONSAVEL_TECNICO_ID_CSRT,
+                    HashCSRT = clsParametros.RESPONSAVEL_TECNICO_HASH_CSRT
+                };
+
+                // Versão do executável e IP da máquina: tela de abertura, nota, comprovantes e integrações.
+                clsObjetos.strVersaoPDV = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                clsObjetos.strIpCaixa = ObtemIpCaixa();
+
+                // Terceira conexão (SuperTroco) e o servidor central, como as telas de fatura o iniciam.
+                clsDBInteracao.AbreConexao(ref clsObjetos.CN3, 1);
+                new clsConexaoWS().InicializaServidoresWS(enumServidorWS.enumServidorWSOrc);
 
                 new clsImpressora().InicializaImpressora();
 
@@ -114,6 +158,22 @@ namespace PDVNFCe
             catch (Exception ex)
             {
                 clsFuncoes.LogSistema("Monitor da contingência não iniciado: " + ex.Message);
+            }
+        }
+
+        private static string ObtemIpCaixa()
+        {
+            try
+            {
+                return NetworkInterface.GetAllNetworkInterfaces()
+                    .Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                    .SelectMany(n => n.GetIPProperties().UnicastAddresses).Select(a => a.Address)
+                    .FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork)?.ToString() ?? "";
+            }
+            catch (Exception ex)
+            {
+                clsFuncoes.LogSistema("IP do caixa não obtido: " + ex.Message);
+                return "";
             }
         }
 

@@ -11,7 +11,7 @@ ON CONFLICT DO NOTHING;
 
 INSERT INTO pdv_cx (cd_cx, cd_emp, cd_filial, mdl_imp_fc, nm_term, sts_pdv, util_blnc, util_gav, vel_com_blnc,
                     ip_caixa, host_name, emissor, flag_nfse, flag_nfce)
-VALUES (1, 1, 1, 8, 'CAIXA 01', 0, 0, 0, 9600, '127.0.0.1', 'localhost', 0, 0, 1)
+VALUES (1, 1, 1, 8, 'CAIXA 01', 0, 0, 1, 9600, '127.0.0.1', 'localhost', 0, 0, 1)
 ON CONFLICT DO NOTHING;
 
 -- User 1, the administrator: the program checks him against its password of the day (Usuario.GetSenhaUsuario), not this column.
@@ -180,4 +180,12 @@ INSERT INTO rc_deb (cd_emp, cd_rc_deb, cd_filial, cd_cli, nr_fatura, dt_lancto, 
 INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'FIDELIZE_URL', 'http://127.0.0.1:8080/fidelize'), (1, 0, 'FIDELIZE_COD_CONVENIO', '15'), (1, 0, 'FIDELIZE_COD_CONVENIADO', '1'),
   (1, 0, 'API_CONVENIO_TOKEN_ACESSO', 'chave-loja1')
+ON CONFLICT DO NOTHING;
+-- I19: values the start hands to clsObjetos (mdiMenu): the till has a drawer (pdv_cx.util_gav) and emits NFC-e
+-- (emissor 0); the MF-e folders; OpenCashBack (stubs/Servidores Cashback) stays off until its flag is set.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'PASTA_INPUT_MFE', '/tmp/pdv-mfe/input'), (1, 0, 'PASTA_OUTPUT_MFE', '/tmp/pdv-mfe/output'),
+  (1, 0, 'OPENCASHBACK_HABILITADO', '0'), (1, 0, 'OPENCASHBACK_URL', 'http://127.0.0.1:8080/opencashback'),
+  (1, 0, 'OPENCASHBACK_EMAIL', 'pdv@farmaciamodelo.com.br'), (1, 0, 'OPENCASHBACK_SENHA', 'ock123'),
+  (1, 0, 'OPENCASHBACK_TERMINAL', 'CAIXA 01'), (1, 0, 'OPENCASHBACK_VERSAO', '1')
 ON CONFLICT DO NOTHING;

@@ -474,6 +474,17 @@ namespace PDVNFCe.ClassesBD
             set { Validator.ValidateProperty(value, new ValidationContext(this, null, null) { MemberName = "vd_troca_fidel" }); _vd_troca_fidel = value; }
         }
 
+        private long _cd_cli_troca_fidel;
+
+        /// <summary>
+        /// The customer whose points pay a points-exchange sale (NetPoints, WS/clsNetPoints).
+        /// </summary>
+        public long cd_cli_troca_fidel
+        {
+            get { return _cd_cli_troca_fidel; }
+            set { Validator.ValidateProperty(value, new ValidationContext(this, null, null) { MemberName = "cd_cli_troca_fidel" }); _cd_cli_troca_fidel = value; }
+        }
+
         private long _nr_ped_televd;
 
         public long nr_ped_televd

@@ -92,6 +92,13 @@ namespace PDVNFCe.Forms
             }
         }
 
+        // O rótulo "Vr: - IP:" de todas as telas: versão do PDV e IP do caixa, que o início guarda.
+        protected override void OnLoad(EventArgs e)
+        {
+            lblVersao.Text = "Vr: " + clsObjetos.strVersaoPDV + " - IP:" + clsObjetos.strIpCaixa;
+            base.OnLoad(e);
+        }
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);

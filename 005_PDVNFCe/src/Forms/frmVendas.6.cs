@@ -125,6 +125,7 @@ namespace PDVNFCe.Forms
                     tp_perc_rec_conv = ExtensionMethods.ToInt32(drOrc["tp_perc_rec_conv"]),
                     qtd_dias_prorrog = ExtensionMethods.ToInt32(drOrc["qtd_dias_prorrog"]),
                     vd_troca_fidel = ExtensionMethods.ToInt32(drOrc["vd_troca_fidel"]),
+                    cd_cli_troca_fidel = ExtensionMethods.ToInt32(drOrc["vd_troca_fidel"]) == 1 ? ExtensionMethods.ToLong(drOrc["cd_cli"]) : 0,
                     tipo_pbm = (enumTpConv)ExtensionMethods.ToInt32(drOrc["tipo_pbm"]),
                     nr_cartao_pbm = drOrc["nr_cartao_pbm"].ToString(),
                     cd_projeto_pbm = drOrc["cd_projeto_pbm"].ToString(),

@@ -287,6 +287,27 @@ namespace PDVNFCe.Objetos
         public static double VLR_MAX_CONSUMIDOR_FINAL;
         public static string WEB_SERVICE_PEC_NORTADEX = "";
 
+        // Valores que o início passa a clsObjetos (mdiMenu): contingência, PAF-SC, caixa de televendas,
+        // pastas do MF-e, OpenCashBack e responsável técnico da NFC-e.
+        public static bool EMITIR_CONTINGENCIA_SISTEMA;
+        public static bool PAF_SC;
+        public static string PAF_SC_VERSAO = "";
+        public static bool PDV_TELEVENDAS;
+        public static string PASTA_INPUT_MFE = "";
+        public static string PASTA_OUTPUT_MFE = "";
+        public static bool OPENCASHBACK_HABILITADO;
+        public static string OPENCASHBACK_URL = "";
+        public static string OPENCASHBACK_EMAIL = "";
+        public static string OPENCASHBACK_SENHA = "";
+        public static string OPENCASHBACK_TERMINAL = "";
+        public static string OPENCASHBACK_VERSAO = "";
+        public static string RESPONSAVEL_TECNICO_CNPJ = "";
+        public static string RESPONSAVEL_TECNICO_CONTATO = "";
+        public static string RESPONSAVEL_TECNICO_EMAIL = "";
+        public static string RESPONSAVEL_TECNICO_TELEFONE = "";
+        public static string RESPONSAVEL_TECNICO_ID_CSRT = "";
+        public static string RESPONSAVEL_TECNICO_HASH_CSRT = "";
+
         /// <summary>
         /// Reads pdv_parametro of clsObjetos.intCdEmp: company rows (cd_filial = 0) first, then the rows of
         /// clsObjetos.intCdFilial, which override them. Each row sets the member of the same name in
