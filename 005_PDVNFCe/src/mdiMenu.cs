@@ -104,8 +104,9 @@ namespace PDVNFCe
                 clsObjetos.strVersaoPDV = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 clsObjetos.strIpCaixa = ObtemIpCaixa();
 
-                // Terceira conexão (SuperTroco) e o servidor central, como as telas de fatura o iniciam.
-                clsDBInteracao.AbreConexao(ref clsObjetos.CN3, 1);
+                // Terceira conexão (SuperTroco), que cada consulta abre e fecha, e o servidor central, como as telas de fatura o iniciam.
+                if (clsDBInteracao.AbreConexao(ref clsObjetos.CN3, 1))
+                    clsObjetos.CN3.CloseConnection();
                 new clsConexaoWS().InicializaServidoresWS(enumServidorWS.enumServidorWSOrc);
 
                 new clsImpressora().InicializaImpressora();
