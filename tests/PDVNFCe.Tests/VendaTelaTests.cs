@@ -225,6 +225,23 @@ namespace PDVNFCe.Tests
             Assert.Equal(2, Grade().Rows.Count);
         }
 
+        // T: o telefone vinculado de uma venda nova (nr_tel_cupom vazio, não nulo) fica na venda.
+        [Fact]
+        public void T_vincula_o_telefone_a_venda()
+        {
+            Digita("100");
+
+            Tecla(Keys.T, f =>
+            {
+                if (!(f is frmTelVinculado)) return false;
+                Campo<TextBox>(f, "txtTelefone").Text = "11987654321";
+                return Confirma(f);
+            });
+
+            Assert.Equal("11987654321", Consulta("SELECT nr_tel_cupom FROM pdv_vd"));
+            Assert.Empty(mensagens);
+        }
+
         private void Digita(string texto)
         {
             Controle<TextBox>("txtCdProd").Text = texto;
