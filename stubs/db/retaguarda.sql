@@ -182,8 +182,10 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'API_CONVENIO_TOKEN_ACESSO', 'chave-loja1')
 ON CONFLICT DO NOTHING;
 -- I19: values the start hands to clsObjetos (mdiMenu): the till has a drawer (pdv_cx.util_gav) and emits NFC-e
--- (emissor 0); the MF-e folders; OpenCashBack (stubs/Servidores Cashback) stays off until its flag is set.
+-- (emissor 0); the MF-e folders; system contingency, PAF-SC and a televendas till are off; OpenCashBack
+-- (stubs/Servidores Cashback) stays off until its flag is set.
 INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'EMITIR_CONTINGENCIA_SISTEMA', '0'), (1, 0, 'PAF_SC', '0'), (1, 0, 'PDV_TELEVENDAS', '0'),
   (1, 0, 'PASTA_INPUT_MFE', '/tmp/pdv-mfe/input'), (1, 0, 'PASTA_OUTPUT_MFE', '/tmp/pdv-mfe/output'),
   (1, 0, 'OPENCASHBACK_HABILITADO', '0'), (1, 0, 'OPENCASHBACK_URL', 'http://127.0.0.1:8080/opencashback'),
   (1, 0, 'OPENCASHBACK_EMAIL', 'pdv@farmaciamodelo.com.br'), (1, 0, 'OPENCASHBACK_SENHA', 'ock123'),
