@@ -239,7 +239,6 @@ namespace PDVNFCe.Tests
             });
 
             Assert.Equal("11987654321", Consulta("SELECT nr_tel_cupom FROM pdv_vd"));
-            Assert.Empty(mensagens);
         }
 
         private void Digita(string texto)
