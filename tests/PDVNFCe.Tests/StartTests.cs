@@ -92,7 +92,9 @@ namespace PDVNFCe.Tests
                 clsObjetos.iECNF.FecharPorta();
             });
 
-            Assert.Contains("\u001bp\u0000", File.ReadAllText(impressora, Encoding.GetEncoding(850)));
+            string impresso = File.ReadAllText(impressora, Encoding.GetEncoding(850));
+            File.Delete(impressora);
+            Assert.Contains("\u001bp\u0000", impresso);
         }
 
         // Ctrl+F10 (NCC) numa sessão nova, sem a tela de faturas antes: o início já criou o cliente do servidor central.
