@@ -11,7 +11,7 @@ ON CONFLICT DO NOTHING;
 
 INSERT INTO pdv_cx (cd_cx, cd_emp, cd_filial, mdl_imp_fc, nm_term, sts_pdv, util_blnc, util_gav, vel_com_blnc,
                     ip_caixa, host_name, emissor, flag_nfse, flag_nfce)
-VALUES (1, 1, 1, 8, 'CAIXA 01', 0, 0, 0, 9600, '127.0.0.1', 'localhost', 0, 0, 1)
+VALUES (1, 1, 1, 8, 'CAIXA 01', 0, 0, 1, 9600, '127.0.0.1', 'localhost', 0, 0, 1)
 ON CONFLICT DO NOTHING;
 
 -- User 1, the administrator: the program checks him against its password of the day (Usuario.GetSenhaUsuario), not this column.
@@ -229,4 +229,14 @@ UPDATE rc_cli_crediario SET qtde_max_parc_vd = 3, vlr_min_parc = 15 WHERE cd_emp
 INSERT INTO est_forma_pgto_moeda (cd_emp, cd_frm_pgto, cd_tp_moeda) VALUES
   (1, 1, 0), (1, 1, 1), (1, 1, 2), (1, 1, 3), (1, 1, 5), (1, 1, 6), (1, 1, 7), (1, 1, 8),
   (1, 2, 3), (1, 3, 0), (1, 3, 3)
+ON CONFLICT DO NOTHING;
+-- I19: values the start hands to clsObjetos (mdiMenu): the till has a drawer (pdv_cx.util_gav) and emits NFC-e
+-- (emissor 0); the MF-e folders; system contingency, PAF-SC and a televendas till are off; OpenCashBack
+-- (stubs/Servidores Cashback) stays off until its flag is set.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
+  (1, 0, 'EMITIR_CONTINGENCIA_SISTEMA', '0'), (1, 0, 'PAF_SC', '0'), (1, 0, 'PDV_TELEVENDAS', '0'),
+  (1, 0, 'PASTA_INPUT_MFE', '/tmp/pdv-mfe/input'), (1, 0, 'PASTA_OUTPUT_MFE', '/tmp/pdv-mfe/output'),
+  (1, 0, 'OPENCASHBACK_HABILITADO', '0'), (1, 0, 'OPENCASHBACK_URL', 'http://127.0.0.1:8080/opencashback'),
+  (1, 0, 'OPENCASHBACK_EMAIL', 'pdv@farmaciamodelo.com.br'), (1, 0, 'OPENCASHBACK_SENHA', 'ock123'),
+  (1, 0, 'OPENCASHBACK_TERMINAL', 'CAIXA 01'), (1, 0, 'OPENCASHBACK_VERSAO', '1')
 ON CONFLICT DO NOTHING;
