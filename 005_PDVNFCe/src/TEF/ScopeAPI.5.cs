@@ -72,6 +72,8 @@ namespace PDVNFCe.TEF
                     _eScopeMenuServico == enumScopeMenuServicos.ScopeMNU_PREAUTCRED)
                 {
                     if (objOperTEF.dblValorPgto == 0)
+                        _ColetaValorGerencial(ref objOperTEF);
+                    if (objOperTEF.dblValorPgto == 0)
                     {
                         clsFuncoes.Informacao("Valor inválido!");
                         return false;

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using PDVNFCe.Basicos;
+using PDVNFCe.Forms;
 using PDVNFCe.Objetos;
 using ZalreRo.Objetos;
 
@@ -12,6 +15,22 @@ namespace PDVNFCe.TEF
         {
             ScopeFSESSAO_CANCELA = 0,
             ScopeFSESSAO_CONFIRMA = 1
+        }
+
+        /// <summary>
+        /// O valor da transação que a função gerencial pede (cancelamento, cheque, CDC, pré-autorização), digitado na
+        /// tela de coleta, como a tela de funções gerenciais do Scope o pedia.
+        /// </summary>
+        private void _ColetaValorGerencial(ref clsOperTEF objOperTEF)
+        {
+            _DadosColeta = new clsTEFColeta();
+            _DadosColeta.KeyParLstOpcoes = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("", "Valor da transação") };
+            _DadosColeta.tipoDoCampo = TypeCode.Double;
+            _DadosColeta.bColetaDigitacao = true;
+            _DadosColeta.sMsgOperador = "Informe o valor da transação";
+            new frmTEFColeta(ref _DadosColeta).ShowDialog(objOperTEF.frmOwner);
+            if (!_DadosColeta.bCancela && _DadosColeta.sOpcaoDigitada.IsNumeric())
+                objOperTEF.dblValorPgto = _DadosColeta.sOpcaoDigitada.ToDouble();
         }
 
         /// <summary>

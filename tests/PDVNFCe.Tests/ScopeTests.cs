@@ -1,0 +1,177 @@
+using Npgsql;
+using PDVNFCe.Basicos;
+using PDVNFCe.Conexao;
+using PDVNFCe.ECNFs;
+using PDVNFCe.Forms;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using PDVNFCe.TEF;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static PDVNFCe.Tests.Apoio;
+
+namespace PDVNFCe.Tests
+{
+    // TEF pelo Scope (GERENCIADOR_TEF 1): o substituto stubs/native/scopeapi.c (libscopeapi.so ao lado do PDVNFCe.exe
+    // dos testes), que guarda as transações em Scope.trn e lê o cartão passado no pinpad de pinpad.txt, na pasta corrente.
+    public class ScopeTests : IDisposable
+    {
+        private const string Base = "pdvnfce_test_scope";
+        private const string Cartao = "4111111111111111";
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string pasta = Path.Combine(Path.GetTempPath(), "scope-" + Guid.NewGuid().ToString("N"));
+        private readonly string impressora;
+        private readonly List<string> janelas = new List<string>();
+
+        public ScopeTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, "INSERT INTO pdv_cx (cd_emp, cd_filial, cd_cx, id_term_tef) VALUES (1, 1, 1, '00000001');" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, vlr_vd, vlr_liq_vd) VALUES (1, 1, 20, 1, -1, 50, 50)");
+
+            Directory.CreateDirectory(pasta);
+            Environment.CurrentDirectory = pasta;
+            impressora = Path.Combine(pasta, "impressora.prn");
+            clsComprovantes.ApagaComprovante(true);
+
+            clsObjetos.intCdEmp = 1;
+            clsObjetos.intCdFilial = 1;
+            clsObjetos.intNrCaixa = 1;
+            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
+            clsObjetos.CN.OpenConnection(false);
+            clsObjetos.iECNF = new clsImpElgin();
+            clsObjetos.iECNF.AbrePorta(impressora, enumImpVelocidadePorta.vel9600, false);
+            clsParametros.TP_TEF = (int)enumTipoTEFPOS.Dedicado;
+            clsParametros.GERENCIADOR_TEF = (int)enumGerenciadorTEF.Scope;
+            clsParametros.CD_EMP_TEF_SCOPE = 1;
+            clsParametros.CD_FILIAL_TEF_SCOPE = 1;
+            clsObjetos.iTEF = new ScopeAPI();
+            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
+            MovimentoCaixa.sNomeOperador = "OPERADOR";
+            Venda.lngCdVd = 20;
+        }
+
+        [Theory]
+        [InlineData("1", "COMPRA DEBITO")]
+        [InlineData("2", "COMPRA CREDITO", "1")]
+        public void Cartao_passado_no_pinpad_do_Scope_e_aprovado_e_confirmado_no_fim_da_venda(string tipo, string titulo, params string[] respostas)
+        {
+            Paga(tipo, "50,00", Cartao, respostas);
+
+            Assert.Equal("-1|VISA|50|000001", Consulta("SELECT st_transacao || '|' || ds_bandeira || '|' || vl_cartao::int || '|' || lpad(nsu_tef::text, 6, '0') FROM pdv_vd_tef"));
+            Assert.Contains(titulo, File.ReadAllText(clsObjetos.sCampinhoComprovantes + "-tef.txt"));
+            Assert.True(clsComprovantes.ImprimeComprovantes("-tef.txt"));
+            Assert.True(new Cartoes(clsObjetos.CN).FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma, true));
+
+            Assert.Equal("1", Consulta("SELECT st_transacao FROM pdv_vd_tef"));
+            Assert.Contains("VALOR: 50,00", Impresso());
+            Assert.Equal("C", Transacoes().Single().Split('|')[3]);
+        }
+
+        [Theory]
+        [InlineData("4111111111111112", "50,00", "14")]
+        [InlineData(Cartao, "5000,01", "51")]
+        public void Cartao_recusado_pelo_Scope_nao_grava(string cartao, string valor, string retorno)
+        {
+            Assert.Equal("Transação encerrada com retorno. " + retorno, Paga("1", valor, cartao));
+
+            Assert.Contains(janelas, j => j.Contains("Transação com cartão não efetuada."));
+            Assert.Equal("0", Consulta("SELECT count(*) FROM pdv_vd_tef"));
+            Assert.Empty(Transacoes());
+        }
+
+        [Theory]
+        [InlineData("CANCELAMENTO", "X", "12", "50,00", "000001")]
+        [InlineData("REIMPRESSAO", "C", "15")]
+        public void F5_cancela_ou_reimprime_pelas_funcoes_gerenciais_do_Scope(string impresso, string stVenda, params string[] respostas)
+        {
+            Paga("2", "50,00", Cartao, "1");
+            new Cartoes(clsObjetos.CN).FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma, true);
+            clsComprovantes.ApagaComprovante("-tef.txt");
+            Executa(Base, "UPDATE pdv_vd SET st_vd = 1");
+
+            Responde(() => new Cartoes(clsObjetos.CN).FuncoesGerenciaisTEF(null), null, respostas);
+
+            Assert.Contains(impresso, Impresso());
+            Assert.Equal(stVenda, Transacoes()[0].Split('|')[3]);
+            Assert.All(Transacoes(), t => Assert.NotEqual("P", t.Split('|')[3]));
+        }
+
+        // O cartão é passado no pinpad (pinpad.txt); a tela de coleta recebe as respostas dadas, na ordem.
+        private string Paga(string tipo, string valor, string cartao, params string[] respostas)
+        {
+            File.WriteAllText("pinpad.txt", cartao + "\n");
+            using (var tela = new frmRecbtoCartoes(enumTpCupom.CupomFiscal, 6000, false, false, false))
+            {
+                tela.Show();
+                tela.Controls.Find("txtTipo", true)[0].Text = tipo;
+                tela.Controls.Find("txtValor", true)[0].Text = valor;
+                Responde(tela.Confirma, tela, respostas);
+                return Controle<Label>(tela, "lblMsg").Text;
+            }
+        }
+
+        private void Responde(Action acao, Form tela, string[] respostas)
+        {
+            var fila = new Queue<string>(respostas);
+            Janelas(acao, new HashSet<Form> { tela }, janelas, new Dictionary<Type, Action<Form>>
+            {
+                [typeof(frmTEFColeta)] = f =>
+                {
+                    Campo(f, "txtOpcao").Text = fila.Dequeue();
+                    ((Button)Campo(f, "btnContinua")).PerformClick();
+                }
+            });
+            Assert.Empty(fila);
+        }
+
+        private string Impresso()
+        {
+            clsObjetos.iECNF.FecharPorta();
+            return Encoding.GetEncoding(850).GetString(File.ReadAllBytes(impressora));
+        }
+
+        private string[] Transacoes()
+        {
+            string arq = Path.Combine(pasta, "Scope.trn");
+            return File.Exists(arq) ? File.ReadAllLines(arq) : new string[0];
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            clsComprovantes.ApagaComprovante(true);
+            clsObjetos.iECNF.FecharPorta();
+            clsObjetos.iTEF = null;
+            Environment.CurrentDirectory = dirOriginal;
+            Directory.Delete(pasta, true);
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+    }
+}
