@@ -91,6 +91,51 @@ namespace PDVNFCe.Tests
             }
         }
 
+        // Leitor Nitgen: o dedo no leitor é a primeira linha de digital.txt; a digital do operador foi cadastrada pelo Cadastrar.
+        [Theory]
+        [InlineData("indicador direito da Maria", 1, "LICENÇA BLOQUEADA")]
+        [InlineData("polegar de outra pessoa", 0, "Digital não confere.")]
+        public void Operador_cadastrado_abre_a_sessao_pela_digital(string dedo, int sessoes, string tela)
+        {
+            File.WriteAllText("digital.txt", "indicador direito da Maria\n");
+            Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 0, 'VALIDAR_USUARIO_POR_BIOMETRIA', 'S'); UPDATE glb_usu SET biometria = '" + new Nitgen.Dll.Biometria().Cadastrar() + "'");
+            File.WriteAllText("digital.txt", dedo + "\n");
+            var telas = new List<string>();
+            try
+            {
+                using (var h = new Servidores.Hospedeiro(porta))
+                using (var menu = new mdiMenu())
+                {
+                    h.Inicia();
+                    bool pedido = false;
+                    Responde(() => menu.Show(), f =>
+                    {
+                        if (f is frmAbrirMovOperador && !pedido)
+                        {
+                            pedido = true;
+                            f.BeginInvoke(new Action(() => ((frmAbrirMovOperador)f).Confirma()));
+                        }
+                        else if (f is FrmBiometria && f.Tag == null)
+                        {
+                            f.Tag = f;
+                            ((FrmBiometria)f).Confirma();
+                            if (!f.IsDisposed && f.Visible) { telas.Add(Campo(f, "lblMsg").Text); f.Close(); }
+                        }
+                        else if (!(f is frmAbrirMovOperador) && !(f is FrmBiometria))
+                        {
+                            telas.Add(f is frmLicenseServer ? Campo(f, "lblTitulo").Text : Texto(f));
+                            f.Close();
+                        }
+                    });
+                    menu.Close();
+                }
+            }
+            finally { File.Delete("digital.txt"); }
+
+            Assert.Equal(sessoes, Consulta("SELECT count(*) FROM pdv_mov_diario_operador WHERE cd_oper = 2 AND st_mov = 0 AND dt_mov = current_date"));
+            Assert.Equal(tela, telas.First());
+        }
+
         [Theory]
         [InlineData(1, true)]
         [InlineData(2, false)]
