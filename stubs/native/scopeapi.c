@@ -1,12 +1,14 @@
 /* Stands in for the Scope TEF client library (ScopeAPI.dll / libscopeapi.so) and its pinpad.
  * Runs the flows as ScopeAPI drives them: a TEF session (ScopeAbreSessaoTEF .. ScopeFechaSessaoTEF confirming or
  * undoing its transactions), debit and credit sales, cancellation (NSU of the sale typed on the collection screen,
- * amount must match), reprint of the last receipt. The state is polled with ScopeStatus and answered with
+ * amount must match), reprint of the last receipt, PIX (ScopeCompraCartaoVirtual: amount, wallet menu, QR code). The state is polled with ScopeStatus and answered with
  * ScopeGetParam/ScopeResumeParam; the result is read with ScopeObtemHandle, ScopeObtemCampoExt* and ScopeGetCupomEx.
  * The card is read at the pinpad: its number is the next line of pinpad.txt in the working folder (one entry a line);
  * the pinpad display goes to pinpad-display.txt. As the SiTef stand-in: a sale is approved when the card number
  * passes the Luhn check (else host code 14, cartao invalido) and the amount is at most LIMITE_CENTAVOS (else 51, saldo
- * insuficiente). Transactions (card masked) are kept in Scope.trn in the working folder. */
+ * insuficiente). A PIX is paid by the customer when pix.txt in the working folder holds the amount charged (e.g. 20,00):
+ * the operator's query then approves it, any other amount or none refuses it (65582).
+ * Transactions (card masked) are kept in Scope.trn in the working folder. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -22,6 +24,12 @@
 #define PARCELAS 64526
 #define IMPRIME 64514
 #define NSU_ORIGINAL 64541 /* the stand-in's own collection state for the NSU to cancel */
+#define PIX_VALOR 64564
+#define PIX_CARTEIRA 64647
+#define PIX_QRCODE 64755
+#define PIX_AGUARDA 64540
+#define PIX_CANCELA 64637
+#define PIX_RECUSADO 65582
 #define HANDLE_BASE 0x100000
 
 typedef struct { unsigned short Bandeira, FormatoDado, HabTeclas; char MsgOp1[64], MsgOp2[64], MsgCl1[64], MsgCl2[64];
@@ -30,10 +38,10 @@ typedef struct { unsigned short Bandeira, FormatoDado, HabTeclas; char MsgOp1[64
 
 typedef struct { long nsu; int serv; long centavos; char st; char cartao[24]; long aut; int sessao; char data[8], hora[8]; long orig; int parc; } trn_t;
 
-enum { DEBITO = 1, CREDITO = 2, CANCELAMENTO = 4, REIMPRESSAO = 8 };
+enum { DEBITO = 1, CREDITO = 2, CANCELAMENTO = 4, REIMPRESSAO = 8, PIX = 20 };
 
 static trn_t trn[MAXTRN];
-static int ntrn, aberto, sessao, servico, estado, apos, espera, parcelas, atual = -1, cupom = -1;
+static int ntrn, aberto, sessao, carteira, servico, estado, apos, espera, parcelas, atual = -1, cupom = -1;
 static long valor;
 static char empresa[8], filial[8], pos[8], cartao[24];
 
@@ -59,6 +67,7 @@ static void grava(void)
     fclose(f);
 }
 
+int ScopeAbreSessaoTEF(void);
 static void copia(char *d, const char *s, size_t n) { snprintf(d, n, "%s", s ? s : ""); }
 
 static long centavos(const char *s)
@@ -81,7 +90,7 @@ static int luhn(const char *n)
     return soma % 10 == 0;
 }
 
-static const char *bandeira(const char *n) { return n[0] == '4' ? "VISA" : n[0] == '5' ? "MASTERCARD" : n[0] == '3' ? "AMEX" : "ELO"; }
+static const char *bandeira(const char *n) { return n[0] == 'P' ? "PIX" : n[0] == '4' ? "VISA" : n[0] == '5' ? "MASTERCARD" : n[0] == '3' ? "AMEX" : "ELO"; }
 static const char *codbandeira(const char *n) { return n[0] == '4' ? "00001" : n[0] == '5' ? "00002" : n[0] == '3' ? "00004" : "00031"; }
 
 static void mostra(const char *msg)
@@ -131,7 +140,7 @@ static trn_t *nova(int serv, long cents, const char *card)
 static int inicia(int serv, const char *Valor, int primeiro)
 {
     if (!aberto) return 65025;
-    if (!sessao) return 65309;
+    if (!sessao) ScopeAbreSessaoTEF();
     carrega();
     servico = serv; valor = centavos(Valor); parcelas = 1; espera = 0; atual = -1; cartao[0] = 0;
     estado = primeiro;
@@ -230,7 +239,44 @@ int ScopePreAutorizacaoCredito(const char *Valor, const char *Tx) { (void)Valor;
 int ScopeGarantiaDescontoCheque(const char *Valor) { (void)Valor; return 65292; }
 int ScopeResumoVendas(void) { return 65292; }
 int ScopeRecargaCelular(void) { return 65292; }
-int ScopeCompraCartaoVirtual(int CodBandeira, int Servico, int Dados, int Tamanho) { (void)CodBandeira; (void)Servico; (void)Dados; (void)Tamanho; return 65292; }
+int ScopeCompraCartaoVirtual(int CodBandeira, int Servico, int Dados, int Tamanho)
+{
+    (void)CodBandeira; (void)Servico; (void)Dados; (void)Tamanho;
+    carteira = 0;
+    return inicia(PIX, "", PIX_VALOR);
+}
+
+/* The PIX wallets (TipoTabela 2): one, "1:PIX". */
+int ScopeMenuRecuperaItens(unsigned char TipoTabela, char *Buffer, int TamBuffer)
+{
+    if (servico != PIX || estado != PIX_CARTEIRA) return 65319;
+    if (TipoTabela != 2) return 64001;
+    snprintf(Buffer, TamBuffer, "1:PIX\n");
+    return 0;
+}
+
+int ScopeMenuSelecionaItem(unsigned char Item)
+{
+    if (servico != PIX || estado != PIX_CARTEIRA) return 65319;
+    if (Item != 1) return 65296;
+    carteira = Item;
+    return 0;
+}
+
+/* The amount the customer paid by PIX (pix.txt), taken off once read; -1 when nothing was paid. */
+static long pago(void)
+{
+    char linha[64];
+    FILE *f = fopen("pix.txt", "r");
+    if (!f) return -1;
+    long v = fgets(linha, sizeof linha, f) ? centavos(linha) : -1;
+    fclose(f);
+    remove("pix.txt");
+    return v;
+}
+
+int ScopeObtemTipoViaReimpressao(unsigned char *EhReimpre, unsigned char *Via) { if (EhReimpre) *EhReimpre = 0; if (Via) *Via = 1; return 0; }
+int ScopeReimpressaoOffLine(void) { return cupom < 0 ? 65297 : 0; }
 
 int ScopeAbort(void) { if (servico) estado = CANCELADA; return 0; }
 
@@ -255,6 +301,11 @@ int ScopeGetParam(int Status, coleta_t *p)
     case NSU_ORIGINAL: copia(p->MsgOp1, "Cancelamento - digite o NSU da transacao", 64); copia(p->MsgOp2, "NSU da transacao", 64); break;
     case EM_ANDAMENTO: copia(p->MsgOp1, "AGUARDE, EM PROCESSAMENTO", 64); copia(p->MsgCl1, "AGUARDE...", 64); break;
     case IMPRIME: copia(p->MsgOp1, "TRANSACAO APROVADA", 64); copia(p->MsgCl1, "APROVADA", 64); break;
+    case PIX_VALOR: copia(p->MsgOp1, "Valor do PIX", 64); break;
+    case PIX_CARTEIRA: copia(p->MsgOp1, "Selecione a carteira PIX", 64); break;
+    case PIX_QRCODE: copia(p->MsgOp1, "QR CODE PIX GERADO", 64); break;
+    case PIX_AGUARDA: copia(p->MsgOp1, "Aguardando pagamento PIX", 64); copia(p->MsgOp2, "1:Consultar\n0:Cancelar", 64); break;
+    case PIX_CANCELA: copia(p->MsgOp1, "Confirma cancelamento do PIX?", 64); break;
     default: copia(p->MsgOp1, Status == 0 ? "TRANSACAO OK" : "TRANSACAO NAO EFETUADA", 64); break;
     }
     if (Status == LE_CARTAO || Status == LE_SENHA) mostra(p->MsgCl1);
@@ -265,8 +316,8 @@ int ScopeResumeParam(int CodTipoColeta, const char *Dados, short DadosParam, int
 {
     char tecla[64];
     (void)DadosParam;
+    (void)CodTipoColeta; /* the program resumes the PIX cancellation under the state it asked before */
     if (!servico) return 65028;
-    if (CodTipoColeta != estado) return 65319;
     if (Acao == 2 || Acao == 3) { estado = CANCELADA; return 0; }
     if (Acao == 1) return 0; /* voltar: the same question again */
     switch (estado) {
@@ -289,6 +340,29 @@ int ScopeResumeParam(int CodTipoColeta, const char *Dados, short DadosParam, int
         break;
     case NSU_ORIGINAL: copia(cartao, Dados, sizeof cartao); estado = EM_ANDAMENTO; apos = 1; break;
     case IMPRIME: estado = 0; break;
+    case PIX_VALOR:
+        valor = centavos(Dados);
+        estado = valor > 0 && valor <= LIMITE_CENTAVOS ? PIX_CARTEIRA : 65317;
+        break;
+    case PIX_CARTEIRA: {
+        if (!carteira) return 65296;
+        trn_t *t = nova(PIX, valor, "PIX");
+        if (!t) return 65302;
+        grava();
+        atual = cupom = t - trn;
+        estado = PIX_QRCODE;
+        break;
+    }
+    case PIX_QRCODE: estado = PIX_AGUARDA; break;
+    case PIX_AGUARDA:
+        if (Dados && Dados[0] == '0') { estado = PIX_CANCELA; break; }
+        if (pago() == valor) { estado = IMPRIME; break; }
+        /* fall through: not paid, or another amount */
+    case PIX_CANCELA:
+        carrega();
+        if (atual >= 0 && atual < ntrn) { trn[atual].st = 'D'; grava(); }
+        estado = estado == PIX_CANCELA ? CANCELADA : PIX_RECUSADO;
+        break;
     default: return 65319;
     }
     return 0;
@@ -335,6 +409,10 @@ int ScopeObtemCampoExt3(int Handle, int Masc, int Masc2, int Masc3, int Masc4, c
         }
         campo(Buffer, v, Sep);
     }
+    if (Masc4 & 0x20) { /* the PIX QR code (copy and paste) */
+        snprintf(v, sizeof v, "00020101PIX%s%s%06ld%010ld", empresa, pos, t->nsu, t->centavos);
+        campo(Buffer, v, Sep);
+    }
     if (Masc4 & 0x4000) { snprintf(v, sizeof v, "%06ld", t->aut); campo(Buffer, v, Sep); }
     return 0;
 }
@@ -349,7 +427,7 @@ int ScopeGetCupomEx(int CabecLen, char *Cabec, int ClienteLen, char *Cliente, in
     char via[1024];
     if (cupom < 0 || cupom >= ntrn) return 65297;
     trn_t *t = &trn[cupom];
-    const char *titulo = t->serv == CANCELAMENTO ? "CANCELAMENTO" : t->serv == DEBITO ? "COMPRA DEBITO" : "COMPRA CREDITO";
+    const char *titulo = t->serv == CANCELAMENTO ? "CANCELAMENTO" : t->serv == DEBITO ? "COMPRA DEBITO" : t->serv == PIX ? "PAGAMENTO PIX" : "COMPRA CREDITO";
     size_t l = strlen(t->cartao);
     snprintf(via, sizeof via, "%s%s\nEMPRESA %s FILIAL %s POS %s\n%s ************%s\nVALOR: %ld,%02ld%s\nNSU: %06ld  AUT: %06ld\nDATA: %.2s/%.2s %.2s:%.2s\n",
              servico == REIMPRESSAO ? "REIMPRESSAO\n" : "", titulo, empresa, filial, pos, bandeira(t->cartao), l > 4 ? t->cartao + l - 4 : t->cartao,
@@ -376,3 +454,27 @@ int ScopePPOpenSecure(int TipoCanal, const char *Porta) { (void)TipoCanal; retur
 int ScopePPClose(const char *Mensagem) { mostra(Mensagem); return 0; }
 int ScopePPDisplay(const char *Mensagem) { mostra(Mensagem); return 0; }
 int ScopePPDisplayEx(const char *Mensagem) { mostra(Mensagem); return 0; }
+
+/* Images on the pinpad (the PIX QR code): the file must exist where the program says. */
+typedef struct { int version; char FileNamePP[9]; unsigned char FileType; char FileName[257]; char FilePath[321]; } info_arquivo_t;
+
+int ScopePPMMFileLoad(info_arquivo_t *Info)
+{
+    char caminho[600];
+    if (!Info) return 64001;
+    snprintf(caminho, sizeof caminho, "%s/%s", Info->FilePath, Info->FileName);
+    FILE *f = fopen(caminho, "rb");
+    if (!f) return 64005;
+    fclose(f);
+    return 0;
+}
+
+int ScopePPMMDisplayImage(const char *FileNamePP)
+{
+    char msg[64];
+    snprintf(msg, sizeof msg, "IMAGEM %s", FileNamePP ? FileNamePP : "");
+    mostra(msg);
+    return 0;
+}
+
+int ScopePPMMFileDelete(const char *FileNamePP) { (void)FileNamePP; return 0; }

@@ -111,8 +111,34 @@ namespace PDVNFCe.Tests
             Assert.All(Transacoes(), t => Assert.NotEqual("P", t.Split('|')[3]));
         }
 
+        // PIX pelo Scope (3 na tela de cartão): o cliente paga o QR (pix.txt com o valor pago) e o operador confirma.
+        [Theory]
+        [InlineData("20,00", "-1|700|PIX|20", "C")]
+        [InlineData("19,00", "", "D")]
+        public void Pix_pelo_Scope_so_grava_o_que_o_cliente_pagou(string pagoPeloCliente, string gravado, string stTransacao)
+        {
+            Executa(Base, "UPDATE pdv_vd SET vlr_vd = 20, vlr_liq_vd = 20");
+            Paga("3", "20,00", "", new Dictionary<Type, Action<Form>>
+            {
+                [typeof(frmPixScope)] = f =>
+                {
+                    File.WriteAllText("pix.txt", pagoPeloCliente);
+                    ((Button)Campo(f, "btnConfirmaPagamento")).PerformClick();
+                }
+            });
+
+            Assert.Equal(gravado, Consulta("SELECT st_transacao || '|' || cod_modalidade || '|' || ds_bandeira || '|' || vl_cartao::int FROM pdv_vd_tef WHERE trn_pos = 5"));
+            new Cartoes(clsObjetos.CN).FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma, true);
+            Assert.Equal(stTransacao, Transacoes().Single().Split('|')[3]);
+        }
+
         // O cartão é passado no pinpad (pinpad.txt); a tela de coleta recebe as respostas dadas, na ordem.
         private string Paga(string tipo, string valor, string cartao, params string[] respostas)
+        {
+            return Paga(tipo, valor, cartao, null, respostas);
+        }
+
+        private string Paga(string tipo, string valor, string cartao, Dictionary<Type, Action<Form>> telas, params string[] respostas)
         {
             File.WriteAllText("pinpad.txt", cartao + "\n");
             using (var tela = new frmRecbtoCartoes(enumTpCupom.CupomFiscal, 6000, false, false, false))
@@ -120,22 +146,21 @@ namespace PDVNFCe.Tests
                 tela.Show();
                 tela.Controls.Find("txtTipo", true)[0].Text = tipo;
                 tela.Controls.Find("txtValor", true)[0].Text = valor;
-                Responde(tela.Confirma, tela, respostas);
+                Responde(tela.Confirma, tela, respostas, telas);
                 return Controle<Label>(tela, "lblMsg").Text;
             }
         }
 
-        private void Responde(Action acao, Form tela, string[] respostas)
+        private void Responde(Action acao, Form tela, string[] respostas, Dictionary<Type, Action<Form>> telas = null)
         {
             var fila = new Queue<string>(respostas);
-            Janelas(acao, new HashSet<Form> { tela }, janelas, new Dictionary<Type, Action<Form>>
+            telas = telas ?? new Dictionary<Type, Action<Form>>();
+            telas[typeof(frmTEFColeta)] = f =>
             {
-                [typeof(frmTEFColeta)] = f =>
-                {
-                    Campo(f, "txtOpcao").Text = fila.Dequeue();
-                    ((Button)Campo(f, "btnContinua")).PerformClick();
-                }
-            });
+                Campo(f, "txtOpcao").Text = fila.Dequeue();
+                ((Button)Campo(f, "btnContinua")).PerformClick();
+            };
+            Janelas(acao, new HashSet<Form> { tela }, janelas, telas);
             Assert.Empty(fila);
         }
 

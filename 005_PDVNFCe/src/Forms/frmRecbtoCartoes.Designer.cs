@@ -50,11 +50,11 @@ namespace PDVNFCe.Forms
             this.txtValor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtNumerico_KeyPress);
             this.lblTipo.BackColor = System.Drawing.Color.Transparent;
             this.lblTipo.Font = new System.Drawing.Font("Dosis", 12F, System.Drawing.FontStyle.Bold);
-            this.lblTipo.Location = new System.Drawing.Point(100, 243);
+            this.lblTipo.Location = new System.Drawing.Point(20, 243);
             this.lblTipo.Name = "lblTipo";
-            this.lblTipo.Size = new System.Drawing.Size(176, 25);
+            this.lblTipo.Size = new System.Drawing.Size(256, 25);
             this.lblTipo.TabIndex = 4;
-            this.lblTipo.Text = "1-Débito 2-Crédito:";
+            this.lblTipo.Text = "1-Débito 2-Crédito 3-PIX:";
             this.lblTipo.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.txtTipo.Font = new System.Drawing.Font("Dosis", 12F, System.Drawing.FontStyle.Bold);
             this.txtTipo.Location = new System.Drawing.Point(282, 240);

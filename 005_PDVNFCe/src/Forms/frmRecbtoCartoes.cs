@@ -9,7 +9,8 @@ using PDVNFCe.TEF;
 namespace PDVNFCe.Forms
 {
     /// <summary>
-    /// Recebimento em cartão pelo TEF (débito ou crédito, com parcelas). Aprovada a transação, ela
+    /// Recebimento em cartão pelo TEF (débito ou crédito, com parcelas) ou por PIX (3: pelo Scope em frmPixScope com o
+    /// gerenciador Scope, senão pela carteira QR em frmQrBeltaro). Aprovada a transação, ela
     /// é gravada pendente na venda (PDV_VD_TEF) ou no cupom não fiscal (doação, recarga ou
     /// recebimento diverso); se a gravação falha, a transação é desfeita no TEF.
     /// Esc fecha sem pagamento e marca booEscFormRecebimentoCartao.
@@ -22,6 +23,7 @@ namespace PDVNFCe.Forms
         private readonly double _dblVlrMaximo;
         private readonly bool _booRecarga;
         private readonly bool _booDoacao;
+        private enumCartaoTipo _eCartaoTipo = enumCartaoTipo.TEF;
 
         public frmRecbtoCartoes(enumTpCupom eTpCupom, double dblVlrRestante, bool booRecarga, bool booPedTeleVd, bool booCartaoPOS,
             bool booCartaoDigitado = false, bool booDoacao = false)
@@ -61,9 +63,9 @@ namespace PDVNFCe.Forms
                 clsFuncoes.Advertencia("Valor do cartão inválido. Máximo: " + _dblVlrMaximo.Formatar());
                 return;
             }
-            if (intTipo != 1 && intTipo != 2)
+            if (intTipo < 1 || intTipo > 3)
             {
-                clsFuncoes.Advertencia("Informe 1 para débito ou 2 para crédito.");
+                clsFuncoes.Advertencia("Informe 1 para débito, 2 para crédito ou 3 para PIX.");
                 return;
             }
 
@@ -81,7 +83,7 @@ namespace PDVNFCe.Forms
             objOperTEF.frmOwner = this;
 
             this.Enabled = false;
-            bool booPagou = clsObjetos.iTEF.EfetuaPagamento(ref objOperTEF);
+            bool booPagou = intTipo == 3 ? RecebePix(ref objOperTEF) : clsObjetos.iTEF.EfetuaPagamento(ref objOperTEF);
             bool booGravou = booPagou && GravaTransacao(ref objOperTEF);
             this.Enabled = true;
 
@@ -98,6 +100,31 @@ namespace PDVNFCe.Forms
             }
             clsComprovantes.AdicionaComprovante(objOperTEF.RespPgto.sComprovanteCliente + "\n<CORTE>\n" + objOperTEF.RespPgto.sComprovanteLoja, "-tef.txt", _eTpCupom == enumTpCupom.CupomFiscal);
             Close();
+        }
+
+        private bool RecebePix(ref clsOperTEF objOperTEF)
+        {
+            objOperTEF.eTpOperacaoTEF = enumCartaoTpOperacaoTEF.TpOperQrBeltaroPix;
+            if (clsObjetos.iTEF != null && clsObjetos.iTEF.TipoTEF == enumGerenciadorTEF.Scope)
+            {
+                frmPixScope frmPix = new frmPixScope(objOperTEF.dblValorPgto, ref objOperTEF);
+                frmPix.ShowDialog(this);
+                _eCartaoTipo = enumCartaoTipo.PIXSCOPE;
+                objOperTEF.RespPgto.sCodModalidade = ((int)enumModalidadePagamento.PIX).ToString();
+                objOperTEF.RespPgto.sDsBandeira = "PIX";
+                return frmPix.Confirmou;
+            }
+            using (frmQrBeltaro frmQr = new frmQrBeltaro(objOperTEF.dblValorPgto, _eTpCupom))
+            {
+                frmQr.ShowDialog(this);
+                _eCartaoTipo = enumCartaoTipo.QRLINX;
+                objOperTEF.RespPgto.sNsuTEF = frmQr.NsuQrlinx.ToString();
+                objOperTEF.RespPgto.sNrComprovante = frmQr.IdPayment;
+                objOperTEF.RespPgto.sDsBandeira = frmQr.DsBandeira;
+                objOperTEF.RespPgto.sCodModalidade = frmQr.ModalidadePagamento;
+                objOperTEF.RespPgto.sCodBandeira = frmQr.CodBandeira;
+                return frmQr.Confirmou;
+            }
         }
 
         private bool GravaTransacao(ref clsOperTEF objOperTEF)
@@ -118,7 +145,7 @@ namespace PDVNFCe.Forms
                     vl_cartao = objOperTEF.dblValorPgto,
                     nsu_tef = objOperTEF.RespPgto.sNsuTEF.ToLong(),
                     vl_saque_cartao = objOperTEF.RespPgto.dblVlSaque,
-                    trn_pos = (int)enumCartaoTipo.TEF,
+                    trn_pos = (int)_eCartaoTipo,
                     gerenciador_tef = clsParametros.GERENCIADOR_TEF,
                     qt_parc = objOperTEF.intNrParc,
                     ds_bandeira = objOperTEF.RespPgto.sDsBandeira,
@@ -160,7 +187,7 @@ namespace PDVNFCe.Forms
                 vl_cartao = objOperTEF.dblValorPgto,
                 nsu_tef = objOperTEF.RespPgto.sNsuTEF.ToLong(),
                 vl_saque_cartao = objOperTEF.RespPgto.dblVlSaque,
-                trn_pos = (int)enumCartaoTipo.TEF,
+                trn_pos = (int)_eCartaoTipo,
                 gerenciador_tef = clsParametros.GERENCIADOR_TEF,
                 qt_parc = objOperTEF.intNrParc,
                 ds_bandeira = objOperTEF.RespPgto.sDsBandeira,
