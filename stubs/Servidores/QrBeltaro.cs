@@ -1,6 +1,6 @@
 // Stand-in for the QR wallet hub (PIX_URL: /v1/payment, /v1/payment/check/{id}, /v1/payment/order/confirm,
 // /v2/payment/cancel): a payment waits (status 6) until the customer pays its amount from the wallet app
-// (POST /carteira/pagar/{payment_id} {"value"}, status 7); a confirmed paid order is finalised (8), a refund cancels (4).
+// (POST /carteira/pagar/{payment_id} {"value", optional "wallet" and "method", default PIX}, status 7); a confirmed paid order is finalised (8), a refund cancels (4).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +13,7 @@ namespace Servidores
     {
         public string Prefixo => "/pix";
 
-        private class Pagamento { public string Id, Pedido, Pos; public double Valor; public int Status; }
+        private class Pagamento { public string Id, Pedido, Pos, Carteira, Metodo; public double Valor; public int Status; }
 
         private readonly Dictionary<string, Pagamento> _pagamentos = new Dictionary<string, Pagamento>();
 
@@ -58,6 +58,8 @@ namespace Servidores
                         return;
                     }
                     achado.Status = 7;
+                    achado.Carteira = (string)corpo["wallet"] ?? "PIX";
+                    achado.Metodo = (string)corpo["method"] ?? "PIX";
                 }
                 else if (caminho == "/v1/payment/order/confirm")
                 {
@@ -83,7 +85,10 @@ namespace Servidores
                 Sucesso(ctx, new JObject
                 {
                     ["payment_id"] = achado.Id, ["order_id"] = "OR" + achado.Id.Substring(0, 12), ["value"] = achado.Valor,
-                    ["payment_status"] = new JObject { ["id"] = achado.Status }, ["order"] = new JObject { ["order_number_ext"] = achado.Pedido }
+                    ["payment_status"] = new JObject { ["id"] = achado.Status }, ["order"] = new JObject { ["order_number_ext"] = achado.Pedido },
+                    ["payment_method"] = achado.Metodo, ["transaction_id"] = achado.Metodo == null ? null : "TR" + achado.Id.Substring(0, 12),
+                    ["id_end_to_end"] = achado.Metodo == null ? null : "E" + achado.Id.ToUpper(),
+                    ["wallet"] = new JObject { ["cnpj"] = "", ["trading_name"] = achado.Carteira }
                 });
             }
         }

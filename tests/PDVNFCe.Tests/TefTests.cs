@@ -153,13 +153,7 @@ namespace PDVNFCe.Tests
             using (var hub = new Servidores.Hospedeiro(porta))
             using (var cliente = new System.Net.WebClient())
             {
-                hub.Inicia();
-                clsParametros.PIX_URL = "http://127.0.0.1:" + porta + "/pix";
-                clsObjetos.Filial = new ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1, cgc = "11222333000181" };
-                clsObjetos.PosIdQrBeltaro = "POS1";
-                Executa(Base, "UPDATE pdv_vd SET vlr_vd = 20, vlr_liq_vd = 20, dt_vd = current_date;" +
-                    " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ds_prod_vd)" +
-                    " VALUES (1, 1, 20, 1, 100, 1, 1, 20, 20, 0, 20, 0, 'DIPIRONA')");
+                PreparaCarteira(hub, porta);
 
                 var api = new QrBeltaroApi(ref clsObjetos.CN);
                 double valor = 20;
@@ -174,6 +168,40 @@ namespace PDVNFCe.Tests
                 Assert.Equal(confirma ? 7 : 6, api.ConsultaSituacaoPagamento(dados.id_payment).payment_status.id);
                 Assert.Equal(confirma, Record.Exception(() => api.ConfirmaPagamentoQrBeltaro(new List<ClassesBD.PDV_NSU_QR_BELTARO> { dados })) == null);
             }
+        }
+
+        // PIX pela carteira QR (3 na tela de cartão, fora do Scope): o cliente paga o QR que frmQrBeltaro mostra.
+        [Fact]
+        public void Pix_pela_carteira_QR_na_tela_de_cartao_grava_o_pagamento()
+        {
+            int porta = PortaLivre();
+            using (var hub = new Servidores.Hospedeiro(porta))
+            {
+                PreparaCarteira(hub, porta);
+                var cliente = System.Threading.Tasks.Task.Run(() =>
+                {
+                    string id;
+                    while ((id = Consulta("SELECT id_payment FROM pdv_nsu_qr_beltaro")) == "")
+                        Thread.Sleep(200);
+                    using (var web = new System.Net.WebClient())
+                        Record.Exception(() => web.UploadString(clsParametros.PIX_URL + "/carteira/pagar/" + id, "{\"value\":20}"));
+                });
+                Paga("3", "20,00", "");
+                Assert.True(cliente.Wait(10000));
+            }
+
+            Assert.Equal("-1|4|20|7", Consulta("SELECT st_transacao || '|' || trn_pos || '|' || vl_cartao::int || '|' || st_pagamento FROM pdv_vd_tef, pdv_nsu_qr_beltaro"));
+        }
+
+        private void PreparaCarteira(Servidores.Hospedeiro hub, int porta)
+        {
+            hub.Inicia();
+            clsParametros.PIX_URL = "http://127.0.0.1:" + porta + "/pix";
+            clsObjetos.Filial = new ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1, cgc = "11222333000181" };
+            clsObjetos.PosIdQrBeltaro = "POS1";
+            Executa(Base, "UPDATE pdv_vd SET vlr_vd = 20, vlr_liq_vd = 20, dt_vd = current_date;" +
+                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ds_prod_vd)" +
+                " VALUES (1, 1, 20, 1, 100, 1, 1, 20, 20, 0, 20, 0, 'DIPIRONA')");
         }
 
         private void Paga(string tipo, string valor, string cartao)
