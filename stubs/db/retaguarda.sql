@@ -50,6 +50,10 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'CD_EMP_TEF_SCOPE', '1')
 ON CONFLICT DO NOTHING;
 UPDATE pdv_cx SET id_term_tef = 'SE000001' WHERE cd_emp = 1 AND cd_filial = 1 AND cd_cx = 1 AND id_term_tef IS NULL;
+-- I22: TEF pelo Scope (GERENCIADOR_TEF 1, substituto stubs/native/scopeapi.c): empresa e filial Scope; o POS Scope é
+-- o id_term_tef do caixa, só dígitos.
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES (1, 0, 'CD_FILIAL_TEF_SCOPE', '1')
+ON CONFLICT DO NOTHING;
 
 -- S: the operator session. User 1 is the administrator (his password is the program's password of the
 -- day, Usuario.GetSenhaUsuario); operator 2, password 1234, is a cashier whose group may open the till
@@ -62,6 +66,9 @@ ON CONFLICT DO NOTHING;
 INSERT INTO glb_grp_usu (cd_grp, nm_grp, td_priv) VALUES (1, 'ADMINISTRADORES', 1), (2, 'CAIXAS', 0) ON CONFLICT DO NOTHING;
 INSERT INTO glb_usu_grp (cd_usu, cd_grp) VALUES (1, 1), (2, 2) ON CONFLICT DO NOTHING;
 INSERT INTO glb_grp_usu_autr (cd_grp, cd_procd, tp_procd) VALUES (2, 1, 1) ON CONFLICT DO NOTHING;
+-- I22: digital do operador 2 cadastrada pelo leitor Nitgen (substituto: o dedo "indicador direito do operador 2" em
+-- digital.txt), usada com VALIDAR_USUARIO_POR_BIOMETRIA ligado.
+UPDATE glb_usu SET biometria = 'NBFIRAHIc3iccy09pF1BLEYe0vpPyySvvlP7T9nZP50leuqs=' WHERE cd_usu = 2 AND biometria IS NULL;
 
 -- VS: products and prices of the store (sale screen). 100 and 200 sell by the unit (EAN 7891000001004 and
 -- 7891000002001); 1234 sells by weight through scale labels 2 + 4-digit code + ... (USA_BALANCA). Seller 3
