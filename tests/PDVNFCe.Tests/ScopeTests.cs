@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -109,6 +110,21 @@ namespace PDVNFCe.Tests
             Assert.Contains(impresso, Impresso());
             Assert.Equal(stVenda, Transacoes()[0].Split('|')[3]);
             Assert.All(Transacoes(), t => Assert.NotEqual("P", t.Split('|')[3]));
+        }
+
+        [Fact]
+        public void Abertura_do_PDV_inicia_o_Scope_e_desfaz_a_transacao_pendente()
+        {
+            Paga("1", "50,00", Cartao);
+
+            clsObjetos.iTEF = null;
+            using (var menu = new mdiMenu())
+                Responde(() => typeof(mdiMenu).GetMethod("IniciaTEF", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, null), null, new string[0]);
+
+            Assert.IsType<ScopeAPI>(clsObjetos.iTEF);
+            Assert.Equal("2", Consulta("SELECT st_transacao FROM pdv_vd_tef"));
+            Assert.Equal("D", Transacoes().Single().Split('|')[3]);
+            Assert.DoesNotContain(janelas, j => j.Contains("não encontrado") || j.Contains("Não foi possível"));
         }
 
         // PIX pelo Scope (3 na tela de cartão): o cliente paga o QR (pix.txt com o valor pago) e o operador confirma.

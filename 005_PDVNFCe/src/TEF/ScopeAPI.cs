@@ -389,13 +389,13 @@ namespace PDVNFCe.TEF
                 strListaArquivos.Add(@"libscopeapi.so");
             }
             
+            // A biblioteca é procurada na pasta do executável, de onde ela é carregada (dllmap do PDVNFCe.exe.config).
+            string strPasta = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
             foreach (string item in strListaArquivos)
             {
-                // The path is built from the process working directory, not the executable folder,
-                // so the check depends on the directory the application was started from.
-                if (!File.Exists(Environment.CurrentDirectory + "/" + item))
+                if (!File.Exists(strPasta + "/" + item))
                 {
-                    clsFuncoes.Critica("Arquivo " + Environment.CurrentDirectory + "/" + item + " não encontrado.");
+                    clsFuncoes.Critica("Arquivo " + strPasta + "/" + item + " não encontrado.");
                     // Stops at the first missing file and reports it; later files in the list are
                     // not checked.
                     return false;
@@ -407,7 +407,7 @@ namespace PDVNFCe.TEF
                 {
                     // FileVersion may be null when the file has no version resource; a null is
                     // stored as the value in that case.
-                    this._dicVersaoArq.Add(item, FileVersionInfo.GetVersionInfo(Environment.CurrentDirectory + "/" + item).FileVersion);
+                    this._dicVersaoArq.Add(item, FileVersionInfo.GetVersionInfo(strPasta + "/" + item).FileVersion);
                 }
             }
             return true;
