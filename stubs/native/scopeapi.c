@@ -239,6 +239,8 @@ int ScopePreAutorizacaoCredito(const char *Valor, const char *Tx) { (void)Valor;
 int ScopeGarantiaDescontoCheque(const char *Valor) { (void)Valor; return 65292; }
 int ScopeResumoVendas(void) { return 65292; }
 int ScopeRecargaCelular(void) { return 65292; }
+int ScopeConsultaMedicamento(int TipoConvenio, int CodigoRede) { (void)TipoConvenio; (void)CodigoRede; return 65292; }
+int ScopeCompraMedicamento(int TipoConvenio, int CodigoRede, const char *NumCpFiscal) { (void)TipoConvenio; (void)CodigoRede; (void)NumCpFiscal; return 65292; }
 int ScopeCompraCartaoVirtual(int CodBandeira, int Servico, int Dados, int Tamanho)
 {
     (void)CodBandeira; (void)Servico; (void)Dados; (void)Tamanho;
