@@ -171,6 +171,35 @@ namespace PDVNFCe.Tests
             Assert.Equal(valor > 20, janelas.Any(j => j.Contains("maior que o valor restante")));
         }
 
+        // Scope (stubs/native/scopeapi.c): o cartão de débito passado no pinpad (pinpad.txt) paga tudo e a transação é
+        // confirmada no fechamento da venda.
+        [Fact]
+        public void Da_tela_de_venda_o_debito_pelo_Scope_fecha_a_venda_e_confirma_a_transacao()
+        {
+            Parametro("TP_TEF", (int)enumTipoTEFPOS.Dedicado);
+            Parametro("GERENCIADOR_TEF", (int)enumGerenciadorTEF.Scope);
+            Parametro("CD_EMP_TEF_SCOPE", 1);
+            Parametro("CD_FILIAL_TEF_SCOPE", 1);
+            Executa(Base, "UPDATE pdv_cx SET id_term_tef = '00000001'");
+            clsObjetos.iTEF = new TEF.ScopeAPI();
+            File.WriteAllText("pinpad.txt", "5555555555554444\n");
+            respostas[typeof(frmRecbtoCartoes)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmFinalizaVenda)] = f => Tecla(f, Keys.F5);
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F2); });
+            }
+            clsObjetos.iTEF = null;
+
+            Assert.Equal("0 20.0000 1", Consulta("SELECT concat_ws(' ', st_vd, vlr_cartao, nr_ecf) FROM pdv_vd"));
+            Assert.Equal("1 MASTERCARD", Consulta("SELECT concat_ws(' ', st_transacao, ds_bandeira) FROM pdv_vd_tef"));
+            Assert.StartsWith("1|1|2000|C|555555", File.ReadAllLines("Scope.trn").Single());
+            Assert.Contains("COMPRA DEBITO", Impresso());
+        }
+
         // O engano inofensivo: o cartão acima do restante é recusado antes de chegar ao TEF.
         [Fact]
         public void Cartao_acima_do_restante_e_recusado()

@@ -66,15 +66,14 @@ namespace PDVNFCe.Tests
             Venda.lngCdVd = 20;
         }
 
-        [Theory]
-        [InlineData("1", "COMPRA DEBITO")]
-        [InlineData("2", "COMPRA CREDITO", "1")]
-        public void Cartao_passado_no_pinpad_do_Scope_e_aprovado_e_confirmado_no_fim_da_venda(string tipo, string titulo, params string[] respostas)
+        // O débito, da tela de venda ao fechamento: FinalizaVendaTests.Da_tela_de_venda_o_debito_pelo_Scope_fecha_a_venda_e_confirma_a_transacao.
+        [Fact]
+        public void Credito_a_vista_passado_no_pinpad_do_Scope_e_aprovado_e_confirmado_no_fim_da_venda()
         {
-            Paga(tipo, "50,00", Cartao, respostas);
+            Paga("2", "50,00", Cartao, "1");
 
             Assert.Equal("-1|VISA|50|000001", Consulta("SELECT st_transacao || '|' || ds_bandeira || '|' || vl_cartao::int || '|' || lpad(nsu_tef::text, 6, '0') FROM pdv_vd_tef"));
-            Assert.Contains(titulo, File.ReadAllText(clsObjetos.sCampinhoComprovantes + "-tef.txt"));
+            Assert.Contains("COMPRA CREDITO", File.ReadAllText(clsObjetos.sCampinhoComprovantes + "-tef.txt"));
             Assert.True(clsComprovantes.ImprimeComprovantes("-tef.txt"));
             Assert.True(new Cartoes(clsObjetos.CN).FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma, true));
 
