@@ -176,8 +176,8 @@ namespace PDVNFCe.Tests
                     "INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
                     " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
                     "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
-                    " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce, vlr_opencashback)" +
-                    "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 20, 0, 20, 1, 3);" +
+                    " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce, vlr_opencashback, cgc_cpf)" +
+                    "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 20, 0, 20, 1, 2, '12345678909');" +
                     " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
                     "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
                     "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')", cn))
@@ -194,38 +194,27 @@ namespace PDVNFCe.Tests
                 clsObjetos.senhaOpenCashBack = "ock123";
                 clsObjetos.accessTokenOpenCashBack = "";
                 Venda.lngCdVd = 20;
-                var vd = new ClassesBD.PDV_VD();
-                Assert.True(new Venda(clsObjetos.CN).getVendaAtual(ref vd, false));
-                // O saldo do cliente que a tela de venda consultou: R$ 3,00 usados nesta venda.
-                var ock = new OpenCashBack.DTO.FinalizaVendaOpencashbackDto { DocumentoCliente = "12345678909", ClienteTemCadastroNaOpencashback = true, SaldoDisponivelTotal = 15, DadosVendaAtual = vd };
-                OpenCashBack.DTO.OpenCashBackBase.EnviarPreVendaOpenCashback(ref ock);
-                ock.ValorSaldoUtilizadoClienteCents = 300;
-                bool? confirmou = null;
-
-                using (var tela = new frmFinalizaVenda(c => confirmou = c, null) { finalizaVendaOpencashbackDto = ock })
+                // A tela de venda consulta a carteira do CPF da venda no F2; o recebimento mostra o saldo e usa R$ 2,00.
+                string saldo = null;
+                respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+                respostas[typeof(frmFinalizaVenda)] = tela =>
                 {
-                    var bemMais = new Fidelidade.BemMais(clsObjetos.CN);
-                    var reshop = new Convenio.ApiReShop();
-                    var cresceVendas = new Convenio.ApiCresceVendas(clsObjetos.CN);
-                    var propz = new Convenio.ApiPropz(clsObjetos.CN);
-                    tela.SetBemMaisFidelidade(ref bemMais);
-                    tela.SetApiReShop(ref reshop);
-                    tela.SetApiCresceVendas(ref cresceVendas);
-                    tela.SetApiPropz(ref propz);
-                    vistas.Add(tela);
-                    Janelas(() =>
-                    {
-                        tela.Show();
-                        Tecla(tela, Keys.F3);
-                        Campo(tela, "txtVlrDinheiro").Text = "17,00";
-                        typeof(frmFinalizaVenda).GetMethod("txtVlrDinheiro_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
-                        Tecla(tela, Keys.F2);
-                    });
+                    saldo = Campo(tela, "lblMsgSaldoOpencashback").Text;
+                    Tecla(tela, Keys.F3);
+                    Campo(tela, "txtVlrDinheiro").Text = "18,00";
+                    typeof(frmFinalizaVenda).GetMethod("txtVlrDinheiro_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
+                    Tecla(tela, Keys.F2);
+                };
+                using (var vendas = new frmVendas())
+                {
+                    vistas.Add(vendas);
+                    Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F2); });
                 }
 
-                Assert.True(confirmou, string.Join("\n", janelas));
-                Assert.Equal("0 17.0000 3.0000 3.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_opencashback, vlr_ncc) FROM pdv_vd WHERE cd_vd = 20"));
-                Assert.Equal("41 3.0000 0", Consulta("SELECT concat_ws(' ', cd_ctr_ncc, vlr_ncc, sts_ncc) FROM pdv_vd_dev_ncc WHERE cd_ctr_ncc = (SELECT cd_ctr_ncc FROM pdv_vd_ncc WHERE cd_vd = 20)"));
+                Assert.Equal("Você possui um cashback de R$ 15,00 e nesta venda pode utilizar o valor de R$ 2,00", saldo);
+                Assert.Equal(0, Venda.lngCdVd);
+                Assert.Equal("0 18.0000 2.0000 2.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_opencashback, vlr_ncc) FROM pdv_vd WHERE cd_vd = 20"));
+                Assert.Equal("41 2.0000 0", Consulta("SELECT concat_ws(' ', cd_ctr_ncc, vlr_ncc, sts_ncc) FROM pdv_vd_dev_ncc WHERE cd_ctr_ncc = (SELECT cd_ctr_ncc FROM pdv_vd_ncc WHERE cd_vd = 20)"));
             }
         }
 

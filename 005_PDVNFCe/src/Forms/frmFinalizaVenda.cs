@@ -352,7 +352,7 @@ namespace PDVNFCe.Forms
                 // part of it usable in this sale.
                 if (finalizaVendaOpencashbackDto?.SaldoDisponivelCompraAtual > 0)
                 {
-                    lblMsgSaldoOpencashback.Text = "Você possui um cashbask de R$ "
+                    lblMsgSaldoOpencashback.Text = "Você possui um cashback de R$ "
                         + finalizaVendaOpencashbackDto.SaldoDisponivelTotal?.ToString("N2")
                         + " e nesta venda pode utilizar o valor de R$ "
                         + finalizaVendaOpencashbackDto.SaldoDisponivelCompraAtual?.ToString("N2");

@@ -2,6 +2,7 @@ using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Convenio;
 using PDVNFCe.Objetos;
+using PDVNFCe.OpenCashBack.DTO;
 using PDVNFCe.PersistenciaDB;
 using PDVNFCe.TEF;
 using Npgsql;
@@ -298,6 +299,8 @@ namespace PDVNFCe.Forms
                 using (var nortadex = new PDVNFCe.Nortadex.clsWsConvenioNortadex()) nortadex.ValidarProdutosVenda();
             if (!EnviaPreVendaFidelize(venda))
                 return;
+            if (HABILITA_OPENCASHBACK)
+                finalizaVendaOpencashbackDto = ConsultaCarteiraOpenCashBack();
 
             frmFinalizaVendaConfirmouOrCancelouVenda = false;
             frmFinalizaVenda frm = (dermaClub != null && itensDescontoDermaClub != null)
@@ -343,6 +346,26 @@ namespace PDVNFCe.Forms
                 return false;
             }
             return venda.AlteraVenda() && venda.AtualizaValoresVenda(false, false);
+        }
+
+        /// <summary>
+        /// Carteira OpenCashBack do CPF/CNPJ da venda, lida antes do recebimento. Com saldo, o pedido já vai ao
+        /// OpenCashBack e o recebimento mostra o saldo e quanto dele a venda pode usar; sem saldo (a carteira vazia
+        /// também é a de quem não tem cadastro) ou sem CPF, o pedido vai na finalização.
+        /// </summary>
+        private FinalizaVendaOpencashbackDto ConsultaCarteiraOpenCashBack()
+        {
+            PDV_VD vd = new PDV_VD();
+            new Venda(clsObjetos.CN).getVendaAtual(ref vd, false);
+            var dto = new FinalizaVendaOpencashbackDto { DocumentoCliente = clsFuncoes.LimpaNumeros(vd.cgc_cpf ?? ""), DadosVendaAtual = vd };
+            if (dto.DocumentoCliente.ToLong() == 0)
+                return dto;
+            var carteira = PDVNFCe.OpenCashBack.OpenCashBackApi.VerificaCadastroOpenCashBack(dto.DocumentoCliente);
+            dto.SaldoDisponivelTotal = carteira.Balance / 100d;
+            dto.ClienteTemCadastroNaOpencashback = carteira.Balance > 0;
+            if (dto.ClienteTemCadastroNaOpencashback)
+                dto.SaldoDisponivelCompraAtual = OpenCashBackBase.EnviarPreVendaOpenCashback(ref dto).CashbackLimit / 100d;
+            return dto;
         }
 
         #endregion
