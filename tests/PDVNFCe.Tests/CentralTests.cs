@@ -193,9 +193,18 @@ namespace PDVNFCe.Tests
                 clsObjetos.emailOpenCashBack = "pdv@farmaciamodelo.com.br";
                 clsObjetos.senhaOpenCashBack = "ock123";
                 clsObjetos.accessTokenOpenCashBack = "";
+                clsObjetos.iTEF = new TEF.CliSitefAPI();
                 Venda.lngCdVd = 20;
-                // A tela de venda consulta a carteira do CPF da venda no F2; o recebimento mostra o saldo e usa R$ 2,00.
+                // A tela de venda consulta a carteira do CPF da venda no F2; o recebimento mostra o saldo e usa R$ 2,00,
+                // com o token que o OpenCashBack manda ao cliente digitado no pinpad.
+                var cashback = outros.Servicos.OfType<Servidores.Cashback>().Single();
                 string saldo = null;
+                respostas[typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm")] = f =>
+                {
+                    if (janelas.Last().Contains("token no PinPad"))
+                        File.WriteAllText("pinpad.txt", cashback.Pedidos.Values.Single().Token + "\n");
+                    Todos(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes")?.PerformClick();
+                };
                 respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
                 respostas[typeof(frmFinalizaVenda)] = tela =>
                 {
@@ -213,6 +222,8 @@ namespace PDVNFCe.Tests
 
                 Assert.Equal("Você possui um cashback de R$ 15,00 e nesta venda pode utilizar o valor de R$ 2,00", saldo);
                 Assert.Equal(0, Venda.lngCdVd);
+                Assert.Contains("MessageBoxForm: Nesta compra você acumulou R$ 0.90 de Cashback.OK", janelas);
+                Assert.Equal(1500 - 200 + 90, cashback.Carteiras["12345678909"]);
                 Assert.Equal("0 18.0000 2.0000 2.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_opencashback, vlr_ncc) FROM pdv_vd WHERE cd_vd = 20"));
                 Assert.Equal("41 2.0000 0", Consulta("SELECT concat_ws(' ', cd_ctr_ncc, vlr_ncc, sts_ncc) FROM pdv_vd_dev_ncc WHERE cd_ctr_ncc = (SELECT cd_ctr_ncc FROM pdv_vd_ncc WHERE cd_vd = 20)"));
             }
@@ -258,6 +269,7 @@ namespace PDVNFCe.Tests
             try { Directory.Delete(dirTeste, true); } catch (Exception) { }
             clsObjetos.WsOrc = null;
             clsObjetos.iFat = null;
+            clsObjetos.iTEF = null;
             clsObjetos.openCashBackHabilitado = false;
             Thread.CurrentThread.CurrentCulture = culturaOriginal;
             clsObjetos.CN.CloseConnection();

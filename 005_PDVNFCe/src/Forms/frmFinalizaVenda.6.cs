@@ -104,7 +104,7 @@ namespace PDVNFCe.Forms
                 // "0.05"; 1234 cents gives "12.34". Invariant culture keeps a dot as the decimal
                 // separator.
                 var cashback = editSale.CashbackReceived < 100
-                    ? "0" + (editSale.CashbackReceived / 100.0M).ToString("0.00", CultureInfo.InvariantCulture).TrimStart('0').TrimStart('.')
+                    ? "0" + (editSale.CashbackReceived / 100.0M).ToString("0.00", CultureInfo.InvariantCulture).TrimStart('0')
                     : (editSale.CashbackReceived / 100.0M).ToString("0.00", CultureInfo.InvariantCulture).TrimStart('0').TrimStart('.');
 
                 // The accrued amount is only announced to registered customers, although the

@@ -364,7 +364,11 @@ namespace PDVNFCe.Forms
             dto.SaldoDisponivelTotal = carteira.Balance / 100d;
             dto.ClienteTemCadastroNaOpencashback = carteira.Balance > 0;
             if (dto.ClienteTemCadastroNaOpencashback)
-                dto.SaldoDisponivelCompraAtual = OpenCashBackBase.EnviarPreVendaOpenCashback(ref dto).CashbackLimit / 100d;
+            {
+                var pedido = OpenCashBackBase.EnviarPreVendaOpenCashback(ref dto);
+                dto.SaldoDisponivelCompraAtual = pedido.CashbackLimit / 100d;
+                dto.UtilizaDuploFatorAutenticacao = pedido.TwoFactor;
+            }
             return dto;
         }
 
