@@ -206,7 +206,7 @@ namespace PDVNFCe.Forms
             // lblMsgSaldoOpencashback
             this.lblMsgSaldoOpencashback.Name = "lblMsgSaldoOpencashback";
             this.lblMsgSaldoOpencashback.Location = new System.Drawing.Point(20, 398);
-            this.lblMsgSaldoOpencashback.Size = new System.Drawing.Size(400, 20);
+            this.lblMsgSaldoOpencashback.Size = new System.Drawing.Size(720, 20);
             this.lblMsgSaldoOpencashback.Text = "";
             this.lblMsgSaldoOpencashback.BackColor = System.Drawing.Color.Transparent;
             // lblCrmBonus
