@@ -495,6 +495,7 @@ namespace PDVNFCe
                 oVenda.url_danfe_nfce = strURL;
                 oVenda.inf_cpl_nfce = strInfCpl;
                 oVenda.chv_nfce = ChaveNota;
+                oVenda.flag_nfce = 1;
 
                 // Takes six digits starting at index 31 of the key with punctuation removed. A key
                 // shorter than 37 digits throws here, and the method returns false.

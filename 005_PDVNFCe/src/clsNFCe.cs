@@ -466,7 +466,7 @@ namespace PDVNFCe
                             dt_vd = (DateTime)oNFe.CdVenda.DtVenda
                         };
 
-                        ConexaoSqLite.Update(controleSqLite);
+                        ConexaoSqLite.Add(controleSqLite);
 
                         Objetos.clsObjetos.UltimoCupomAutorizado = controleSqLite;
 
@@ -493,7 +493,7 @@ namespace PDVNFCe
                             dt_vd = (DateTime)oNFe.CdVenda.DtVenda
                         };
 
-                        ConexaoSqLite.Update(controleSqLite);
+                        ConexaoSqLite.Add(controleSqLite);
 
                         this.AtualizaDadosNota(oNFe.CdVenda.CdVenda, oNFe, oInfProt, tipoEmissorExterno);
                         return true;

@@ -39,6 +39,39 @@ namespace PDVNFCe.Tests
             }
         }
 
+        // Um banco novo com a loja de stubs/db/retaguarda.sql, o certificado de teste e a SEFAZ de stubs/Servidores na porta dada;
+        // o diretório de teste passa a ser o corrente, com a impressora ESC/POS gravando em impressora.prn.
+        internal static void BaseNFCe(string banco, string dirTeste, int porta)
+        {
+            Executa("postgres", "DROP DATABASE IF EXISTS " + banco);
+            Executa("postgres", "CREATE DATABASE " + banco);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(banco, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(banco, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
+                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
+                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.prn") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
+            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + banco))
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
+                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
+                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234'", cn))
+            {
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         // O caixa 1 da filial 1 sobre o banco de teste, emitindo NFC-e direto à SEFAZ, com a impressora iniciada e o movimento de hoje.
         internal static void AbreCaixaNFCe(string banco)
         {

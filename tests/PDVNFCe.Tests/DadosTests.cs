@@ -107,7 +107,7 @@ namespace PDVNFCe.Tests
             Assert.Equal(new DateTime(2026, 12, 13), ultimo);
 
             Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_mov, st_vd, vlr_dinh, vlr_troco) VALUES" +
-                " (1, 1, 1, 1, 5, 0, 30, 5), (1, 1, 2, 1, 5, 1, 99, 0), (1, 1, 3, 1, 4, 0, 99, 0);" +
+                " (1, 1, 1, 1, 5, 0, 25, 5), (1, 1, 2, 1, 5, 1, 99, 0), (1, 1, 3, 1, 4, 0, 99, 0);" +
                 " INSERT INTO pdv_cupom_nao_fiscal (cd_emp, cd_filial, cd_cx, cd_ctr, cd_mov, tp_cupom_nao_fiscal, st_cupom, vlr_dinh) VALUES" +
                 " (1, 1, 1, 1, 5, 5, 0, 20), (1, 1, 1, 2, 5, 4, 0, 10), (1, 1, 1, 3, 5, 4, 2, 80)");
             Assert.Equal(65, mov.RetornaValorDinheiroEmCaixa());

@@ -128,7 +128,8 @@ namespace PDVNFCe.Tests
 
             Assert.IsType<CliSitefAPI>(clsObjetos.iTEF);
             Assert.Equal("D", Transacoes().Single().Split('|')[6]);
-            Assert.Equal(gravadaNaVenda ? "2" : "", Consulta("SELECT st_transacao FROM pdv_vd_tef"));
+            // Desfeita, a transação gravada deixa de pagar a venda.
+            Assert.Equal(gravadaNaVenda ? "2 0" : "50", Consulta("SELECT concat_ws(' ', (SELECT st_transacao FROM pdv_vd_tef), vlr_cartao::int) FROM pdv_vd"));
         }
 
         [Theory]

@@ -170,6 +170,8 @@ namespace PDVNFCe.Forms
                 // The stored change is the sum of plain change, donation and SuperTroco. For
                 // example, 2.00 + 0.50 + 1.50 gives 3.50.
                 vdFinaliz.vlr_troco = lblVlrTroco.Text.ToDouble() + LBL_DOACAO.Text.ToDouble() + lblVlrSuperTroco.Text.ToDouble();
+                // vlr_dinh guarda o dinheiro aplicado na venda (o entregue menos o troco); a nota e o cupom somam o troco de volta.
+                vdFinaliz.vlr_dinh = Math.Round(vdFinaliz.vlr_dinh - lblVlrTroco.Text.ToDouble() - lblVlrSuperTroco.Text.ToDouble(), 2);
                 // With CRM Bônus the sale discount is shown (and kept) in txtCrmBonus; lblVlrDescVenda is zeroed.
                 vdFinaliz.vlr_desc = HABILITA_CRM_BONUS ? txtCrmBonus.Text.ToDouble() : lblVlrDescVenda.Text.ToDouble();
 

@@ -637,6 +637,20 @@ namespace PDVNFCe.PersistenciaDB
             {
                 throw new Excecao("Nao foi possivel atualizar dados da transacao TEF.");
             }
+
+            // A transação desfeita deixa de pagar a venda: o total de cartões é refeito.
+            if (enumtransacao == enumCartaoStatusTransacaoTEF.Cancelada)
+            {
+                Venda vndCartao = new Venda(_CnDB);
+                PDV_VD vd = new PDV_VD();
+                if (vndCartao.getVendaAtual(ref vd, false))
+                {
+                    vd.vlr_cartao = vndCartao.getTotalRecebimentoCartoes();
+                    vndCartao.DadosVenda = vd;
+                    if (!vndCartao.AlteraVenda(!_CnDB.StateTrnOpen))
+                        throw new Excecao("Nao foi possivel atualizar o valor em cartao da venda.");
+                }
+            }
             return true;
         }
 

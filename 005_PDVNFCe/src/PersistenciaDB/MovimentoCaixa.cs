@@ -151,7 +151,7 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         /// <summary>
-        /// Dinheiro em caixa do movimento corrente: abertura + dinheiro líquido das vendas +
+        /// Dinheiro em caixa do movimento corrente: abertura + dinheiro aplicado nas vendas +
         /// suprimentos e recebimentos em dinheiro - sangrias.
         /// </summary>
         public double RetornaValorDinheiroEmCaixa()
@@ -167,7 +167,7 @@ namespace PDVNFCe.PersistenciaDB
 
                 strSql.Append(" SELECT");
                 strSql.Append(" (SELECT COALESCE(SUM(vl_abert), 0) FROM pdv_mov_diario_operador WHERE" + strEmpCx + ") AS vl_abert,");
-                strSql.Append(" (SELECT COALESCE(SUM(vlr_dinh - vlr_troco), 0) FROM pdv_vd WHERE" + strEmpCx);
+                strSql.Append(" (SELECT COALESCE(SUM(vlr_dinh), 0) FROM pdv_vd WHERE" + strEmpCx);
                 strSql.Append("   AND st_vd = " + ((int)enumStVd.stNormal).ToString() + ") AS vl_vendas,");
                 strSql.Append(" (SELECT COALESCE(SUM(CASE WHEN tp_cupom_nao_fiscal = " + ((int)enumTpCupomNaoFiscal.TpCupomSangriaCaixa).ToString());
                 strSql.Append("   THEN -vlr_dinh ELSE vlr_dinh END), 0) FROM pdv_cupom_nao_fiscal WHERE" + strEmpCx + " AND st_cupom = " + ((int)enumStCupomNaoFiscal.stNormal).ToString() + ") AS vl_cnf");

@@ -765,6 +765,12 @@ namespace PDVNFCe.PersistenciaDB
 
                 }
 
+                // Os totais da venda são recalculados a cada item, na transação do item.
+                if (bRetorno && abreConexao)
+                {
+                    bRetorno = AtualizaValoresVenda(false, false);
+                }
+
                 if (bRetorno)
                 {
                     itemVenda.Dispose();

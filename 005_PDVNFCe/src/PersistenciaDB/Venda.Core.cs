@@ -377,7 +377,7 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         /// <summary>
-        /// Soma dos cartões (PDV_VD_TEF) da venda atual.
+        /// Soma dos cartões (PDV_VD_TEF) da venda atual, menos os desfeitos.
         /// </summary>
         public double getTotalRecebimentoCartoes()
         {
@@ -385,9 +385,9 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT COALESCE(SUM(vl_cartao), 0) AS vl_cartao FROM pdv_vd_tef");
-            strSql.Append(" WHERE " + CriterioVenda);
+            strSql.Append(" WHERE " + CriterioVenda + " AND st_transacao <> @st_cancelada");
 
-            if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd), 1))
+            if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd, new NpgsqlParameter("st_cancelada", (int)enumCartaoStatusTransacaoTEF.Cancelada)), 1))
                 return 0;
             return Math.Round(ds.Tables[0].Rows[0]["vl_cartao"].ToDouble(), 2);
         }
@@ -549,6 +549,7 @@ namespace PDVNFCe.PersistenciaDB
                 DadosVenda.nr_ecf = vdNota.nr_ecf;
                 DadosVenda.cd_nf = vdNota.cd_nf;
                 DadosVenda.chv_nfce = vdNota.chv_nfce;
+                DadosVenda.flag_nfce = vdNota.flag_nfce;
                 DadosVenda.url_danfe_nfce = vdNota.url_danfe_nfce;
                 DadosVenda.inf_cpl_nfce = vdNota.inf_cpl_nfce;
                 DadosVenda.tp_emis = vdNota.tp_emis;
