@@ -17,7 +17,7 @@ namespace PDVNFCe.Tests
 {
     // A venda fechada da tela de venda, itens digitados como o operador: 100 + 200 + 200 = 19,90; a NFC-e vai à SEFAZ de stubs/Servidores.
     [Collection("DiretorioCorrente")]
-    public partial class FechamentoVendaTests : IDisposable
+    public class FechamentoVendaTests : IDisposable
     {
         private static readonly string Base = "pdvnfce_test_fechamento_" + System.Diagnostics.Process.GetCurrentProcess().Id;
         private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
@@ -75,6 +75,28 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Metade_em_dinheiro_e_metade_em_cheque_fecha_a_venda_e_imprime_a_NFCe()
+        {
+            respostas[typeof(frmRecbtoCheque)] = f =>
+            {
+                foreach (var c in new[] { "txtBanco=1", "txtAgencia=1234", "txtConta=5678", "txtNrCheque=123", "txtSerie=A", "txtComp=018", "txtClienteDesde=01/2020", "txtCpf=529.982.247-25" })
+                    Campo(f, c.Split('=')[0]).Text = c.Split('=')[1];
+                ((frmModelo)f).Confirma();
+            };
+
+            // O cheque cobre o restante: a tela confirma sozinha, como o F2.
+            Fecha("10,00", Keys.F4);
+
+            Assert.Equal("10.0000 9.9000 1 0.0000", Consulta("SELECT concat_ws(' ', vlr_dinh, vlr_chqs, nr_ecf, vlr_troco) FROM pdv_vd"));
+            Assert.Equal("1", Consulta("SELECT count(*) FROM pdv_vd_chqs WHERE vl_chq = 9.9"));
+            Assert.Equal(0, ((DataGridView)Campo(tela, "grvProdutos")).Rows.Count);
+            string cupom = Impresso();
+            Assert.Contains("GAZE ESTERIL", cupom);
+            Assert.Contains("Dinheiro                                   10,00", cupom);
+            Assert.Contains("Cheques                                     9,90", cupom);
+        }
+
+        [Fact]
         public void I_sem_venda_reimprime_a_NFCe_e_Esc_fecha_a_tela()
         {
             Fecha("19,90");
@@ -89,8 +111,10 @@ namespace PDVNFCe.Tests
                 tipo = ((System.Data.DataTable)grade.DataSource).Rows[0]["tipo"].ToString();
                 grade.CurrentCell = grade.Rows[0].Cells[0];
                 Invoca(f, "grvNFCe_KeyDown", grade, new KeyEventArgs(Keys.F2));
+                // O Esc do operador só chega à tela se, respondidas as perguntas, o foco está nela.
+                fechou = f.ContainsFocus;
                 Tecla(f, Keys.Escape);
-                fechou = f.IsDisposed || !f.Visible;
+                fechou &= f.IsDisposed || !f.Visible;
             };
 
             Janelas(() => Tecla(tela, Keys.I));
@@ -123,8 +147,8 @@ namespace PDVNFCe.Tests
             Assert.Contains("Não existe venda em andamento.", Assert.Single(janelas));
         }
 
-        // Digita os itens na tela de venda e fecha pelo F2, em dinheiro.
-        private void Fecha(string dinheiro)
+        // Digita os itens na tela de venda e, pelo F2, paga em dinheiro na tela de recebimento e tecla o fim (F2) ou outra forma.
+        private void Fecha(string dinheiro, Keys tecla = Keys.F2)
         {
             foreach (string cd in new[] { "100", "200", "200" })
             {
@@ -136,7 +160,7 @@ namespace PDVNFCe.Tests
                 Tecla(f, Keys.F3);
                 Campo(f, "txtVlrDinheiro").Text = dinheiro;
                 Invoca(f, "txtVlrDinheiro_Leave", f, EventArgs.Empty);
-                Tecla(f, Keys.F2);
+                Tecla(f, tecla);
             };
             Janelas(() => Tecla(tela, Keys.F2));
             respostas.Remove(typeof(frmFinalizaVenda));

@@ -53,36 +53,6 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
-        public void Da_tela_de_venda_metade_em_dinheiro_e_metade_em_cheque_fecha_a_venda_e_imprime_a_NFCe()
-        {
-            respostas[typeof(frmRecbtoCheque)] = f =>
-            {
-                foreach (var c in new[] { "txtBanco=1", "txtAgencia=1234", "txtConta=5678", "txtNrCheque=123", "txtSerie=A", "txtComp=018", "txtClienteDesde=01/2020", "txtCpf=529.982.247-25" })
-                    Campo(f, c.Split('=')[0]).Text = c.Split('=')[1];
-                ((frmModelo)f).Confirma();
-            };
-            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
-            // O cheque cobre o restante: a tela confirma sozinha, como o F2.
-            respostas[typeof(frmFinalizaVenda)] = f => { Dinheiro((frmFinalizaVenda)f, "10,00"); Tecla(f, Keys.F4); };
-
-            using (var vendas = new frmVendas())
-            {
-                vistas.Add(vendas);
-                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F2); });
-
-                Assert.Equal(0, Venda.lngCdVd);
-                Assert.Equal(0, Controle<DataGridView>(vendas, "grvProdutos").Rows.Count);
-            }
-            Assert.Equal("0 10.0000 10.0000 1 0.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_chqs, nr_ecf, vlr_troco) FROM pdv_vd"));
-            Assert.Equal("1", Consulta("SELECT count(*) FROM pdv_vd_chqs WHERE vl_chq = 10"));
-            string cupom = Impresso();
-            Assert.Contains("DIPIRONA 500MG", cupom);
-            Assert.Contains("GAZE ESTERIL", cupom);
-            Assert.Contains("Dinheiro                                   10,00", cupom);
-            Assert.Contains("Cheques                                    10,00", cupom);
-        }
-
-        [Fact]
         public void Dinheiro_a_mais_mostra_o_troco_e_o_grava()
         {
             Paga(t => { Dinheiro(t, "30,00"); Tecla(t, Keys.F2); });

@@ -168,6 +168,9 @@ namespace PDVNFCe.Forms
             {
                 this.CarregaNFCePendenteImp(this.txtNrNota.Text.ToLong());
             }
+
+            // Fechadas as perguntas da reimpressão, o foco volta à grade (no Mono não volta sozinho) e o Esc fecha a tela.
+            this.grvNFCe.Focus();
         }
 
         private void EmiteDANFE(int intLin)
