@@ -385,7 +385,7 @@ namespace PDVNFCe.PersistenciaDB
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(" SELECT COALESCE(SUM(vl_cartao), 0) AS vl_cartao FROM pdv_vd_tef");
-            strSql.Append(" WHERE " + CriterioVenda + " AND st_transacao <> @st_cancelada");
+            strSql.Append(" WHERE " + CriterioVenda + " AND st_transacao IS DISTINCT FROM @st_cancelada");
 
             if (!_CnDB.getReg(ref ds, strSql, ParametrosVenda(lngCdVd, new NpgsqlParameter("st_cancelada", (int)enumCartaoStatusTransacaoTEF.Cancelada)), 1))
                 return 0;
