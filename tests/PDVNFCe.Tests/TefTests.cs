@@ -128,8 +128,9 @@ namespace PDVNFCe.Tests
 
             Assert.IsType<CliSitefAPI>(clsObjetos.iTEF);
             Assert.Equal("D", Transacoes().Single().Split('|')[6]);
-            // Desfeita, a transação gravada deixa de pagar a venda.
             Assert.Equal(gravadaNaVenda ? "2 0" : "50", Consulta("SELECT concat_ws(' ', (SELECT st_transacao FROM pdv_vd_tef), vlr_cartao::int) FROM pdv_vd"));
+            // O comprovante da transação desfeita não fica para sair no fim da venda.
+            Assert.False(gravadaNaVenda && File.Exists(clsObjetos.sCampinhoComprovantes + "-tef.txt"));
         }
 
         [Theory]

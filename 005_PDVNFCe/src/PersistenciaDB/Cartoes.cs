@@ -70,12 +70,13 @@ namespace PDVNFCe.PersistenciaDB
             {
                 int iTpTEF = clsParametros.TP_TEF;
 
-                // When cancelling, stored PBM/TEF receipts for the sale are removed first, so none
-                // of them is printed later for a cancelled payment.
+                // When cancelling, stored PBM/TEF receipts for the sale and the pending receipt file
+                // are removed first, so none of them is printed later for a cancelled payment.
                 if (eStTransacaoConfirma == enumCartaoStTEFFinaliza.eStTransacaoTEFCancela)
                 {
                     Venda vndComprovantes = new Venda(clsObjetos.CN);
                     vndComprovantes.ExcluiComprovantesArmazenadosTefPbm(true);
+                    clsComprovantes.ApagaComprovante("-tef.txt");
                 }
 
                 sCampos += "cod_modalidade, cd_trn_tef,nsu_tef,nr_controle_transacao,dt_transacao,hr_transacao,trn_pos,tipo_transacao,ds_bandeira,nr_comprovante,vl_cartao";
