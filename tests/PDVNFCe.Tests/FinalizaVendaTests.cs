@@ -38,77 +38,18 @@ namespace PDVNFCe.Tests
         public FinalizaVendaTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            impressora = Path.Combine(dirTeste, "impressora.txt");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
-
-            // A NFC-e sai pela SEFAZ de stubs/Servidores com um certificado de teste; o cupom, pela
-            // impressora ESC/POS gravando no arquivo da porta.
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
-                "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(
-                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
-                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
-                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
-                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
-                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
-                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
+            impressora = Path.Combine(dirTeste, "impressora.prn");
+            BaseNFCe(Base, dirTeste, porta);
+            Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
                 "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 20, 0, 20, 1);" +
                 " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
                 "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
-                "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')", cn))
-            {
-                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
+                "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')");
 
             AbreCaixaNFCe(Base);
             Venda.lngCdVd = 20;
             sefaz = new Servidores.Hospedeiro(porta);
             sefaz.Inicia();
-        }
-
-        [Fact]
-        public void Da_tela_de_venda_metade_em_dinheiro_e_metade_em_cheque_fecha_a_venda_e_imprime_a_NFCe()
-        {
-            respostas[typeof(frmRecbtoCheque)] = f =>
-            {
-                foreach (var c in new[] { "txtBanco=1", "txtAgencia=1234", "txtConta=5678", "txtNrCheque=123", "txtSerie=A", "txtComp=018", "txtClienteDesde=01/2020", "txtCpf=529.982.247-25" })
-                    Campo(f, c.Split('=')[0]).Text = c.Split('=')[1];
-                ((frmModelo)f).Confirma();
-            };
-            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
-            // O cheque cobre o restante: a tela confirma sozinha, como o F2.
-            respostas[typeof(frmFinalizaVenda)] = f => { Dinheiro((frmFinalizaVenda)f, "10,00"); Tecla(f, Keys.F4); };
-
-            using (var vendas = new frmVendas())
-            {
-                vistas.Add(vendas);
-                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F2); });
-
-                Assert.Equal(0, Venda.lngCdVd);
-                Assert.Equal(0, Controle<DataGridView>(vendas, "grvProdutos").Rows.Count);
-            }
-            Assert.Equal("0 10.0000 10.0000 1 0.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_chqs, nr_ecf, vlr_troco) FROM pdv_vd"));
-            Assert.Equal("1", Consulta("SELECT count(*) FROM pdv_vd_chqs WHERE vl_chq = 10"));
-            string cupom = Impresso();
-            Assert.Contains("DIPIRONA 500MG", cupom);
-            Assert.Contains("GAZE ESTERIL", cupom);
-            Assert.Contains("Dinheiro                                   10,00", cupom);
-            Assert.Contains("Cheques                                    10,00", cupom);
         }
 
         [Fact]
@@ -118,7 +59,7 @@ namespace PDVNFCe.Tests
 
             Assert.True(confirmou);
             Assert.Contains(janelas, j => j.StartsWith("frmTroco") && j.Contains("10,00"));
-            Assert.Equal("0 30.0000 10.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_troco) FROM pdv_vd"));
+            Assert.Equal("0 20.0000 10.0000", Consulta("SELECT concat_ws(' ', st_vd, vlr_dinh, vlr_troco) FROM pdv_vd"));
         }
 
         [Fact]

@@ -128,7 +128,9 @@ namespace PDVNFCe.Tests
 
             Assert.IsType<CliSitefAPI>(clsObjetos.iTEF);
             Assert.Equal("D", Transacoes().Single().Split('|')[6]);
-            Assert.Equal(gravadaNaVenda ? "2" : "", Consulta("SELECT st_transacao FROM pdv_vd_tef"));
+            Assert.Equal(gravadaNaVenda ? "2 0" : "50", Consulta("SELECT concat_ws(' ', (SELECT st_transacao FROM pdv_vd_tef), vlr_cartao::int) FROM pdv_vd"));
+            // O comprovante da transação desfeita não fica para sair no fim da venda.
+            Assert.False(gravadaNaVenda && File.Exists(clsObjetos.sCampinhoComprovantes + "-tef.txt"));
         }
 
         [Theory]

@@ -70,12 +70,13 @@ namespace PDVNFCe.PersistenciaDB
             {
                 int iTpTEF = clsParametros.TP_TEF;
 
-                // When cancelling, stored PBM/TEF receipts for the sale are removed first, so none
-                // of them is printed later for a cancelled payment.
+                // When cancelling, stored PBM/TEF receipts for the sale and the pending receipt file
+                // are removed first, so none of them is printed later for a cancelled payment.
                 if (eStTransacaoConfirma == enumCartaoStTEFFinaliza.eStTransacaoTEFCancela)
                 {
                     Venda vndComprovantes = new Venda(clsObjetos.CN);
                     vndComprovantes.ExcluiComprovantesArmazenadosTefPbm(true);
+                    clsComprovantes.ApagaComprovante("-tef.txt");
                 }
 
                 sCampos += "cod_modalidade, cd_trn_tef,nsu_tef,nr_controle_transacao,dt_transacao,hr_transacao,trn_pos,tipo_transacao,ds_bandeira,nr_comprovante,vl_cartao";
@@ -636,6 +637,20 @@ namespace PDVNFCe.PersistenciaDB
             if (!_CnDB.UpdateClass<PDV_VD_TEF>(venda, true))
             {
                 throw new Excecao("Nao foi possivel atualizar dados da transacao TEF.");
+            }
+
+            // A transação desfeita deixa de pagar a venda: o total de cartões é refeito.
+            if (enumtransacao == enumCartaoStatusTransacaoTEF.Cancelada)
+            {
+                Venda vndCartao = new Venda(_CnDB);
+                PDV_VD vd = new PDV_VD();
+                if (vndCartao.getVendaAtual(ref vd, false))
+                {
+                    vd.vlr_cartao = vndCartao.getTotalRecebimentoCartoes();
+                    vndCartao.DadosVenda = vd;
+                    if (!vndCartao.AlteraVenda(!_CnDB.StateTrnOpen))
+                        throw new Excecao("Nao foi possivel atualizar o valor em cartao da venda.");
+                }
             }
             return true;
         }
