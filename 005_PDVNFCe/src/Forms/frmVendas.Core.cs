@@ -743,6 +743,8 @@ namespace PDVNFCe.Forms
             Venda venda = new Venda(clsObjetos.CN);
             PDV_VD vd = new PDV_VD();
             new PDVNFCe.BeltaroPromo.clsDescontosPromo().GerenciaVouchers(this, lblTotVenda.Text.ToDouble());
+            if (UsaBeltaroPromo())
+                venda.SetBeltaroPromo(BeltaroPromo);
             if (venda.VendaAberta(false) && venda.getVendaAtual(ref vd))
             {
                 venda.AplicaDescontosVenda(vd, this, false);

@@ -1,0 +1,158 @@
+using Npgsql;
+using PDVNFCe.Basicos;
+using PDVNFCe.ClassesBD;
+using PDVNFCe.Forms;
+using PDVNFCe.Objetos;
+using PDVNFCe.PersistenciaDB;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static PDVNFCe.Tests.Apoio;
+
+namespace PDVNFCe.Tests
+{
+    // Vouchers e vale-presente Beltaro Promo, CRM Bônus, ReShop, Dotz, SuperTroco, Bem Mais, gift card e RPS pela venda.
+    [Collection("DiretorioCorrente")]
+    public class IntegracoesTests : IDisposable
+    {
+        private static readonly string Base = "pdvnfce_test_integracoes_" + Process.GetCurrentProcess().Id;
+        private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
+        private readonly List<string> janelas = new List<string>();
+        private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>>();
+        private readonly Dictionary<FieldInfo, object> parametros = new Dictionary<FieldInfo, object>();
+        private readonly string dirOriginal = Environment.CurrentDirectory;
+        private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "integracoes_" + Guid.NewGuid().ToString("N"));
+        private readonly int porta = PortaLivre();
+        private readonly Servidores.Hospedeiro hospedeiro;
+
+        public IntegracoesTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base + " WITH (FORCE)");
+            Executa("postgres", "CREATE DATABASE " + Base);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
+                dir = Path.GetDirectoryName(dir);
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+
+            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
+            Environment.CurrentDirectory = dirTeste;
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
+                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
+                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
+                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><ServerDB><Host>" + clsFuncoes.Crypt2("127.0.0.1") + "</Host><DataBase>" + clsFuncoes.Crypt2(Base) +
+                "</DataBase><UserName>" + clsFuncoes.Crypt2("pdv") + "</UserName><Password>" + clsFuncoes.Crypt2("pdv") + "</Password><Port>" + clsFuncoes.Crypt2("5432") + "</Port></ServerDB>" +
+                "<Impressora><Fabricante>" + (int)enumImpFabricante.Elgin + "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
+            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + Base))
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
+                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
+                " UPDATE glb_integra_super_troco SET url_comunicacao = 'http://127.0.0.1:" + porta + "/supertroco/platinum';" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce, cgc_cpf)" +
+                "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 12, 0, 12, 1, NULL);" +
+                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd," +
+                "   vlr_desc_crm_bonus_sku, vlr_desc_crm_bonus_default)" +
+                "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG', 0, 0)", cn))
+            {
+                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+
+            AbreCaixaNFCe(Base);
+            Venda.lngCdVd = 20;
+            hospedeiro = new Servidores.Hospedeiro(porta);
+            hospedeiro.Inicia();
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+        }
+
+        [Fact]
+        public void Voucher_do_Shift_D_desconta_a_venda_e_fica_usado_no_fechamento()
+        {
+            UsaBeltaroPromo();
+            respostas[typeof(frmVoucherPromo)] = f => { Campo(f, "txtVoucher").Text = "VC0001"; Evento(f, "txtVoucher_KeyDown", new KeyEventArgs(Keys.Enter)); };
+            respostas[typeof(frmFinalizaVenda)] = f => { Dinheiro((frmFinalizaVenda)f, "7,00"); Tecla(f, Keys.F2); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.D | Keys.Shift); });
+                Assert.Equal("5.0000 7.0000", Consulta("SELECT concat_ws(' ', vlr_desc_itens, vlr_liq_vd) FROM pdv_vd"));
+                Janelas(() => Tecla(vendas, Keys.F2));
+            }
+
+            Assert.Equal("0", Consulta("SELECT st_vd FROM pdv_vd"));
+            Assert.Contains("VC0001", Servico<Servidores.Promo>().VouchersUsados);
+        }
+
+        private void UsaBeltaroPromo()
+        {
+            Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);
+            Parametro(typeof(clsParametrosPromo), "URL_BELTARO_PROMO", "http://127.0.0.1:" + porta + "/beltaropromo");
+            Parametro(typeof(clsParametrosPromo), "BELTARO_PROMO_COMPANY", "1");
+            Parametro(typeof(clsParametros), "USA_BELTARO_PROMO", true);
+            PDVNFCe.BeltaroPromo.clsPromo.FlagPromoOffline = false;
+        }
+
+        private T Servico<T>()
+        {
+            return hospedeiro.Servicos.OfType<T>().Single();
+        }
+
+        private static void Evento(Form tela, string metodo, EventArgs e)
+        {
+            tela.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, e });
+        }
+
+        private static void Dinheiro(frmFinalizaVenda tela, string valor)
+        {
+            Tecla(tela, Keys.F3);
+            Campo(tela, "txtVlrDinheiro").Text = valor;
+            Evento(tela, "txtVlrDinheiro_Leave", EventArgs.Empty);
+        }
+
+        private void Parametro(Type classe, string nome, object valor)
+        {
+            FieldInfo campo = classe.GetField(nome);
+            if (!parametros.ContainsKey(campo)) parametros[campo] = campo.GetValue(null);
+            campo.SetValue(null, valor);
+        }
+
+        private void Janelas(Action acao)
+        {
+            Apoio.Janelas(acao, vistas, janelas, respostas);
+        }
+
+        public void Dispose()
+        {
+            hospedeiro.Dispose();
+            foreach (var p in parametros) p.Key.SetValue(null, p.Value);
+            Environment.CurrentDirectory = dirOriginal;
+            Thread.CurrentThread.CurrentCulture = culturaOriginal;
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + Base + " WITH (FORCE)");
+            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+        }
+
+        private static string Consulta(string sql)
+        {
+            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + Base))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+    }
+}
