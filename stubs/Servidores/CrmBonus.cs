@@ -2,6 +2,7 @@
 // /api/Bonus/available|campaigns|submit|cancel, /api/Sales/total|cancel): gives each store a key made from its CNPJ,
 // sends the customer a PIN it keeps, lets a validated customer spend his bonus balance up to 10% of the purchase, and
 // on a submitted sale spends it and grants 5% of the total as a new bonus; cancelling a bonus gives a spent one back and takes an earned one away.
+// The SMS with the PIN is written to the host's output (stubs/start.sh: /tmp/pdv-servidores.log).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,6 +24,11 @@ namespace Servidores
         public readonly Dictionary<string, string> Vendas = new Dictionary<string, string>();
         private readonly Random _sorteio = new Random();
         private int _seq;
+
+        private static void Sms(JToken cliente, Cliente cli)
+        {
+            Console.WriteLine("CRM Bônus SMS para " + ((string)cliente?["phone"] ?? (string)cliente?["document_number"] ?? cli.UserId) + ": seu PIN CRM Bônus é " + cli.Pin);
+        }
 
         public void Atender(HttpListenerContext ctx)
         {
@@ -49,9 +55,11 @@ namespace Servidores
                         string doc = (string)req["customer"]?["document_number"] ?? "";
                         cli = new Cliente { UserId = "usr-" + doc, Pin = _sorteio.Next(1000, 9999).ToString(), Compra = Valor(req["gross_value"]) };
                         Clientes[cli.UserId] = cli;
+                        Sms(req["customer"], cli);
                         Json(ctx, 200, new JObject { ["data"] = new JObject { ["user_id"] = cli.UserId, ["message"] = "PIN enviado por SMS." } });
                         break;
                     case "/api/pin/resend":
+                        Sms(req["customer"], cli);
                         Json(ctx, 200, new JObject { ["data"] = new JObject { ["user_id"] = cli.UserId, ["message"] = "PIN reenviado." } });
                         break;
                     case "/api/pin/validate":

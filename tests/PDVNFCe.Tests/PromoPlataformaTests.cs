@@ -86,7 +86,11 @@ namespace PDVNFCe.Tests
             Parametro("CRM_BONUS_URL", "http://127.0.0.1:" + porta + "/crmbonus");
             var crm = Servico<Servidores.CrmBonus>();
             respostas[typeof(frmCpfNetPoints)] = f => { Campo(f, "txtCpfCgcNetPoints").Text = "123.456.789-09"; ((Button)Campo(f, "btnConfirma")).PerformClick(); };
-            respostas[typeof(frmSenhaNetPoints)] = f => { Campo(f, "txtSenha").Text = crm.Clientes["usr-12345678909"].Pin; ((frmModelo)f).Confirma(); };
+            // O PIN, como o cliente o lê no SMS que o substituto escreve na sua saída.
+            var sms = new StringWriter();
+            var saida = Console.Out;
+            Console.SetOut(sms);
+            respostas[typeof(frmSenhaNetPoints)] = f => { Campo(f, "txtSenha").Text = System.Text.RegularExpressions.Regex.Match(sms.ToString(), @"SMS para 12345678909: seu PIN CRM Bônus é (\d+)").Groups[1].Value; ((frmModelo)f).Confirma(); };
             respostas[typeof(frmCrmBonusCampanhas)] = f => ((frmModelo)f).Confirma();
             respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
             Executa(Base, "UPDATE pdv_vd SET cgc_cpf = NULL");
@@ -102,7 +106,8 @@ namespace PDVNFCe.Tests
             using (var vendas = new frmVendas())
             {
                 vistas.Add(vendas);
-                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.X | Keys.Control | Keys.Shift); Tecla(vendas, Keys.F2); });
+                try { Janelas(() => { vendas.Show(); Tecla(vendas, Keys.X | Keys.Control | Keys.Shift); Tecla(vendas, Keys.F2); }); }
+                finally { Console.SetOut(saida); }
             }
 
             Assert.Equal("2,00 18,00", bonus + " " + liquido);
