@@ -95,6 +95,27 @@ namespace PDVNFCe.Tests
             Assert.Contains("VC0001", Servico<Servidores.Promo>().VouchersUsados);
         }
 
+        [Fact]
+        public void Vale_presente_do_Shift_P_sem_venda_aberta_carrega_o_cartao_no_Beltaro_Promo()
+        {
+            UsaBeltaroPromo();
+            Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
+            Venda.lngCdVd = 0;
+            var digitados = new Queue<string>(new[] { "VP0001", "50,00" });
+            respostas[typeof(Form)] = f => { Todos(f).OfType<TextBox>().Single().Text = digitados.Dequeue(); Todos(f).OfType<Button>().First(b => b.Text == "OK").PerformClick(); };
+            respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "50,00"; ((frmModelo)f).Confirma(); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.P | Keys.Shift); });
+            }
+
+            Assert.Empty(digitados);
+            Assert.Equal(50m, Servico<Servidores.Promo>().Cartoes["VP0001"]);
+            Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpValePresente));
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);
