@@ -1,6 +1,7 @@
 // Stand-in for the ReShop loyalty API (RESHOP_URL: /token, /api/fidelidade/ConsultaCampanha, ProcessaOperacao,
 // ConfirmaOperacao): the store's login, its members and one campaign (10% off every item of a member); a processed
-// sale credits one point a whole real of its net value once confirmed.
+// sale credits one point a whole real of its net value once confirmed. A sale with no customer document (the client
+// consults and processes every sale) gets an NSU and no campaign, and earns no points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,7 +48,7 @@ namespace Servidores
                 {
                     Operacao op;
                     bool ok = Operacoes.TryGetValue(ctx.Request.QueryString["nsu"] ?? "", out op) && op.Status == "PROCESSADA";
-                    if (ok && rota.EndsWith("/ConfirmaOperacao")) { op.Status = "CONFIRMADA"; Pontos[op.Documento] += op.Pontos; }
+                    if (ok && rota.EndsWith("/ConfirmaOperacao")) { op.Status = "CONFIRMADA"; if (op.Documento != "") Pontos[op.Documento] += op.Pontos; }
                     else if (ok) op.Status = "CANCELADA";
                     resp = new JObject { ["Result"] = ok, ["Message"] = ok ? "OK" : "NSU não encontrado" };
                 }
@@ -55,7 +56,7 @@ namespace Servidores
                 {
                     JObject req = JObject.Parse(corpo);
                     string doc = new string(((string)req["DocumentoFidelidade"] ?? "").Where(char.IsDigit).ToArray());
-                    if (!Pontos.ContainsKey(doc))
+                    if (doc != "" && !Pontos.ContainsKey(doc))
                         resp = new JObject { ["Result"] = false, ["Resultado"] = false, ["Mensagem"] = "Cliente não participa do programa" };
                     else if (rota.EndsWith("/ConsultaCampanha"))
                     {
@@ -65,14 +66,14 @@ namespace Servidores
                             ["Item"] = i["Item"], ["CodigoProduto"] = i["CodigoProduto"], ["Qtde"] = i["Qtde"], ["PrecoUnitario"] = i["PrecoUnitario"],
                             ["ValorLiquido"] = i["ValorLiquido"], ["ValorTotalDescontoItem"] = Math.Round((double)i["ValorLiquido"] * 0.10, 2)
                         }));
-                        resp = new JObject { ["Result"] = true, ["Resultado"] = true, ["Nsu"] = nsu, ["QtdeCampanhasAtivadas"] = 1,
-                            ["CampanhasAtivadas"] = new JArray(new JObject { ["Id"] = 1, ["NomeCampanha"] = "CLIENTE FIEL 10%", ["Itens"] = itens }) };
+                        resp = new JObject { ["Result"] = true, ["Resultado"] = true, ["Nsu"] = nsu, ["QtdeCampanhasAtivadas"] = doc != "" ? 1 : 0,
+                            ["CampanhasAtivadas"] = doc != "" ? new JArray(new JObject { ["Id"] = 1, ["NomeCampanha"] = "CLIENTE FIEL 10%", ["Itens"] = itens }) : new JArray() };
                     }
                     else
                     {
                         string nsu = (string)req["TransacaoAssociada"];
                         if (string.IsNullOrEmpty(nsu)) nsu = (++_nsu).ToString();
-                        Operacoes[nsu] = new Operacao { Documento = doc, Pontos = Math.Floor((double?)req["ValorLiquido"] ?? 0) };
+                        Operacoes[nsu] = new Operacao { Documento = doc, Pontos = doc != "" ? Math.Floor((double?)req["ValorLiquido"] ?? 0) : 0 };
                         resp = new JObject { ["Result"] = true, ["Resultado"] = true, ["Nsu"] = nsu, ["PontosCreditados"] = Operacoes[nsu].Pontos };
                     }
                 }

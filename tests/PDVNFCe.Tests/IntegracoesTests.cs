@@ -116,6 +116,28 @@ namespace PDVNFCe.Tests
             Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpValePresente));
         }
 
+        [Fact]
+        public void Venda_sem_cliente_com_ReShop_fecha_e_o_ReShop_confirma_a_operacao_sem_pontos()
+        {
+            Parametro(typeof(clsParametros), "MOTOR_DE_DESCONTO_FILIAL", enumMotorDesconto.reshop);
+            Parametro(typeof(clsParametros), "RESHOP_URL", "http://127.0.0.1:" + porta + "/reshop");
+            Parametro(typeof(clsParametros), "RESHOP_USER", "farmacia1");
+            Parametro(typeof(clsParametros), "RESHOP_SENHA", "reshop123");
+            Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
+            Venda.lngCdVd = 0;
+            respostas[typeof(frmFinalizaVenda)] = f => { Dinheiro((frmFinalizaVenda)f, "10,00"); Tecla(f, Keys.F2); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Produto(vendas, "7891000001004"); Tecla(vendas, Keys.F2); });
+            }
+
+            Assert.True("0" == Consulta("SELECT st_vd FROM pdv_vd"), string.Join("\n", janelas));
+            var operacao = Servico<Servidores.Reshop>().Operacoes.Values.Single();
+            Assert.Equal(" CONFIRMADA 0", operacao.Documento + " " + operacao.Status + " " + operacao.Pontos);
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);
@@ -133,6 +155,12 @@ namespace PDVNFCe.Tests
         private static void Evento(Form tela, string metodo, EventArgs e)
         {
             tela.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, e });
+        }
+
+        private static void Produto(frmVendas vendas, string codigo)
+        {
+            Campo(vendas, "txtCdProd").Text = codigo;
+            Evento(vendas, "txtCdProd_KeyDown", new KeyEventArgs(Keys.Return));
         }
 
         private static void Dinheiro(frmFinalizaVenda tela, string valor)
