@@ -138,6 +138,29 @@ namespace PDVNFCe.Tests
             Assert.Equal(" CONFIRMADA 0", operacao.Documento + " " + operacao.Status + " " + operacao.Pontos);
         }
 
+        [Fact]
+        public void Dotz_do_Ctrl_O_pede_o_CPF_sobre_a_abertura_de_venda_e_o_guarda()
+        {
+            Parametro(typeof(clsParametros), "TP_INTEGRACAO_FIDEL", enumTpIntegracaoFidel.Dotz);
+            Parametro(typeof(clsObjetos), "strCartaoDotz", "");
+            Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
+            Venda.lngCdVd = 0;
+            Form dono = null;
+            respostas[typeof(frmAbrirVenda)] = f => { Campo(f, "txtCdCli").Text = "50"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmCpfNetPoints)] = f => { dono = f.Owner; Campo(f, "txtCpfCgcNetPoints").Text = "123.456.789-09"; ((Button)Campo(f, "btnConfirma")).PerformClick(); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.O | Keys.Control); Tecla(vendas, Keys.C); });
+                Assert.True(vendas.Enabled);
+            }
+
+            Assert.IsType<frmAbrirVenda>(dono);
+            Assert.Equal("12345678909", clsObjetos.strCartaoDotz);
+            Assert.Equal("50 t", Consulta("SELECT concat_ws(' ', cd_cli, venda_dotz) FROM pdv_vd WHERE st_vd = -1"));
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);

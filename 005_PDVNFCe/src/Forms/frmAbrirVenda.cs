@@ -138,7 +138,7 @@ namespace PDVNFCe.Forms
                 cd_conv = txtCdConv.Text.ToLong(),
                 nr_cartao_marka = CartaoFidelidade
             };
-            if (!objVenda.AbreVenda(Owner, booIncentivaDotz))
+            if (!objVenda.AbreVenda(this, booIncentivaDotz))
             {
                 clsFuncoes.Critica("Não foi possível abrir venda.");
                 return;

@@ -64,7 +64,6 @@ namespace PDVNFCe.Forms
                 if (string.IsNullOrEmpty(this.txtCpfCgcNetPoints.Text))
                 {
                     this._strCartao = clsFuncoes.LimpaNumeros(this.txtCpfCgcNetPoints.Text);
-                    Dispose();
                     this.Close();
                     return;
                 }
@@ -73,7 +72,6 @@ namespace PDVNFCe.Forms
                 {
                     this._strCartao = clsFuncoes.LimpaNumeros(this.txtCpfCgcNetPoints.Text);
                     clsObjetos.strCartaoDotz = this._strCartao;
-                    Dispose();
                     this.Close();
                 }
                 else
@@ -82,7 +80,6 @@ namespace PDVNFCe.Forms
                     {
                         this._strCartao = clsFuncoes.LimpaNumeros(this.txtCpfCgcNetPoints.Text);
                         clsObjetos.strCartaoDotz = this._strCartao;
-                        Dispose();
                         this.Close();
                     }
                     else
