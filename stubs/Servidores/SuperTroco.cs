@@ -1,6 +1,6 @@
 // Stand-in for the SuperTroco (Platinum) service (glb_integra_super_troco.url_comunicacao, one POST endpoint with Basic auth):
 // G17M logs the till in and issues a MID; G17A offers the whole reais of the change (at least R$ 10) for a prize of 10x;
-// G17V registers the accepted purchase for a CPF and returns the slip; G17C cancels a registered purchase. Values in cents.
+// G17V registers the accepted purchase for a CPF and returns the slip (each line ended by '@'); G17C cancels a registered purchase. Values in cents.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -61,7 +61,7 @@ namespace Servidores
                         r["autorizacao"] = r["nsuhost"] = c.Autorizacao;
                         r["valorsupertroco"] = c.Valor.ToString();
                         r["cupomimp"] = "SUPERTROCO - TROCO PREMIADO@CPF: " + cpf + "@VALOR: R$ " + (c.Valor / 100m).ToString("N2", new CultureInfo("pt-BR")) + "@AUTORIZACAO: " + c.Autorizacao +
-                            "@#------------ via lojista ------------@AUTORIZACAO: " + c.Autorizacao;
+                            "@#------------ via lojista ------------@AUTORIZACAO: " + c.Autorizacao + "@";
                     }
                 }
                 else if (transacao == "G17C")

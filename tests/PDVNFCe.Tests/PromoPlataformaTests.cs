@@ -178,8 +178,8 @@ namespace PDVNFCe.Tests
         public void Troco_vira_SuperTroco_no_fechamento_com_o_comprovante_da_compra(string pago, string trocoEmDinheiro, int vlrTroco, int compras)
         {
             Executa(Base, "UPDATE glb_integra_super_troco SET flag_habilitado = 1");
-            respostas[typeof(frmSugestaoSuperTroco)] = f => ((frmModelo)f).Confirma();
-            string troco = null;
+            string oferta = null, troco = null;
+            respostas[typeof(frmSugestaoSuperTroco)] = f => { oferta = Campo(f, "lstValores").Text; ((frmModelo)f).Confirma(); };
 
             Paga(t => { Dinheiro(t, pago); Tecla(t, Keys.F2); troco = Controle<Label>(t, "lblVlrTroco").Text; });
 
@@ -187,6 +187,11 @@ namespace PDVNFCe.Tests
             Assert.Equal("0 " + vlrTroco + ".0000 1", Consulta("SELECT concat_ws(' ', st_vd, vlr_troco, nr_ecf) FROM pdv_vd"));
             Assert.Equal(compras, Servico<Servidores.SuperTroco>().Compras.Count);
             if (compras == 0) return;
+            Assert.Equal("R$ 30,00  -  Prêmio R$ 300,00", oferta);
+            string impresso = File.ReadAllText(Path.Combine(dirTeste, "impressora.txt"));
+            Assert.Contains("CPF: 12345678909\n", impresso);
+            Assert.DoesNotContain("@CPF", impresso);
+            Assert.DoesNotContain("<CORTE>", impresso);
             var compra = Servico<Servidores.SuperTroco>().Compras.Values.Single();
             Assert.Equal("12345678909 3000", compra.Cpf + " " + compra.Valor);
             Assert.Equal("20 1 " + compra.Nsu, Consulta("SELECT concat_ws(' ', cd_vd, nr_ecf, nsu_pdv) FROM pdv_cupom_nao_fiscal_super_troco"));

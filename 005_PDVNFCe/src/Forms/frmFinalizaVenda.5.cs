@@ -105,9 +105,9 @@ namespace PDVNFCe.Forms
                     }
                 }
 
-                // Commas are stripped before parsing, which treats them as thousands separators.
-                // For example, "1,234.50" becomes 1234.50.
-                double dVlrTroco = lblVlrTroco.Text.Replace(",", "").ToDouble();
+                // The change is read in reais (ValidaSuperTroco's minimum of R$ 10). The received and
+                // sale totals have their commas stripped: they go to SuperTroco in cents ("50,00" -> "5000").
+                double dVlrTroco = lblVlrTroco.Text.ToDouble();
                 string sVlrTotRecebimento = lblVlrTotRec.Text.Replace(",", "");
                 string sVlrItem = lblVlrTotVenda.Text.Replace(",", "");
                 // Captured before TotalizaRestanteTroco so that SuperTroco is validated and looked

@@ -31,7 +31,8 @@ namespace PDVNFCe.Forms
                 _lstValores.Add(new ValorSugerido() { Valor = consulta.ValorSuperTrocoSugerido, Premio = consulta.ValorTotalPremio });
 
             foreach (ValorSugerido v in _lstValores)
-                lstValores.Items.Add("R$ " + v.Valor.ToDouble().Formatar() + "  -  Prêmio R$ " + v.Premio.ToDouble().Formatar());
+                lstValores.Items.Add("R$ " + SuperTroco.Helpers.Functions.FormatacaoFunction.TextoContinuoParaDecimal(v.Valor.ToDouble()).Formatar()
+                    + "  -  Prêmio R$ " + SuperTroco.Helpers.Functions.FormatacaoFunction.TextoContinuoParaDecimal(v.Premio.ToDouble()).Formatar());
             lstValores.SelectedIndex = 0;
 
             txtCpf.Text = new PersistenciaDB.SuperTroco.SuperTroco(clsObjetos.CN).ObtemCpf(codigoVenda);

@@ -510,7 +510,7 @@ namespace PDVNFCe.PersistenciaDB
 
             if (objModelo == null || string.IsNullOrEmpty(objModelo.CupomImpressao))
                 return false;
-            return clsComprovantes.AdicionaComprovante(objModelo.CupomImpressao, ".txt");
+            return clsComprovantes.AdicionaComprovante(string.Join("\n", PDVNFCe.SuperTroco.Helpers.Functions.ComprovanteFunction.TrataComprovanteSuperTroco(objModelo.CupomImpressao).Select(f => f.Texto)), ".txt");
         }
 
         /// <summary>
