@@ -161,6 +161,29 @@ namespace PDVNFCe.Tests
             Assert.Equal("50 t", Consulta("SELECT concat_ws(' ', cd_cli, venda_dotz) FROM pdv_vd WHERE st_vd = -1"));
         }
 
+        [Fact]
+        public void Cliente_Bem_Mais_da_venda_ganha_o_desconto_de_primeira_compra()
+        {
+            Parametro(typeof(clsParametros), "FIDELIDADE_BEMMAIS_LIBERADA_PARA_FILIAL", true);
+            Parametro(typeof(clsParametros), "FIDELIDADE_BEMMAIS_URL_WEBSERVICE", "http://127.0.0.1:" + porta + "/bemmais");
+            Parametro(typeof(clsParametros), "FIDELIDADE_BEMMAIS_TOKEN_ACESSO", "BEMMAIS-LOJA1");
+            Parametro(typeof(clsParametros), "FIDELIDADE_BEMMAIS_PERC_DESC_PRIMEIRA_COMPRA", 10m);
+            Executa(Base, "UPDATE pdv_vd SET cgc_cpf = '123.456.789-09'");
+            Fidelidade.BemMais bemMais;
+            string motivo = "";
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Produto(vendas, "7891000001004"); });
+                bemMais = (Fidelidade.BemMais)typeof(frmVendas).GetField("BemMaisFidelidade", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vendas);
+            }
+
+            Assert.True(bemMais.ClientePossuiBemMais);
+            Assert.Equal(10m, bemMais.DescontoFinalVenda(ref motivo));
+            Assert.Equal("Desconto Primeira Compra", motivo);
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);

@@ -720,6 +720,10 @@ namespace PDVNFCe.PersistenciaDB
 
                 if (BemMaisFidelidade != null)
                 {
+                    // O CPF da venda chega ao Bem Mais (consulta o cadastro só quando muda).
+                    string cpfBemMais = clsFuncoes.LimpaNumeros(DadosVenda.cgc_cpf ?? "");
+                    if (cpfBemMais != "" && BemMaisFidelidade.cpfCliente != cpfBemMais)
+                        BemMaisFidelidade.cpfCliente = cpfBemMais;
                     foreach (PDV_VD_IT itemVenda in ObtenhaListaDeItensDaVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd))
                     {
                         PDV_VD_IT produtoVenda = itemVenda;
