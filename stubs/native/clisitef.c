@@ -1,5 +1,6 @@
 /* Stands in for the CliSiTef client library (CliSiTef32I.dll / libclisitef.so) and its pinpad.
  * Runs the interactive flows as CliSitefAPI drives them: sale (1 cheque, 2 debit, 3 credit), admin menu (110),
+ * gift card top-up (24, the operation code frmGiftCard sends: card and value typed, the value returned in field 504),
  * pending list (130), cancellation (200), pinpad data (789). A sale is approved when the card number passes the
  * Luhn check (else -41) and the amount is at most LIMITE_CENTAVOS (else -40). Transactions (card masked) are kept in
  * CliSiTef.trn in the working folder; the pinpad keys the customer types are read, one entry a line, from
@@ -135,7 +136,7 @@ static void resultado_venda(trn_t *t)
     campo(136, "%.6s", t->cartao);
     campo(156, "%s", bandeira(t->cartao));
     campo(157, "%s", loja);
-    comprovantes(t, funcao == 2 ? "COMPRA DEBITO" : funcao == 1 ? "CONSULTA CHEQUE" : "COMPRA CREDITO", 0);
+    comprovantes(t, funcao == 24 ? "RECARGA GIFT CARD" : funcao == 2 ? "COMPRA DEBITO" : funcao == 1 ? "CONSULTA CHEQUE" : "COMPRA CREDITO", 0);
 }
 
 int ConfiguraIntSiTefInterativo(const char *IPSiTef, const char *IdLoja, const char *IdTerminal, short Reservado)
@@ -172,7 +173,7 @@ int IniciaFuncaoSiTefInterativo(int Funcao, const char *Valor, const char *Cupom
 {
     (void)Operador; (void)ParamAdic;
     if (!configurado) return -1;
-    if (Funcao != 1 && Funcao != 2 && Funcao != 3 && Funcao != 110 && Funcao != 130 && Funcao != 200 && Funcao != 789) return -3;
+    if (Funcao != 1 && Funcao != 2 && Funcao != 3 && Funcao != 110 && Funcao != 130 && Funcao != 200 && Funcao != 789 && Funcao != 24) return -3;
     carrega();
     funcao = Funcao; valor = centavos(Valor); passo = 0; opcao = 0; ncampos = icampo = 0; retfinal = 0;
     copia(cupom, CupomFiscal, sizeof cupom); copia(data, DataFiscal, sizeof data); copia(hora, HoraFiscal, sizeof hora);
@@ -242,6 +243,20 @@ int ContinuaFuncaoSiTefInterativo(int *ProximoComando, int *TipoCampo, short *Ta
         grava();
         resultado_venda(t);
         return entrega(ProximoComando, TipoCampo, Buffer);
+
+    case 24: {
+        if (p == 0) return comando(ProximoComando, TipoCampo, TamanhoMinimo, TamanhoMaximo, Buffer, 30, 512, 13, 19, "Numero do cartao gift card");
+        if (p == 1) { copia(cartao, resp, sizeof cartao); return comando(ProximoComando, TipoCampo, TamanhoMinimo, TamanhoMaximo, Buffer, 30, -1, 1, 9, "Valor a ser recarregado"); }
+        valor = centavos(resp);
+        if (!luhn(cartao)) { funcao = 0; return -41; }
+        if (valor <= 0 || valor > LIMITE_CENTAVOS) { funcao = 0; return -40; }
+        trn_t *t = nova(funcao, valor, cartao);
+        if (!t) return -4;
+        grava();
+        campo(504, "%ld", valor);
+        resultado_venda(t);
+        return entrega(ProximoComando, TipoCampo, Buffer);
+    }
 
     case 110:
         if (p == 0) return comando(ProximoComando, TipoCampo, TamanhoMinimo, TamanhoMaximo, Buffer, 2, -1, 0, 0, "Funcoes gerenciais - selecione uma opcao");

@@ -184,6 +184,31 @@ namespace PDVNFCe.Tests
             Assert.Equal("Desconto Primeira Compra", motivo);
         }
 
+        [Fact]
+        public void Gift_card_do_Ctrl_G_recarrega_pelo_SiTef_e_recebe_o_valor()
+        {
+            Parametro(typeof(clsParametros), "TP_TEF", (int)enumTipoTEFPOS.Dedicado);
+            Parametro(typeof(clsParametros), "GERENCIADOR_TEF", (int)enumGerenciadorTEF.Sitef);
+            Parametro(typeof(clsParametros), "IP_SERV_TEF", "127.0.0.1");
+            Parametro(typeof(clsObjetos), "iTEF", new TEF.CliSitefAPI());
+            Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
+            Venda.lngCdVd = 0;
+            var coleta = new Queue<string>(new[] { "4111111111111111", "50,00" });
+            respostas[typeof(frmGiftCard)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmTEFColeta)] = f => { Campo(f, "txtOpcao").Text = coleta.Dequeue(); ((Button)Campo(f, "btnContinua")).PerformClick(); };
+            respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "50,00"; ((frmModelo)f).Confirma(); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.G | Keys.Control); });
+            }
+
+            Assert.True(coleta.Count == 0, string.Join("\n", janelas));
+            Assert.True(System.Text.RegularExpressions.Regex.IsMatch(File.ReadAllText(Path.Combine(dirTeste, "CliSiTef.trn")), @"\|24\|5000\|C\|"), string.Join("\n", janelas));
+            Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpGiftCard));
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);

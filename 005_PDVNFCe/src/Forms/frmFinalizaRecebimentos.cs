@@ -318,7 +318,8 @@ namespace PDVNFCe.Forms
 				AbrirGaveta();
 				lblMsg.Text = string.Empty;
 				this._Confirmou = true;
-				this.Dispose();
+				// Fechada, e não descartada dentro do ShowDialog: descartada, a janela dona ficava desabilitada.
+				this.Close();
 			}
 
 		}

@@ -53,7 +53,9 @@ namespace PDVNFCe.Forms
                 objOperTEF.LabelMsgOperador = lblMsg;
                 objOperTEF.frmOwner = this;
 
-                if (!clsObjetos.iTEF.EfetuaPagamento(ref objOperTEF) || !objGift.AdicionaCupomNaoFiscalTEFGiftCard(ref objOperTEF))
+                // A recarga é a função de gift card do TEF (IGiftCard), com o código da operação.
+                if (!(clsObjetos.iTEF is GiftCard.IGiftCard giftCard) || !giftCard.EfetuaGiftCard((int)enumCartaoTpOperacaoTEF.TpOperGiftCard, ref objOperTEF)
+                    || !objGift.AdicionaCupomNaoFiscalTEFGiftCard(ref objOperTEF))
                 {
                     clsFuncoes.Informacao("Operação cancelada. \nO cupom não fiscal da recarga será cancelado.");
                     cancelado = true;

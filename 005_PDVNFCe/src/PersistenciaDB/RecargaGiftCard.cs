@@ -143,9 +143,10 @@ namespace PDVNFCe.PersistenciaDB
                 return false;
             }
 
-            if(AlteraCNF())
+            // A transação já está aberta aqui (como em Recarga): as gravações não abrem outra.
+            if(AlteraCNF(false))
             {
-                if(AdicionaPagamentoTEF())
+                if(AdicionaPagamentoTEF(false))
                 {
                     status = true;
                 }
