@@ -2410,3 +2410,16 @@ SELECT q.cd_emp, q.cd_filial, q.cd_cx, q.cd_ctr, c.dt_cupom, q.dt_vencto, q.nr_c
        q.ag_chq, q.nr_cnt_chq, q.vlr_chq, q.cpf_cgc_emi AS cgc_emi, q.nm_emi, q.fone_emi, q.cmc7_chq
   FROM pdv_cupom_nao_fiscal_chqs q
   JOIN pdv_cupom_nao_fiscal c ON c.cd_emp = q.cd_emp AND c.cd_filial = q.cd_filial AND c.cd_cx = q.cd_cx AND c.cd_ctr = q.cd_ctr;
+-- I21: a gift voucher sold with Shift+P (ValePresente.RegistraInformacoesValePresente): its card and value per receipt.
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_cartao_beltaro_promo (
+    cd_emp               integer NOT NULL,
+    cd_filial            integer NOT NULL,
+    cd_cx                integer NOT NULL,
+    cd_ctr               bigint NOT NULL,
+    dt_venda             date,
+    cpf_cnpj             text,
+    identificacao_cartao text,
+    valor                numeric(15,4),
+    cd_frm_pgto          integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
+);

@@ -114,6 +114,7 @@ namespace PDVNFCe.Tests
             Assert.Empty(digitados);
             Assert.Equal(50m, Servico<Servidores.Promo>().Cartoes["VP0001"]);
             Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpValePresente));
+            Assert.Equal("VP0001 50.0000", Consulta("SELECT concat_ws(' ', identificacao_cartao, valor) FROM pdv_cupom_nao_fiscal_cartao_beltaro_promo"));
         }
 
         [Fact]
