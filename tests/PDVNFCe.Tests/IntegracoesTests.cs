@@ -210,6 +210,26 @@ namespace PDVNFCe.Tests
             Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpGiftCard));
         }
 
+        [Fact]
+        public void Tecla_S_emite_o_recibo_provisorio_do_servico_informado()
+        {
+            Parametro(typeof(clsParametros), "FILIAL_EMITE_RPS_PDV", true);
+            Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
+            Venda.lngCdVd = 0;
+            respostas[typeof(frmReciboProvisorioServicos)] = f => { Campo(f, "txtCdServico").Text = "1234"; Campo(f, "txtVlrServico").Text = "40,00"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "40,00"; ((frmModelo)f).Confirma(); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.S); });
+            }
+
+            Assert.True("40.0000 0" == Consulta("SELECT concat_ws(' ', vlr_to_cupom, st_cupom) FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpRecbtoServicos), string.Join("\n", janelas));
+            Assert.Equal("1234 40.0000", Consulta("SELECT concat_ws(' ', cd_prod, vlr_total) FROM pdv_cupom_nao_fiscal_est_rps_it"));
+            Assert.Contains("40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.txt")));
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);

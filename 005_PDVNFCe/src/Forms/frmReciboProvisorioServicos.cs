@@ -16,6 +16,38 @@ namespace PDVNFCe.Forms
         public frmReciboProvisorioServicos()
         {
             InitializeComponent();
+            ButtonConfirma = true;
+            ButtonFecha = true;
+        }
+
+        /// <summary>
+        /// Tecla S: o serviço e o valor informados vão para o cupom não fiscal de serviços (RPS), que
+        /// frmFinalizaRecebimentos recebe, grava e imprime; desistindo, o recibo é cancelado.
+        /// </summary>
+        public override void Confirma()
+        {
+            double valor = txtVlrServico.Text.ToDouble();
+            var servico = new PDV_CUPOM_NAO_FISCAL_EST_RPS_IT { cd_ctr_it = 1, cd_prod = txtCdServico.Text.ToLong(), qt_it = 1, vlr_unitario = valor, vlr_total = valor, tipo_imposto = 10 };
+            if (servico.cd_prod <= 0 || valor <= 0)
+            {
+                clsFuncoes.Advertencia("Informe o serviço e o seu valor.");
+                return;
+            }
+
+            ReciboProvisorioServicos objRps = new ReciboProvisorioServicos();
+            if ((!objRps.VerificaCNFeRpsPendente() && !objRps.AbreCupomNaoFiscalRps()) || !objRps.AdicionaServicoAoPdvCupomNaoFiscal(servico))
+            {
+                clsFuncoes.Critica("Não foi possível lançar o serviço no recibo provisório.");
+                objRps.CancelaRps();
+                return;
+            }
+            using (frmFinalizaRecebimentos frm = new frmFinalizaRecebimentos(enumTpCupomNaoFiscal.TpRecbtoServicos, "Serviço: " + servico.cd_prod))
+            {
+                frm.ShowDialog(this);
+                if (!frm.Confirmou)
+                    objRps.CancelaRps();
+            }
+            Close();
         }
 
         public bool EnviaServicoSemTela(List<PDV_CUPOM_NAO_FISCAL_EST_RPS_IT> listServicos, Venda venda)
