@@ -2563,3 +2563,16 @@ ALTER TABLE est_prod_cd_barra ADD COLUMN IF NOT EXISTS gtin integer DEFAULT 0;
 ALTER TABLE est_trib ADD COLUMN IF NOT EXISTS tipo_regime_empresa integer;
 ALTER TABLE pdv_vd_beltaro_integracao_bins ADD COLUMN IF NOT EXISTS cd_trn_tef integer;
 ALTER TABLE pdv_vd_opencashback ADD COLUMN IF NOT EXISTS cashback_acumulado numeric(15,4);
+-- I21: a gift voucher sold with Shift+P (ValePresente.RegistraInformacoesValePresente): its card and value per receipt.
+CREATE TABLE IF NOT EXISTS pdv_cupom_nao_fiscal_cartao_beltaro_promo (
+    cd_emp               integer NOT NULL,
+    cd_filial            integer NOT NULL,
+    cd_cx                integer NOT NULL,
+    cd_ctr               bigint NOT NULL,
+    dt_venda             date,
+    cpf_cnpj             text,
+    identificacao_cartao text,
+    valor                numeric(15,4),
+    cd_frm_pgto          integer,
+    PRIMARY KEY (cd_emp, cd_filial, cd_cx, cd_ctr)
+);

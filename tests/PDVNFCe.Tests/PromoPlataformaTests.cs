@@ -86,7 +86,11 @@ namespace PDVNFCe.Tests
             Parametro("CRM_BONUS_URL", "http://127.0.0.1:" + porta + "/crmbonus");
             var crm = Servico<Servidores.CrmBonus>();
             respostas[typeof(frmCpfNetPoints)] = f => { Campo(f, "txtCpfCgcNetPoints").Text = "123.456.789-09"; ((Button)Campo(f, "btnConfirma")).PerformClick(); };
-            respostas[typeof(frmSenhaNetPoints)] = f => { Campo(f, "txtSenha").Text = crm.Clientes["usr-12345678909"].Pin; ((frmModelo)f).Confirma(); };
+            // O PIN, como o cliente o lê no SMS que o substituto escreve na sua saída.
+            var sms = new StringWriter();
+            var saida = Console.Out;
+            Console.SetOut(sms);
+            respostas[typeof(frmSenhaNetPoints)] = f => { Campo(f, "txtSenha").Text = System.Text.RegularExpressions.Regex.Match(sms.ToString(), @"SMS para 12345678909: seu PIN CRM Bônus é (\d+)").Groups[1].Value; ((frmModelo)f).Confirma(); };
             respostas[typeof(frmCrmBonusCampanhas)] = f => ((frmModelo)f).Confirma();
             respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
             Executa(Base, "UPDATE pdv_vd SET cgc_cpf = NULL");
@@ -102,7 +106,8 @@ namespace PDVNFCe.Tests
             using (var vendas = new frmVendas())
             {
                 vistas.Add(vendas);
-                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.X | Keys.Control | Keys.Shift); Tecla(vendas, Keys.F2); });
+                try { Janelas(() => { vendas.Show(); Tecla(vendas, Keys.X | Keys.Control | Keys.Shift); Tecla(vendas, Keys.F2); }); }
+                finally { Console.SetOut(saida); }
             }
 
             Assert.Equal("2,00 18,00", bonus + " " + liquido);
@@ -173,8 +178,8 @@ namespace PDVNFCe.Tests
         public void Troco_vira_SuperTroco_no_fechamento_com_o_comprovante_da_compra(string pago, string trocoEmDinheiro, int vlrTroco, int compras)
         {
             Executa(Base, "UPDATE glb_integra_super_troco SET flag_habilitado = 1");
-            respostas[typeof(frmSugestaoSuperTroco)] = f => ((frmModelo)f).Confirma();
-            string troco = null;
+            string oferta = null, troco = null;
+            respostas[typeof(frmSugestaoSuperTroco)] = f => { oferta = Campo(f, "lstValores").Text; ((frmModelo)f).Confirma(); };
 
             Paga(t => { Dinheiro(t, pago); Tecla(t, Keys.F2); troco = Controle<Label>(t, "lblVlrTroco").Text; });
 
@@ -182,6 +187,11 @@ namespace PDVNFCe.Tests
             Assert.Equal("0 " + vlrTroco + ".0000 1", Consulta("SELECT concat_ws(' ', st_vd, vlr_troco, nr_ecf) FROM pdv_vd"));
             Assert.Equal(compras, Servico<Servidores.SuperTroco>().Compras.Count);
             if (compras == 0) return;
+            Assert.Equal("R$ 30,00  -  Prêmio R$ 300,00", oferta);
+            string impresso = File.ReadAllText(Path.Combine(dirTeste, "impressora.txt"));
+            Assert.Contains("CPF: 12345678909\n", impresso);
+            Assert.DoesNotContain("@CPF", impresso);
+            Assert.DoesNotContain("<CORTE>", impresso);
             var compra = Servico<Servidores.SuperTroco>().Compras.Values.Single();
             Assert.Equal("12345678909 3000", compra.Cpf + " " + compra.Valor);
             Assert.Equal("20 1 " + compra.Nsu, Consulta("SELECT concat_ws(' ', cd_vd, nr_ecf, nsu_pdv) FROM pdv_cupom_nao_fiscal_super_troco"));

@@ -150,7 +150,7 @@ namespace PDVNFCe.Forms
                 objVenda.DadosVenda.tp_vd_api = (int)enumTipoVendaConvenioApi.fidelize;
                 objVenda.DadosVenda.nr_cartao_api = dsFidelize.Tables[0].Rows[0]["nr_cartao"].ToString();
             }
-            if (!objVenda.AbreVenda(Owner, booIncentivaDotz))
+            if (!objVenda.AbreVenda(this, booIncentivaDotz))
             {
                 clsFuncoes.Critica("Não foi possível abrir venda.");
                 return;
