@@ -1,4 +1,5 @@
 using Npgsql;
+using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
 using PDVNFCe.Impressoras;
@@ -7,12 +8,14 @@ using PDVNFCe.PersistenciaDB;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -40,16 +43,24 @@ namespace PDVNFCe.Tests
             }
         }
 
-        // Um banco novo com a loja de stubs/db/retaguarda.sql, o certificado de teste e a SEFAZ de stubs/Servidores na porta dada;
-        // o diretório de teste passa a ser o corrente, com a impressora ESC/POS gravando em impressora.prn.
-        internal static void BaseNFCe(string banco, string dirTeste, int porta)
+        // Um banco novo só com 005_PDVNFCe/db/schema.sql; devolve a raiz do repositório.
+        internal static string BaseVazia(string banco)
         {
-            Executa("postgres", "DROP DATABASE IF EXISTS " + banco);
+            Executa("postgres", "DROP DATABASE IF EXISTS " + banco + " WITH (FORCE)");
             Executa("postgres", "CREATE DATABASE " + banco);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
                 dir = Path.GetDirectoryName(dir);
             Executa(banco, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            return dir;
+        }
+
+        // Um banco novo com a loja de stubs/db/retaguarda.sql, o certificado de teste e a SEFAZ de stubs/Servidores na porta dada;
+        // o diretório de teste passa a ser o corrente, com a impressora ESC/POS gravando em impressora.prn (e o PDV.xml
+        // levando a base, se servidorDB). Devolve a raiz do repositório.
+        internal static string BaseNFCe(string banco, string dirTeste, int porta, bool servidorDB = false)
+        {
+            string dir = BaseVazia(banco);
             Executa(banco, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
             Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
             Environment.CurrentDirectory = dirTeste;
@@ -57,7 +68,9 @@ namespace PDVNFCe.Tests
                 string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
                     .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
                 "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
+            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV>" + (!servidorDB ? "" : "<ServerDB><Host>" + clsFuncoes.Crypt2("127.0.0.1") +
+                "</Host><DataBase>" + clsFuncoes.Crypt2(banco) + "</DataBase><UserName>" + clsFuncoes.Crypt2("pdv") + "</UserName><Password>" + clsFuncoes.Crypt2("pdv") +
+                "</Password><Port>" + clsFuncoes.Crypt2("5432") + "</Port></ServerDB>") + "<Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
                 "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.prn") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
             using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + banco))
             using (var cmd = new NpgsqlCommand(
@@ -71,6 +84,18 @@ namespace PDVNFCe.Tests
                 cn.Open();
                 cmd.ExecuteNonQuery();
             }
+            return dir;
+        }
+
+        // O fim comum dos testes sobre um banco: o diretório e a cultura de antes, a conexão fechada, o banco e o diretório de teste apagados.
+        internal static void FechaBase(string banco, string dirTeste, string dirOriginal, CultureInfo cultura)
+        {
+            Environment.CurrentDirectory = dirOriginal;
+            Thread.CurrentThread.CurrentCulture = cultura;
+            clsObjetos.CN.CloseConnection();
+            NpgsqlConnection.ClearAllPools();
+            Executa("postgres", "DROP DATABASE IF EXISTS " + banco + " WITH (FORCE)");
+            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
         }
 
         // O caixa 1 da filial 1 sobre o banco de teste, emitindo NFC-e direto à SEFAZ, com a impressora iniciada e o movimento de hoje.

@@ -37,34 +37,10 @@ namespace PDVNFCe.Tests
         public BancoTelasTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
-
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
-                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(
-                "INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-LOJA-0001')" +
-                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
-                // Os endereços da retaguarda, na porta do teste.
-                " UPDATE glb_parceiro SET endpoint_parceiro = 'http://127.0.0.1:" + porta + "/daldaren/';" +
-                " UPDATE pdv_parametro SET vl_parametro = replace(vl_parametro, '127.0.0.1:8080', '127.0.0.1:" + porta + "')", cn))
-            {
-                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
+            BaseNFCe(Base, dirTeste, porta);
+            // Os endereços da retaguarda, na porta do teste.
+            Executa(Base, "UPDATE glb_parceiro SET endpoint_parceiro = 'http://127.0.0.1:" + porta + "/daldaren/';" +
+                " UPDATE pdv_parametro SET vl_parametro = replace(vl_parametro, '127.0.0.1:8080', '127.0.0.1:" + porta + "')");
             AbreCaixaNFCe(Base);
             MovimentoCaixa.sNomeOperador = "OPERADOR";
             clsObjetos.eStCaixa = enumStCaixa.MovAberto;
@@ -214,7 +190,7 @@ namespace PDVNFCe.Tests
             Assert.Equal("0 20.0000", Consulta("SELECT v.st_vd || ' ' || n.vlr_crediario FROM pdv_vd v JOIN v_nfce n USING (cd_emp, cd_filial, cd_vd) LIMIT 1"));
             Assert.Contains("<tPag>05</tPag>", Consulta("SELECT xml_nfce FROM est_nfce_env"));
             clsObjetos.iECNF.FecharPorta();
-            string cupom = File.ReadAllText(Path.Combine(dirTeste, "impressora.txt"), System.Text.Encoding.GetEncoding(850));
+            string cupom = File.ReadAllText(Path.Combine(dirTeste, "impressora.prn"), System.Text.Encoding.GetEncoding(850));
             Assert.Contains("AUTORIZACAO DE DEBITO", cupom);
             Assert.Contains("ANA CREDIARIO", cupom);
         }
@@ -252,12 +228,7 @@ namespace PDVNFCe.Tests
             foreach (var p in parametros) p.Key.SetValue(null, p.Value);
             clsObjetos.dsOrcamento = null;
             Venda.lngCdVd = 0;
-            Environment.CurrentDirectory = dirOriginal;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
         private static string Consulta(string sql)

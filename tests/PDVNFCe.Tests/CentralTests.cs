@@ -39,35 +39,15 @@ namespace PDVNFCe.Tests
         {
             PbmTests.ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+            // Os comprovantes saem na impressora ESC/POS gravando no arquivo da porta.
+            BaseNFCe(Base, dirTeste, porta);
             Executa(Base, "UPDATE prc_filial_srv_orc SET srv = '127.0.0.1:" + porta + "';" +
                 " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, dt_cad, vlr_vd, vlr_liq_vd) VALUES (1, 1, 30, 1, 50, 0, current_date, current_date, 30, 30);" +
                 " INSERT INTO pdv_vd_dev_ncc (cd_ctr_ncc, cd_emp, cd_filial, vlr_ncc, sts_ncc) VALUES (40, 1, 1, 10, 2)");
 
-            clsObjetos.intCdEmp = 1;
-            clsObjetos.intCdFilial = 1;
-            clsObjetos.intNrCaixa = 1;
-            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
-            clsObjetos.CN.OpenConnection(false);
-            clsObjetos.Filial = new ClassesBD.PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
-            clsObjetos.CN.getReg(ref clsObjetos.Filial);
-            clsParametros.CarregaParametros();
-            // Os comprovantes saem na impressora ESC/POS gravando no arquivo da porta.
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
-                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
-            new PDVNFCe.Impressoras.clsImpressora().InicializaImpressora();
-            MovimentoCaixa.lngCdUsu = 1;
+            AbreCaixaNFCe(Base);
             MovimentoCaixa.sNomeOperador = "OPERADOR";
             clsObjetos.eStCaixa = enumStCaixa.MovAberto;
-            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
             Venda.lngCdVd = 30;
             Servidores.OrcamentoSRV.Banco = Servidor + "Database=" + Base;
             hospedeiro = new Servidores.Hospedeiro(porta);
@@ -154,7 +134,7 @@ namespace PDVNFCe.Tests
             Assert.Equal("1", Consulta("SELECT st_estorno FROM rc_deb_pgto"));
             Assert.Equal("50.00", Consulta("SELECT vlr_liquido FROM ufd_rc_deb_cli_pdv(1, 50, 0) WHERE cd_rc_deb = 900"));
             clsObjetos.iECNF.FecharPorta();
-            string impresso = File.ReadAllText(Path.Combine(dirTeste, "impressora.txt"), Encoding.GetEncoding(850));
+            string impresso = File.ReadAllText(Path.Combine(dirTeste, "impressora.prn"), Encoding.GetEncoding(850));
             Assert.Contains("COMPROVANTE DE PAGAMENTO DE FATURA", impresso);
             Assert.Contains("COMPROVANTE DE ESTORNO DE BAIXA FATURA", impresso);
         }
@@ -265,16 +245,11 @@ namespace PDVNFCe.Tests
         public void Dispose()
         {
             hospedeiro.Dispose();
-            Environment.CurrentDirectory = dirOriginal;
-            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
             clsObjetos.WsOrc = null;
             clsObjetos.iFat = null;
             clsObjetos.iTEF = null;
             clsObjetos.openCashBackHabilitado = false;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
         private static string Consulta(string sql)

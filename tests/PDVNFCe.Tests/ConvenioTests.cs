@@ -35,34 +35,7 @@ namespace PDVNFCe.Tests
         public ConvenioTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
-
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
-                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
-            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + Base))
-            using (var cmd = new NpgsqlCommand(
-                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
-                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
-                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
-                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234'", cn))
-            {
-                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
-
+            BaseNFCe(Base, dirTeste, porta);
             AbreCaixaNFCe(Base);
             MovimentoCaixa.sNomeOperador = "OPERADOR";
             clsObjetos.eStCaixa = enumStCaixa.MovAberto;
@@ -98,7 +71,7 @@ namespace PDVNFCe.Tests
             Assert.Equal("0 14.4000 2 1001 " + DateTime.Today.AddMonths(1).ToString("yyyy/MM"),
                 Consulta("SELECT concat_ws(' ', st_vd, vlr_conv, qt_parc_conv, nr_contrato_consignet, folha_desconto_consignet) FROM pdv_vd"));
             Assert.Equal(200m - 14.40m, consignet.Margens["12345678909"]);
-            string impressora = Path.Combine(dirTeste, "impressora.txt");
+            string impressora = Path.Combine(dirTeste, "impressora.prn");
             Assert.Contains("CONTRATO CONSIGNET", File.ReadAllText(impressora));
 
             // A reimpressão do convênio (F7 opção 3) traz o comprovante guardado da consignação.
@@ -258,12 +231,7 @@ namespace PDVNFCe.Tests
             hospedeiro.Dispose();
             foreach (var p in parametros) p.Key.SetValue(null, p.Value);
             clsObjetos.dsOrcamento = null;
-            Environment.CurrentDirectory = dirOriginal;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
     }
 }

@@ -269,12 +269,7 @@ namespace PDVNFCe.Tests
         {
             sefaz?.Dispose();
             foreach (var p in parametros) p.Key.SetValue(null, p.Value);
-            Environment.CurrentDirectory = dirOriginal;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
         private static string Consulta(string sql)

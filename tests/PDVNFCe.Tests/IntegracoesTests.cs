@@ -36,38 +36,13 @@ namespace PDVNFCe.Tests
         public IntegracoesTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base + " WITH (FORCE)");
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
-
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><ServerDB><Host>" + clsFuncoes.Crypt2("127.0.0.1") + "</Host><DataBase>" + clsFuncoes.Crypt2(Base) +
-                "</DataBase><UserName>" + clsFuncoes.Crypt2("pdv") + "</UserName><Password>" + clsFuncoes.Crypt2("pdv") + "</Password><Port>" + clsFuncoes.Crypt2("5432") + "</Port></ServerDB>" +
-                "<Impressora><Fabricante>" + (int)enumImpFabricante.Elgin + "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
-            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + Base))
-            using (var cmd = new NpgsqlCommand(
-                "INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123')" +
-                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
-                " UPDATE glb_integra_super_troco SET url_comunicacao = 'http://127.0.0.1:" + porta + "/supertroco/platinum';" +
+            BaseNFCe(Base, dirTeste, porta, true);
+            Executa(Base, "UPDATE glb_integra_super_troco SET url_comunicacao = 'http://127.0.0.1:" + porta + "/supertroco/platinum';" +
                 " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce, cgc_cpf)" +
                 "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 12, 0, 12, 1, NULL);" +
                 " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd," +
                 "   vlr_desc_crm_bonus_sku, vlr_desc_crm_bonus_default)" +
-                "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG', 0, 0)", cn))
-            {
-                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
+                "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG', 0, 0)");
 
             AbreCaixaNFCe(Base);
             Venda.lngCdVd = 20;
@@ -227,7 +202,7 @@ namespace PDVNFCe.Tests
 
             Assert.True("40.0000 0" == Consulta("SELECT concat_ws(' ', vlr_to_cupom, st_cupom) FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpRecbtoServicos), string.Join("\n", janelas));
             Assert.Equal("1234 40.0000", Consulta("SELECT concat_ws(' ', cd_prod, vlr_total) FROM pdv_cupom_nao_fiscal_est_rps_it"));
-            Assert.Contains("40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.txt")));
+            Assert.Contains("40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 
         private void UsaBeltaroPromo()
@@ -278,12 +253,7 @@ namespace PDVNFCe.Tests
         {
             hospedeiro.Dispose();
             foreach (var p in parametros) p.Key.SetValue(null, p.Value);
-            Environment.CurrentDirectory = dirOriginal;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base + " WITH (FORCE)");
-            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
         private static string Consulta(string sql)

@@ -38,17 +38,9 @@ namespace PDVNFCe.Tests
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             impressora = Path.Combine(dirTeste, "impressora.txt");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
+            string dir = BaseNFCe(Base, dirTeste, porta);
 
-            // A SEFAZ fica numa porta sem servidor (fora do ar); o cupom sai pela impressora gravando no arquivo da porta.
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
+            // A SEFAZ fica numa porta sem servidor (fora do ar), nos dois estados; o cupom sai pela impressora gravando no arquivo da porta.
             File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices>" + string.Concat(new[] { "35", "23" }.Select(uf => "<Estado cUF=\"" + uf + "\" tpAmb=\"1\">" +
                 string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
                     .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
@@ -56,27 +48,15 @@ namespace PDVNFCe.Tests
             File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
                 "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora>" +
                 "<ParametrosCaixa><ImpContingOffLine>1</ImpContingOffLine></ParametrosCaixa></PDV>");
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(
-                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
-                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
-                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token, ativacao_sat, sign_sat) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001', '12345678', 'SIGNAC-TESTE')" +
-                "   ON CONFLICT (cd_emp, cd_filial, cd_cx) DO UPDATE SET ativacao_sat = '12345678', sign_sat = 'SIGNAC-TESTE';" +
-                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token, ativacao_sat, sign_sat)" +
-                "   VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123', '12345678', 'SIGNAC-TESTE')" +
-                "   ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234', ativacao_sat = '12345678', sign_sat = 'SIGNAC-TESTE';" +
+            Executa(Base, "UPDATE pdv_cx_nfce SET ativacao_sat = '12345678', sign_sat = 'SIGNAC-TESTE';" +
+                " UPDATE pdv_cx_nfce_certificado SET ativacao_sat = '12345678', sign_sat = 'SIGNAC-TESTE';" +
                 " UPDATE pdv_cx SET emissor = 1;" +
                 " UPDATE pdv_parametro SET vl_parametro = '1' WHERE nm_parametro = 'AMBIENTE_PRODUCAO_NFCE';" +
                 " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
                 "   VALUES (1, 1, 20, 1, 1, -1, current_date, now(), 20, 0, 20, 1);" +
                 " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
                 "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
-                "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')", cn))
-            {
-                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
+                "          (1, 1, 20, 2, 200, 1, 1, 8, 8, 0, 8, 0, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')");
 
             AbreCaixaNFCe(Base);
             // Como a abertura: o emissor vem de pdv_cx.emissor e as pastas do Integrador, de PASTA_INPUT_MFE / PASTA_OUTPUT_MFE.
@@ -191,12 +171,7 @@ namespace PDVNFCe.Tests
             integrador.Kill();
             integrador.WaitForExit();
             clsObjetos.Emissor = enumTipoEmissor.NFCe;
-            Environment.CurrentDirectory = dirOriginal;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            if (Environment.GetEnvironmentVariable("NF_GUARDA") == null) try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            FechaBase(Base, Environment.GetEnvironmentVariable("NF_GUARDA") == null ? dirTeste : null, dirOriginal, culturaOriginal);
         }
 
         private static string Consulta(string sql)

@@ -35,42 +35,14 @@ namespace PDVNFCe.Tests
         public NFCeTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            impressora = Path.Combine(dirTeste, "impressora.txt");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
-
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado></WebServices>");
-            byte[] pfx = CertificadoTeste(dirTeste);
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
-                "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
-
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(
-                "INSERT INTO glb_cid VALUES (1, 'SAO PAULO', 'SP', 35, '3550308') ON CONFLICT DO NOTHING;" +
-                " INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final) VALUES (1, 1, 'CONSUMIDOR FINAL', 1) ON CONFLICT DO NOTHING;" +
-                " INSERT INTO pdv_cx_nfce (cd_emp, cd_filial, cd_cx, csc_token, id_token) VALUES (1, 1, 1, 'CSC-TESTE-123', '000001') ON CONFLICT DO NOTHING;" +
-                " INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token) VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-TESTE-123') ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234';" +
-                " INSERT INTO pdv_cx_est_nf_serie VALUES (1, 1, '1', 1, 1) ON CONFLICT DO NOTHING;" +
+            impressora = Path.Combine(dirTeste, "impressora.prn");
+            BaseNFCe(Base, dirTeste, porta);
+            Executa(Base, "INSERT INTO pdv_cx_est_nf_serie VALUES (1, 1, '1', 1, 1) ON CONFLICT DO NOTHING;" +
                 " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, vlr_dinh, vlr_troco, cd_frm_pgto, flag_nfce)" +
                 "   VALUES (1, 1, 10, 1, 1, 0, current_date, now(), 16, 1, 15, 20, 5, 1, 1);" +
                 " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd)" +
                 "   VALUES (1, 1, 10, 1, 100, 1, 1, 11, 11, 1, 10, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG')," +
-                "          (1, 1, 10, 2, 200, 1, 1, 5, 5, 0, 5, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')", cn))
-            {
-                cmd.Parameters.AddWithValue("pfx", pfx);
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
+                "          (1, 1, 10, 2, 200, 1, 1, 5, 5, 0, 5, '30051090', 5102, 'F', 0, 'UN', '7891000002001', 'GAZE ESTERIL')");
 
             clsObjetos.intCdEmp = 1;
             clsObjetos.intCdFilial = 1;
@@ -299,12 +271,7 @@ namespace PDVNFCe.Tests
         public void Dispose()
         {
             sefaz?.Dispose();
-            Environment.CurrentDirectory = dirOriginal;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            if (Environment.GetEnvironmentVariable("NF_GUARDA") == null) try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            FechaBase(Base, Environment.GetEnvironmentVariable("NF_GUARDA") == null ? dirTeste : null, dirOriginal, culturaOriginal);
         }
 
         /// <summary>Runs the action answering every message box (Yes where asked), whose text is kept in mensagens.</summary>

@@ -35,12 +35,7 @@ namespace PDVNFCe.Tests
         public ScopeTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
+            BaseVazia(Base);
             Executa(Base, "INSERT INTO pdv_cx (cd_emp, cd_filial, cd_cx, id_term_tef) VALUES (1, 1, 1, '00000001');" +
                 " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, vlr_vd, vlr_liq_vd) VALUES (1, 1, 20, 1, -1, 50, 50)");
 
@@ -193,15 +188,10 @@ namespace PDVNFCe.Tests
 
         public void Dispose()
         {
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
             clsComprovantes.ApagaComprovante(true);
             clsObjetos.iECNF.FecharPorta();
             clsObjetos.iTEF = null;
-            Environment.CurrentDirectory = dirOriginal;
-            Directory.Delete(pasta, true);
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
+            FechaBase(Base, pasta, dirOriginal, culturaOriginal);
         }
 
         private static string Consulta(string sql)

@@ -40,30 +40,8 @@ namespace PDVNFCe.Tests
         public TelasTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            Executa("postgres", "CREATE DATABASE " + Base);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
-                dir = Path.GetDirectoryName(dir);
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")));
-            Executa(Base, File.ReadAllText(Path.Combine(dir, "stubs/db/retaguarda.sql")));
-
             int porta = PortaLivre();
-            Directory.CreateDirectory(Path.Combine(dirTeste, "NFCe", "xml"));
-            Environment.CurrentDirectory = dirTeste;
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices><Estado cUF=\"35\" tpAmb=\"2\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) + "</Estado></WebServices>");
-            File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
-                "</Fabricante><PortaImpressora>" + Path.Combine(dirTeste, "impressora.txt") + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora></PDV>");
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand("INSERT INTO pdv_cx_nfce_certificado (cd_filial, arq_certificado, pintoken, serie, id_token, csc_token)" +
-                " VALUES (1, @pfx, 'pdv1234', '01', '000001', 'CSC-LOJA-0001') ON CONFLICT (cd_filial) DO UPDATE SET arq_certificado = @pfx, pintoken = 'pdv1234'", cn))
-            {
-                cmd.Parameters.AddWithValue("pfx", CertificadoTeste(dirTeste));
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
+            BaseNFCe(Base, dirTeste, porta);
 
             clsObjetos.intCdEmp = 1;
             clsObjetos.intCdFilial = 1;
@@ -348,12 +326,7 @@ namespace PDVNFCe.Tests
             if (socat != null && !socat.HasExited) socat.Kill();
             foreach (string t in terminais) File.Delete(t);
             sefaz.Dispose();
-            Environment.CurrentDirectory = dirOriginal;
-            Thread.CurrentThread.CurrentCulture = culturaOriginal;
-            clsObjetos.CN.CloseConnection();
-            NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + Base);
-            try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+            FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
         private static string Consulta(string sql)
