@@ -43,6 +43,17 @@ namespace PDVNFCe.Tests
             }
         }
 
+        // O primeiro valor da consulta no banco, como texto sem cultura.
+        internal static string Consulta(string banco, string sql)
+        {
+            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + banco))
+            using (var cmd = new NpgsqlCommand(sql, cn))
+            {
+                cn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+            }
+        }
+
         // Um banco novo só com 005_PDVNFCe/db/schema.sql; devolve a raiz do repositório.
         internal static string BaseVazia(string banco)
         {

@@ -252,14 +252,6 @@ namespace PDVNFCe.Tests
             FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
-        private static string Consulta(string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
+        private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
     }
 }

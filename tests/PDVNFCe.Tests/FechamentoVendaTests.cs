@@ -191,15 +191,7 @@ namespace PDVNFCe.Tests
             Apoio.Janelas(acao, vistas, janelas, respostas);
         }
 
-        private static string Consulta(string sql)
-        {
-            using (var cn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + Base))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
+        private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
 
         public void Dispose()
         {

@@ -24,7 +24,6 @@ namespace PDVNFCe.Tests
     public class PromoPlataformaTests : IDisposable
     {
         private static readonly string Base = "pdvnfce_test_promo_plataforma_" + Process.GetCurrentProcess().Id;
-        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
         private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
         private readonly List<string> janelas = new List<string>();
         private readonly HashSet<Form> vistas = new HashSet<Form>();
@@ -222,14 +221,6 @@ namespace PDVNFCe.Tests
             FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
-        private static string Consulta(string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
+        private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
     }
 }

@@ -25,7 +25,6 @@ namespace PDVNFCe.Tests
     public class TefTests : IDisposable
     {
         private const string Base = "pdvnfce_test_tef";
-        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
         private const string Cartao = "4111111111111111";
         private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
         private readonly string dirOriginal = Environment.CurrentDirectory;
@@ -257,14 +256,6 @@ namespace PDVNFCe.Tests
             FechaBase(Base, pasta, dirOriginal, culturaOriginal);
         }
 
-        private static string Consulta(string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
+        private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
     }
 }

@@ -26,7 +26,6 @@ namespace PDVNFCe.Tests
     public class TelasTests : IDisposable
     {
         private static readonly string Base = "pdvnfce_test_telas_" + Process.GetCurrentProcess().Id;
-        private const string Servidor = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;";
         private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
         private readonly string dirOriginal = Environment.CurrentDirectory;
         private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "telas_teste_" + Guid.NewGuid().ToString("N"));
@@ -329,14 +328,6 @@ namespace PDVNFCe.Tests
             FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }
 
-        private static string Consulta(string sql)
-        {
-            using (var cn = new NpgsqlConnection(Servidor + "Database=" + Base))
-            using (var cmd = new NpgsqlCommand(sql, cn))
-            {
-                cn.Open();
-                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
-            }
-        }
+        private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
     }
 }
