@@ -54,10 +54,18 @@ namespace PDVNFCe.Tests
             }
         }
 
+        // As conexões do próprio pdv que ficaram no banco são encerradas; as do autovacuum, que WITH (FORCE) não pode
+        // encerrar sem ser superusuário, o DROP DATABASE simples encerra sozinho.
+        private static void ApagaBase(string banco)
+        {
+            Executa("postgres", "SELECT pg_terminate_backend(pid) FROM pg_stat_activity WHERE datname = '" + banco + "' AND usename = current_user AND pid <> pg_backend_pid()");
+            Executa("postgres", "DROP DATABASE IF EXISTS " + banco);
+        }
+
         // Um banco novo só com 005_PDVNFCe/db/schema.sql; devolve a raiz do repositório.
         internal static string BaseVazia(string banco)
         {
-            Executa("postgres", "DROP DATABASE IF EXISTS " + banco + " WITH (FORCE)");
+            ApagaBase(banco);
             Executa("postgres", "CREATE DATABASE " + banco);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "005_PDVNFCe/db/schema.sql")))
@@ -105,7 +113,7 @@ namespace PDVNFCe.Tests
             Thread.CurrentThread.CurrentCulture = cultura;
             clsObjetos.CN.CloseConnection();
             NpgsqlConnection.ClearAllPools();
-            Executa("postgres", "DROP DATABASE IF EXISTS " + banco + " WITH (FORCE)");
+            ApagaBase(banco);
             try { Directory.Delete(dirTeste, true); } catch (Exception) { }
         }
 

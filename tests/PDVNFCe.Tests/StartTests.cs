@@ -103,6 +103,7 @@ namespace PDVNFCe.Tests
         [Fact]
         public void Pagamento_com_NCC_consulta_o_servidor_central_numa_sessao_nova()
         {
+            PbmTests.ConfiguracaoDoProcesso(); // a chamada WCF do Mono não espera o contexto das telas desta thread
             int porta = PortaLivre();
             Executa(Base, "INSERT INTO prc_filial_srv_orc (cd_emp, cd_filial, cd_srv, srv, offline, tp_conexao) VALUES (1, 2, 1, '127.0.0.1:" + porta + "', 0, 0);" +
                 " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, dt_vd, vlr_vd, vlr_liq_vd) VALUES (1, 2, 30, 3, -1, current_date, 30, 30);" +
