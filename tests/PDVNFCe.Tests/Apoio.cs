@@ -2,6 +2,7 @@ using Npgsql;
 using PDVNFCe.Basicos;
 using PDVNFCe.ClassesBD;
 using PDVNFCe.Conexao;
+using PDVNFCe.ECNFs;
 using PDVNFCe.Impressoras;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
@@ -15,6 +16,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -115,6 +117,48 @@ namespace PDVNFCe.Tests
             NpgsqlConnection.ClearAllPools();
             ApagaBase(banco);
             try { Directory.Delete(dirTeste, true); } catch (Exception) { }
+        }
+
+        // O caixa 1 com TEF dedicado (terminal idTermTef) sobre um banco só com o esquema, a venda 20 de 50,00 em aberto,
+        // a pasta de teste como pasta corrente e a impressora gravando em pasta/impressora.prn, que é devolvido.
+        internal static string CaixaTef(string banco, string pasta, string idTermTef)
+        {
+            BaseVazia(banco);
+            Executa(banco, "INSERT INTO pdv_cx (cd_emp, cd_filial, cd_cx, id_term_tef) VALUES (1, 1, 1, '" + idTermTef + "');" +
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, vlr_vd, vlr_liq_vd) VALUES (1, 1, 20, 1, -1, 50, 50)");
+            Directory.CreateDirectory(pasta);
+            Environment.CurrentDirectory = pasta;
+            string impressora = Path.Combine(pasta, "impressora.prn");
+            clsComprovantes.ApagaComprovante(true);
+            clsObjetos.intCdEmp = 1;
+            clsObjetos.intCdFilial = 1;
+            clsObjetos.intNrCaixa = 1;
+            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", banco, "pdv", "pdv");
+            clsObjetos.CN.OpenConnection(false);
+            clsObjetos.iECNF = new clsImpElgin();
+            clsObjetos.iECNF.AbrePorta(impressora, enumImpVelocidadePorta.vel9600, false);
+            clsParametros.TP_TEF = (int)enumTipoTEFPOS.Dedicado;
+            clsParametros.CD_EMP_TEF_SCOPE = 1;
+            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
+            MovimentoCaixa.sNomeOperador = "OPERADOR";
+            Venda.lngCdVd = 20;
+            return impressora;
+        }
+
+        // O que a impressora do teste recebeu (ela é fechada antes), no código de página dela.
+        internal static string Impresso(string impressora)
+        {
+            clsObjetos.iECNF.FecharPorta();
+            return Encoding.GetEncoding(850).GetString(File.ReadAllBytes(impressora));
+        }
+
+        // O fim dos testes de TEF: comprovantes apagados, impressora fechada, sem TEF, e o fim comum dos testes sobre um banco.
+        internal static void FechaTef(string banco, string pasta, string dirOriginal, CultureInfo cultura)
+        {
+            clsComprovantes.ApagaComprovante(true);
+            clsObjetos.iECNF.FecharPorta();
+            clsObjetos.iTEF = null;
+            FechaBase(banco, pasta, dirOriginal, cultura);
         }
 
         // O caixa 1 da filial 1 sobre o banco de teste, emitindo NFC-e direto à SEFAZ, com a impressora iniciada e o movimento de hoje.

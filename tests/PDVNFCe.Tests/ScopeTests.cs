@@ -35,30 +35,10 @@ namespace PDVNFCe.Tests
         public ScopeTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            BaseVazia(Base);
-            Executa(Base, "INSERT INTO pdv_cx (cd_emp, cd_filial, cd_cx, id_term_tef) VALUES (1, 1, 1, '00000001');" +
-                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, vlr_vd, vlr_liq_vd) VALUES (1, 1, 20, 1, -1, 50, 50)");
-
-            Directory.CreateDirectory(pasta);
-            Environment.CurrentDirectory = pasta;
-            impressora = Path.Combine(pasta, "impressora.prn");
-            clsComprovantes.ApagaComprovante(true);
-
-            clsObjetos.intCdEmp = 1;
-            clsObjetos.intCdFilial = 1;
-            clsObjetos.intNrCaixa = 1;
-            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
-            clsObjetos.CN.OpenConnection(false);
-            clsObjetos.iECNF = new clsImpElgin();
-            clsObjetos.iECNF.AbrePorta(impressora, enumImpVelocidadePorta.vel9600, false);
-            clsParametros.TP_TEF = (int)enumTipoTEFPOS.Dedicado;
+            impressora = CaixaTef(Base, pasta, "00000001");
             clsParametros.GERENCIADOR_TEF = (int)enumGerenciadorTEF.Scope;
-            clsParametros.CD_EMP_TEF_SCOPE = 1;
             clsParametros.CD_FILIAL_TEF_SCOPE = 1;
             clsObjetos.iTEF = new ScopeAPI();
-            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
-            MovimentoCaixa.sNomeOperador = "OPERADOR";
-            Venda.lngCdVd = 20;
         }
 
         // O débito, da tela de venda ao fechamento: FinalizaVendaTests.Da_tela_de_venda_o_debito_pelo_Scope_fecha_a_venda_e_confirma_a_transacao.
@@ -174,11 +154,7 @@ namespace PDVNFCe.Tests
             Assert.Empty(fila);
         }
 
-        private string Impresso()
-        {
-            clsObjetos.iECNF.FecharPorta();
-            return Encoding.GetEncoding(850).GetString(File.ReadAllBytes(impressora));
-        }
+        private string Impresso() => Apoio.Impresso(impressora);
 
         private string[] Transacoes()
         {
@@ -186,13 +162,7 @@ namespace PDVNFCe.Tests
             return File.Exists(arq) ? File.ReadAllLines(arq) : new string[0];
         }
 
-        public void Dispose()
-        {
-            clsComprovantes.ApagaComprovante(true);
-            clsObjetos.iECNF.FecharPorta();
-            clsObjetos.iTEF = null;
-            FechaBase(Base, pasta, dirOriginal, culturaOriginal);
-        }
+        public void Dispose() => FechaTef(Base, pasta, dirOriginal, culturaOriginal);
 
         private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
     }

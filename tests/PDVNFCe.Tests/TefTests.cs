@@ -35,30 +35,10 @@ namespace PDVNFCe.Tests
         public TefTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-            BaseVazia(Base);
-            Executa(Base, "INSERT INTO pdv_cx (cd_emp, cd_filial, cd_cx, id_term_tef) VALUES (1, 1, 1, 'SE000001');" +
-                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, vlr_vd, vlr_liq_vd) VALUES (1, 1, 20, 1, -1, 50, 50)");
-
-            Directory.CreateDirectory(pasta);
-            Environment.CurrentDirectory = pasta;
-            impressora = Path.Combine(pasta, "impressora.prn");
-            clsComprovantes.ApagaComprovante(true);
-
-            clsObjetos.intCdEmp = 1;
-            clsObjetos.intCdFilial = 1;
-            clsObjetos.intNrCaixa = 1;
-            clsObjetos.CN = new clsDBConexao(TipoBD.pgSQL, "127.0.0.1", "5432", Base, "pdv", "pdv");
-            clsObjetos.CN.OpenConnection(false);
-            clsObjetos.iECNF = new clsImpElgin();
-            clsObjetos.iECNF.AbrePorta(impressora, enumImpVelocidadePorta.vel9600, false);
-            clsParametros.TP_TEF = (int)enumTipoTEFPOS.Dedicado;
+            impressora = CaixaTef(Base, pasta, "SE000001");
             clsParametros.GERENCIADOR_TEF = (int)enumGerenciadorTEF.Sitef;
             clsParametros.IP_SERV_TEF = "127.0.0.1";
-            clsParametros.CD_EMP_TEF_SCOPE = 1;
             clsObjetos.iTEF = new CliSitefAPI();
-            MovimentoCaixa.sDtMovimento = DateTime.Today.ToString("dd/MM/yyyy");
-            MovimentoCaixa.sNomeOperador = "OPERADOR";
-            Venda.lngCdVd = 20;
         }
 
         [Theory]
@@ -237,24 +217,14 @@ namespace PDVNFCe.Tests
             finally { Application.Idle -= responde; }
         }
 
-        private string Impresso()
-        {
-            clsObjetos.iECNF.FecharPorta();
-            return Encoding.GetEncoding(850).GetString(File.ReadAllBytes(impressora));
-        }
+        private string Impresso() => Apoio.Impresso(impressora);
 
         private string[] Transacoes()
         {
             return File.ReadAllLines(Path.Combine(pasta, "CliSiTef.trn"));
         }
 
-        public void Dispose()
-        {
-            clsComprovantes.ApagaComprovante(true);
-            clsObjetos.iECNF.FecharPorta();
-            clsObjetos.iTEF = null;
-            FechaBase(Base, pasta, dirOriginal, culturaOriginal);
-        }
+        public void Dispose() => FechaTef(Base, pasta, dirOriginal, culturaOriginal);
 
         private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
     }
