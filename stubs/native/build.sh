@@ -6,5 +6,5 @@ mkdir -p "$out"
 for c in "$here"/*.c; do
   [ -e "$c" ] || continue
   n=$(basename "$c" .c)
-  [ "$out/lib$n.so" -nt "$c" ] || gcc -shared -fPIC -O2 -o "$out/lib$n.so" "$c"
+  [ "$out/lib$n.so" -nt "$c" ] && [ "$out/lib$n.so" -nt "$here/pinpad.h" ] || gcc -shared -fPIC -O2 -o "$out/lib$n.so" "$c"
 done

@@ -13,8 +13,8 @@
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
+#include "pinpad.h"
 
-#define LIMITE_CENTAVOS 500000L
 #define MAXTRN 512
 #define EM_ANDAMENTO 65024
 #define CANCELADA 65282
@@ -68,30 +68,8 @@ static void grava(void)
 }
 
 int ScopeAbreSessaoTEF(void);
-static void copia(char *d, const char *s, size_t n) { snprintf(d, n, "%s", s ? s : ""); }
-
-static long centavos(const char *s)
-{
-    long v = 0;
-    for (; s && *s; s++) if (*s >= '0' && *s <= '9') v = v * 10 + (*s - '0');
-    return v;
-}
-
-static int luhn(const char *n)
-{
-    int soma = 0, dobra = 0, len = strlen(n);
-    if (len < 13 || len > 19) return 0;
-    for (int i = len - 1; i >= 0; i--) {
-        if (n[i] < '0' || n[i] > '9') return 0;
-        int d = n[i] - '0';
-        if (dobra && (d *= 2) > 9) d -= 9;
-        soma += d; dobra = !dobra;
-    }
-    return soma % 10 == 0;
-}
 
 static const char *bandeira(const char *n) { return n[0] == 'P' ? "PIX" : n[0] == '4' ? "VISA" : n[0] == '5' ? "MASTERCARD" : n[0] == '3' ? "AMEX" : "ELO"; }
-static const char *codbandeira(const char *n) { return n[0] == '4' ? "00001" : n[0] == '5' ? "00002" : n[0] == '3' ? "00004" : "00031"; }
 
 static void mostra(const char *msg)
 {
@@ -100,21 +78,6 @@ static void mostra(const char *msg)
 }
 
 /* The next entry at the pinpad (the first line of pinpad.txt, which is taken off the file). */
-static char *le_teclado(char *d, size_t n)
-{
-    FILE *f = fopen("pinpad.txt", "r");
-    char resto[8192] = "";
-    if (!f) return NULL;
-    if (!fgets(d, n, f)) { fclose(f); return NULL; }
-    size_t r = fread(resto, 1, sizeof resto - 1, f);
-    resto[r] = 0;
-    fclose(f);
-    f = fopen("pinpad.txt", "w");
-    if (f) { fputs(resto, f); fclose(f); }
-    d[strcspn(d, "\r\n")] = 0;
-    return d[0] ? d : NULL;
-}
-
 static trn_t *nova(int serv, long cents, const char *card)
 {
     long nsu = 0;
@@ -324,7 +287,7 @@ int ScopeResumeParam(int CodTipoColeta, const char *Dados, short DadosParam, int
     if (Acao == 1) return 0; /* voltar: the same question again */
     switch (estado) {
     case LE_CARTAO:
-        if (!le_teclado(tecla, sizeof tecla)) {
+        if (!le_teclado(tecla, sizeof tecla) || !tecla[0]) { /* an empty line is no card either */
             if (++espera > 240) estado = 83; /* no card in about two minutes: time-out */
             return 0;
         }
