@@ -505,17 +505,19 @@ namespace PDVNFCe
                 }
 
                 // Emission types other than Normal and Offline leave tp_emis as it was loaded from
-                // the sale.
-                if (eTipoEmissao == enumTipoEmissao.Normal)
+                // the sale. A CF-e key (the note emitted by the SAT, as in Ceará) is recorded as
+                // the SP offline note is.
+                bool bCFe = ChaveNota.StartsWith("CFe");
+                if (eTipoEmissao == enumTipoEmissao.Normal && !bCFe)
                 {
                     oVenda.tp_emis = enumTpEmis.TpEmisNormal;
                 }
-                else if (eTipoEmissao == enumTipoEmissao.Offline)
+                else if (eTipoEmissao == enumTipoEmissao.Offline || bCFe)
                 {
-                    // An offline emission in SP is recorded as SAT with its number taken from the
-                    // key. Other states are recorded as contingency, and bContingOffLine picks the
-                    // offline contingency variant.
-                    if (cUF == (int)IxledorCFe.Classes.SatUF.SP)
+                    // An offline emission in SP, or a CF-e, is recorded as SAT with its number taken
+                    // from the key. Other states are recorded as contingency, and bContingOffLine
+                    // picks the offline contingency variant.
+                    if (cUF == (int)IxledorCFe.Classes.SatUF.SP || bCFe)
                     {
                         oVenda.nr_mfe = clsFuncoes.LimpaNumeros(ChaveNota).Substring(31, 6).ToLong();
                         oVenda.tp_emis = enumTpEmis.TpEmisSAT;

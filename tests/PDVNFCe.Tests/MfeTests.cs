@@ -40,11 +40,8 @@ namespace PDVNFCe.Tests
             impressora = Path.Combine(dirTeste, "impressora.txt");
             string dir = BaseNFCe(Base, dirTeste, porta);
 
-            // A SEFAZ fica numa porta sem servidor (fora do ar), nos dois estados; o cupom sai pela impressora gravando no arquivo da porta.
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices>" + string.Concat(new[] { "35", "23" }.Select(uf => "<Estado cUF=\"" + uf + "\" tpAmb=\"1\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado>")) + "</WebServices>");
+            // O WebServices.xml do PDV com a SEFAZ numa porta sem servidor (fora do ar); o cupom sai pela impressora gravando no arquivo da porta.
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/NFCe/WebServices.xml")).Replace("127.0.0.1:8080", "127.0.0.1:" + porta));
             File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
                 "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora>" +
                 "<ParametrosCaixa><ImpContingOffLine>1</ImpContingOffLine></ParametrosCaixa></PDV>");
@@ -127,7 +124,15 @@ namespace PDVNFCe.Tests
             string chave = FechaVenda();
 
             Assert.Matches("^CFe23[0-9]{42}$", chave);
-            Assert.Contains("DIPIRONA 500MG", Impresso());
+            // Gravada como SAT, com o número do CF-e tirado da chave; o cupom do SAT leva o número, a chave e o QR Code do SAT.
+            Assert.Equal("4 " + int.Parse(chave.Substring(34, 6)), Consulta("SELECT concat_ws(' ', tp_emis, nr_mfe) FROM pdv_vd WHERE cd_vd = 20"));
+            string qrCode = Consulta("SELECT url_danfe_nfce FROM pdv_vd WHERE cd_vd = 20");
+            Assert.StartsWith(chave + "|20.00|", qrCode);
+            string cupom = Impresso();
+            Assert.Contains("CUPOM FISCAL ELETRONICO - SAT", cupom);
+            Assert.Contains("SAT No:" + int.Parse(chave.Substring(34, 6)), cupom);
+            Assert.Contains(string.Join(" ", Enumerable.Range(0, 11).Select(i => chave.Substring(3 + i * 4, 4))), cupom);
+            Assert.Contains(qrCode, cupom);
         }
 
         // Fecha a venda 20 pela tela de pagamento, em dinheiro, e devolve a chave gravada na venda.
