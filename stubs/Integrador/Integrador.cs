@@ -2,7 +2,9 @@
 // it watches the input folder for the command files that ControleXML writes (comando.xml) and answers each in the
 // output folder as Mfe.*.cs reads it (Integrador: Identificador/Valor, IntegradorResposta, Resposta/retorno with
 // the device's pipe-separated answer). It emits the sale's CF-e from the sale data (key, number and total computed
-// here), cancels the last CF-e emitted, answers the query of a session and refuses the rest.
+// here), cancels the last CF-e emitted, answers the query of a session and refuses the rest. It drives the same MF-e
+// device that the SAT/MFE library stand-in (stubs/IxledorCFe) drives: the device's last CF-e (key|total|CPF/CNPJ) is
+// kept in one file of the temporary folder that both read and write, so either one cancels the CF-e the other emitted last.
 // Its process is named "Integrador", as the PDV looks for it. Usage: mono Integrador.exe [input] [output]
 using System;
 using System.Collections.Generic;
@@ -25,6 +27,7 @@ namespace Integrador
         private static int nCFe;
         private static string ultimaChave, ultimoCPF;
         private static decimal ultimoTotal;
+        private static readonly string Ultimo = Path.Combine(Path.GetTempPath(), "pdv-mfe-ultimo-cfe.txt"); // o mesmo de stubs/IxledorCFe
 
         [DllImport("libc")]
         private static extern int prctl(int opcao, string nome, IntPtr a, IntPtr b, IntPtr c);
@@ -100,12 +103,14 @@ namespace Integrador
             tot.AppendChild(cfe.CreateElement("vCFe")).InnerText = total.ToString("0.00", Inv);
             ultimaChave = "CFe" + chave; ultimoTotal = total;
             ultimoCPF = Texto(cfe, "/CFe/infCFe/dest/CNPJ") + Texto(cfe, "/CFe/infCFe/dest/CPF");
+            GravaUltimo();
             return Resposta(sessao, "06000|0000|Emitido com sucesso + conteúdo notas.|" + nCFe.ToString("000000"), cfe.OuterXml, agora);
         }
 
         // O cancelamento só vale para o último CF-e emitido; o CF-e de cancelamento ganha chave e número próprios.
         private static string Cancelamento(string sessao, string chave)
         {
+            LeUltimo();
             if (ultimaChave == null || chave != ultimaChave)
                 return sessao + "|07007|1412|" + (chave != null && sessoes.Values.Any(r => r.Contains("|07000|") && r.Contains("|" + chave + "|"))
                     ? "Chave de acesso do CF-e-SAT já consta como cancelado" : "CF-e-SAT informado não é o último emitido") + "|||";
@@ -116,6 +121,7 @@ namespace Integrador
                 + "</hEmi></ide><total><vCFe>" + ultimoTotal.ToString("0.00", Inv) + "</vCFe></total></infCFe></CFeCanc>";
             string resposta = Resposta(sessao, "07000|0000|Cupom cancelado com sucesso + conteúdo CF-e-SAT cancelado.|" + nCFe.ToString("000000"), canc, agora, chave);
             ultimaChave = null;
+            GravaUltimo();
             return resposta;
         }
 
@@ -127,6 +133,21 @@ namespace Integrador
             string qr = Convert.ToBase64String(System.Security.Cryptography.SHA256.Create().ComputeHash(
                 Encoding.UTF8.GetBytes(chave + carimbo + valor + ultimoCPF)));
             return sessao + "|" + situacao + "||" + Convert.ToBase64String(Encoding.UTF8.GetBytes(xml)) + "|" + carimbo + "|" + chave + "|" + valor + "|" + ultimoCPF + "|" + qr;
+        }
+
+        // O último CF-e do MF-e, no arquivo que stubs/IxledorCFe também lê e grava (apagado quando cancelado).
+        private static void GravaUltimo()
+        {
+            if (ultimaChave == null) File.Delete(Ultimo);
+            else File.WriteAllText(Ultimo, ultimaChave + "|" + ultimoTotal.ToString(Inv) + "|" + ultimoCPF);
+        }
+
+        private static void LeUltimo()
+        {
+            string[] u = File.Exists(Ultimo) ? File.ReadAllText(Ultimo).Split('|') : new[] { null, "0", "" };
+            ultimaChave = u[0];
+            ultimoTotal = decimal.Parse(u[1], Inv);
+            ultimoCPF = u[2];
         }
 
         // cUF(2) AAMM(4) CNPJ(14) modelo 59(2) série do MF-e(9) nCFe(6) cNF(6) DV(1)

@@ -2,8 +2,10 @@
 // it drives the SAT device and the MFE Integrador Fiscal. The SAT device is played here: with its
 // activation code it is in operation, it emits the CF-e of a sale from the NFC-e it is given (the
 // sale data made by clsConverterNFCe, with the device's key, number, total and QR signature) and
-// cancels the last CF-e it emitted, answering with the codes of the SAT specification. The
-// Integrador calls (VFP-e payments) fail as with no Integrador running.
+// cancels the last CF-e of the device, answering with the codes of the SAT specification. It is the
+// same MF-e device that stubs/Integrador drives: the device's last CF-e (key|total|CPF/CNPJ) is kept
+// in one file of the temporary folder that both read and write, so either one cancels the CF-e the
+// other emitted last. The Integrador calls (VFP-e payments) fail as with no Integrador running.
 using System;
 using System.IO;
 using System.Linq;
@@ -21,6 +23,7 @@ namespace IxledorCFe
         private static int nCFe;
         private static string ultimaChave, ultimoCPF;
         private static decimal ultimoTotal;
+        private static readonly string Ultimo = Path.Combine(Path.GetTempPath(), "pdv-mfe-ultimo-cfe.txt"); // o mesmo do Integrador
 
         public string CodigoAtivacao { get; set; }
         public string CNPJSoftwareHouse { get; set; }
@@ -66,6 +69,7 @@ namespace IxledorCFe
             inf["total"].AppendChild(cfe.CreateElement("vCFe")).InnerText = ultimoTotal.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
             cfe.Save(destino);
             ultimaChave = "CFe" + chave;
+            GravaUltimo();
             return Resposta("06000", "Emitido com sucesso + conteúdo notas.", ultimaChave, cfe.OuterXml, agora);
         }
 
@@ -73,6 +77,7 @@ namespace IxledorCFe
         public retCFe CancelamentoCFe(string strChave)
         {
             string chave = "CFe" + new string((strChave ?? "").Where(char.IsDigit).ToArray());
+            LeUltimo();
             if (string.IsNullOrEmpty(CodigoAtivacao))
                 return new retCFe { Status = "07001", Mensagem = "Código de ativação inválido." };
             if (chave != ultimaChave)
@@ -82,6 +87,7 @@ namespace IxledorCFe
             string canc = "<CFeCanc><infCFe Id=\"CFe" + nova + "\" chCanc=\"" + chave + "\"><ide><nserieSAT>" + Serie + "</nserieSAT><nCFe>" + nova.Substring(31, 6)
                 + "</nCFe><dEmi>" + agora.ToString("yyyyMMdd") + "</dEmi><hEmi>" + agora.ToString("HHmmss") + "</hEmi></ide></infCFe></CFeCanc>";
             ultimaChave = null;
+            GravaUltimo();
             return Resposta("07000", "Cupom cancelado com sucesso + conteúdo CF-e-SAT cancelado.", "CFe" + nova, canc, agora);
         }
 
@@ -101,6 +107,21 @@ namespace IxledorCFe
             for (int i = c.Length - 1, peso = 2; i >= 0; i--, peso = peso == 9 ? 2 : peso + 1)
                 soma += (c[i] - '0') * peso;
             return c + (11 - soma % 11 >= 10 ? 0 : 11 - soma % 11);
+        }
+
+        // O último CF-e do equipamento, no arquivo que o Integrador também lê e grava (apagado quando cancelado).
+        private static void GravaUltimo()
+        {
+            if (ultimaChave == null) File.Delete(Ultimo);
+            else File.WriteAllText(Ultimo, ultimaChave + "|" + ultimoTotal.ToString(System.Globalization.CultureInfo.InvariantCulture) + "|" + ultimoCPF);
+        }
+
+        private static void LeUltimo()
+        {
+            string[] u = File.Exists(Ultimo) ? File.ReadAllText(Ultimo).Split('|') : new[] { null, "0", "" };
+            ultimaChave = u[0];
+            ultimoTotal = decimal.Parse(u[1], System.Globalization.CultureInfo.InvariantCulture);
+            ultimoCPF = u[2];
         }
 
         private static decimal Dec(XmlNode n) { return n == null ? 0 : decimal.Parse(n.InnerText, System.Globalization.CultureInfo.InvariantCulture); }

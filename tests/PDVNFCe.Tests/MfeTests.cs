@@ -27,6 +27,7 @@ namespace PDVNFCe.Tests
         private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
         private readonly List<string> janelas = new List<string>();
         private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>> { [typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma() };
         private readonly string dirOriginal = Environment.CurrentDirectory;
         private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "mfe_teste_" + Guid.NewGuid().ToString("N"));
         private readonly string impressora;
@@ -81,16 +82,23 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
-        public void Ultima_venda_e_cancelada_no_MFe_e_o_comprovante_sai()
+        public void Ultima_venda_e_cancelada_no_MFe_com_F11_e_o_comprovante_sai()
         {
-            string chave = FechaVenda();
+            // Com MFE_VIA_DLL o cancelamento vai pela biblioteca (stubs/IxledorCFe) ao mesmo MF-e em que o Integrador emitiu.
+            Executa(Base, "INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES (1, 0, 'MFE_VIA_DLL', '1')");
+            clsParametros.CarregaParametros();
+            FechaVenda();
+            var tela = new frmVendas();
+            vistas.Add(tela);
+            Janelas(tela.Show);
+            respostas[typeof(frmCancelNota)] = f => ((frmModelo)f).Confirma();
 
-            bool ok = false;
-            Janelas(() => ok = new Mfe(clsObjetos.CN).CancelarUltimaVenda(chave, 20, 1));
+            Janelas(() => Tecla(tela, Keys.F11));
+            tela.Dispose();
 
-            Assert.True(ok, string.Join(" | ", janelas));
-            Assert.Equal(chave, Consulta("SELECT chv_nfce FROM est_nfce_canc WHERE cd_vd = 20"));
-            Assert.Contains("CANCELAMENTO DE MFE", Impresso());
+            Assert.Equal("1", Consulta("SELECT st_vd FROM pdv_vd WHERE cd_vd = 20"));
+            Assert.Matches("^CFe23[0-9]{42}$", Consulta("SELECT chv_nfce FROM est_nfce_canc WHERE cd_vd = 20"));
+            Assert.Contains("CANCELAMENTO", Impresso());
         }
 
         [Fact]
@@ -168,7 +176,7 @@ namespace PDVNFCe.Tests
 
         private void Janelas(Action acao)
         {
-            Apoio.Janelas(acao, vistas, janelas, new Dictionary<Type, Action<Form>> { [typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma() });
+            Apoio.Janelas(acao, vistas, janelas, respostas);
         }
 
         public void Dispose()
