@@ -27,6 +27,7 @@ namespace PDVNFCe.Tests
         private readonly CultureInfo culturaOriginal = Thread.CurrentThread.CurrentCulture;
         private readonly List<string> janelas = new List<string>();
         private readonly HashSet<Form> vistas = new HashSet<Form>();
+        private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>> { [typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma() };
         private readonly string dirOriginal = Environment.CurrentDirectory;
         private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "mfe_teste_" + Guid.NewGuid().ToString("N"));
         private readonly string impressora;
@@ -40,11 +41,8 @@ namespace PDVNFCe.Tests
             impressora = Path.Combine(dirTeste, "impressora.txt");
             string dir = BaseNFCe(Base, dirTeste, porta);
 
-            // A SEFAZ fica numa porta sem servidor (fora do ar), nos dois estados; o cupom sai pela impressora gravando no arquivo da porta.
-            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), "<WebServices>" + string.Concat(new[] { "35", "23" }.Select(uf => "<Estado cUF=\"" + uf + "\" tpAmb=\"1\">" +
-                string.Concat(new[] { "NFeAutorizacao", "NFeRetAutorizacao", "NFeConsultaProtocolo", "NFeStatusServico", "NFeRecepcaoEvento", "NFeInutilizacao" }
-                    .Select(s => "<" + s + ">http://127.0.0.1:" + porta + "/sefaz/" + s + "4</" + s + ">")) +
-                "<NFCeQRCode>http://127.0.0.1:" + porta + "/sefaz/qrcode</NFCeQRCode><NFCeUrlChave>http://127.0.0.1:" + porta + "/sefaz/consulta</NFCeUrlChave></Estado>")) + "</WebServices>");
+            // O WebServices.xml do PDV com a SEFAZ numa porta sem servidor (fora do ar); o cupom sai pela impressora gravando no arquivo da porta.
+            File.WriteAllText(Path.Combine(dirTeste, "NFCe", "WebServices.xml"), File.ReadAllText(Path.Combine(dir, "005_PDVNFCe/NFCe/WebServices.xml")).Replace("127.0.0.1:8080", "127.0.0.1:" + porta));
             File.WriteAllText(Path.Combine(dirTeste, clsObjetos.strPDVConfig), "<PDV><Impressora><Fabricante>" + (int)enumImpFabricante.Elgin +
                 "</Fabricante><PortaImpressora>" + impressora + "</PortaImpressora><VelocidadePorta>9600</VelocidadePorta></Impressora>" +
                 "<ParametrosCaixa><ImpContingOffLine>1</ImpContingOffLine></ParametrosCaixa></PDV>");
@@ -84,16 +82,23 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
-        public void Ultima_venda_e_cancelada_no_MFe_e_o_comprovante_sai()
+        public void Ultima_venda_e_cancelada_no_MFe_com_F11_e_o_comprovante_sai()
         {
-            string chave = FechaVenda();
+            // Com MFE_VIA_DLL o cancelamento vai pela biblioteca (stubs/IxledorCFe) ao mesmo MF-e em que o Integrador emitiu.
+            Executa(Base, "INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES (1, 0, 'MFE_VIA_DLL', '1')");
+            clsParametros.CarregaParametros();
+            FechaVenda();
+            var tela = new frmVendas();
+            vistas.Add(tela);
+            Janelas(tela.Show);
+            respostas[typeof(frmCancelNota)] = f => ((frmModelo)f).Confirma();
 
-            bool ok = false;
-            Janelas(() => ok = new Mfe(clsObjetos.CN).CancelarUltimaVenda(chave, 20, 1));
+            Janelas(() => Tecla(tela, Keys.F11));
+            tela.Dispose();
 
-            Assert.True(ok, string.Join(" | ", janelas));
-            Assert.Equal(chave, Consulta("SELECT chv_nfce FROM est_nfce_canc WHERE cd_vd = 20"));
-            Assert.Contains("CANCELAMENTO DE MFE", Impresso());
+            Assert.Equal("1", Consulta("SELECT st_vd FROM pdv_vd WHERE cd_vd = 20"));
+            Assert.Matches("^CFe23[0-9]{42}$", Consulta("SELECT chv_nfce FROM est_nfce_canc WHERE cd_vd = 20"));
+            Assert.Contains("CANCELAMENTO", Impresso());
         }
 
         [Fact]
@@ -127,7 +132,15 @@ namespace PDVNFCe.Tests
             string chave = FechaVenda();
 
             Assert.Matches("^CFe23[0-9]{42}$", chave);
-            Assert.Contains("DIPIRONA 500MG", Impresso());
+            // Gravada como SAT, com o número do CF-e tirado da chave; o cupom do SAT leva o número, a chave e o QR Code do SAT.
+            Assert.Equal("4 " + int.Parse(chave.Substring(34, 6)), Consulta("SELECT concat_ws(' ', tp_emis, nr_mfe) FROM pdv_vd WHERE cd_vd = 20"));
+            string qrCode = Consulta("SELECT url_danfe_nfce FROM pdv_vd WHERE cd_vd = 20");
+            Assert.StartsWith(chave + "|20.00|", qrCode);
+            string cupom = Impresso();
+            Assert.Contains("CUPOM FISCAL ELETRONICO - SAT", cupom);
+            Assert.Contains("SAT No:" + int.Parse(chave.Substring(34, 6)), cupom);
+            Assert.Contains(string.Join(" ", Enumerable.Range(0, 11).Select(i => chave.Substring(3 + i * 4, 4))), cupom);
+            Assert.Contains(qrCode, cupom);
         }
 
         // Fecha a venda 20 pela tela de pagamento, em dinheiro, e devolve a chave gravada na venda.
@@ -163,7 +176,7 @@ namespace PDVNFCe.Tests
 
         private void Janelas(Action acao)
         {
-            Apoio.Janelas(acao, vistas, janelas, new Dictionary<Type, Action<Form>> { [typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma() });
+            Apoio.Janelas(acao, vistas, janelas, respostas);
         }
 
         public void Dispose()
