@@ -1035,7 +1035,7 @@ SELECT v.cd_emp, v.cd_filial, v.cd_cx, v.cd_vd, v.nr_ecf, v.dt_vd, v.hr_vd, v.cd
        COALESCE((SELECT sum(cr.vl_parc) FROM pdv_vd_cred cr WHERE cr.cd_emp = v.cd_emp AND cr.cd_filial = v.cd_filial AND cr.cd_vd = v.cd_vd), 0)::numeric AS vlr_crediario, COALESCE(v.vlr_conv, 0) AS vlr_conv,
        COALESCE(v.vlr_dup, 0) AS vlr_dup, COALESCE(v.vlr_tickets, 0) AS vlr_tickets, COALESCE(v.vlr_ncc, 0) AS vlr_ncc,
        COALESCE(v.vlr_cartoes_beltaro, 0) AS vlr_cartoes_beltaro, COALESCE(v.vlr_conv_pbm, 0) AS vlr_conv_pbm,
-       COALESCE(v.vlr_desc, 0) AS vlr_desc, COALESCE(v.vlr_vd, 0) AS vlr_to_bruto_it, COALESCE(v.vlr_tot_prod, v.vlr_vd, 0) AS vlr_to_liq_it,
+       COALESCE(v.vlr_desc, 0) AS vlr_desc, COALESCE(v.vlr_tot_prod, v.vlr_vd, 0) AS vlr_to_bruto_it, COALESCE(v.vlr_vd, 0) AS vlr_to_liq_it,
        COALESCE(v.vlr_liq_vd, 0) AS vlr_to_liq_vd, v.cd_nf_serie, v.tp_emis, v.tipo_pbm, COALESCE(v.vlr_frete_tot, 0) AS vlr_frete_tot,
        COALESCE(v.vlr_imposto, 0) AS vlr_imposto, COALESCE(v.vlr_imposto_uf, 0) AS vlr_imposto_uf, COALESCE(v.vlr_imposto_mun, 0) AS vlr_imposto_mun,
        i.cd_it, i.st_it, i.cd_prod, COALESCE(NULLIF(i.ds_prod_vd, ''), p.ds_prod) AS ds_prod, i.cd_barras AS ean, i.ncm_prod, i.nr_cest,
@@ -1095,6 +1095,8 @@ CREATE TABLE IF NOT EXISTS fp_cargo (
 ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS exige_senha_compra integer DEFAULT 0;
 ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS senha varchar(100);
 ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS vl_total_doacao numeric(15,4);
+-- the NFC-e's card payments leave out the administrator type 6 (clsNFCe.AdicionarPagamentoCartao, MFE).
+ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS tp_adm integer DEFAULT 0;
 
 -- S: operator session (frmAbrirMovOperador: day opening in pdv_mov_cx, Usuario.AutorizacaoUsuarios' groups).
 CREATE TABLE IF NOT EXISTS pdv_mov_cx (
@@ -1132,20 +1134,25 @@ CREATE TABLE IF NOT EXISTS glb_grp_usu_autr (
 );
 
 -- NF: the note of a sale as sent (DANFE printing, clsNFCe_emi.EmiteNFCE): v_nfce with the note's
--- row of est_nfce_env (its xml too: the receipts built by clsNFCe.EmiteSAT read it) and the card payments split by
--- modality (cod_modalidade 1 = debit); CRM Bônus reads the sale's partner_promotion_id.
+-- row of est_nfce_env (its xml too: the receipts built by clsNFCe.EmiteSAT read it) and the pdv_vd_tef rows the note
+-- takes as payments (clsNFCe.AdicionarPagamentoCartao: not undone, st_transacao 2, nor tp_adm 6) split as the note splits
+-- them: cards (trn_pos 0, 1, 6) by modality (the first two digits 1, 3 or 9 = debit, as Scope '01' and SiTef '0100'),
+-- the QR wallet (trn_pos 4) and the Scope PIX (trn_pos 5); a crediário row (trn_pos 2) prints from vlr_crediario.
+-- CRM Bônus reads the sale's partner_promotion_id.
 CREATE OR REPLACE VIEW v_nfce_env AS
 SELECT n.*, COALESCE(t.vlr_cartao_debito, 0) AS vlr_cartao_debito, COALESCE(t.vlr_cartao_credito, 0) AS vlr_cartao_credito,
-       0::numeric AS vlr_qr_beltaro, 0::numeric AS vlr_pix_scope, NULL::numeric AS cd_prod_kit, vd.end_cli,
+       COALESCE(t.vlr_qr_beltaro, 0) AS vlr_qr_beltaro, COALESCE(t.vlr_pix_scope, 0) AS vlr_pix_scope, NULL::numeric AS cd_prod_kit, vd.end_cli,
        vd.inf_cpl_nfce, vd.homolog_nfce, vd.url_danfe_nfce, COALESCE(e.chv_nfce, vd.chv_nfce) AS chv_nfce, e.aut_nfce,
        COALESCE(e.sts_pend, 0) AS sts_pend, e.ds_motivo, COALESCE(e.dt_cad, vd.hr_vd) AS dt_emi,
        vd.partner_promotion_id, e.xml_nfce, vd.nr_mfe
   FROM v_nfce n
  INNER JOIN pdv_vd vd ON vd.cd_emp = n.cd_emp AND vd.cd_filial = n.cd_filial AND vd.cd_vd = n.cd_vd
   LEFT JOIN est_nfce_env e ON e.cd_emp = vd.cd_emp AND e.cd_filial = vd.cd_filial AND e.cd_nf = vd.nr_ecf AND e.cd_nf_serie = vd.cd_nf_serie
-  LEFT JOIN (SELECT cd_emp, cd_filial, cd_vd, sum(CASE WHEN cod_modalidade = '1' THEN vl_cartao END) AS vlr_cartao_debito,
-                    sum(CASE WHEN cod_modalidade = '1' THEN 0 ELSE vl_cartao END) AS vlr_cartao_credito
-               FROM pdv_vd_tef GROUP BY cd_emp, cd_filial, cd_vd) t
+  LEFT JOIN (SELECT cd_emp, cd_filial, cd_vd,
+                    sum(CASE WHEN trn_pos IN (0, 1, 6) AND ltrim(left(trim(COALESCE(cod_modalidade, '')), 2), '0') IN ('1', '3', '9') THEN vl_cartao END) AS vlr_cartao_debito,
+                    sum(CASE WHEN trn_pos IN (0, 1, 6) AND ltrim(left(trim(COALESCE(cod_modalidade, '')), 2), '0') NOT IN ('1', '3', '9') THEN vl_cartao END) AS vlr_cartao_credito,
+                    sum(CASE WHEN trn_pos = 4 THEN vl_cartao END) AS vlr_qr_beltaro, sum(CASE WHEN trn_pos = 5 THEN vl_cartao END) AS vlr_pix_scope
+               FROM pdv_vd_tef WHERE st_transacao <> 2 AND tp_adm <> 6 GROUP BY cd_emp, cd_filial, cd_vd) t
          ON t.cd_emp = vd.cd_emp AND t.cd_filial = vd.cd_filial AND t.cd_vd = vd.cd_vd;
 
 -- PR: Beltaro Promo (clsDescontosPromo sends each item with its price, maker, merchandise tree and stock).
@@ -2330,8 +2337,6 @@ CREATE TABLE IF NOT EXISTS pdv_vd_pos_connect_pedido_pagamento (
     dt_hr_pagamento            timestamp,
     PRIMARY KEY (cd_emp, cd_filial, cd_vd, id_pedido_pos_connect)
 );
--- the NFC-e's card payments leave out the administrator type 6 (clsNFCe.AdicionarPagamentoCartao, MFE).
-ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS tp_adm integer DEFAULT 0;
 -- NetPoints points exchange (WS/clsNetPoints): the customer whose points pay the sale, the partner's product codes.
 ALTER TABLE pdv_vd ADD COLUMN IF NOT EXISTS cd_cli_troca_fidel bigint;
 CREATE TABLE IF NOT EXISTS rc_cli_fideli_pontos_est_prod_para_troca (

@@ -402,11 +402,11 @@ namespace PDVNFCe
                             }
                             else
                             {
-                                // Modalities 1, 3 and 9 are reported as credit. Every other
-                                // modality, including 0 from an empty field, is reported as debit.
+                                // Modalities 1, 3 and 9 (SiTef 0100, Scope 01) are reported as debit.
+                                // Every other modality, including 0 from an empty field, is reported as credit.
                                 pag.tPag = cod_modalidade == 1 || cod_modalidade == 3 || cod_modalidade == 9
-                                            ? ZalreRo.Objetos.enumFormaPagamento.CartaoCredito
-                                            : ZalreRo.Objetos.enumFormaPagamento.CartaoDebito;
+                                            ? ZalreRo.Objetos.enumFormaPagamento.CartaoDebito
+                                            : ZalreRo.Objetos.enumFormaPagamento.CartaoCredito;
                             }
                         }
                         else
@@ -431,8 +431,8 @@ namespace PDVNFCe
                             else
                             {
                                 pag.tPag = cod_modalidade == 1 || cod_modalidade == 3 || cod_modalidade == 9
-                                            ? ZalreRo.Objetos.enumFormaPagamento.CartaoCredito
-                                            : ZalreRo.Objetos.enumFormaPagamento.CartaoDebito;
+                                            ? ZalreRo.Objetos.enumFormaPagamento.CartaoDebito
+                                            : ZalreRo.Objetos.enumFormaPagamento.CartaoCredito;
                             }
                         }
 

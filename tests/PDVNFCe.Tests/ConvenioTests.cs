@@ -132,6 +132,11 @@ namespace PDVNFCe.Tests
             Vende(Keys.F7);
 
             Assert.Equal("0 1 6363000100 70001 1.4400 12.9600 1", Consulta("SELECT concat_ws(' ', st_vd, tp_vd_api, nr_cartao_api, nr_autorizacao_marka, vlr_desc, vlr_liq_vd, pend_conf_fidelize) FROM pdv_vd"));
+            // O desconto do Fidelize vai à nota pelos itens: ela soma o que o cliente paga.
+            var nota = new System.Xml.XmlDocument();
+            nota.LoadXml(Consulta("SELECT xml_nfce FROM est_nfce_env"));
+            var total = (System.Xml.XmlElement)nota.GetElementsByTagName("ICMSTot")[0];
+            Assert.Equal("14.40 1.44 12.96", total["vProd"].InnerText + " " + total["vDesc"].InnerText + " " + total["vNF"].InnerText);
             Assert.Equal("CONFIRMADA CUPOM " + Consulta("SELECT nr_ecf FROM pdv_vd") + " PRE-VENDA " + Consulta("SELECT cd_vd FROM pdv_vd") + " 14.40", fidelize.Vendas["70001"]);
 
             Cancela();

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -24,6 +25,7 @@ namespace PDVNFCe.Tests
         private readonly List<string> janelas = new List<string>();
         private readonly HashSet<Form> vistas = new HashSet<Form>();
         private readonly Dictionary<Type, Action<Form>> respostas = new Dictionary<Type, Action<Form>>();
+        private readonly Dictionary<FieldInfo, object> parametros = new Dictionary<FieldInfo, object>();
         private readonly string dirOriginal = Environment.CurrentDirectory;
         // Um só por processo: o SQLite de controle da NFC-e fica no diretório corrente da primeira vez.
         private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "fechamento_" + System.Diagnostics.Process.GetCurrentProcess().Id);
@@ -147,26 +149,133 @@ namespace PDVNFCe.Tests
             Assert.Contains("Não existe venda em andamento.", Assert.Single(janelas));
         }
 
+        // F9 com 5% antes do item 100 (até 5% o vendedor 3 dá): a nota leva o bruto dos itens, o desconto e o total que a venda
+        // cobra, e o cupom os mesmos valores.
+        [Fact]
+        public void Desconto_no_item_a_nota_e_o_cupom_fecham_no_total_da_venda()
+        {
+            respostas[typeof(frmVendedor)] = f => { Campo(f, "txtCdVendedor").Text = "3"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmFormaPgto)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmDescProd)] = f => { Campo(f, "txtSenha").Text = "1234"; Campo(f, "txtPercDesc").Text = "5,00"; ((frmModelo)f).Confirma(); };
+            Janelas(() => Tecla(tela, Keys.F9));
+
+            Fecha("19,45");
+
+            Assert.Equal("19.9000 0.4500 19.4500 19.4500", Consulta("SELECT concat_ws(' ', vlr_tot_prod, vlr_desc_itens, vlr_liq_vd, vlr_dinh) FROM pdv_vd"));
+            var total = (XmlElement)Nota().GetElementsByTagName("ICMSTot")[0];
+            Assert.Equal("19.90 0.45 19.45", total["vProd"].InnerText + " " + total["vDesc"].InnerText + " " + total["vNF"].InnerText);
+            string cupom = Impresso();
+            Assert.Equal(new[] { "Valor total R$ 19,90" }, Linhas(cupom, "Valor total"));
+            Assert.Equal(new[] { "Desconto R$ 0,45" }, Linhas(cupom, "Desconto"));
+            Assert.Equal(new[] { "Valor a Pagar 19,45" }, Linhas(cupom, "Valor a Pagar"));
+        }
+
+        // SiTef (stubs/native/clisitef.c; o TEF da loja em retaguarda.sql): o crédito de 8,90 pendente quando o PDV parou é desfeito
+        // na abertura seguinte; a venda fecha com débito 8,90, crédito 5,50 e 5,50 em dinheiro. A nota leva cada cartão no seu
+        // tPag e o cupom cada pagamento uma vez, na sua linha; o desfeito não sai.
+        [Fact]
+        public void Debito_e_credito_saem_cada_um_no_seu_tipo_e_o_cartao_desfeito_nao_sai()
+        {
+            clsObjetos.iTEF = new TEF.CliSitefAPI();
+            Cartoes("2=8,90", "1=8,90", "2=5,50");
+            Itens();
+            Paga(f => { Tecla(f, Keys.F5); f.Close(); });
+            clsObjetos.iTEF = null;
+            using (var menu = new mdiMenu())
+                Janelas(() => typeof(mdiMenu).GetMethod("IniciaTEF", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, null));
+
+            // O PDV reaberto retoma a venda em andamento.
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(vendas.Show);
+                Paga(f => { Tecla(f, Keys.F5); Tecla(f, Keys.F5); Dinheiro(f, "5,50"); }, vendas);
+            }
+
+            Assert.Equal("0 2,1,1", Consulta("SELECT st_vd || ' ' || (SELECT string_agg(st_transacao::text, ',' ORDER BY cd_trn_tef) FROM pdv_vd_tef) FROM pdv_vd"));
+            var pagamentos = Nota().GetElementsByTagName("detPag").Cast<XmlElement>().Select(p => p["tPag"].InnerText + " " + p["vPag"].InnerText);
+            Assert.Equal(new[] { "01 5.50", "03 5.50", "04 8.90" }, pagamentos.OrderBy(p => p).ToArray());
+            string cupom = Impresso();
+            Assert.Equal(new[] { "Cartao Debito 8,90" }, Linhas(cupom, "Cartao Debito"));
+            Assert.Equal(new[] { "Cartao Credito 5,50" }, Linhas(cupom, "Cartao Credito"));
+            Assert.Equal(new[] { "Dinheiro 5,50" }, Linhas(cupom, "Dinheiro"));
+        }
+
+        // Scope (stubs/native/scopeapi.c): a cliente Ana (C, cliente 50) paga 4,90 em PIX (o QR pago, pix.txt) e o restante no
+        // crediário (F12). O cupom leva o PIX na linha Pix e o crediário uma vez, sem linha de cartão.
+        [Fact]
+        public void Pix_do_Scope_e_crediario_saem_cada_um_uma_vez_na_sua_linha()
+        {
+            Parametro("GERENCIADOR_TEF", (int)enumGerenciadorTEF.Scope);
+            Parametro("LIBERA_ATALHO_RECEBIMENTO_CREDIARIO", true);
+            Executa(Base, "UPDATE pdv_cx SET id_term_tef = '00000001'");
+            clsObjetos.iTEF = new TEF.ScopeAPI();
+            Cartoes("3=4,90");
+            respostas[typeof(frmPixScope)] = f => { File.WriteAllText("pix.txt", "4,90"); ((Button)Campo(f, "btnConfirmaPagamento")).PerformClick(); };
+            respostas[typeof(frmAbrirVenda)] = f => { Campo(f, "txtCdCli").Text = "50"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmRecbtoCrediario)] = f => ((frmModelo)f).Confirma();
+            Janelas(() => Tecla(tela, Keys.C));
+            Itens();
+
+            Paga(f => { Tecla(f, Keys.F5); Tecla(f, Keys.F12); if (!f.IsDisposed) Tecla(f, Keys.F2); });
+
+            Assert.Equal("0 50 15.0000", Consulta("SELECT concat_ws(' ', st_vd, cd_cli, (SELECT sum(vl_parc) FROM pdv_vd_cred)) FROM pdv_vd"));
+            string cupom = Impresso();
+            Assert.Equal(new[] { "Pix 4,90" }, Linhas(cupom, "Pix"));
+            Assert.Equal(new[] { "Crediario 15,00" }, Linhas(cupom, "Crediario"));
+            Assert.Empty(Linhas(cupom, "Cartao"));
+        }
+
         // Digita os itens na tela de venda e, pelo F2, paga em dinheiro na tela de recebimento e tecla o fim (F2) ou outra forma.
         private void Fecha(string dinheiro, Keys tecla = Keys.F2)
+        {
+            Itens();
+            Paga(f => Dinheiro(f, dinheiro, tecla));
+            Assert.Equal("0", Consulta("SELECT st_vd FROM pdv_vd"));
+            janelas.Clear();
+        }
+
+        private void Itens()
         {
             foreach (string cd in new[] { "100", "200", "200" })
             {
                 Campo(tela, "txtCdProd").Text = cd;
                 Janelas(() => Invoca(tela, "txtCdProd_KeyDown", Campo(tela, "txtCdProd"), new KeyEventArgs(Keys.Return)));
             }
-            respostas[typeof(frmFinalizaVenda)] = f =>
-            {
-                Tecla(f, Keys.F3);
-                Campo(f, "txtVlrDinheiro").Text = dinheiro;
-                Invoca(f, "txtVlrDinheiro_Leave", f, EventArgs.Empty);
-                Tecla(f, tecla);
-            };
-            Janelas(() => Tecla(tela, Keys.F2));
-            respostas.Remove(typeof(frmFinalizaVenda));
-            Assert.Equal("0", Consulta("SELECT st_vd FROM pdv_vd"));
-            janelas.Clear();
         }
+
+        // O F2 da tela de venda abre a tela de recebimento, onde os passos são dados.
+        private void Paga(Action<Form> passos, frmVendas vendas = null)
+        {
+            respostas[typeof(frmFinalizaVenda)] = passos;
+            Janelas(() => Tecla(vendas ?? tela, Keys.F2));
+            respostas.Remove(typeof(frmFinalizaVenda));
+        }
+
+        private static void Dinheiro(Form f, string dinheiro, Keys tecla = Keys.F2)
+        {
+            Tecla(f, Keys.F3);
+            Campo(f, "txtVlrDinheiro").Text = dinheiro;
+            Invoca(f, "txtVlrDinheiro_Leave", f, EventArgs.Empty);
+            if (!f.IsDisposed) Tecla(f, tecla);
+        }
+
+        // Cartões pela tela de cartão (F5), tipo=valor cada um; a coleta do TEF recebe o cartão passado no pinpad.
+        private void Cartoes(params string[] cartoes)
+        {
+            var fila = new Queue<string>(cartoes);
+            respostas[typeof(frmRecbtoCartoes)] = f =>
+            {
+                Campo(f, "txtTipo").Text = fila.Peek().Split('=')[0];
+                Campo(f, "txtValor").Text = fila.Dequeue().Split('=')[1];
+                ((frmModelo)f).Confirma();
+            };
+            respostas[typeof(frmTEFColeta)] = f => { Campo(f, "txtOpcao").Text = "4111111111111111"; ((Button)Campo(f, "btnContinua")).PerformClick(); };
+        }
+
+        // As linhas impressas que começam pelo texto dado, com os espaços do alinhamento reduzidos a um.
+        private static string[] Linhas(string impresso, string inicio) =>
+            impresso.Split('\n').Where(l => l.StartsWith(inicio)).Select(l => string.Join(" ", l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))).ToArray();
 
         private XmlDocument Nota()
         {
@@ -193,8 +302,17 @@ namespace PDVNFCe.Tests
 
         private static string Consulta(string sql) => Apoio.Consulta(Base, sql);
 
+        private void Parametro(string nome, object valor)
+        {
+            FieldInfo campo = typeof(clsParametros).GetField(nome);
+            if (!parametros.ContainsKey(campo)) parametros[campo] = campo.GetValue(null);
+            campo.SetValue(null, valor);
+        }
+
         public void Dispose()
         {
+            foreach (var p in parametros) p.Key.SetValue(null, p.Value);
+            clsObjetos.iTEF = null;
             tela.Dispose();
             sefaz.Dispose();
             FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);

@@ -307,6 +307,24 @@ namespace PDVNFCe.PersistenciaDB
         }
 
         /// <summary>
+        /// Reparte o desconto da venda (vlr_desc) pelos itens em vlr_desc_tot_rat, na proporção do líquido de
+        /// cada um; o último leva a sobra do arredondamento. A nota e o cupom tomam o desconto dos itens.
+        /// </summary>
+        private bool RateiaDescontoVenda()
+        {
+            List<PDV_VD_IT> lstItens = ObtenhaListaDeItensDaVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd);
+            double dblTotal = lstItens.Sum(x => x.vlr_liq_it);
+            double dblRestante = Math.Round(DadosVenda.vlr_desc, 2);
+
+            foreach (PDV_VD_IT item in lstItens)
+            {
+                item.vlr_desc_tot_rat = item == lstItens.Last() ? dblRestante : Math.Round(dblTotal > 0 ? DadosVenda.vlr_desc * item.vlr_liq_it / dblTotal : 0, 2);
+                dblRestante = Math.Round(dblRestante - item.vlr_desc_tot_rat, 2);
+            }
+            return PersisteProdutosAlterados(lstItens, false, !_CnDB.StateTrnOpen);
+        }
+
+        /// <summary>
         /// Guarda o comprovante TEF/PBM da venda; um segundo comprovante da mesma venda entra
         /// no mesmo registro.
         /// </summary>
@@ -524,7 +542,7 @@ namespace PDVNFCe.PersistenciaDB
                 DadosVenda.cd_nf = lngNrNota;
                 DadosVenda.cd_nf_serie = strSerie;
                 DadosVenda.vlr_liq_vd = Math.Round(DadosVenda.vlr_vd - DadosVenda.vlr_desc + DadosVenda.vlr_frete_tot, 2);
-                if (!AlteraVenda())
+                if (!RateiaDescontoVenda() || !AlteraVenda())
                     return false;
 
                 bool bEmitiu;
