@@ -183,6 +183,7 @@ namespace PDVNFCe.Tests
             Assert.True(coleta.Count == 0, string.Join("\n", janelas));
             Assert.True(System.Text.RegularExpressions.Regex.IsMatch(File.ReadAllText(Path.Combine(dirTeste, "CliSiTef.trn")), @"\|24\|5000\|C\|"), string.Join("\n", janelas));
             Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpGiftCard));
+            Assert.Contains("RECARGA GIFT CARD", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 
         [Fact]

@@ -62,6 +62,7 @@ namespace PDVNFCe.Forms
                 }
                 else
                 {
+                    clsComprovantes.AdicionaComprovante(objOperTEF.RespPgto.sComprovanteCliente + "\n<CORTE>\n" + objOperTEF.RespPgto.sComprovanteLoja, "-tef.txt");
                     frmFinalizaRecebimentos objFinalizaRecbto = new frmFinalizaRecebimentos(enumTpCupomNaoFiscal.TpGiftCard);
                     objFinalizaRecbto.ShowDialog(this);
 
