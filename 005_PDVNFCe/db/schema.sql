@@ -2439,6 +2439,15 @@ SELECT d.cd_tbl_desc_cargo, CASE WHEN d.cd_prod = p_cd_prod THEN 1 ELSE 0 END, d
  ORDER BY d.cd_prod DESC, d.cd_filial DESC
  LIMIT 1
 $$;
+-- Dotz points of each product of a sale (Cliente.getPontosIntegracaoDotz): one point a real of the items' net value, no extra points.
+CREATE OR REPLACE FUNCTION ufd_est_prod_tbl_fidel_externo(p_cd_filial integer, p_cd_vd bigint)
+RETURNS TABLE (cd_prod bigint, pontos_normais numeric, pontos_extra numeric)
+LANGUAGE sql STABLE AS $$
+SELECT i.cd_prod, floor(sum(i.vlr_liq_it)), 0::numeric
+  FROM pdv_vd_it i
+ WHERE i.cd_filial = p_cd_filial AND i.cd_vd = p_cd_vd AND i.st_it IS DISTINCT FROM 2
+ GROUP BY i.cd_prod
+$$;
 -- "Verba" discounts given per terminal (frmVendas.DeleteTempDescontoVerba clears the terminal's rows).
 CREATE TABLE IF NOT EXISTS prc_filial_verba_desc_controle (
     cd_emp       integer NOT NULL,

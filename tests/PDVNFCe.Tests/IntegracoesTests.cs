@@ -119,22 +119,30 @@ namespace PDVNFCe.Tests
         {
             Parametro(typeof(clsParametros), "TP_INTEGRACAO_FIDEL", enumTpIntegracaoFidel.Dotz);
             Parametro(typeof(clsObjetos), "strCartaoDotz", "");
+            Parametro(typeof(clsParametros), "DOTZ_URL", "http://127.0.0.1:" + porta + "/dotz");
             Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
             Venda.lngCdVd = 0;
             Form dono = null;
             respostas[typeof(frmAbrirVenda)] = f => { Campo(f, "txtCdCli").Text = "50"; ((frmModelo)f).Confirma(); };
             respostas[typeof(frmCpfNetPoints)] = f => { dono = f.Owner; Campo(f, "txtCpfCgcNetPoints").Text = "123.456.789-09"; ((Button)Campo(f, "btnConfirma")).PerformClick(); };
+            respostas[typeof(frmFinalizaVenda)] = f => { Dinheiro((frmFinalizaVenda)f, "12,00"); Tecla(f, Keys.F2); };
 
             using (var vendas = new frmVendas())
             {
                 vistas.Add(vendas);
                 Janelas(() => { vendas.Show(); Tecla(vendas, Keys.O | Keys.Control); Tecla(vendas, Keys.C); });
                 Assert.True(vendas.Enabled);
+                Assert.Equal("50 t 12345678909", Consulta("SELECT concat_ws(' ', cd_cli, venda_dotz, nr_cartao_marka) FROM pdv_vd WHERE st_vd = -1"));
+                Janelas(() => { Produto(vendas, "7891000001004"); Tecla(vendas, Keys.F2); });
             }
 
             Assert.IsType<frmAbrirVenda>(dono);
             Assert.Equal("12345678909", clsObjetos.strCartaoDotz);
-            Assert.Equal("50 t", Consulta("SELECT concat_ws(' ', cd_cli, venda_dotz) FROM pdv_vd WHERE st_vd = -1"));
+            Assert.True("0" == Consulta("SELECT st_vd FROM pdv_vd"), string.Join("\n", janelas));
+            string danfe = File.ReadAllText(Path.Combine(dirTeste, "impressora.prn"));
+            Assert.Contains("Cartao Fidel.: 12345678909", danfe);
+            Assert.Contains("Voce ganhou 8,00 DOTZ.", danfe);
+            Assert.Equal(108, Servico<Servidores.Dotz>().Saldos["12345678909"]);
         }
 
         [Fact]

@@ -475,7 +475,10 @@ namespace PDVNFCe.PersistenciaDB
                     {
                         frmDotz.ShowDialog(owner);
                         if (!string.IsNullOrEmpty(frmDotz.CartaoFidelidade))
+                        {
                             DadosVenda.venda_dotz = true;
+                            DadosVenda.nr_cartao_marka = frmDotz.CartaoFidelidade;
+                        }
                     }
                 }
 
