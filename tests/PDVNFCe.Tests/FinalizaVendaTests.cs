@@ -111,6 +111,34 @@ namespace PDVNFCe.Tests
             Assert.Equal(valor > 20, janelas.Any(j => j.Contains("maior que o valor restante")));
         }
 
+        // O vale da venda cancelada (F11) volta a ser oferecido na venda seguinte.
+        [Fact]
+        public void Vale_compras_de_venda_cancelada_paga_a_venda_seguinte()
+        {
+            Parametro("TROCA_PONTOS_VALE_CP", true);
+            Executa(Base, "INSERT INTO rc_cli_fideli_vale_compra VALUES (1, 44, 1, 'AUT44', 8)");
+            respostas[typeof(frmRecebtoValeCompras)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmFinalizaVenda)] = f => { Tecla(f, Keys.F6); f.Close(); };
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmCancelVenda)] = f => ((frmModelo)f).Confirma();
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() =>
+                {
+                    vendas.Show();
+                    Tecla(vendas, Keys.F2);
+                    Tecla(vendas, Keys.F11);
+                    Campo(vendas, "txtCdProd").Text = "7891000001004";
+                    typeof(frmVendas).GetMethod("txtCdProd_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vendas, new object[] { vendas, new KeyEventArgs(Keys.Return) });
+                    Tecla(vendas, Keys.F2);
+                });
+            }
+
+            Assert.Equal("20 1 8.0000|21 -1 8.0000", Consulta("SELECT string_agg(concat_ws(' ', cd_vd, st_vd, vlr_tickets), '|' ORDER BY cd_vd) FROM pdv_vd"));
+        }
+
         // Scope (stubs/native/scopeapi.c): o cartão de débito passado no pinpad (pinpad.txt) paga tudo e a transação é
         // confirmada no fechamento da venda.
         [Fact]

@@ -11,7 +11,7 @@ namespace PDVNFCe.Forms
 {
     /// <summary>
     /// Recebimento com vale compras da fidelidade (troca de pontos): lista os vales do cliente
-    /// (RC_CLI_FIDELI_VALE_COMPRA) ainda não usados em venda e vincula o escolhido à venda.
+    /// (RC_CLI_FIDELI_VALE_COMPRA) ainda não usados em venda não cancelada e vincula o escolhido à venda.
     /// </summary>
     public partial class frmRecebtoValeCompras : frmModelo
     {
@@ -39,10 +39,11 @@ namespace PDVNFCe.Forms
             sbSql.Append(" INNER JOIN rc_cli c ON c.cd_emp = v.cd_emp AND c.cd_cli = v.cd_cli");
             sbSql.Append(" WHERE v.cd_emp = @cd_emp AND v.cd_cli = @cd_cli");
             sbSql.Append(" AND NOT EXISTS (SELECT 1 FROM pdv_vd_rc_cli_fideli_vale_compra p");
-            sbSql.Append("  WHERE p.cd_emp = v.cd_emp AND p.cd_ctr_vale_cp = v.cd_ctr_vale_cp)");
+            sbSql.Append("  INNER JOIN pdv_vd d ON d.cd_emp = p.cd_emp AND d.cd_filial = p.cd_filial AND d.cd_vd = p.cd_vd");
+            sbSql.Append("  WHERE p.cd_emp = v.cd_emp AND p.cd_ctr_vale_cp = v.cd_ctr_vale_cp AND d.st_vd <> @st_vd)");
             sbSql.Append(" ORDER BY v.cd_ctr_vale_cp");
 
-            if (!clsObjetos.CN.getReg(ref ds, sbSql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_cli", _intCdCli) }, 1))
+            if (!clsObjetos.CN.getReg(ref ds, sbSql, new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_cli", _intCdCli), new NpgsqlParameter("st_vd", (int)enumStVd.stCancelada) }, 1))
             {
                 clsFuncoes.Advertencia("Cliente sem vale compras disponível.");
                 Close();
