@@ -180,7 +180,6 @@ namespace PDVNFCe.Tests
             var coleta = new Queue<string>(new[] { "4111111111111111", "50,00" });
             respostas[typeof(frmGiftCard)] = f => ((frmModelo)f).Confirma();
             respostas[typeof(frmTEFColeta)] = f => { Campo(f, "txtOpcao").Text = coleta.Dequeue(); ((Button)Campo(f, "btnContinua")).PerformClick(); };
-            respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "50,00"; ((frmModelo)f).Confirma(); };
 
             using (var vendas = new frmVendas())
             {
@@ -190,7 +189,8 @@ namespace PDVNFCe.Tests
 
             Assert.True(coleta.Count == 0, string.Join("\n", janelas));
             Assert.True(System.Text.RegularExpressions.Regex.IsMatch(File.ReadAllText(Path.Combine(dirTeste, "CliSiTef.trn")), @"\|24\|5000\|C\|"), string.Join("\n", janelas));
-            Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpGiftCard));
+            // O cartão paga a recarga: a tela de recebimento, sem restante, confirma sozinha.
+            Assert.Equal("50.0000 50.0000", Consulta("SELECT concat_ws(' ', c.vlr_to_cupom, t.vl_cartao) FROM pdv_cupom_nao_fiscal c JOIN pdv_cupom_nao_fiscal_tef t USING (cd_emp, cd_filial, cd_cx, cd_ctr) WHERE c.tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpGiftCard));
             Assert.Contains("RECARGA GIFT CARD", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 

@@ -103,6 +103,7 @@ namespace PDVNFCe.PersistenciaDB
             clsCnfTEF.cod_modalidade = objOperTEF.RespPgto.sCodModalidade;
             clsCnfTEF.cod_bandeira = objOperTEF.RespPgto.sCodBandeira.ToInt32();
             clsCnfTEF.nsu_tef = objOperTEF.RespPgto.sNsuTEF.ToLong();
+            clsCnfTEF.vl_cartao = objOperTEF.dblValorPgto;
             clsCnfTEF.vl_saque_cartao = objOperTEF.RespPgto.dblVlSaque;
             clsCnfTEF.trn_pos = enumCartaoTipo.TEF.GetHashCode();
             clsCnfTEF.gerenciador_tef = clsParametros.GERENCIADOR_TEF;
