@@ -135,7 +135,11 @@ namespace PDVNFCe.Tests
 
             Assert.StartsWith("135", Consulta("SELECT aut_canc FROM est_nfce_canc"));
             Assert.Equal("1", Consulta("SELECT st_vd FROM pdv_vd"));
-            Assert.Contains("CANCELAMENTO", Impresso());
+            // Uma pergunta e um comprovante, o da NFC-e (não o de venda não emitida).
+            Assert.Single(janelas, j => j.Contains("comprovante de cancelamento"));
+            string impresso = Impresso();
+            Assert.Contains("CANCELAMENTO DE NFCe", impresso);
+            Assert.DoesNotContain("NAO EMITIDA", impresso);
             Assert.DoesNotContain(janelas, j => j.Contains("inutiliza"));
         }
 

@@ -74,9 +74,6 @@ namespace PDVNFCe.Forms
                 return;
             }
 
-            if (clsFuncoes.Pergunta("Deseja realizar a impressão do comprovante de cancelamento?") == DialogResult.Yes)
-                objVenda.EmitiComprovanteCancelamentoVenda(vd.nr_ecf, vd.cd_nf_serie, vd.cd_usu_cancel, vd.cd_vd);
-
             clsFuncoes.Informacao("Nota cancelada.");
             Close();
         }
