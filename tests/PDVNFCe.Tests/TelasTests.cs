@@ -31,6 +31,7 @@ namespace PDVNFCe.Tests
         private readonly string dirTeste = Path.Combine(Path.GetTempPath(), "telas_teste_" + Guid.NewGuid().ToString("N"));
         private readonly List<string> mensagens = new List<string>();
         private readonly Servidores.Hospedeiro sefaz;
+        private readonly string raiz;
         private Process socat;
         private string[] terminais = new string[0];
         private frmVendas tela;
@@ -40,7 +41,7 @@ namespace PDVNFCe.Tests
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             int porta = PortaLivre();
-            BaseNFCe(Base, dirTeste, porta);
+            raiz = BaseNFCe(Base, dirTeste, porta);
 
             clsObjetos.intCdEmp = 1;
             clsObjetos.intCdFilial = 1;
@@ -110,23 +111,38 @@ namespace PDVNFCe.Tests
         public void Inutilizacao_pendente_e_reenviada_a_SEFAZ_ao_abrir_a_venda()
         {
             Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 1, 'VALIDAR_PENDENCIA_INUTILIZACAO', '1');" +
-                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, nr_ecf, cd_nf, cd_nf_serie) VALUES (1, 1, 30, 1, 1, 1, current_date, now(), 7, 7, '1');" +
-                " INSERT INTO est_nfce_canc (cd_emp, cd_filial, cd_vd, ds_motivo, tp_canc, sts_pend) VALUES (1, 1, 30, 'Rejeicao: sem resposta', 1, 2)");
+                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, nr_ecf, cd_nf, cd_nf_serie) VALUES" +
+                "   (1, 1, 30, 1, 1, 1, current_date, now(), 7, 7, '1'), (1, 1, 31, 1, 1, 1, current_date, now(), 8, 8, '1');" +
+                " INSERT INTO est_nfce_canc (cd_emp, cd_filial, cd_vd, ds_motivo, tp_canc, sts_pend) VALUES (1, 1, 30, 'Rejeicao: sem resposta', 1, 2), (1, 1, 31, 'Rejeicao: sem resposta', 1, 2)");
+            // Uma cópia nova: a pasta NFCe só com as subpastas que o build põe ao lado do PDVNFCe.exe, nenhuma nota emitida.
+            string saida = Path.Combine(raiz, "005_PDVNFCe", "bin", "Debug", "net48");
+            Directory.Delete(Path.Combine(dirTeste, "NFCe", "xml"));
+            foreach (string pasta in Directory.GetDirectories(Path.Combine(saida, "NFCe"), "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(dirTeste + pasta.Substring(saida.Length));
             bool reenviou = false;
 
             AbreVendas(f =>
             {
+                if (Texto(f).StartsWith("Deseja realizar a impressão do comprovante"))
+                {
+                    Todos(f).OfType<Button>().First(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes").PerformClick();
+                    return true;
+                }
                 if (!(f is frmPendenciaInutilizacao) || reenviou) return false;
                 reenviou = true;
+                // Down na grade passa à linha 2 (venda 31), cuja pendência o F3 tira; o F2 reenvia a da linha 1 que fica.
                 var grade = Campo<DataGridView>(f, "grvNFCe");
-                grade.CurrentCell = grade.Rows[0].Cells[0];
+                Invoca(grade, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Down));
+                Invoca(f, "OnKeyDown", new KeyEventArgs(Keys.F3));
                 Invoca(f, "OnKeyDown", new KeyEventArgs(Keys.F2));
                 return true;
             });
 
             Assert.True(reenviou);
+            Assert.Equal("0 ", Consulta("SELECT sts_pend || ' ' || coalesce(aut_canc, '') FROM est_nfce_canc WHERE cd_vd = 31"));
             Assert.Equal("0", Consulta("SELECT sts_pend FROM est_nfce_canc WHERE cd_vd = 30"));
             Assert.StartsWith("135", Consulta("SELECT aut_canc FROM est_nfce_canc WHERE cd_vd = 30"));
+            Assert.Contains("COMPROVANTE CANCELAMENTO VENDA NAO EMITIDA", Impresso(Path.Combine(dirTeste, "impressora.prn")));
         }
 
         [Theory]

@@ -411,6 +411,7 @@ namespace PDVNFCe.Forms
             this.grvNFCe.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.grvNFCe.Size = new System.Drawing.Size(694, 382);
             this.grvNFCe.TabIndex = 42;
+            this.grvNFCe.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.grvNFCe_CellEnter);
             // 
             // Venda
             // 
