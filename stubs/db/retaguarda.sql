@@ -165,12 +165,22 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
 ON CONFLICT DO NOTHING;
 
 -- M4: Marka (the store's login), NetPoints and PosConnect (the branch's account, a POS terminal on till 1, Visa
--- credit and debit) stand-ins (stubs/Servidores); Marka and NetPoints stay off until TP_INTEGRACAO_FIDEL names them
--- (2, 3), PosConnect until LIBERA_ACESSO_POS_CONNECT is set.
+-- credit and debit) stand-ins (stubs/Servidores); the store's loyalty integration is NetPoints (TP_INTEGRACAO_FIDEL 3,
+-- points kept there), Marka (2) is off, PosConnect stays off until LIBERA_ACESSO_POS_CONNECT is set.
 INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'ID_EMP_MARKA', '1'), (1, 0, 'ID_FILIAL_MARKA', '1'), (1, 0, 'ID_LOGIN_MARKA', 'loja1'), (1, 0, 'SENHA_LOGIN_MARKA', 'marka1'),
-  (1, 0, 'URL_WS_NETPOINTS', 'http://127.0.0.1:8080/netpoints/ws/ResgateProdutosServiceEndpointImpl?wsdl')
+  (1, 0, 'URL_WS_NETPOINTS', 'http://127.0.0.1:8080/netpoints/ws/ResgateProdutosServiceEndpointImpl?wsdl'),
+  (1, 0, 'TP_INTEGRACAO_FIDEL', '3'), (1, 0, 'CONTROLE_PONTOS_EXTERNO', '1')
 ON CONFLICT DO NOTHING;
+-- NetPoints: customer 2, the member the stand-in knows by CPF (5000 points); the exchange codes of 100 and 200 there
+-- (501, 502); budget 9, his exchange of two 100 at 1500 points each, his card being his CPF (F6 on the sale screen).
+INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, nm_fant, cgc_cpf, sts_cli, cons_final) VALUES (1, 2, 'JOSE DA SILVA', 'JOSE DA SILVA', '52998224725', 0, 0)
+ON CONFLICT DO NOTHING;
+INSERT INTO rc_cli_fideli_pontos_est_prod_para_troca (cd_emp, cd_prod, cd_prod_parceiro) VALUES (1, 100, 501), (1, 200, 502) ON CONFLICT DO NOTHING;
+INSERT INTO est_orc (cd_emp, cd_filial, cd_orc, sts_orc, cd_cli, nm_cli, cd_vend, vd_troca_fidel, nr_cartao_fidelidade) VALUES
+  (1, 1, 9, '0', 2, 'JOSE DA SILVA', 3, 1, '52998224725') ON CONFLICT DO NOTHING;
+INSERT INTO est_orc_cpl (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_barra, ds_usual, qt, vlr_it, vlr_tot_it, vlr_desc, qtde_ponto_fidel) VALUES
+  (1, 1, 9, 1, 100, '7891000001004', 'DIPIRONA 500MG', 2, 8.90, 17.80, 0, 1500) ON CONFLICT DO NOTHING;
 INSERT INTO pos_connect_configuracao VALUES (1, 'sk_loja1', 'http://127.0.0.1:8080/posconnect', 'acc_loja1', 2, 120) ON CONFLICT DO NOTHING;
 INSERT INTO pos_connect_terminal VALUES (1, 'PB0000001', 'POS BALCAO', 1, 1) ON CONFLICT DO NOTHING;
 INSERT INTO rc_adm_cartao (cd_emp, cd_adm_cartao, nm_usual, tp_adm, parc, cd_bandeira_tef) VALUES
@@ -180,6 +190,8 @@ INSERT INTO pos_connect_vinculo_bandeira_ixledor VALUES (1, 10, 2), (1, 11, 1) O
 -- A4: the central store server (stubs/Servidores OrcamentoSRV) and a crediário customer with two open invoices there.
 INSERT INTO prc_filial_srv_orc (cd_emp, cd_filial, cd_srv, srv, offline, tp_conexao) VALUES (1, 1, 1, '127.0.0.1:8080', 0, 0) ON CONFLICT DO NOTHING;
 INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli) VALUES (1, 50, 'ANA CREDIARIO') ON CONFLICT DO NOTHING;
+-- Active (sts_cli 0): her CPF identifies her on the sale screen (Ctrl+Shift+I).
+UPDATE rc_cli SET sts_cli = 0 WHERE cd_emp = 1 AND cd_cli = 50 AND sts_cli IS NULL;
 INSERT INTO rc_cli_crediario (cd_emp, cd_cli) VALUES (1, 50) ON CONFLICT DO NOTHING;
 INSERT INTO rc_deb (cd_emp, cd_rc_deb, cd_filial, cd_cli, nr_fatura, dt_lancto, dt_vencto, vlr_liquido) VALUES
   (1, 900, 1, 50, '900', '2026-11-01', '2026-12-10', 50), (1, 901, 1, 50, '901', '2026-11-01', '2027-01-10', 30) ON CONFLICT DO NOTHING;
@@ -214,6 +226,7 @@ INSERT INTO glb_grp_usu_autr (cd_grp, cd_procd, tp_procd) VALUES (3, 42, 1) ON C
 UPDATE est_prod_preco SET flag_verba_descon = 2 WHERE cd_emp = 1 AND cd_filial = 1 AND cd_prod IN (100, 200) AND flag_verba_descon = 0;
 INSERT INTO est_entidade_doacao (cd_emp, cd_entid, nm_entid, msg_imp_cupom_entid) VALUES
   (1, 1, 'LAR SAO VICENTE', 'O LAR SAO VICENTE AGRADECE A SUA DOACAO') ON CONFLICT DO NOTHING;
+INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES (1, 0, 'QTDE_VIAS_COMPR_DOACAO', '1') ON CONFLICT DO NOTHING;
 INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cons_final, rot_conv_ext, rot_conv_ext_auto_pdv) VALUES
   (1, 60, 'DERMACLUB', 0, 16, 0), (1, 61, 'TRN CENTRE', 0, 4, 1), (1, 62, 'FUNCIONAL CARD', 0, 6, 0), (1, 63, 'E-PHARMA', 0, 3, 0)
 ON CONFLICT DO NOTHING;

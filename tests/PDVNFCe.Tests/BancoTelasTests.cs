@@ -207,6 +207,19 @@ namespace PDVNFCe.Tests
 
             Assert.Equal(new[] { "Selecione", "CARTAO FIDELIDADE" }, tipos);
             Assert.Equal("1 5.0000", Consulta("SELECT e.cd_entid || ' ' || c.vlr_to_cupom FROM pdv_cupom_nao_fiscal_est_entid_doacao e JOIN pdv_cupom_nao_fiscal c USING (cd_emp, cd_filial, cd_cx, cd_ctr)"));
+            Assert.Contains("O LAR SAO VICENTE AGRADECE A SUA DOACAO", Impresso(Path.Combine(dirTeste, "impressora.prn")));
+        }
+
+        // Ctrl+Shift+I: o CPF da cliente Ana (crediário) a identifica na venda.
+        [Fact]
+        public void Ctrl_Shift_I_identifica_pelo_CPF_a_cliente_do_crediario()
+        {
+            VendaAberta();
+            respostas[typeof(frmIdentificaConsumidor)] = f => { Campo(f, "txtCgcCpf").Text = "111.444.777-35"; ((frmModelo)f).Confirma(); };
+
+            NaVenda(v => Tecla(v, Keys.Control | Keys.Shift | Keys.I));
+
+            Assert.Equal("50 11144477735", Consulta("SELECT cd_cli || ' ' || cgc_cpf FROM pdv_vd"));
         }
 
         private void Parametro(string nome, object valor, Type classe = null)

@@ -174,7 +174,7 @@ namespace PDVNFCe.Tests
         public void Duplicata_fica_para_o_cliente_com_credito(int cdCli, int consFinal, int stsCred, string recusa)
         {
             Parametro("FILIAL_PERMITE_TIPO_PGTO_DUPL_PDV", true);
-            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, cons_final, sts_cred) VALUES (1, 2, 'JOSE DA SILVA', '52998224725', " + consFinal + ", " + stsCred + ");" +
+            Executa(Base, "UPDATE rc_cli SET cons_final = " + consFinal + ", sts_cred = " + stsCred + " WHERE cd_cli = 2;" +
                 " UPDATE pdv_vd SET cd_cli = " + cdCli);
 
             Paga(t =>
@@ -192,8 +192,7 @@ namespace PDVNFCe.Tests
         public void Crediario_grava_as_parcelas_do_restante()
         {
             Parametro("LIBERA_ATALHO_RECEBIMENTO_CREDIARIO", true);
-            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, cons_final) VALUES (1, 2, 'JOSE DA SILVA', '52998224725', 0);" +
-                " INSERT INTO rc_cli_crediario VALUES (1, 2, 3, 15); UPDATE pdv_vd SET cd_cli = 2");
+            Executa(Base, "INSERT INTO rc_cli_crediario VALUES (1, 2, 3, 15); UPDATE pdv_vd SET cd_cli = 2");
             respostas[typeof(frmRecbtoCrediario)] = f => ((frmModelo)f).Confirma();
 
             Paga(t => Tecla(t, Keys.F12));

@@ -18,7 +18,7 @@ using static PDVNFCe.Tests.Apoio;
 
 namespace PDVNFCe.Tests
 {
-    // Marka, PosConnect, NetPoints e o aceite LGPD: a venda 20 (20,00, cliente 2) fechada pela tela de pagamento,
+    // Marka, PosConnect, NetPoints e o aceite LGPD: a venda 20 (20,00, cliente 2 da retaguarda) fechada pela tela de pagamento,
     // com os serviços de stubs/Servidores numa porta livre.
     [Collection("DiretorioCorrente")]
     public class MarkaPosConnectTests : IDisposable
@@ -40,8 +40,7 @@ namespace PDVNFCe.Tests
             PbmTests.ConfiguracaoDoProcesso();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             BaseNFCe(Base, dirTeste, porta);
-            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, nm_fant, cgc_cpf, cons_final) VALUES (1, 2, 'JOSE DA SILVA', 'JOSE DA SILVA', '" + Cpf + "', 0);" +
-                " INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
+            Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, cd_cli, st_vd, dt_vd, hr_vd, vlr_vd, vlr_desc, vlr_liq_vd, flag_nfce)" +
                 "   VALUES (1, 1, 20, 1, 2, -1, current_date, now(), 20, 0, 20, 1);" +
                 " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ncm_prod, cfop, cd_trib_fc, origem_produto, ds_un_med, cd_barras, ds_prod_vd, qtde_ponto_fidel, cd_vend)" +
                 "   VALUES (1, 1, 20, 1, 100, 1, 1, 12, 12, 0, 12, 0, '30049099', 5102, 'F', 0, 'UN', '7891000001004', 'DIPIRONA 500MG', 1, 1)," +
@@ -52,11 +51,12 @@ namespace PDVNFCe.Tests
             servidores.Inicia();
         }
 
-        // 500 pontos = R$ 5,00 para resgate, mostrados ao abrir o pagamento; a venda pontua R$ 1 = 1 ponto.
+        // A loja na Marka, com os pontos nela (a retaguarda vem na NetPoints): 500 pontos = R$ 5,00 para resgate, mostrados
+        // ao abrir o pagamento; a venda pontua R$ 1 = 1 ponto.
         [Fact]
         public void Marka_mostra_o_saldo_e_pontua_a_venda_no_fechamento()
         {
-            Parametros("TP_INTEGRACAO_FIDEL=2", "URL_CARTAO_MARKA=http://127.0.0.1:" + porta + "/marka", "FLAG_IMP_SALDO_MARKA=1");
+            Parametros("TP_INTEGRACAO_FIDEL=2", "CONTROLE_PONTOS_EXTERNO=0", "URL_CARTAO_MARKA=http://127.0.0.1:" + porta + "/marka", "FLAG_IMP_SALDO_MARKA=1");
             Executa(Base, "UPDATE pdv_vd SET nr_cartao_marka = '" + Cpf + "'");
             var marka = servidores.Servicos.OfType<Servidores.Marka>().Single();
             marka.Pontos[Cpf] = 500;
@@ -108,9 +108,8 @@ namespace PDVNFCe.Tests
         [InlineData(2000, 2000, false)]
         public void Troca_de_pontos_NetPoints_e_confirmada_no_fechamento(int saldo, int resta, bool fechou)
         {
-            Parametros("TP_INTEGRACAO_FIDEL=3", "CONTROLE_PONTOS_EXTERNO=1", "URL_WS_NETPOINTS=http://127.0.0.1:" + porta + "/netpoints/ws/ResgateProdutosServiceEndpointImpl?wsdl");
-            Executa(Base, "UPDATE pdv_vd SET vd_troca_fidel = 1, cd_cli_troca_fidel = 2;" +
-                " INSERT INTO rc_cli_fideli_pontos_est_prod_para_troca VALUES (1, 100, 501), (1, 200, 502)");
+            Parametros("URL_WS_NETPOINTS=http://127.0.0.1:" + porta + "/netpoints/ws/ResgateProdutosServiceEndpointImpl?wsdl");
+            Executa(Base, "UPDATE pdv_vd SET vd_troca_fidel = 1, cd_cli_troca_fidel = 2");
             var netPoints = servidores.Servicos.OfType<Servidores.NetPoints>().Single();
             netPoints.Pontos[long.Parse(Cpf)] = saldo;
 

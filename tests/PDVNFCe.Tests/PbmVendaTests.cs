@@ -111,19 +111,13 @@ namespace PDVNFCe.Tests
             Assert.Equal("CONFIRMADA " + Consulta("SELECT nr_ecf FROM pdv_vd") + " 1780", t.Status + " " + t.DocFiscal + " " + t.ValorCentavos);
         }
 
-        // Orçamento de troca de pontos NetPoints pela F6: a venda guarda o cliente da troca (o do orçamento) e o
-        // fechamento resgata os pontos dele no NetPoints.
+        // Orçamento 9 da retaguarda, troca de pontos NetPoints, pela F6: a venda guarda o cliente da troca (o do orçamento), o
+        // fechamento resgata os pontos dele no NetPoints e o comprovante leva os pontos e o cartão.
         [Fact]
         public void Troca_de_pontos_NetPoints_do_orcamento_resgata_os_pontos_do_cliente_no_fechamento()
         {
-            Parametro("TP_INTEGRACAO_FIDEL", enumTpIntegracaoFidel.NetPoints);
-            Parametro("CONTROLE_PONTOS_EXTERNO", true);
             Parametro("URL_WS_NETPOINTS", "http://127.0.0.1:" + porta + "/netpoints/ws/ResgateProdutosServiceEndpointImpl?wsdl");
-            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf) VALUES (1, 2, 'JOSE DA SILVA', '52998224725');" +
-                " INSERT INTO rc_cli_fideli_pontos_est_prod_para_troca VALUES (1, 100, 501);" +
-                " INSERT INTO est_orc (cd_emp, cd_filial, cd_orc, sts_orc, cd_cli, nm_cli, cd_vend, vd_troca_fidel) VALUES (1, 1, 12, '0', 2, 'JOSE DA SILVA', 3, 1);" +
-                " INSERT INTO est_orc_cpl (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_barra, ds_usual, qt, vlr_it, vlr_tot_it, vlr_desc) VALUES (1, 1, 12, 1, 100, '7891000001004', 'DIPIRONA 500MG', 2, 8.90, 17.80, 0)");
-            respostas[typeof(frmOrcamento)] = f => { Campo(f, "txtCdOrc").Text = "12"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmOrcamento)] = f => { Campo(f, "txtCdOrc").Text = "9"; ((frmModelo)f).Confirma(); };
             respostas[typeof(frmFinalizaVenda)] = f => { Dinheiro((frmFinalizaVenda)f, "17,80"); Tecla(f, Keys.F2); };
             respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
 
@@ -135,6 +129,9 @@ namespace PDVNFCe.Tests
 
             Assert.Equal("0 2", Consulta("SELECT concat_ws(' ', st_vd, cd_cli_troca_fidel) FROM pdv_vd"));
             Assert.Equal(2000, hospedeiro.Servicos.OfType<Servidores.NetPoints>().Single().Pontos[52998224725L]);
+            string comprovante = Impresso(Path.Combine(dirTeste, "impressora.prn"));
+            Assert.Contains("NUMERO DO CARTAO: 52998224725", comprovante);
+            Assert.Contains("CONFIRMO A TROCA DE 3.000,00 PONTO(S)", comprovante);
         }
 
         // Venda pelo cartão (Ctrl+F) com o produto lançado: a F2 valida os produtos no Nortadex, que dá o valor autorizado;

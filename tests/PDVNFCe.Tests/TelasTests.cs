@@ -209,6 +209,12 @@ namespace PDVNFCe.Tests
             Responde(() => venda.ShowDialog(), f =>
             {
                 if (f is frmDiagnosticoConfiguracao) return Confirma(f);
+                // A loja da retaguarda está na NetPoints: o primeiro item pede o CPF do participante, que fica em branco.
+                if (f is frmCpfNetPoints)
+                {
+                    Campo<Button>(f, "btnConfirma").PerformClick();
+                    return true;
+                }
                 if (f == venda)
                 {
                     Ativa(venda);

@@ -87,7 +87,7 @@ namespace PDVNFCe.Tests
 
             Assert.Equal(new[] { "20" }, listados);
             Assert.Equal("5001 20 100 2.0000", Consulta("SELECT v.nr_ped_televd || ' ' || v.nr_orc || ' ' || i.cd_prod || ' ' || i.qt_it FROM pdv_vd v JOIN pdv_vd_it i USING (cd_emp, cd_filial, cd_vd)"));
-            Assert.Equal("1 0", Consulta("SELECT string_agg(sts_orc, ' ' ORDER BY cd_orc) FROM est_orc"));
+            Assert.Equal("1 0", Consulta("SELECT string_agg(sts_orc, ' ' ORDER BY cd_orc) FROM est_orc WHERE cd_orc IN (20, 21)"));
         }
 
         [Theory]
