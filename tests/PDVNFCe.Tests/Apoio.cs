@@ -240,6 +240,18 @@ namespace PDVNFCe.Tests
             XCloseDisplay(d);
         }
 
+        // O teclado do operador: cada tecla (xdotool) vai à tela ativa com o caractere que ela digita, como de um teclado de verdade.
+        internal static void Teclado(Form tela, params string[] teclas)
+        {
+            Ativa(tela);
+            Application.DoEvents();
+            foreach (string tecla in teclas)
+            {
+                Process.Start("xdotool", tecla).WaitForExit();
+                for (int i = 0; i < 50; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            }
+        }
+
         [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr nome);
         [DllImport("libX11")] private static extern IntPtr XDefaultRootWindow(IntPtr d);
         [DllImport("libX11")] private static extern IntPtr XInternAtom(IntPtr d, string nome, bool soSeExiste);

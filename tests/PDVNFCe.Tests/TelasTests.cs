@@ -88,12 +88,13 @@ namespace PDVNFCe.Tests
             Assert.True(assinado.CheckSignature());
         }
 
+        // Shift+M no teclado: o menu fiscal abre, e depois do Esc a caixa do produto está vazia e com o foco, e o código digitado entra.
         [Fact]
         public void ShiftM_na_venda_abre_o_menu_fiscal_e_Esc_devolve_a_venda()
         {
             AbreVendas(f => false);
             bool abriu = false;
-            Responde(() => Invoca(tela, "OnKeyDown", new KeyEventArgs(Keys.M | Keys.Shift)), f =>
+            Responde(() => Teclado(tela, "key shift+m"), f =>
             {
                 if (!(f is frmMenuFiscal_PAF_Requisicoes_Externas)) return false;
                 abriu = true;
@@ -104,6 +105,11 @@ namespace PDVNFCe.Tests
             Assert.True(abriu);
             Assert.True(tela.Enabled);
             Assert.Empty(mensagens);
+            Assert.Equal("", Controle<TextBox>("txtCdProd").Text);
+            Assert.True(Controle<TextBox>("txtCdProd").Focused);
+            Responde(() => Teclado(tela, "type 200", "key Return"), f => false);
+            Ativa(null);
+            Assert.Equal("200", Consulta("SELECT cd_prod FROM pdv_vd_it"));
         }
 
         [Fact]

@@ -241,6 +241,19 @@ namespace PDVNFCe.Tests
             Assert.Equal("11987654321", Consulta("SELECT nr_tel_cupom FROM pdv_vd"));
         }
 
+        // V marca o item seguinte como vendido pelo operador e T (sem venda, um aviso) abre outra tela: a letra de nenhuma fica
+        // na caixa do produto, e o código digitado em seguida entra na venda.
+        [Fact]
+        public void Letras_de_atalho_nao_ficam_na_caixa_do_produto()
+        {
+            Responde(() => Teclado(tela, "key v", "key t", "type 7891000001004", "key Return"), f => false);
+            Ativa(null);
+
+            Assert.Contains("Para informar um telefone vinculado e necessario abertura da venda.", mensagens);
+            Assert.DoesNotContain(mensagens, m => m.StartsWith("Produto não encontrado"));
+            Assert.Equal("100 1", Consulta("SELECT cd_prod || ' ' || vd_operador FROM pdv_vd_it"));
+        }
+
         private void Digita(string texto)
         {
             Controle<TextBox>("txtCdProd").Text = texto;

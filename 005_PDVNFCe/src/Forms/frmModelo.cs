@@ -87,9 +87,14 @@ namespace PDVNFCe.Forms
             }
             else if (e.Shift && e.KeyCode == Keys.M)
             {
-                // O menu fiscal que o rótulo lbl_MenuFiscal anuncia em todas as telas.
-                using (var frm = new frmMenuFiscal_PAF_Requisicoes_Externas()) frm.ShowDialog(this);
+                MenuFiscal();
             }
+        }
+
+        // O menu fiscal que o rótulo lbl_MenuFiscal anuncia em todas as telas.
+        protected void MenuFiscal()
+        {
+            using (var frm = new frmMenuFiscal_PAF_Requisicoes_Externas()) frm.ShowDialog(this);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
@@ -110,6 +115,8 @@ namespace PDVNFCe.Forms
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);
+            // Com as teclas da tela bloqueadas (um atalho em andamento), o caractere da tecla, que a tela aberta pelo atalho ainda entrega, não entra no campo.
+            if (booBloqueiaTeclas) e.Handled = true;
             clsFuncoes.Enter(e, TipoLetra);
         }
     }

@@ -537,9 +537,11 @@ namespace PDVNFCe.Forms
                         ExecutarComControleDeTeclasPressionadas(new Action(() => ListaOrcamento()));
                         break;
                     case Keys.M:
-                        if (e.Shift) break; // Shift+M: o menu fiscal do frmModelo
                         e.Handled = true;
-                        ExecutarComControleDeTeclasPressionadas(new Action(() => MesclarOrcamentos()));
+                        if (e.Shift) // Shift+M: o menu fiscal do frmModelo, como os outros atalhos (o foco volta à caixa do produto)
+                            ExecutarComControleDeTeclasPressionadas(new Action(() => MenuFiscal()));
+                        else
+                            ExecutarComControleDeTeclasPressionadas(new Action(() => MesclarOrcamentos()));
                         break;
                     case Keys.T:
                         if (e.Control)
@@ -734,6 +736,7 @@ namespace PDVNFCe.Forms
             }
             finally
             {
+                e.SuppressKeyPress = e.Handled;
                 // While a shortcut action is still marked as running, its own release step
                 // restores the lock, the enabled state and the focus. Unlocking here would let a
                 // new key start too early.
