@@ -1293,6 +1293,7 @@ ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cd_cst_cofins text;
 ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS vlr_custo numeric(15,4) DEFAULT 0;
 ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS perc_pis numeric(15,4) DEFAULT 0;
 ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS perc_cofins numeric(15,4) DEFAULT 0;
+ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS nr_serv_mun text;
 ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cst_tp_trib_pis integer DEFAULT 0;
 ALTER TABLE est_prod_cpl ADD COLUMN IF NOT EXISTS cst_tp_trib_cofins integer DEFAULT 0;
 ALTER TABLE est_prod_preco ADD COLUMN IF NOT EXISTS sts_preco integer DEFAULT 0;
@@ -1527,6 +1528,13 @@ CREATE TABLE IF NOT EXISTS est_rps_it (
     vlr_unitario                     numeric(15,4),
     cd_prod                          integer,
     PRIMARY KEY (id, rps_id)
+);
+
+CREATE TABLE IF NOT EXISTS est_rps_config (
+    cd_filial                        integer NOT NULL,
+    param                            text NOT NULL,
+    valor                            text,
+    PRIMARY KEY (cd_filial, param)
 );
 
 CREATE TABLE IF NOT EXISTS est_rps_it_ibs_cbs (

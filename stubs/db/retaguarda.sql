@@ -89,6 +89,10 @@ ON CONFLICT DO NOTHING;
 INSERT INTO est_prod_preco (cd_emp, cd_filial, cd_prod, vlr_tabela, vlr_oferta, sts_preco, perc_desc_limite) VALUES
   (1, 1, 100, 8.90, 0, 0, 20), (1, 1, 200, 5.50, 0, 0, 10), (1, 1, 1234, 89.00, 0, 0, 0)
 ON CONFLICT DO NOTHING;
+-- 300 is a service (tp_prod 10): the S receipt (FILIAL_EMITE_RPS_PDV) takes its code and the value charged.
+INSERT INTO est_prod (cd_emp, cd_prod, ds_prod, ds_usual, sts_prod, cd_un_vd) VALUES
+  (1, 300, 'APLICACAO DE INJETAVEL', 'APLICACAO INJETAVEL', 0, 1) ON CONFLICT DO NOTHING;
+INSERT INTO est_prod_cpl (cd_emp, cd_filial, cd_prod, tp_prod) VALUES (1, 1, 300, 10) ON CONFLICT DO NOTHING;
 INSERT INTO glb_ibpt (ncm, perc_aliq_federal_nacional, perc_aliq_federal_importador, perc_aliq_estadual, perc_aliq_municipal) VALUES
   ('30049099', 13.45, 15.45, 18.00, 0), ('30059090', 13.45, 15.45, 18.00, 0), ('09109900', 8.60, 10.60, 18.00, 0)
 ON CONFLICT DO NOTHING;

@@ -185,13 +185,16 @@ namespace PDVNFCe.Tests
             Assert.Equal("50.0000", Consulta("SELECT vlr_to_cupom FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpGiftCard));
         }
 
+        // O operador clica em cada campo da tela (à frente do painel dela) e digita o serviço e o valor; o recibo é recebido em
+        // dinheiro, gravado com o item do EST_RPS e impresso.
         [Fact]
         public void Tecla_S_emite_o_recibo_provisorio_do_servico_informado()
         {
             Parametro(typeof(clsParametros), "FILIAL_EMITE_RPS_PDV", true);
             Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
             Venda.lngCdVd = 0;
-            respostas[typeof(frmReciboProvisorioServicos)] = f => { Campo(f, "txtCdServico").Text = "1234"; Campo(f, "txtVlrServico").Text = "40,00"; ((frmModelo)f).Confirma(); };
+            string clique(Control c) { var p = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)); return "mousemove " + p.X + " " + p.Y + " click 1"; }
+            respostas[typeof(frmReciboProvisorioServicos)] = f => { Teclado(f, clique(Campo(f, "txtCdServico")), "type 300", clique(Campo(f, "txtVlrServico")), "type 40,00"); Ativa(null); ((frmModelo)f).Confirma(); };
             respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "40,00"; ((frmModelo)f).Confirma(); };
 
             using (var vendas = new frmVendas())
@@ -201,8 +204,9 @@ namespace PDVNFCe.Tests
             }
 
             Assert.True("40.0000 0" == Consulta("SELECT concat_ws(' ', vlr_to_cupom, st_cupom) FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpRecbtoServicos), string.Join("\n", janelas));
-            Assert.Equal("1234 40.0000", Consulta("SELECT concat_ws(' ', cd_prod, vlr_total) FROM pdv_cupom_nao_fiscal_est_rps_it"));
-            Assert.Contains("40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
+            Assert.Equal("300 40.0000", Consulta("SELECT concat_ws(' ', cd_prod, vlr_total) FROM pdv_cupom_nao_fiscal_est_rps_it"));
+            Assert.Equal("300 1 40.0000 APLICACAO INJETAVEL", Consulta("SELECT concat_ws(' ', cd_prod, qtd_serv, vlr_total, desc_servico) FROM est_rps_it"));
+            Assert.Matches("0000300 APLICACAO DE INJETAVEL +1,00 +UN 40,00 40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 
         private void UsaBeltaroPromo()

@@ -25,8 +25,8 @@ namespace PDVNFCe.ClassesBD
 
         long _id;
         /// <summary>
-        /// Together with RPS_ID this forms a composite key, so the same id may repeat under
-        /// different RPS_ID values.
+        /// Together with rps_id this forms a composite key, so the same id may repeat under
+        /// different rps_id values.
         /// </summary>
         [Key]
         [Required]
@@ -42,11 +42,11 @@ namespace PDVNFCe.ClassesBD
         long _RPS_ID;
         [Key]
         [Required]
-        public long RPS_ID
+        public long rps_id
         {
             get { return this._RPS_ID; }
 
-            set { Validator.ValidateProperty(value, new ValidationContext(this,null,null) { MemberName = "RPS_ID" });   this._RPS_ID = value; }
+            set { Validator.ValidateProperty(value, new ValidationContext(this,null,null) { MemberName = "rps_id" });   this._RPS_ID = value; }
         }
         
         int _CD_EMP;

@@ -35,7 +35,9 @@ namespace PDVNFCe.Forms
             }
 
             ReciboProvisorioServicos objRps = new ReciboProvisorioServicos();
-            if ((!objRps.VerificaCNFeRpsPendente() && !objRps.AbreCupomNaoFiscalRps()) || !objRps.AdicionaServicoAoPdvCupomNaoFiscal(servico))
+            // Sem venda, o recibo (o seu cliente) faz as vezes dela no EST_RPS, como EnviaServicoSemTela faz com a venda.
+            if ((!objRps.VerificaCNFeRpsPendente() && !objRps.AbreCupomNaoFiscalRps()) || !objRps.AdicionaServicoAoPdvCupomNaoFiscal(servico)
+                || !objRps.AdicionaServicoAoEstRps(servico, new PDV_VD { cd_cli = objRps.DadosCupomNaoFiscal.cd_cli }))
             {
                 clsFuncoes.Critica("Não foi possível lançar o serviço no recibo provisório.");
                 objRps.CancelaRps();

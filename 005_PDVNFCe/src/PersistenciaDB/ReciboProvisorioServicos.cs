@@ -262,10 +262,11 @@ namespace PDVNFCe.PersistenciaDB
             Venda vClassVenda = new Venda(CnDB);
 
             // Uses the first normal sale item whose product matches the service. Its values feed
-            // the tax fields filled in further down.
+            // the tax fields filled in further down. With no sale (cd_vd 0, the S receipt), the
+            // service's own values stand in for the item.
             PDV_VD_IT vDadosVenda = vClassVenda.ObtenhaListaDeItensDaVenda(clsObjetos.intCdEmp, clsObjetos.intCdFilial, dadosVenda.cd_vd,
                 enumStProdVd.stNormal)
-                .FirstOrDefault(p => p.cd_prod == servico.cd_prod);
+                .FirstOrDefault(p => p.cd_prod == servico.cd_prod) ?? new PDV_VD_IT { vlr_liq_it = servico.vlr_total, vlr_desc_it = servico.vlr_desconto };
 
             Collection vResProduto =
                 CnDB.RetCampos("EST_PROD_CPL p Inner Join EST_PROD as l on l.cd_prod = p.cd_prod",
@@ -275,7 +276,7 @@ namespace PDVNFCe.PersistenciaDB
 
             EST_RPS_IT RPS_IT = new EST_RPS_IT()
             {
-                RPS_ID = DadosEST_RPS.id,
+                rps_id = DadosEST_RPS.id,
                 cd_emp = clsObjetos.intCdEmp,
                 cd_filial = clsObjetos.intCdFilial,
                 CD_PROD = servico.cd_prod.ToInt32(),
@@ -339,7 +340,8 @@ namespace PDVNFCe.PersistenciaDB
                 cd_it = vDadosVenda.cd_it
             };
 
-            returnValue = CnDB.UpdateOrInsertClass(outVDEST, true, true, true);
+            // With no sale there is no sale item to link.
+            returnValue = dadosVenda.cd_vd == 0 || CnDB.UpdateOrInsertClass(outVDEST, true, true, true);
 
             // só adiciona ao EST_RPS caso tenha incluído em AdicionaServicoAoPdvCupomNaoFiscal
             if (returnValue)
@@ -532,7 +534,7 @@ namespace PDVNFCe.PersistenciaDB
                             EST_RPS_IT_IBS_CBS it = new EST_RPS_IT_IBS_CBS
                             {
                                 //pkey
-                                rps_id = RPS_IT.RPS_ID,
+                                rps_id = RPS_IT.rps_id,
                                 rps_it_id = RPS_IT.id,
 
                                 //fkeys
