@@ -38,6 +38,7 @@ INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
   (1, 0, 'URL_FAR_POPULAR_HOMOL', 'http://127.0.0.1:8080/farmaciapopular'),
   (1, 0, 'API_CONVENIO_URL', 'http://127.0.0.1:8080/convenio'),
   (1, 0, 'PIX_URL', 'http://127.0.0.1:8080/pix'),
+  (1, 0, 'QR_BELTARO_LIBERADO_PARA_FILIAL', '1'),
   (1, 0, 'WEB_SERVICE_PEC_NORTADEX', 'http://127.0.0.1:8080/wsconvenio'),
   (1, 1, 'VALOR_MAX_EM_CAIXA', '3000.00')
 ON CONFLICT DO NOTHING;

@@ -209,8 +209,9 @@ namespace PDVNFCe.Tests
             return (T)tela.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
         }
 
-        // Responde às janelas abertas durante a ação: as de respostas fazem o que o teste manda, as
-        // perguntas recebem Sim, os avisos e as outras telas são fechados; o texto de cada uma fica em janelas.
+        // Responde às janelas abertas durante a ação: as de respostas fazem o que o teste manda (as que lá têm null ficam
+        // abertas até se fecharem sozinhas), as perguntas recebem Sim, os avisos e as outras telas são fechados; o texto
+        // de cada uma fica em janelas.
         internal static void Janelas(Action acao, HashSet<Form> vistas, List<string> janelas, Dictionary<Type, Action<Form>> respostas)
         {
             EventHandler responde = (s, e) =>
@@ -220,7 +221,9 @@ namespace PDVNFCe.Tests
                     vistas.Add(f);
                     janelas.Add(f.GetType().Name + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f)
                         + string.Join(" / ", Todos(f).Select(c => c.Text).Where(t => t.Length > 0)));
-                    if (respostas.TryGetValue(f.GetType(), out Action<Form> resposta))
+                    if (respostas.TryGetValue(f.GetType(), out Action<Form> resposta) && resposta == null)
+                        continue;
+                    if (resposta != null)
                         resposta(f);
                     else
                         Todos(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text.Replace("&", "") == "Yes")?.PerformClick();

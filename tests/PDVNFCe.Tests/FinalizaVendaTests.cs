@@ -140,6 +140,51 @@ namespace PDVNFCe.Tests
             Assert.Contains("COMPRA DEBITO", Impresso());
         }
 
+        // PIX pela carteira QR (3 na tela de cartão, fora do Scope), com a retaguarda como vem: a tela de cartão abre com o
+        // foco no valor; o cliente paga o QR de frmQrBeltaro pela carteira; o fechamento finaliza o pedido na carteira e
+        // imprime o comprovante com a forma, a carteira e o id fim a fim do pagamento.
+        [Fact]
+        public void Da_tela_de_venda_o_PIX_pela_carteira_QR_fecha_a_venda_e_finaliza_o_pedido()
+        {
+            Parametro("PIX_URL", "http://127.0.0.1:" + porta + "/pix");
+            clsObjetos.PosIdQrBeltaro = "POS1";
+            string foco = null;
+            respostas[typeof(frmRecbtoCartoes)] = f => { foco = f.ActiveControl?.Name; Campo(f, "txtTipo").Text = "3"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmQrBeltaro)] = null;
+            var cliente = System.Threading.Tasks.Task.Run(() =>
+            {
+                string id;
+                while ((id = Consulta("SELECT id_payment FROM pdv_nsu_qr_beltaro")) == "")
+                    Thread.Sleep(200);
+                using (var carteira = new System.Net.WebClient())
+                    carteira.UploadString(clsParametros.PIX_URL + "/carteira/pagar/" + id, "{\"value\":20,\"wallet\":\"BANCO DIGITAL\"}");
+                return id;
+            });
+            respostas[typeof(frmDiagnosticoConfiguracao)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmFinalizaVenda)] = f => Tecla(f, Keys.F5);
+
+            // A espera de frmQrBeltaro continua no contexto das telas, como sob o Application.Run do programa (outras classes
+            // de teste tiram o contexto das telas do processo).
+            var contexto = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.F2); });
+            }
+            SynchronizationContext.SetSynchronizationContext(contexto);
+
+            Assert.True(cliente.Wait(10000));
+            string id = cliente.Result;
+            Assert.Equal("txtValor", foco);
+            Assert.Equal("0 20.0000 4", Consulta("SELECT concat_ws(' ', st_vd, vlr_cartao, trn_pos) FROM pdv_vd JOIN pdv_vd_tef USING (cd_emp, cd_filial, cd_vd)"));
+            Assert.Equal(8, new TEF.QrBeltaroApi(ref clsObjetos.CN).ConsultaSituacaoPagamento(id).payment_status.id);
+            string cupom = Impresso();
+            Assert.Contains("Forma Pagamento: PIX", cupom);
+            Assert.Contains("Carteira Utilizada: BANCO DIGITAL", cupom);
+            Assert.Contains("Id-End-To-Ends: E" + id.ToUpper(), cupom);
+        }
+
         // O engano inofensivo: o cartão acima do restante é recusado antes de chegar ao TEF.
         [Fact]
         public void Cartao_acima_do_restante_e_recusado()
@@ -267,6 +312,8 @@ namespace PDVNFCe.Tests
         public void Dispose()
         {
             sefaz?.Dispose();
+            // O arquivo dos pagamentos QR fica ao lado do executável; um teste interrompido não o deixa para os outros.
+            ClassesBD.PDV_NSU_QR_BELTARO_Repository.DeletarArquivo();
             foreach (var p in parametros) p.Key.SetValue(null, p.Value);
             FechaBase(Base, dirTeste, dirOriginal, culturaOriginal);
         }

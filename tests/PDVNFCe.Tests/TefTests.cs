@@ -146,29 +146,6 @@ namespace PDVNFCe.Tests
             }
         }
 
-        // PIX pela carteira QR (3 na tela de cartão, fora do Scope): o cliente paga o QR que frmQrBeltaro mostra.
-        [Fact]
-        public void Pix_pela_carteira_QR_na_tela_de_cartao_grava_o_pagamento()
-        {
-            int porta = PortaLivre();
-            using (var hub = new Servidores.Hospedeiro(porta))
-            {
-                PreparaCarteira(hub, porta);
-                var cliente = System.Threading.Tasks.Task.Run(() =>
-                {
-                    string id;
-                    while ((id = Consulta("SELECT id_payment FROM pdv_nsu_qr_beltaro")) == "")
-                        Thread.Sleep(200);
-                    using (var web = new System.Net.WebClient())
-                        Record.Exception(() => web.UploadString(clsParametros.PIX_URL + "/carteira/pagar/" + id, "{\"value\":20}"));
-                });
-                Paga("3", "20,00", "");
-                Assert.True(cliente.Wait(10000));
-            }
-
-            Assert.Equal("-1|4|20|7", Consulta("SELECT st_transacao || '|' || trn_pos || '|' || vl_cartao::int || '|' || st_pagamento FROM pdv_vd_tef, pdv_nsu_qr_beltaro"));
-        }
-
         private void PreparaCarteira(Servidores.Hospedeiro hub, int porta)
         {
             hub.Inicia();

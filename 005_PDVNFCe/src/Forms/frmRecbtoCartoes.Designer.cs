@@ -102,6 +102,7 @@ namespace PDVNFCe.Forms
             this.Controls.Add(this.lblMsg);
             this.Name = "frmRecbtoCartoes";
             this.Text = "frmRecbtoCartoes";
+            this.Load += new System.EventHandler(this.frmRecbtoCartoes_Load);
             this.Controls.SetChildIndex(this.lblTitulo, 0);
             this.Controls.SetChildIndex(this.lblValor, 0);
             this.Controls.SetChildIndex(this.txtValor, 0);

@@ -10,7 +10,7 @@ namespace PDVNFCe.Forms
 {
     /// <summary>
     /// Recebimento em cartão pelo TEF (débito ou crédito, com parcelas) ou por PIX (3: pelo Scope em frmPixScope com o
-    /// gerenciador Scope, senão pela carteira QR em frmQrBeltaro). Aprovada a transação, ela
+    /// gerenciador Scope, senão pela carteira QR em frmQrBeltaro, se liberada para a filial). Aprovada a transação, ela
     /// é gravada pendente na venda (PDV_VD_TEF) ou no cupom não fiscal (doação, recarga ou
     /// recebimento diverso); se a gravação falha, a transação é desfeita no TEF.
     /// Esc fecha sem pagamento e marca booEscFormRecebimentoCartao.
@@ -39,6 +39,11 @@ namespace PDVNFCe.Forms
             txtValor.Text = dblVlrRestante.Formatar();
             txtTipo.Text = "1";
             txtParcelas.Text = "1";
+        }
+
+        private void frmRecbtoCartoes_Load(object sender, EventArgs e)
+        {
+            txtValor.Focus();
         }
 
         private void txtNumerico_KeyPress(object sender, KeyPressEventArgs e)
@@ -113,6 +118,10 @@ namespace PDVNFCe.Forms
                 objOperTEF.RespPgto.sCodModalidade = ((int)enumModalidadePagamento.PIX).ToString();
                 objOperTEF.RespPgto.sDsBandeira = "PIX";
                 return frmPix.Confirmou;
+            }
+            if (!clsParametros.QR_BELTARO_LIBERADO_PARA_FILIAL)
+            {
+                return false;
             }
             using (frmQrBeltaro frmQr = new frmQrBeltaro(objOperTEF.dblValorPgto, _eTpCupom))
             {
