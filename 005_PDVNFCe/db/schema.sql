@@ -2550,6 +2550,20 @@ CREATE TABLE IF NOT EXISTS glb_tp_fidel_linxpromo (
     sts_tp_cartao      varchar(1) DEFAULT '1',
     PRIMARY KEY (cd_emp, cd_ctr)
 );
+-- A customer's loyalty cards (Ctrl+N: clsFidelidade.GravaCartaoFidelidade stores the card Beltaro Promo enrolled).
+CREATE TABLE IF NOT EXISTS rc_cli_fideli_cartao (
+    cd_emp                         integer NOT NULL,
+    cd_cli                         bigint NOT NULL,
+    nr_cartao                      text,
+    nr_controle_cartao             serial,
+    dt_cad                         date,
+    cd_usu                         bigint,
+    senha                          text,
+    dt_fidelizacao                 date,
+    sts_cartao                     integer,
+    flag_fidelidade_beltaro_promo  text,
+    cd_ctr_glb_tp_fidel_linxpromo  bigint
+);
 -- Columns that the code's SQL reads or writes and the tables above lacked (found checking every table and column the
 -- SQL names): product flags (controlled, prescription, PMC control, merchandise line, MS registration), the barcode that
 -- is the GTIN of the note, the tax regime of a tax code, the card transaction of a Beltaro BIN, OpenCashBack's cashback

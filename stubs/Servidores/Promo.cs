@@ -2,7 +2,8 @@
 // company "1" (LEVE 2: 10% off every item of a ticket with two units or more), one ticket per store/terminal through
 // evaluate, finish, commit and rollback; answers <message ack=...> as clsPromo's readers read it. Keeps the store's
 // vouchers (coupon-add: validated, a fixed discount on the ticket, used at commit) and gift cards (loyaltycard-add:
-// validated, charged at commit).
+// validated, charged at commit) and its loyalty customers (customer-add: registered; with a loyaltycard-add, the card is
+// enrolled to the customer, 9500 if the number is taken; alone, answers the customer with his cards).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,6 +23,8 @@ namespace Servidores
         public readonly Dictionary<string, decimal> Vouchers = new Dictionary<string, decimal> { { "VC0001", 5m }, { "VC0002", 10m } };
         public readonly HashSet<string> VouchersUsados = new HashSet<string>();
         public readonly Dictionary<string, decimal> Cartoes = new Dictionary<string, decimal> { { "VP0001", 0m }, { "VP0002", 20m } };
+        // Clientes fidelidade (código -> cartões fidelidade).
+        private readonly Dictionary<string, List<XElement>> Fidelizados = new Dictionary<string, List<XElement>>();
         public readonly Dictionary<string, Ticket> Abertos = new Dictionary<string, Ticket>();
         public readonly List<Ticket> Confirmados = new List<Ticket>();
 
@@ -65,6 +68,8 @@ namespace Servidores
                         new XAttribute("amount", Texto(Vouchers.ContainsKey(id) ? Vouchers[id] : 0)), new XAttribute("id", id), new XAttribute("type", "VOUCHER")));
                 return resposta;
             }
+            if (itens.Count == 0 && m.Element("customer-add") != null)
+                return Fidelidade(m.Element("customer-add"), cartoes.FirstOrDefault());
             if (itens.Count == 0 && cartoes.Count > 0)
             {
                 foreach (var c in cartoes)
@@ -110,6 +115,25 @@ namespace Servidores
                     new XAttribute("order", "1"), new XAttribute("printerMessage", "LEVE 2 GANHE 10%"), new XAttribute("prorationMethod", "NONE"),
                     new XAttribute("discountAmount", Texto(leve2)), new XAttribute("unit", "%"), apply)));
             return resposta;
+        }
+
+        // O cliente fidelidade: registrado; com um cartão, o cartão é dele se o número está livre; a resposta traz os cartões dele.
+        private XElement Fidelidade(XElement cliente, XElement cartao)
+        {
+            string id = (string)cliente.Attribute("identifier") ?? "";
+            if (cartao == null && cliente.Attribute("identifierType") == null && !Fidelizados.ContainsKey(id)) return Ack("0");
+            if (!Fidelizados.ContainsKey(id)) Fidelizados[id] = new List<XElement>();
+            if (cartao != null)
+            {
+                string nr = (string)cartao.Attribute("id");
+                if (Cartoes.ContainsKey(nr) || Fidelizados.Values.Any(l => l.Any(c => (string)c.Attribute("id") == nr)))
+                    return Ack("0", new XElement("error", new XAttribute("ack", "9500"), new XAttribute("info", "cartão já existe"), new XAttribute("type", "loyaltycard")));
+                Fidelizados[id].Add(new XElement("loyaltycard", new XAttribute("id", nr), new XAttribute("type", (string)cartao.Attribute("type") ?? ""),
+                    new XAttribute("amount", "0.00"), new XAttribute("status", "ACTIVE")));
+                return Ack("0");
+            }
+            return Ack("0", new XElement("customers", new XElement("customer", new XAttribute("seq", (string)cliente.Attribute("seq") ?? "1"),
+                new XAttribute("identifier", id), new XAttribute("email", ""), new XAttribute("name", ""), Fidelizados[id])));
         }
 
         private static XElement Ack(string ack, params object[] filhos)

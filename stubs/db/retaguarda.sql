@@ -228,7 +228,7 @@ INSERT INTO est_pbm_projeto_rc_cli_conv (cd_emp, cd_projeto, cd_conv) VALUES (1,
 INSERT INTO glb_parceiro (cd_emp, cd_parceiro, ds_parceiro, endpoint_parceiro, cd_identificador, exige_cadastro) VALUES
   (1, 1, 'DALDAREN', 'http://127.0.0.1:8080/daldaren/', 'FARMACIA1', 0) ON CONFLICT DO NOTHING;
 INSERT INTO glb_tp_fidel_linxpromo (cd_emp, cd_ctr, cd_tp_cartao, ds_tp_cartao, prefixo_tp_cartao, sts_tp_cartao) VALUES
-  (1, 1, '1', 'CARTAO FIDELIDADE', '6370', '1') ON CONFLICT DO NOTHING;
+  (1, 1, '1', 'CARTAO FIDELIDADE', '637', '1') ON CONFLICT DO NOTHING;
 -- Ana (customer 50, CPF 111.444.777-35) may take up to 3 crediário instalments of at least 15,00.
 UPDATE rc_cli SET cgc_cpf = '11144477735', cons_final = 0 WHERE cd_emp = 1 AND cd_cli = 50 AND cgc_cpf IS NULL;
 UPDATE rc_cli_crediario SET qtde_max_parc_vd = 3, vlr_min_parc = 15 WHERE cd_emp = 1 AND cd_cli = 50 AND qtde_max_parc_vd IS NULL;

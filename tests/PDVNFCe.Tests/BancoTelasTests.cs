@@ -209,6 +209,31 @@ namespace PDVNFCe.Tests
             Assert.Equal("1 5.0000", Consulta("SELECT e.cd_entid || ' ' || c.vlr_to_cupom FROM pdv_cupom_nao_fiscal_est_entid_doacao e JOIN pdv_cupom_nao_fiscal c USING (cd_emp, cd_filial, cd_cx, cd_ctr)"));
         }
 
+        // Ctrl+N fideliza o cliente 7 no Beltaro Promo com o cartão do tipo da retaguarda (prefixo 637 + código); no
+        // segundo Ctrl+N a consulta do cliente ao Beltaro Promo acha o cartão.
+        [Fact]
+        public void Ctrl_N_fideliza_o_cliente_no_Beltaro_Promo_e_depois_acha_o_cartao()
+        {
+            Parametro("USA_BELTARO_PROMO", true, typeof(clsParametrosPromo));
+            // O servidor central, que também grava o cartão, roda no banco do teste.
+            Executa(Base, "UPDATE prc_filial_srv_orc SET srv = '127.0.0.1:" + porta + "'");
+            Servidores.OrcamentoSRV.Banco = "Server=127.0.0.1;Port=5432;User Id=pdv;Password=pdv;Database=" + Base;
+            var cartoes = new List<object>();
+            respostas[typeof(frmFidelidadeBeltaroPromo)] = f =>
+            {
+                Campo(f, "TbBuscaCodigo").Text = "7";
+                ((Button)Campo(f, "btnPesquisa")).PerformClick();
+                cartoes.AddRange(Controle<DataGridView>(f, "dgvVouchers").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nr_cartao"].Value));
+                if (cartoes.Count == 0) ((Button)Campo(f, "btnFidelizar")).PerformClick();
+            };
+
+            NaVenda(v => { Tecla(v, Keys.Control | Keys.N); Tecla(v, Keys.Control | Keys.N); });
+
+            Assert.Contains(janelas, j => j.Contains("Fidelizado no Beltaro Promo com Sucesso"));
+            Assert.Equal(new object[] { "6377" }, cartoes);
+            Assert.Equal("7 1", Consulta("SELECT DISTINCT c.nr_cartao || ' ' || r.flag_cli_fidel_beltaro_promo FROM rc_cli_fideli_cartao c JOIN rc_cli r USING (cd_emp, cd_cli)"));
+        }
+
         private void Parametro(string nome, object valor, Type classe = null)
         {
             FieldInfo campo = (classe ?? typeof(clsParametros)).GetField(nome);
