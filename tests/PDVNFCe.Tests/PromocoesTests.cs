@@ -78,9 +78,13 @@ namespace PDVNFCe.Tests
             clsParametros.RESHOP_SENHA = "reshop123";
         }
 
-        [Fact]
-        public void Venda_de_dois_itens_leva_o_desconto_Beltaro_Promo_e_o_confirma_no_fechamento()
+        // Com o cliente identificado (7), o aniversário dele vai entre os eventos ao Beltaro Promo.
+        [Theory]
+        [InlineData("NULL")]
+        [InlineData("7")]
+        public void Venda_de_dois_itens_leva_o_desconto_Beltaro_Promo_e_o_confirma_no_fechamento(string cdCli)
         {
+            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, dt_nasc) VALUES (1, 7, 'JOSE', '12345678909', '1990-08-15'); UPDATE pdv_vd SET cd_cli = " + cdCli);
             var venda = new Venda(clsObjetos.CN);
             venda.SetBeltaroPromo(new clsDescontosPromo());
             Assert.Empty(Mensagens(() => venda.AplicaDescontosVenda(VendaAtual())));

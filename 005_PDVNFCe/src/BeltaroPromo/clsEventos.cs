@@ -308,7 +308,7 @@ namespace PDVNFCe.BeltaroPromo
 
             SQL.Clear();
 
-            SQL.Append($@"Select cli.data_nasc
+            SQL.Append($@"Select cli.dt_nasc AS data_nasc
                                 from pdv_vd pv left join rc_cli cli
                                 on pv.cd_cli = cli.cd_cli  
                                 where pv.cd_vd = {dadosVendaAtual.cd_vd} and pv.cd_filial = {intCdFilial} and pv.cd_emp = {intCdEmp};  
