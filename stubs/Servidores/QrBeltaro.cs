@@ -73,7 +73,8 @@ namespace Servidores
                     }
                     foreach (JToken item in corpo["payments"])
                         _pagamentos[(string)item["payment_id"]].Status = 8;
-                    Sucesso(ctx, new JObject { ["order_id"] = "OR" + achado.Id.Substring(0, 12), ["date_time"] = DateTime.Now.ToString("s"), ["payments"] = corpo["payments"] });
+                    Sucesso(ctx, new JObject { ["order_id"] = "OR" + achado.Id.Substring(0, 12), ["date_time"] = DateTime.Now.ToString("s"), ["payments"] = corpo["payments"],
+                        ["id_end_to_ends"] = new JArray(corpo["payments"].Select(item => new JObject { ["id_end_to_end"] = "E" + ((string)item["payment_id"]).ToUpper() })) });
                     return;
                 }
                 else if (caminho == "/v2/payment/cancel")

@@ -207,6 +207,7 @@ namespace PDVNFCe.Tests
             Assert.Equal("txtValor", foco);
             Assert.Equal("0 20.0000 4", Consulta("SELECT concat_ws(' ', st_vd, vlr_cartao, trn_pos) FROM pdv_vd JOIN pdv_vd_tef USING (cd_emp, cd_filial, cd_vd)"));
             Assert.Equal(8, new TEF.QrBeltaroApi(ref clsObjetos.CN).ConsultaSituacaoPagamento(id).payment_status.id);
+            Assert.Equal("8", Consulta("SELECT st_pagamento FROM pdv_nsu_qr_beltaro"));
             string cupom = Impresso();
             Assert.Contains("Forma Pagamento: PIX", cupom);
             Assert.Contains("Carteira Utilizada: BANCO DIGITAL", cupom);

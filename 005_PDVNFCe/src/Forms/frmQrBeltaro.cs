@@ -429,8 +429,6 @@ namespace PDVNFCe.Forms
                 // closed. Callers read Confirmou, the card brand and the payment id from the
                 // properties after closing.
                 _qrBeltaro.AtualizaStatusQrBeltaro(_dadosQrBeltaro, enumTipoStPagQrBeltaro.PagamentoRealizado);
-                // O arquivo de que o fechamento lê os pagamentos a confirmar passa a ter os dados do pagamento feito.
-                PDV_NSU_QR_BELTARO_Repository.SalvarEmArquivoDadosQrlinx(this._dadosQrBeltaro);
                 FinalizaComunicacaoPinPad();
                 SetLabelText("Pagamento Realizado QR Beltaro.!");
                 _confirmou = true;

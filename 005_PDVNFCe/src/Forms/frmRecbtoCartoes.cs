@@ -132,6 +132,8 @@ namespace PDVNFCe.Forms
                 objOperTEF.RespPgto.sDsBandeira = frmQr.DsBandeira;
                 objOperTEF.RespPgto.sCodModalidade = frmQr.ModalidadePagamento;
                 objOperTEF.RespPgto.sCodBandeira = frmQr.CodBandeira;
+                // A data da transação gravada como os clientes TEF a gravam (o fechamento acha o pagamento por ela).
+                objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
                 return frmQr.Confirmou;
             }
         }
