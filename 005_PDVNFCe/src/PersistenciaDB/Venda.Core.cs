@@ -312,16 +312,21 @@ namespace PDVNFCe.PersistenciaDB
         /// </summary>
         private bool RateiaDescontoVenda()
         {
-            List<PDV_VD_IT> lstItens = ObtenhaListaDeItensDaVenda(DadosVenda.cd_emp, DadosVenda.cd_filial, DadosVenda.cd_vd);
-            double dblTotal = lstItens.Sum(x => x.vlr_liq_it);
-            double dblRestante = Math.Round(DadosVenda.vlr_desc, 2);
-
-            foreach (PDV_VD_IT item in lstItens)
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("UPDATE pdv_vd_it i SET vlr_desc_tot_rat = CASE WHEN r.ultimo THEN @desc - r.anteriores ELSE r.parte END");
+            strSql.Append(" FROM (SELECT cd_it, parte, cd_it = max(cd_it) OVER () AS ultimo,");
+            strSql.Append("         COALESCE(sum(parte) OVER (ORDER BY cd_it ROWS BETWEEN UNBOUNDED PRECEDING AND 1 PRECEDING), 0) AS anteriores");
+            strSql.Append("       FROM (SELECT cd_it, COALESCE(round(@desc * vlr_liq_it / NULLIF(sum(vlr_liq_it) OVER (), 0), 2), 0) AS parte FROM pdv_vd_it");
+            strSql.Append("             WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_vd = @cd_vd AND st_it = @st_it) p) r");
+            strSql.Append(" WHERE i.cd_emp = @cd_emp AND i.cd_filial = @cd_filial AND i.cd_vd = @cd_vd AND i.cd_it = r.cd_it");
+            return _CnDB.ExecutaSQL(strSql, new[]
             {
-                item.vlr_desc_tot_rat = item == lstItens.Last() ? dblRestante : Math.Round(dblTotal > 0 ? DadosVenda.vlr_desc * item.vlr_liq_it / dblTotal : 0, 2);
-                dblRestante = Math.Round(dblRestante - item.vlr_desc_tot_rat, 2);
-            }
-            return PersisteProdutosAlterados(lstItens, false, !_CnDB.StateTrnOpen);
+                new NpgsqlParameter("desc", (decimal)Math.Round(DadosVenda.vlr_desc, 2)),
+                new NpgsqlParameter("cd_emp", DadosVenda.cd_emp),
+                new NpgsqlParameter("cd_filial", DadosVenda.cd_filial),
+                new NpgsqlParameter("cd_vd", DadosVenda.cd_vd),
+                new NpgsqlParameter("st_it", (int)enumStProdVd.stNormal)
+            });
         }
 
         /// <summary>
