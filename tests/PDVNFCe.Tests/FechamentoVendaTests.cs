@@ -145,6 +145,22 @@ namespace PDVNFCe.Tests
             Assert.DoesNotContain(janelas, j => j.Contains("inutiliza"));
         }
 
+        // A loja da retaguarda está na NetPoints: o CPF dado na tela do primeiro item fica na venda (cartão e CPF) e a nota sai
+        // com ele no destinatário; a tela não volta nos itens seguintes.
+        [Fact]
+        public void CPF_dado_ao_NetPoints_fica_na_venda_e_vai_a_nota()
+        {
+            int vezes = 0;
+            respostas[typeof(frmCpfNetPoints)] = f => { vezes++; Campo(f, "txtCpfCgcNetPoints").Text = "52998224725"; ((Button)Campo(f, "btnConfirma")).PerformClick(); };
+
+            Fecha("19,90");
+
+            Assert.Equal(1, vezes);
+            Assert.Equal("52998224725 52998224725", Consulta("SELECT concat_ws(' ', nr_cartao_marka, cgc_cpf) FROM pdv_vd"));
+            Assert.Equal("52998224725", ((XmlElement)Nota().GetElementsByTagName("dest")[0])["CPF"].InnerText);
+            Assert.DoesNotContain("CONSUMIDOR NAO IDENTIFICADO", Impresso());
+        }
+
         [Fact]
         public void F2_sem_venda_so_avisa()
         {

@@ -290,9 +290,10 @@ namespace PDVNFCe.Forms
 				//chamar a tela de informar o cpf Telefone na primeira venda
 				if (TP_INTEGRACAO_FIDEL == PDVNFCe.Objetos.enumTpIntegracaoFidel.NetPoints)
 				{
-					// For NetPoints, the CPF/phone dialog opens only while no card number is set,
-					// which in practice means the first item. A number entered there is also used
-					// as the sale's CPF and marks the sale as a loyalty sale.
+					// For NetPoints, the CPF/phone dialog opens only while the sale has no card number,
+					// which in practice means the first item. The answer (a blank one too) is saved on
+					// the sale as its card number and CPF, so the dialog does not open again, and marks
+					// the sale as a loyalty sale.
 					if (this.DadosVendaAtual.nr_cartao_marka==null)
                     {
 						frmCpfNetPoints frmNetPoints = new frmCpfNetPoints(ref this.DadosVendaAtual, "");
@@ -302,6 +303,11 @@ namespace PDVNFCe.Forms
 						{
 							this.DadosVendaAtual.cgc_cpf = this.DadosVendaAtual.nr_cartao_marka;
 							booVdFidelidade = true;
+							if (!GravaDadosVendaAtual(this.DadosVendaAtual))
+							{
+								clsFuncoes.Critica("Não foi possível alterar venda.Falha na base de dados.");
+								return;
+							}
 						}
 					}
             }
