@@ -136,6 +136,10 @@ namespace PDVNFCe.Tests
             Janelas(() => Tecla(tela, Keys.F11));
 
             Assert.StartsWith("135", Consulta("SELECT aut_canc FROM est_nfce_canc"));
+            // O evento guardado leva a versão (a do envEvento enviado vai no procEventoNFe).
+            string evento = Consulta("SELECT xml_canc FROM est_nfce_canc");
+            Assert.Contains("<procEventoNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"1.00\">", evento);
+            Assert.Contains("<evento versao=\"1.00\">", evento);
             Assert.Equal("1", Consulta("SELECT st_vd FROM pdv_vd"));
             // Uma pergunta e um comprovante, o da NFC-e (não o de venda não emitida).
             Assert.Single(janelas, j => j.Contains("comprovante de cancelamento"));

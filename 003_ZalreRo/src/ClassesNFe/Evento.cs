@@ -8,7 +8,8 @@ namespace ZalreRo.ClassesNFe
     /// </summary>
     public class Evento
     {
-        public string versao { get; set; }
+        // The event's version (versao of envEvento and evento) is the one set as verEvento.
+        public string versao { get { return verEvento; } }
         public string Id { get; set; }
         public long cOrgao { get; set; }
         public enumTipoAmbiente tpAmb { get; set; }
