@@ -194,16 +194,21 @@ namespace PDVNFCe.Tests
             Assert.Contains("RECARGA GIFT CARD", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 
-        // O operador clica em cada campo da tela (à frente do painel dela) e digita o serviço e o valor; o recibo é recebido em
-        // dinheiro, gravado com o item do EST_RPS e impresso.
-        [Fact]
-        public void Tecla_S_emite_o_recibo_provisorio_do_servico_informado()
+        // A tela abre com o foco no serviço: o operador o digita, clica no valor (à frente do painel da tela) e o digita; o recibo
+        // é recebido em dinheiro, gravado com as tabelas RPS do cupom e impresso. Modelo de integração 0: nada vai para o EST_RPS.
+        // Modelo 1: o EST_RPS que AbreCNF abre para a venda RPS, gravado com os seus valores, e o item dele.
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void Tecla_S_emite_o_recibo_provisorio_do_servico_informado(int modelo)
         {
             Parametro(typeof(clsParametros), "FILIAL_EMITE_RPS_PDV", true);
+            Parametro(typeof(clsParametros), "RPS_MODELO_INTEGRACAO", modelo);
             Executa(Base, "DELETE FROM pdv_vd_it; DELETE FROM pdv_vd");
             Venda.lngCdVd = 0;
+            string foco = null;
             string clique(Control c) { var p = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)); return "mousemove " + p.X + " " + p.Y + " click 1"; }
-            respostas[typeof(frmReciboProvisorioServicos)] = f => { Teclado(f, clique(Campo(f, "txtCdServico")), "type 300", clique(Campo(f, "txtVlrServico")), "type 40,00"); Ativa(null); ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmReciboProvisorioServicos)] = f => { foco = f.ActiveControl?.Name; Teclado(f, "type 300", clique(Campo(f, "txtVlrServico")), "type 40,00"); Ativa(null); ((frmModelo)f).Confirma(); };
             respostas[typeof(frmFinalizaRecebimentos)] = f => { Campo(f, "txtVlrDinheiro").Text = "40,00"; ((frmModelo)f).Confirma(); };
 
             using (var vendas = new frmVendas())
@@ -212,9 +217,13 @@ namespace PDVNFCe.Tests
                 Janelas(() => { vendas.Show(); Tecla(vendas, Keys.S); });
             }
 
-            Assert.True("40.0000 0" == Consulta("SELECT concat_ws(' ', vlr_to_cupom, st_cupom) FROM pdv_cupom_nao_fiscal WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpRecbtoServicos), string.Join("\n", janelas));
+            Assert.Equal("txtCdServico", foco);
+            Assert.True("40.0000 0" == Consulta("SELECT concat_ws(' ', vlr_to_cupom, st_cupom) FROM pdv_cupom_nao_fiscal JOIN pdv_cupom_nao_fiscal_est_rps USING (cd_emp, cd_filial, cd_cx, cd_ctr) WHERE tp_cupom_nao_fiscal = " + (int)enumTpCupomNaoFiscal.TpRecbtoServicos), string.Join("\n", janelas));
             Assert.Equal("300 40.0000", Consulta("SELECT concat_ws(' ', cd_prod, vlr_total) FROM pdv_cupom_nao_fiscal_est_rps_it"));
-            Assert.Equal("300 1 40.0000 APLICACAO INJETAVEL", Consulta("SELECT concat_ws(' ', cd_prod, qtd_serv, vlr_total, desc_servico) FROM est_rps_it"));
+            Assert.Equal(modelo == 0 ? "0 0" : "1 1", Consulta("SELECT concat_ws(' ', (SELECT count(*) FROM est_rps), (SELECT count(*) FROM est_rps_it))"));
+            if (modelo == 1)
+                Assert.Equal("0 0 40.0000 40.0000 t 300 1 40.0000 APLICACAO INJETAVEL", Consulta("SELECT concat_ws(' ', r.tp_rps, r.status, r.vlr_servicos, r.vlr_liquido_nfse, r.num_rps = r.id," +
+                    " i.cd_prod, i.qtd_serv, i.vlr_total, i.desc_servico) FROM est_rps r JOIN est_rps_it i ON i.rps_id = r.id"));
             Assert.Matches("0000300 APLICACAO DE INJETAVEL +1,00 +UN 40,00 40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 

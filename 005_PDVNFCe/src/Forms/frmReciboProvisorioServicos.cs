@@ -9,7 +9,8 @@ namespace PDVNFCe.Forms
 {
     /// <summary>
     /// Recibo provisório de serviços (RPS). EnviaServicoSemTela lança, sem mostrar a tela, os
-    /// serviços de uma venda num cupom não fiscal de serviços e no EST_RPS, e finaliza o cupom.
+    /// serviços de uma venda num cupom não fiscal de serviços (no modelo de integração 1, também
+    /// no EST_RPS), e finaliza o cupom.
     /// </summary>
     public partial class frmReciboProvisorioServicos : frmModelo
     {
@@ -18,6 +19,11 @@ namespace PDVNFCe.Forms
             InitializeComponent();
             ButtonConfirma = true;
             ButtonFecha = true;
+        }
+
+        private void frmReciboProvisorioServicos_Load(object sender, EventArgs e)
+        {
+            txtCdServico.Focus();
         }
 
         /// <summary>
@@ -36,8 +42,8 @@ namespace PDVNFCe.Forms
 
             ReciboProvisorioServicos objRps = new ReciboProvisorioServicos();
             // Sem venda, o recibo (o seu cliente) faz as vezes dela no EST_RPS, como EnviaServicoSemTela faz com a venda.
-            if ((!objRps.VerificaCNFeRpsPendente() && !objRps.AbreCupomNaoFiscalRps()) || !objRps.AdicionaServicoAoPdvCupomNaoFiscal(servico)
-                || !objRps.AdicionaServicoAoEstRps(servico, new PDV_VD { cd_cli = objRps.DadosCupomNaoFiscal.cd_cli }))
+            if (!AbreRecibo(objRps) || !objRps.AdicionaServicoAoPdvCupomNaoFiscal(servico)
+                || !AdicionaServicoAoEstRps(objRps, servico, new PDV_VD { cd_cli = objRps.DadosCupomNaoFiscal.cd_cli }))
             {
                 clsFuncoes.Critica("Não foi possível lançar o serviço no recibo provisório.");
                 objRps.CancelaRps();
@@ -58,7 +64,7 @@ namespace PDVNFCe.Forms
 
             try
             {
-                if (!objRps.VerificaCNFeRpsPendente() && !objRps.AbreCupomNaoFiscalRps())
+                if (!AbreRecibo(objRps))
                 {
                     clsFuncoes.LogSistema("RPS: não foi possível abrir o cupom não fiscal de serviços.", false, false);
                     return false;
@@ -67,7 +73,7 @@ namespace PDVNFCe.Forms
                 foreach (PDV_CUPOM_NAO_FISCAL_EST_RPS_IT servico in listServicos)
                 {
                     if (!objRps.AdicionaServicoAoPdvCupomNaoFiscal(servico, venda.DadosVenda)
-                        || !objRps.AdicionaServicoAoEstRps(servico, venda.DadosVenda))
+                        || !AdicionaServicoAoEstRps(objRps, servico, venda.DadosVenda))
                     {
                         objRps.CancelaRps();
                         return false;
@@ -87,6 +93,27 @@ namespace PDVNFCe.Forms
                 objRps.CancelaRps();
                 return false;
             }
+        }
+
+        // Fora do modelo 0, AbreCupomNaoFiscalRps abre o recibo com o tipo e o cliente que DadosCupomNaoFiscal já tem.
+        private static bool AbreRecibo(ReciboProvisorioServicos objRps)
+        {
+            objRps.DadosCupomNaoFiscal.tp_cupom_nao_fiscal = enumTpCupomNaoFiscal.TpRecbtoServicos;
+            objRps.DadosCupomNaoFiscal.cd_cli = new Cliente(clsObjetos.CN).GetClienteConsFinal();
+            return objRps.VerificaCNFeRpsPendente() || objRps.AbreCupomNaoFiscalRps();
+        }
+
+        // Modelo 0: o serviço fica só nas tabelas RPS do recibo (InsereOuAlteraDadosRPS), nada vai para o EST_RPS.
+        // Modelo 1: cada serviço vai para o EST_RPS que AbreCNF abre para a venda RPS; o contador, que AbreCNF troca
+        // pelo id do EST_RPS, volta a ser o do recibo.
+        private static bool AdicionaServicoAoEstRps(ReciboProvisorioServicos objRps, PDV_CUPOM_NAO_FISCAL_EST_RPS_IT servico, PDV_VD dadosVenda)
+        {
+            if (clsParametros.RPS_MODELO_INTEGRACAO != 1)
+                return true;
+            long lngCdCtr = CupomNaoFiscal.lngCdCtr;
+            bool aberto = objRps.AbreCNF(IsVendaRPS: true);
+            CupomNaoFiscal.lngCdCtr = lngCdCtr;
+            return aberto && objRps.AdicionaServicoAoEstRps(servico, dadosVenda);
         }
     }
 }
