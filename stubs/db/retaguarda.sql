@@ -209,6 +209,8 @@ ON CONFLICT DO NOTHING;
 -- the Consignet and Fidelize stand-ins know (payroll margin 200.00; Fidelize card 6363000100).
 INSERT INTO rc_cli (cd_emp, cd_cli, rz_cli, cgc_cpf, sts_cli, cons_final, id_consignet) VALUES (1, 7, 'JOSE SERVIDOR', '12345678909', 0, 0, 'SRV7')
 ON CONFLICT (cd_emp, cd_cli) DO UPDATE SET cgc_cpf = EXCLUDED.cgc_cpf, id_consignet = EXCLUDED.id_consignet;
+-- His name, as customer 2 has it (the Ctrl+N loyalty screen shows and greets him by nm_fant).
+UPDATE rc_cli SET nm_fant = rz_cli WHERE cd_emp = 1 AND cd_cli = 7 AND nm_fant IS NULL;
 INSERT INTO rc_cli_conv (cd_emp, cd_conv, cd_cli, ds_conv, tp_conv, id_consignet) VALUES (1, 40, 7, 'PREFEITURA CONSIGNET', 4, 'PREF40') ON CONFLICT DO NOTHING;
 INSERT INTO rc_cli_conv_rc_cli (cd_emp, cd_cli, cd_conv, matricula) VALUES (1, 7, 40, 'M123') ON CONFLICT DO NOTHING;
 -- I25: the payment method CONVENIO (3) takes agreement receipts (currency type 4, TpFormaPgtoConvenio).
@@ -218,9 +220,10 @@ INSERT INTO est_forma_pgto_moeda (cd_emp, cd_frm_pgto, cd_tp_moeda) VALUES (1, 3
 -- DermaClub project of product 100 (concentrator id 1033, stubs/Servidores/Pbm.cs) and the PBM customers picked on a PBM
 -- sale (TrnCentre automatically); the Daldaren discount partner (Ctrl+Shift+H, stubs/Servidores/Daldaren.cs); a loyalty
 -- card type (Ctrl+N); the Consignet agreement 40 of customer 7 (stubs/Servidores/Consignet.cs); the currencies each
--- payment method takes (F3 cash ... F12 crediário on the payment screen).
+-- payment method takes (F3 cash ... F12 crediário on the payment screen, its shortcut switched on).
 INSERT INTO pdv_parametro (cd_emp, cd_filial, nm_parametro, vl_parametro) VALUES
-  (1, 0, 'PERMITE_DESCONTO_CARGOS_PDV', '1'), (1, 0, 'PERMITE_DESCONTO_VERBA_PDV', '1')
+  (1, 0, 'PERMITE_DESCONTO_CARGOS_PDV', '1'), (1, 0, 'PERMITE_DESCONTO_VERBA_PDV', '1'),
+  (1, 0, 'LIBERA_ATALHO_RECEBIMENTO_CREDIARIO', '1')
 ON CONFLICT DO NOTHING;
 INSERT INTO est_prod_desc_cargo (cd_emp, cd_tbl_desc_cargo, cd_cargo, cd_filial, cd_prod, perc_desc) VALUES
   (1, 1, 1, 0, 0, 10), (1, 2, 1, 1, 100, 15) ON CONFLICT DO NOTHING;

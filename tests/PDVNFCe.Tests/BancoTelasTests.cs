@@ -179,7 +179,6 @@ namespace PDVNFCe.Tests
         [Fact]
         public void F12_crediario_imprime_a_autorizacao_de_debito_e_vai_para_a_NFCe()
         {
-            Parametro("LIBERA_ATALHO_RECEBIMENTO_CREDIARIO", true);
             VendaAberta(50);
             respostas[typeof(frmRecbtoCrediario)] = f => ((frmModelo)f).Confirma();
             respostas[typeof(frmFinalizaVenda)] = f => { Tecla(f, Keys.F12); if (!f.IsDisposed) Tecla(f, Keys.F2); };
@@ -242,7 +241,7 @@ namespace PDVNFCe.Tests
 
             NaVenda(v => { Tecla(v, Keys.Control | Keys.N); Tecla(v, Keys.Control | Keys.N); });
 
-            Assert.Contains(janelas, j => j.Contains("Fidelizado no Beltaro Promo com Sucesso"));
+            Assert.Contains(janelas, j => j.Contains("Cliente JOSE SERVIDOR Fidelizado no Beltaro Promo com Sucesso"));
             Assert.Equal(new object[] { "6377" }, cartoes);
             Assert.Equal("7 1", Consulta("SELECT DISTINCT c.nr_cartao || ' ' || r.flag_cli_fidel_beltaro_promo FROM rc_cli_fideli_cartao c JOIN rc_cli r USING (cd_emp, cd_cli)"));
         }
