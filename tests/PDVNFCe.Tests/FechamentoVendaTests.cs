@@ -231,7 +231,6 @@ namespace PDVNFCe.Tests
         public void Pix_do_Scope_e_crediario_saem_cada_um_uma_vez_na_sua_linha()
         {
             Parametro("GERENCIADOR_TEF", (int)enumGerenciadorTEF.Scope);
-            Parametro("LIBERA_ATALHO_RECEBIMENTO_CREDIARIO", true);
             Executa(Base, "UPDATE pdv_cx SET id_term_tef = '00000001'");
             clsObjetos.iTEF = new TEF.ScopeAPI();
             Cartoes("3=4,90");
