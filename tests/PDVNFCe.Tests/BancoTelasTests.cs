@@ -193,6 +193,21 @@ namespace PDVNFCe.Tests
             Assert.Contains("ANA CREDIARIO", cupom);
         }
 
+        // F12 numa venda de 40,00 da Ana (até 3 parcelas, de no mínimo 15,00): cabem 2; 3 é recusado e 2 fecham a venda.
+        [Fact]
+        public void F12_crediario_divide_a_venda_maior_ate_onde_o_valor_minimo_da_parcela_deixa()
+        {
+            VendaAberta(50);
+            Executa(Base, "UPDATE pdv_vd_it SET qt_it = 6, vlr_tot_it = 30, vlr_liq_it = 30 WHERE cd_it = 2; UPDATE pdv_vd SET vlr_vd = 40, vlr_liq_vd = 40");
+            respostas[typeof(frmRecbtoCrediario)] = f => { foreach (string qt in new[] { "3", "2" }) { Campo(f, "txtParcelas").Text = qt; ((frmModelo)f).Confirma(); } };
+            respostas[typeof(frmFinalizaVenda)] = f => { Tecla(f, Keys.F12); if (!f.IsDisposed) Tecla(f, Keys.F2); };
+
+            NaVenda(v => Tecla(v, Keys.F2));
+
+            Assert.Contains(janelas, j => j.Contains("Quantidade de parcelas inválida. Máximo: 2"));
+            Assert.Equal("0 20.0000,20.0000", Consulta("SELECT st_vd || ' ' || (SELECT string_agg(vl_parc::text, ',' ORDER BY cd_parc) FROM pdv_vd_cred) FROM pdv_vd"));
+        }
+
         // Ctrl+N lista os tipos de cartão fidelidade da retaguarda; Ctrl+D doa para a entidade cadastrada.
         [Fact]
         public void Ctrl_N_lista_os_cartoes_fidelidade_e_Ctrl_D_doa_para_a_entidade()

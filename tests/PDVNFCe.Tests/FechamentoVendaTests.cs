@@ -8,6 +8,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -223,6 +224,9 @@ namespace PDVNFCe.Tests
             Assert.Equal(new[] { "Cartao Debito 8,90" }, Linhas(cupom, "Cartao Debito"));
             Assert.Equal(new[] { "Cartao Credito 5,50" }, Linhas(cupom, "Cartao Credito"));
             Assert.Equal(new[] { "Dinheiro 5,50" }, Linhas(cupom, "Dinheiro"));
+            // O cAut de cada cartão é a autorização que o seu comprovante imprime (SiTef 135), não o número do comprovante.
+            var autorizacoes = Regex.Matches(cupom, @"AUT: (\d+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct();
+            Assert.Equal(autorizacoes.OrderBy(a => a), Nota().GetElementsByTagName("cAut").Cast<XmlElement>().Select(a => a.InnerText).OrderBy(a => a));
         }
 
         // Scope (stubs/native/scopeapi.c): a cliente Ana (C, cliente 50) paga 4,90 em PIX (o QR pago, pix.txt) e o restante no

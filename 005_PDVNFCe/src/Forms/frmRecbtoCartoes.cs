@@ -140,6 +140,8 @@ namespace PDVNFCe.Forms
 
         private bool GravaTransacao(ref clsOperTEF objOperTEF)
         {
+            // O código de autorização (SiTef 135); o número do comprovante só quando ele vem em branco ou "0", como no fechamento da venda.
+            string strNrAutorizacao = objOperTEF.RespPgto.sNrAutorizacao.ToInt32() == 0 && objOperTEF.RespPgto.sNrAutorizacao.Length <= 1 ? objOperTEF.RespPgto.sNrComprovante : objOperTEF.RespPgto.sNrAutorizacao;
             if (_eTpCupom == enumTpCupom.CupomFiscal)
             {
                 Venda venda = new Venda(clsObjetos.CN);
@@ -149,7 +151,7 @@ namespace PDVNFCe.Forms
                     cd_filial = clsObjetos.intCdFilial,
                     cd_vd = Venda.lngCdVd,
                     cd_adm_cartao = objOperTEF.RespPgto.sCodAdmCartao.ToLong(),
-                    nr_autorizacao = objOperTEF.RespPgto.sNrComprovante,
+                    nr_autorizacao = strNrAutorizacao,
                     cod_rede = objOperTEF.RespPgto.sCodRede.ToInt32(),
                     cod_modalidade = objOperTEF.RespPgto.sCodModalidade,
                     cod_bandeira = objOperTEF.RespPgto.sCodBandeira.ToInt32(),
@@ -191,7 +193,7 @@ namespace PDVNFCe.Forms
                 cd_cx = clsObjetos.intNrCaixa,
                 cd_ctr = CupomNaoFiscal.lngCdCtr,
                 cd_adm_cartao = objOperTEF.RespPgto.sCodAdmCartao.ToLong(),
-                nr_autorizacao = objOperTEF.RespPgto.sNrComprovante,
+                nr_autorizacao = strNrAutorizacao,
                 cod_rede = objOperTEF.RespPgto.sCodRede.ToInt32(),
                 cod_modalidade = objOperTEF.RespPgto.sCodModalidade,
                 cod_bandeira = objOperTEF.RespPgto.sCodBandeira.ToInt32(),

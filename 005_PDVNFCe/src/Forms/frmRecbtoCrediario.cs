@@ -31,6 +31,11 @@ namespace PDVNFCe.Forms
             ButtonFecha = true;
             TipoLetra = enumTipoLetra.Ambos;
 
+            // 0: cabe mais de uma parcela (frmFinalizaVenda.BuscaParcelas); o máximo vem do cadastro do cliente.
+            if (intQtMaxParc == 0)
+            {
+                intQtMaxParc = QtMaxParcCliente(dblValor);
+            }
             _intQtMaxParc = intQtMaxParc;
             _dblValor = dblValor;
             _booValidaSenhaCliente = booValidaSenhaCliente;
@@ -39,6 +44,23 @@ namespace PDVNFCe.Forms
             lblSenha.Visible = booValidaSenhaCliente;
             txtSenha.Visible = booValidaSenhaCliente;
             txtParcelas.Text = "1";
+        }
+
+        /// <summary>
+        /// O máximo de parcelas do cliente da venda (V_RC_CLI_CREDIARIO.QTDE_MAX_PARC_VD), limitado às
+        /// parcelas que o valor permite sem ficar abaixo de VLR_MIN_PARC.
+        /// </summary>
+        private static int QtMaxParcCliente(double dblValor)
+        {
+            PDV_VD dadosVenda = new PDV_VD();
+            DataSet dsCred = new DataSet();
+            if (!new Venda(clsObjetos.CN).getVendaAtual(ref dadosVenda, false) || !clsObjetos.CN.getReg(ref dsCred, new StringBuilder("SELECT qtde_max_parc_vd, vlr_min_parc FROM v_rc_cli_crediario WHERE cd_emp = @cd_emp AND cd_cli = @cd_cli"),
+                new[] { new NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new NpgsqlParameter("cd_cli", dadosVenda.cd_cli) }, 1))
+            {
+                return 0;
+            }
+            DataRow rowCred = dsCred.Tables[0].Rows[0];
+            return (int)Math.Min(rowCred["qtde_max_parc_vd"].ToLong(), Math.Floor(Math.Round(dblValor / rowCred["vlr_min_parc"].ToDouble(), 6)));
         }
 
         private List<PDV_VD_CRED> MontaParcelas(int intQtParc)
