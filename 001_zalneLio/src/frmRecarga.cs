@@ -468,6 +468,8 @@ namespace zalneLio
                 this.lblNmProduto.Visible = false;
                 this.lblNmProduto.Text = "";
                 this.txtObservacoes.Text = "";
+                this.strCdProduto = "0";
+                this.strModeloRecarga = "";
             }
 
         }
