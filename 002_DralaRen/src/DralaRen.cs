@@ -70,7 +70,7 @@ namespace DralaRen
                 WSConfirmacao.nuCupomFiscal = solicitacao.nuCupomFiscal;
                 WSConfirmacao.coSolicitacaoFarmacia = solicitacao.coSolicitacaoFarmacia;
 
-                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
                 WSRetorno = WSFarmPop.confirmarAutorizacao(WSConfirmacao, WSUsuario);
                 Retorno.cdCodigo = WSRetorno.inAutorizacaoSolicitacao;
                 Retorno.statusConfirmacao = WSRetorno.statusConfirmacao;
