@@ -984,6 +984,7 @@ namespace ZalreRo
 				{
 					clsFuncoes.LogSistema("Tratando contingencia...", false);
 					clsLerXML clsLerXML = new clsLerXML();
+					clsValidarXML.ValidarAssinarXML(clsGerarXmlEnv.FileName, strVersao, null, null, Versao3QrCode);
 					clsLerXML.Nfe(list[0], false);
 					// Contingency on the new panel reports status 104 both at the top level and in
 					// infProt, which differs from the direct path's "0".
@@ -997,7 +998,6 @@ namespace ZalreRo
 					retEnviNFe.infProt.chNFe = clsFuncoes.LimpaNumeros(lstNFe[0].infNFe.ID);
 					retEnviNFe.infProt.xMotivo = lstNFe[0].ide.xJust;
 					retEnviNFe.infProt.digVal = clsLerXML.DadosNfe.digVal;
-					clsValidarXML.ValidarAssinarXML(clsGerarXmlEnv.FileName, strVersao, null, null, Versao3QrCode);
 					retEnviNFe.infProt.UrlDanfe = clsValidarXML.UrlQRCode;
 					clsFuncoes.LogSistema("Contingencia ok...", false);
 					if (retEnviNFe.infProt != null && string.Compare(retEnviNFe.infProt.chNFe, "") != 0)
@@ -1209,7 +1209,7 @@ namespace ZalreRo
 				SetConfig();
 				// In contingency the certificate is loaded by serial number and password only,
 				// with no file bytes passed.
-				text2 = text2 + "\\NFCe" + text;
+				text2 = text2 + "\\NFCe" + Path.GetFileName(text);
 				clsCertificado clsCertificado = new clsCertificado();
 				X509Certificate2 x509Certificate = clsCertificado.GetCertificado(SerialCertificado, null, certpass);
 				clsCertificado.x509Cert = x509Certificate;
