@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace PDVNFCe.Basicos
 {
@@ -17,13 +18,14 @@ namespace PDVNFCe.Basicos
 
         // Declarando as propriedades que retornaram o nome da seção, com base no nome da 
         // propriedade sem o prefixo "get_".
-        public static string ServerDB { get { return ObtemNomeSecao(); } }
-        public static string Impressora { get { return ObtemNomeSecao(); } }
-        public static string ParametrosCaixa { get { return ObtemNomeSecao(); } }
-        public static string DadosDTef { get { return ObtemNomeSecao(); } }
-        public static string OutrosParametros { get { return ObtemNomeSecao(); } }
+        public static string ServerDB { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeSecao(); } }
+        public static string Impressora { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeSecao(); } }
+        public static string ParametrosCaixa { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeSecao(); } }
+        public static string DadosDTef { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeSecao(); } }
+        public static string OutrosParametros { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeSecao(); } }
 
         // Método utilizado para retornar o nome da seção.
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string ObtemNomeSecao()
         {
             // Obtendo informações sobre o método anterior na pilha de execução.
@@ -49,6 +51,7 @@ namespace PDVNFCe.Basicos
         /// Must be called directly from a property getter; any other caller gets its own method
         /// name back.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
         protected string ObtemNomeTag()
         {
             // Obtendo informações sobre o método anterior na pilha de execução.
@@ -66,34 +69,34 @@ namespace PDVNFCe.Basicos
 
     public class SecaoServerDB : Secao
     {
-        public string Host { get { return ObtemNomeTag(); } }
-        public string DataBase { get { return ObtemNomeTag(); } }
-        public string UserName { get { return ObtemNomeTag(); } }
-        public string Password { get { return ObtemNomeTag(); } }
-        public string Port { get { return ObtemNomeTag(); } }
-        public string CommandTimeout { get { return ObtemNomeTag(); } }
+        public string Host { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string DataBase { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string UserName { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string Password { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string Port { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string CommandTimeout { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
     }
 
     public class SecaoImpressora : Secao
     {
-        public string Fabricante { get { return ObtemNomeTag(); } }
-        public string PortaImpressora { get { return ObtemNomeTag(); } }
-        public string VelocidadePorta { get { return ObtemNomeTag(); } }
-        public string Termica { get { return ObtemNomeTag(); } }
-        public string ECFNaoDisp { get { return ObtemNomeTag(); } }
+        public string Fabricante { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string PortaImpressora { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string VelocidadePorta { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string Termica { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string ECFNaoDisp { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
     }
     public class SecaoParametrosCaixa : Secao
     {
-        public string Empresa { get { return ObtemNomeTag(); } }
-        public string Filial { get { return ObtemNomeTag(); } }
-        public string Caixa { get { return ObtemNomeTag(); } }
-        public string ContigenciaManual { get { return ObtemNomeTag(); } }
-        public string PortaPinPadScope { get { return ObtemNomeTag(); } }
-        public string MensagemPinPadScope { get { return ObtemNomeTag(); } }
+        public string Empresa { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string Filial { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string Caixa { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string ContigenciaManual { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string PortaPinPadScope { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
+        public string MensagemPinPadScope { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
     }
     public class SecaoDadosDTef : Secao
     {
-        public string CaminhoConfig { get { return ObtemNomeTag(); } }
+        public string CaminhoConfig { [MethodImpl(MethodImplOptions.NoInlining)] get { return ObtemNomeTag(); } }
     }
     public class SecaoOutrosParametros : Secao
     {
