@@ -133,6 +133,9 @@ $@"INSERT INTO RC_CLI( CD_CLI
 
             var rows = ExecuteSqlServerQuery(strSql);
 
+            if (rows == null)
+                return -1;
+
             return rows["proximoCodigo"].ToLong();
         }
 
@@ -140,9 +143,13 @@ $@"INSERT INTO RC_CLI( CD_CLI
         {
             Cliente.cd_cli = Cliente.cd_cli <= 0 ? GetProximoCodigo() : Cliente.cd_cli;
 
+            if (Cliente.cd_cli < 0)
+                return false;
+
             if (!GravaClienteSqlServer())
             {
                 clsFuncoes.Critica("Houve um erro ao inserir cliente no SQL Server");
+                return false;
             }
 
             return true;
