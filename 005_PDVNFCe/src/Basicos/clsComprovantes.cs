@@ -156,9 +156,10 @@ namespace PDVNFCe.Basicos
             }
             else
             {
+                System.IO.StreamReader oArq = null;
                 try
                 {
-                    System.IO.StreamReader oArq = new System.IO.StreamReader(clsObjetos.sCampinhoComprovantes + ExtComp);
+                    oArq = new System.IO.StreamReader(clsObjetos.sCampinhoComprovantes + ExtComp);
                     string sLinha = String.Empty;
 
                     // An empty file is logged and treated as success without printing a header or
@@ -256,6 +257,10 @@ namespace PDVNFCe.Basicos
                 catch (Exception x)
                 {
                     throw new Excecao(x.StackTrace + x.Message);
+                }
+                finally
+                {
+                    oArq?.Close();
                 }
             }
             return true;
