@@ -64,10 +64,18 @@ namespace PDVNFCe.BeltaroPromo
 
         /// <summary>
         /// Voucher path of the discount request. Benefits come only from the vouchers stored for
-        /// the sale given, and the request is sent with init set.
+        /// the sale given, or the current sale when none is given, and the request is sent with init set.
         /// </summary>
         public List<PDV_VD_IT> PDVAplicaDescontosPromo(List<PDV_VD_IT> listaItensPDV, bool mensagem = true, PDV_VD dadosVendaAtual = null)
         {
+            if (dadosVendaAtual == null)
+            {
+                dadosVendaAtual = new PDV_VD();
+                if (!new PersistenciaDB.Venda(clsObjetos.CN).getVendaAtual(ref dadosVendaAtual))
+                {
+                    clsFuncoes.Informacao("Dados da venda atual não encontrados.");
+                }
+            }
             SetProdutosPDV(listaItensPDV);
             // Cleared first so benefits from an earlier call cannot decide the check below.
             ListaBeneficiosAplicados = new List<BeneficioDTO>();
@@ -107,8 +115,8 @@ namespace PDVNFCe.BeltaroPromo
 
         /// <summary>
         /// Reverts lines marked 32 to the table price and clears every discount on them. Each
-        /// product is looked up by cd_prod alone in ListaProdutosPDV, so it must exist there, and
-        /// repeated product codes all resolve to the first matching line.
+        /// product is looked up by cd_prod and cd_it in ListaProdutosPDV, so it must exist there, and
+        /// each line of a repeated product code is reverted on its own.
         /// </summary>
         public void DescarregaDescontosPdv(List<PDV_VD_IT> listaProdutosPdv)
         {
@@ -116,7 +124,7 @@ namespace PDVNFCe.BeltaroPromo
 
             foreach (var produto in listaProdutosPdv)
             {
-                pos = ListaProdutosPDV.FindIndex(x => x.cd_prod == produto.cd_prod);
+                pos = ListaProdutosPDV.FindIndex(x => x.cd_prod == produto.cd_prod && x.cd_it == produto.cd_it);
 
                 if (ListaProdutosPDV[pos].tipo_desconto == 32)
                 {
@@ -668,7 +676,7 @@ namespace PDVNFCe.BeltaroPromo
         }
 
         /// <summary>
-        /// Reloads only normal items from the database. The DTOs are rebuilt only when some exist.
+        /// Reloads only normal items from the database. The DTOs are rebuilt even when none exist.
         /// </summary>
         public bool LeProdutos(PDV_VD dadosVendaAtual)
         {            
@@ -676,9 +684,9 @@ namespace PDVNFCe.BeltaroPromo
             try
             {
                 ListaProdutosPDV = daVenda.ObtenhaListaDeItensDaVenda(clsObjetos.intCdEmp, clsObjetos.intCdFilial, dadosVendaAtual.cd_vd, enumStProdVd.stNormal, "", false, false, false);
+                SetProdutosPDV(ListaProdutosPDV);
                 
                 if (ListaProdutosPDV.Count > 0) {
-                    SetProdutosPDV(ListaProdutosPDV);
                     return true;
                 }
                 return false;
