@@ -634,7 +634,10 @@ namespace PDVNFCe.BeltaroPromo
                             }
                         }
                     }
+                }
 
+                if (beltaroPromo.BeneficiosNaoFinanceirosAplicados.PontosLoyaltyCartaoFidelidade.Count == 0)
+                {
                     double totalPontosGanho = 0;
                     foreach (var item in beltaroPromo.ListaProdutosDTO)
                     {
@@ -727,7 +730,7 @@ namespace PDVNFCe.BeltaroPromo
                 {
                     if (item.usedPoints > 0)
                     {
-                        totalPontosUsados += item.usedPoints * item.qty.ToInt32();
+                        totalPontosUsados += item.usedPoints * item.qty.Replace(".", ",").ToDouble();
 
                         ListaItensBeltaroPromo.Add(item);
                     }
@@ -768,8 +771,7 @@ namespace PDVNFCe.BeltaroPromo
             request.DadosPromo.response = true;
             if (request.ExtronoRecarregaCartao(id, chargeAmount, type))
             {
-                CommitTransaction();
-                return true;
+                return CommitTransaction();
             }
             else
             {
@@ -788,8 +790,7 @@ namespace PDVNFCe.BeltaroPromo
             var resp = new dtoCartao();
             if (request.ExtornoDescontaSaldoCartao(id, type, consumeAmount))
             {
-                CommitTransaction();
-                return true;
+                return CommitTransaction();
             }
             else
             {
