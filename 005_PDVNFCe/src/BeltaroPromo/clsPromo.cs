@@ -168,7 +168,7 @@ namespace PDVNFCe.BeltaroPromo
 
             }
             
-            if ((DadosPromo.suggestpertype.ToString() == "true") && (!string.IsNullOrEmpty(DadosPromo.suggestpertype.ToString())) && (string.IsNullOrEmpty(DadosPromo.suggestfiltertype)))
+            if ((DadosPromo.suggestpertype.ToString() == "true") && (!string.IsNullOrEmpty(DadosPromo.suggestpertype.ToString())) && (!string.IsNullOrEmpty(DadosPromo.suggestfiltertype)))
             {
                 message.SetAttribute("suggest-per-type", "true");
                 message.SetAttribute("suggest-filter-type", DadosPromo.suggestfiltertype);
@@ -3133,8 +3133,8 @@ namespace PDVNFCe.BeltaroPromo
 
         /// <summary>
         /// Sends the full ticket again. itensVenda and vouchersVenda must be non-null because they
-        /// are iterated without a check. The payment id is taken from customer.cd_cli, so a payment
-        /// also needs a customer. The result is always true, and errors are only shown.
+        /// are iterated without a check. The payment id is taken from meioPagamento.id. The result
+        /// is always true, and errors are only shown.
         /// </summary>
         public bool FinalizaBeltaroPromo(List<ItemDTO> itensVenda, List<VoucherCupomDTO> vouchersVenda = null, List<dtoCartao> cartoes = null, CustomerDTO customer = null, List<EventDTO> eventos = null, List<EventDTO> receitas = null, dtoPayment meioPagamento = null, dtoCartaoFidelidade cartaoFidelidade = null)
         {
@@ -3163,28 +3163,11 @@ namespace PDVNFCe.BeltaroPromo
             {
                 XmlElement vMeioPagamento = MontaCorpoXML(ref doc, 4, 0, seq);
                 var plan = meioPagamento.plan;
-                MontaElementoPaymentXML(ref vMeioPagamento, id: customer.cd_cli,
+                MontaElementoPaymentXML(ref vMeioPagamento, id: meioPagamento.id,
                     plan: plan);
 
                 message.AppendChild(vMeioPagamento);
                 seq++;
-            }
-
-            // Recipe events are added here and again at line 2861, so each one appears twice in
-            // the message with different seq numbers. Unlike the evaluation call, seqItem is not
-            // sent.
-            if (receitas != null)
-            {
-                if (receitas.Count > 0)
-                {
-                    foreach (var evento in receitas)
-                    {
-                        XmlElement eventoReceita = MontaCorpoXML(ref doc, 5, 0, seq);
-                        MontaElementoEventXML(ref eventoReceita, type: evento.type, id: evento.id, value: evento.value);
-                        message.AppendChild(eventoReceita);
-                        seq++;
-                    }
-                }
             }
 
             if (customer != null)
@@ -3213,9 +3196,8 @@ namespace PDVNFCe.BeltaroPromo
                 {
                     foreach (var evento in eventos)
                     {
-                        // Uses element type 3, so these events are sent as customer-add elements
-                        // carrying event attributes.
-                        XmlElement eventoXml = MontaCorpoXML(ref doc, 3, 0, seq);
+                        // Uses element type 5, so these events are sent as event-add elements.
+                        XmlElement eventoXml = MontaCorpoXML(ref doc, 5, 0, seq);
                         MontaElementoEventXML(ref eventoXml, type: evento.type, id: evento.id, value: evento.value);
                         message.AppendChild(eventoXml);
                         seq++;
