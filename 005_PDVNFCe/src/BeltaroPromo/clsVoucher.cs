@@ -168,13 +168,13 @@ namespace PDVNFCe.BeltaroPromo
         }
 
         /// <summary>
-        /// Filters on cd_vd only, so matching rows are deleted in every company and branch.
+        /// Deletes the rows of sale cd_vd in the current company and branch.
         /// </summary>
         public bool DeleteVouchersVenda(string cd_vd)
         {
             StringBuilder SQL = new StringBuilder();
 
-            SQL.Append($"DELETE FROM pdv_vd_vouchers WHERE cd_vd= " + SqlNumero(cd_vd) + ";");
+            SQL.Append($"DELETE FROM pdv_vd_vouchers WHERE cd_emp= {intCdEmp} AND cd_filial={intCdFilial} AND cd_vd= " + SqlNumero(cd_vd) + ";");
 
             if (CN.ExecutaSQL(SQL))
                 return true;
