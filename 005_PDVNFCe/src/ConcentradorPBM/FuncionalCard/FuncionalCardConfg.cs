@@ -51,8 +51,8 @@ namespace PDVNFCe.ConcentradorPBM.FuncionalCard
             usuario = dr["usuario"].ToString();
             senha = dr["senha"].ToString();
             url = dr["url"].ToString();
-            // The out flag is false on every path, whatever the table holds.
-            funcionalCardConcentrador = false;
+            // The out flag is true only when a credential row is found.
+            funcionalCardConcentrador = true;
 
             return true;
         }
@@ -68,7 +68,7 @@ namespace PDVNFCe.ConcentradorPBM.FuncionalCard
             usuario = fc_usuario;
             senha = fc_senha;
             url = fc_url;
-            funcionalCardConcentrador = false;
+            funcionalCardConcentrador = fc_funcionalCardConcentrador;
         }
     }
 }
