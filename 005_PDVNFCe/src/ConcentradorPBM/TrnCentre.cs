@@ -318,7 +318,11 @@ namespace PDVNFCe.ConcentradorPBM
                                 // When exibirTela is set, dados carries the options to show. The
                                 // operator's choice is stored in opcaoSelecionada and goes out on
                                 // the next round.
-                                IniciaColeta(ret.mensagem, TypeCode.String, ref objOperTEF, ret.dados);
+                                if (!IniciaColeta(ret.mensagem, TypeCode.String, ref objOperTEF, ret.dados))
+                                {
+                                    bRetorno = false;
+                                    break;
+                                }
                             }
                             else
                             {
