@@ -761,7 +761,7 @@ namespace PDVNFCe.Conexao
                             {
                                 if (dataSet.Tables[0].Rows[i][strFieldName] != null && dataSet.Tables[0].Rows[i][strFieldName] != DBNull.Value)
                                 {
-                                    info.SetValue(Entity, Convert.ChangeType(dataSet.Tables[0].Rows[i][strFieldName], info.PropertyType), null);
+                                    info.SetValue(Entity, Convert.ChangeType(dataSet.Tables[0].Rows[i][strFieldName], Nullable.GetUnderlyingType(info.PropertyType) ?? info.PropertyType), null);
                                 }
                             }
                         }
@@ -1381,6 +1381,7 @@ namespace PDVNFCe.Conexao
                             strField = column.ColumnName;
 
                             if (dataSet.Tables[0].Rows[0][column.ColumnName] == DBNull.Value ||
+                                (objTableClass.Rows[0][column.ColumnName] == DBNull.Value && column.DataType != typeof(string)) ||
                                 !Convert.ChangeType(dataSet.Tables[0].Rows[0][column.ColumnName], column.DataType)
                                     .Equals(Convert.ChangeType(objTableClass.Rows[0][column.ColumnName], column.DataType)))
                             {
@@ -1396,7 +1397,7 @@ namespace PDVNFCe.Conexao
                                 
                                 if (objTableClass.Rows[0][column.ColumnName] is DateTime)
                                 {
-                                    param.DbType = DbType.Date;
+                                    param.DbType = DbType.DateTime;
                                     sSql2.Append(column.ColumnName + "=" + param.Value.ToString().PreparaData());
                                 }
                                 else
@@ -1493,7 +1494,7 @@ namespace PDVNFCe.Conexao
 
                         if (lstData[i] is DateTime)
                         {
-                            param = new NpgsqlParameter(lstFieds[i].ToString(), lstData[i].ToString());
+                            param = new NpgsqlParameter(lstFieds[i].ToString(), lstData[i]);
                             param.DbType = DbType.DateTime;
                         }
                         else if (lstData[i] is double)
@@ -1794,7 +1795,7 @@ namespace PDVNFCe.Conexao
                     }
                     else if (prop.PropertyType.Name.Contains("Nullable")) //Coluna com null
                     {
-                        table.Columns.Add(prop.Name, typeof(string));
+                        table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? typeof(string));
                     }
                     else
                     {
@@ -1923,7 +1924,7 @@ namespace PDVNFCe.Conexao
                         }
                         else
                         {
-                            info.SetValue(entity, Convert.ChangeType(item[nomeColuna], info.PropertyType), null);
+                            info.SetValue(entity, Convert.ChangeType(item[nomeColuna], Nullable.GetUnderlyingType(info.PropertyType) ?? info.PropertyType), null);
                         }
                     }
                 }
