@@ -141,7 +141,7 @@ namespace PDVNFCe.Convenio
         {
             // On an offline decision this returns false too, so callers must check
             // VendaSemComunicacao to tell offline apart from failure.
-            if (!TentaConectar())
+            if (!TentaConectar() || VendaSemComunicacao)
                 return false;
 
             string sql = GetQueryPadrao(codCliente, codConvenio);
@@ -451,9 +451,14 @@ namespace PDVNFCe.Convenio
         /// <returns></returns>
         private Dictionary<string, string> EnviaXml(XmlDocument xml)
         {
-            // A null from the web service call, on failure, makes the next line throw; callers are
-            // not protected from this.
+            // A null from the web service call, on failure, clears the reply state and gives an
+            // empty set of attributes.
             XmlDocument xmlRetorno = ChamaWebService(xml.InnerXml);
+            if (xmlRetorno == null)
+            {
+                RetornaErroGenerico();
+                return new Dictionary<string, string>();
+            }
             string response = xmlRetorno.GetElementsByTagName("executarOperacaoReturn")[0].InnerXml;
             // The operation result is escaped XML inside the SOAP return and is parsed a second
             // time.
