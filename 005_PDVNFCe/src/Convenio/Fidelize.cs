@@ -150,7 +150,7 @@ namespace PDVNFCe.Convenio
             string nomeEmpresa;
             try
             {
-                retorno = FidelizeWs.VerificaStatusUsuario(cpfCliente);
+                FidelizeWs.VerificaStatusUsuario(cpfCliente);
 
                 if (ultimoCpfConsultado != cpfCliente)
                     FidelizeWs.VerificaStatusUsuario(cpfCliente);
