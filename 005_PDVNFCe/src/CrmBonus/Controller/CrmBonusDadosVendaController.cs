@@ -515,7 +515,7 @@ namespace PDVNFCe.CrmBonus.Controller
 
                     salesTotalRequest.SalesType = "IN_STORE";
                     salesTotalRequest.SellerName = MovimentoCaixa.sNomeOperador;
-                    salesTotalRequest.GeneratedBonusIds = _dadosVenda.bonus_id_retorno_crm_bonus.Split(',').ToList();
+                    salesTotalRequest.GeneratedBonusIds = _dadosVenda.bonus_id_retorno_crm_bonus?.Split(',').ToList() ?? new List<string>();
                     salesTotalRequest.InternalOrderId = $"{clsObjetos.intNrCaixa}{_dadosVenda.cd_vd}";
                     salesTotalRequest.ReferentialOrderId = _dadosVenda.nr_ped_televd > 0 ? $"{_dadosVenda.nr_ped_televd}" : "";
                     salesTotalRequest.Invoice = $"NF-{_dadosVenda.nr_ecf}";
