@@ -341,7 +341,7 @@ namespace PDVNFCe.ECNFs
             switch (eTextAlign)
             {
                 case enumImpTextAlign.Left:
-                    stringDeImpressao.Append($"{AlinhamentoEsquerda()} ");
+                    stringDeImpressao.Append($"{AlinhamentoEsquerda()}");
                     break;
                 case enumImpTextAlign.Center:
                     stringDeImpressao.Append($"{AlinhamentoCentralizado()}");
@@ -395,7 +395,7 @@ namespace PDVNFCe.ECNFs
 
         private string FormataItalico(string texto)
         {
-            return $"{clsFuncoes.Chr(27)}{clsFuncoes.Chr(52)}{clsFuncoes.Chr(27)}{texto}{clsFuncoes.Chr(27)}{clsFuncoes.Chr(53)}";
+            return $"{clsFuncoes.Chr(27)}{clsFuncoes.Chr(52)}{texto}{clsFuncoes.Chr(27)}{clsFuncoes.Chr(53)}";
         }
         private string FormataNegrito(string texto)
         {
@@ -425,7 +425,7 @@ namespace PDVNFCe.ECNFs
         /// <returns></returns>
         private string AlinhamentoEsquerda()
         {
-            return $"{clsFuncoes.Chr(27)}{clsFuncoes.Chr(97)}";
+            return $"{clsFuncoes.Chr(27)}{clsFuncoes.Chr(97)}{clsFuncoes.Chr(48)}";
         }
 
         /// <summary>
