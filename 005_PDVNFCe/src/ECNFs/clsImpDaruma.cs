@@ -340,6 +340,9 @@ namespace PDVNFCe.ECNFs
             // else as open.
             int intStatusGaveta = 0;
 
+            if (booImpNaoDisp)
+                return true;
+
             /* Efetua a abertura da gaveta de dinheiro e retorna em intRet um valor numerico */
             intRet = iAcionarGaveta_DUAL_DarumaFramework();
 
