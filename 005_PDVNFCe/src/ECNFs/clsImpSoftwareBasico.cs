@@ -128,7 +128,7 @@ namespace PDVNFCe.ECNFs
                     strLinha.AppendLine("***NÃO É DOCUMENTO FISCAL***");
                     if (!clsObjetos.iECNF.ImprimeTexto(strLinha.ToString(), enumImpTpFonte.TpFonteNormal, 0, 0, 0, 1, enumImpTextAlign.Center, 0, false))
                     {
-                        return true;
+                        return false;
                     }
                     strLinha.Clear();
                 }
@@ -154,7 +154,7 @@ namespace PDVNFCe.ECNFs
                     strLinha.AppendLine("***NÃO É DOCUMENTO FISCAL***");
                     if (!clsObjetos.iECNF.ImprimeTexto(strLinha.ToString(), enumImpTpFonte.TpFonteNormal, 0, 0, 0, 1, enumImpTextAlign.Center, 0, false))
                     {
-                        return true;
+                        return false;
                     }
                     strLinha.Clear();
                     strLinha.AppendLine();
@@ -164,7 +164,7 @@ namespace PDVNFCe.ECNFs
             //Faz conf.documentação da receita...
             strLinha.Append(new string('-', clsObjetos.iECNF.getQtdeColImpressora()));
             if (!clsObjetos.iECNF.ImprimeTexto(strLinha.ToString(), enumImpTpFonte.TpFonteCondensado, 0, 0, 0, 0, enumImpTextAlign.Left, 7, false))
-                return true;
+                return false;
 
             strLinha.Clear();
             // A donation slip number prints only when it is above zero. The till and store numbers
@@ -188,7 +188,7 @@ namespace PDVNFCe.ECNFs
             //Faz conf.documentação da receita...            
             if (!clsObjetos.iECNF.ImprimeTexto(strLinha.ToString(), enumImpTpFonte.TpFonteNormal, 0, 0, 0, espacosSublinhado, enumImpTextAlign.Center, 7, false))
             {
-                return true;
+                return false;
             }
             strLinha.Clear();
 
@@ -204,7 +204,7 @@ namespace PDVNFCe.ECNFs
             //Faz conf.documentação da receita...
             if (!clsObjetos.iECNF.ImprimeTexto(strLinha.ToString(), enumImpTpFonte.TpFonteNormal, 0, 0, 0, espacosSublinhado, enumImpTextAlign.Center, 7, false, true))
             {
-                return true;
+                return false;
             }
 
             // A partial cut runs only after the last footer text has printed.
