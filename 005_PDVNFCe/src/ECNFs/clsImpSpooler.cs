@@ -566,10 +566,10 @@ namespace PDVNFCe.ECNFs
                     {
                         case enumImpTextAlign.Center:
                             // The centering width is estimated as 288 divided by the font size.
-                            // For example, size 7 gives 41 columns and size 0 gives 288. The
-                            // condition tests the whole source line, while the padding uses the
-                            // wrapped piece.
-                            int tamLinha = (int)(Math.Floor((double)288 / (intTamFont == 0 ? 1 : intTamFont))).ToInt32();
+                            // For example, size 7 gives 41 columns and size 0 uses the default
+                            // size 7. The condition tests the whole source line, while the
+                            // padding uses the wrapped piece.
+                            int tamLinha = (int)(Math.Floor((double)288 / (intTamFont == 0 ? 7 : intTamFont))).ToInt32();
                             if ((tamLinha - linha.Length) > 0)
                             {
                                 msg = new String(' ', ((tamLinha - strLinha.Length) / 2).ToInt32()) + msg;
