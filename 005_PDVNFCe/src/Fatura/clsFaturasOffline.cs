@@ -197,7 +197,7 @@ namespace PDVNFCe.Fatura
             // The arguments are positional in ufd_juros_cli: client, net value, due date,
             // extension date, payment date, interest paid earlier, interest paid on amortisation,
             // interest amortised. Reordering them changes their meaning.
-            strBuilder.Append(intCodCliCred + "," + vlrliquido + "," + dtVencto + "," + dtprorrogacao + "," + dtpagamento + "," + jurosPagosAnt.ToStr() + "," + jurosPagosAmort.ToStr() + "," + amortJuros + ")");
+            strBuilder.Append(intCodCliCred + "," + vlrliquido + "," + dtVencto + "," + dtprorrogacao + "," + dtpagamento + "," + jurosPagosAnt.ToStr() + "," + jurosPagosAmort.ToStr() + "," + amortJuros.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")");
 
             // An empty result reports the client as not found, although the query here is the
             // interest calculation.
@@ -318,6 +318,7 @@ namespace PDVNFCe.Fatura
                     {
                         return false;
                     }
+                    builder.Clear();
 
                     if (i == 1)
                     {
@@ -352,6 +353,7 @@ namespace PDVNFCe.Fatura
                         {
                             return false;
                         }
+                        builder.Clear();
 
                         foreach (DataRow dr in dsRetorno.Tables[0].Rows)
                         {
