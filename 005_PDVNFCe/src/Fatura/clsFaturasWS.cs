@@ -381,13 +381,12 @@ namespace PDVNFCe.Fatura
                                 dblVlrDesc += drRecPgto["VLR_DESC"].ToDouble();
                                 dblVlrFpgCred += drRecPgto["FATURA_VLR_CRED"].ToDouble();
                                 dblVlrTotJuros += drRecPgto["VLRJUROS"].ToDouble();
-                                // Here the remaining amount adds the absolute gap between value
-                                // and amount paid. For example, value 100.00 with 120.00 paid adds
-                                // 20.00, while the per-line "VALOR RESTANTE" printed below shows
-                                // -20.00.
+                                // Here the remaining amount adds value minus amount paid. For
+                                // example, value 100.00 with 120.00 paid adds -20.00, the same as
+                                // the per-line "VALOR RESTANTE" printed below.
                                 if (drRecPgto["FATURA_VLR_CRED"].ToDouble() > drRecPgto["FATURA_VLR"].ToDouble())
                                 {
-                                    dblVlrRestante += drRecPgto["FATURA_VLR_CRED"].ToDouble() - drRecPgto["FATURA_VLR"].ToDouble();
+                                    dblVlrRestante += drRecPgto["FATURA_VLR"].ToDouble() - drRecPgto["FATURA_VLR_CRED"].ToDouble();
                                 }
                                 else
                                 {
@@ -432,7 +431,7 @@ namespace PDVNFCe.Fatura
                                 dblVlrFpgCred += drRecPgto["PARCELA_VLR_CRED"].ToDouble().Formatar("N2").ToDouble();
                                 dblVlrTotJuros += drRecPgto["VLRJUROS"].ToDouble().Formatar("N2").ToDouble();
                                 // Both branches compute value minus paid, so overpayment on an
-                                // instalment reduces the remaining total, unlike the tp_reg 0 case
+                                // instalment reduces the remaining total, as in the tp_reg 0 case
                                 // above.
                                 if (drRecPgto["PARCELA_VLR_CRED"].ToDouble() > drRecPgto["PARCELA_VLR"].ToDouble())
                                 {
@@ -470,8 +469,8 @@ namespace PDVNFCe.Fatura
                     else // Preenche os valores totais
                     {
                         // In the simplified receipt the remaining amount is always value minus
-                        // paid, so it can be negative. This differs from the absolute value used
-                        // on the itemised tp_reg 0 path.
+                        // paid, so it can be negative, the same as on the itemised tp_reg 0
+                        // path.
                         foreach (DataRow drRecPgto in objDSRecPgto.Tables[0].Rows)
                         {
                             if (drRecPgto["tp_reg"].ToDouble() == 0)
