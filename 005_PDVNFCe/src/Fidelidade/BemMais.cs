@@ -209,7 +209,7 @@ namespace PDVNFCe.Fidelidade
                     throw new Exception("BemMaisFidelidade.EmiteArquivos retornou um PDF nulo.");
                 }
             }
-            catch (Excecao ex)
+            catch (Exception ex)
             {
                 clsFuncoes.Critica("Houve um erro ao emitir a Filipeta.");
                 clsFuncoes.LogSistema(ex.Message);
