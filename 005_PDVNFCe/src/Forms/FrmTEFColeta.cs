@@ -150,10 +150,13 @@ namespace PDVNFCe.Forms
 				//Nenhum Formatação específica
 			}
 
-			// Index 0 assumes the list has at least one option. The handler is called directly so
-			// txtOpcao gets the key of the first option.
-			lstOpcoes.SelectedIndex = 0;
-			lstOpcoes_SelectedIndexChanged(this, EventArgs.Empty);
+			// Index 0 is selected only when the list has at least one option. The handler is called
+			// directly so txtOpcao gets the key of the first option.
+			if (lstOpcoes.Items.Count > 0)
+			{
+				lstOpcoes.SelectedIndex = 0;
+				lstOpcoes_SelectedIndexChanged(this, EventArgs.Empty);
+			}
 
 			btnContinua.Enabled = _DadosColeta.bHabilitaBotaoOK;
 			bntVoltar.Enabled = _DadosColeta.bHabilitaBotaoVoltar;
