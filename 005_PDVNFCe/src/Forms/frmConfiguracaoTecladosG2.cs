@@ -115,6 +115,10 @@ namespace PDVNFCe.Forms
             }
             catch (Exception erro)
             {
+                if (serialPort1 != null && serialPort1.IsOpen)
+                {
+                    serialPort1.Close();
+                }
                 clsFuncoes.Critica("Não foi possivel a conectar ao teclado de Satisfação G2.\n" + erro);
                 clsFuncoes.LogSistema("Não foi possivel conectar teclado de Satifação G2." + "Porta 'COM' não encontrada para inicializar comunicação.", false, false);
             }
