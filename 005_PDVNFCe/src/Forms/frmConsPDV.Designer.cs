@@ -333,6 +333,7 @@ namespace PDVNFCe.Forms
             this.pnlList.ResumeLayout(false);
             this.pnlPeriodo.ResumeLayout(false);
             this.pnlPeriodo.PerformLayout();
+            this.ResumeLayout(false);
         }
 
         #endregion
