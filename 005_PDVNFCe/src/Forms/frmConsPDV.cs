@@ -292,7 +292,7 @@ namespace PDVNFCe.Forms
                 if (clsObjetos.lstPesquisa[cboCampos.SelectedIndex].TipoPesq == "BETWEEN")
                 {
                     clConsulta.strCriterio += clsObjetos.lstPesquisa[cboCampos.SelectedIndex].Campo
-                                            + " BETWEEN " + mskDt1.Text + " AND " + mskDt2.Text;
+                                            + " BETWEEN '" + Convert.ToDateTime(mskDt1.Text).ToString("yyyyMMdd") + "' AND '" + Convert.ToDateTime(mskDt2.Text).ToString("yyyyMMdd") + "'";
                 }
                 else
                     if (clsObjetos.lstPesquisa[cboCampos.SelectedIndex].TipoPesq == "LIKE")
@@ -342,7 +342,7 @@ namespace PDVNFCe.Forms
                         _strSql2.Append(" ORDER BY " + clConsulta.strOrdem);
 
                     //CONDICAO PARA QUERY DE POSTGRESQL
-                    if (clsObjetos.CN.TpProvider == TipoBD.pgSQL)
+                    if (clsObjetos.CN.TpProvider == TipoBD.pgSQL && !_booConsOnline)
                         _strSql2.Append(" LIMIT 100");
                     
                     if (_booConsOnline)
@@ -411,6 +411,7 @@ namespace PDVNFCe.Forms
         private void btnDesmarcaTodos_Click(object sender, EventArgs e)
         {
             lstItensSel.Items.Clear();
+            _intIndice = -1;
         }
 
         private void btnDesmarcaItem_Click(object sender, EventArgs e)
@@ -426,7 +427,10 @@ namespace PDVNFCe.Forms
 
         private void lstItensSel_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
-            _intIndice = e.ItemIndex;
+            if (e.IsSelected)
+                _intIndice = e.ItemIndex;
+            else if (_intIndice == e.ItemIndex)
+                _intIndice = -1;
         }
 
         private void txtProcura_Enter(object sender, EventArgs e)
