@@ -77,7 +77,7 @@ namespace PDVNFCe.Forms
             if (clsObjetos.Emissor == enumTipoEmissor.MFE)
                 str_Campo_NF = "pdv_vd.nr_mfe";
 
-            stbSQL.Append(" SELECT pdv_vd.cd_vd, pdv_vd.cd_cx, pdv_vd.cd_nf_serie, pdv_vd.nr_ecf, pdv_vd.dt_vd, pdv_vd.vlr_liq_vd,");
+            stbSQL.Append(" SELECT pdv_vd.cd_vd, pdv_vd.cd_cx, pdv_vd.cd_nf_serie, " + str_Campo_NF + " AS nr_ecf, pdv_vd.dt_vd, pdv_vd.vlr_liq_vd,");
             // Prefers the CPF/CNPJ typed on the sale. It falls back to the customer record when
             // that is null or empty. The LEFT JOIN keeps sales that have no matching customer.
             stbSQL.Append("     CASE WHEN coalesce(pdv_vd.cgc_cpf,'') = '' THEN rc_cli.cgc_cpf ELSE pdv_vd.cgc_cpf END AS cgc_cpf,");
