@@ -86,8 +86,9 @@ namespace PDVNFCe.Forms
                 }
                 Dispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                clsFuncoes.Critica("Não foi possivel alterar dados do cartao: " + ex.Message);
             }
         }
 
