@@ -587,7 +587,7 @@ namespace PDVNFCe.Forms
 
             List<string> sb = new List<string>();
             if (!string.IsNullOrEmpty(nome))
-                sb.Add("NM_FANT LIKE '%" + nome.Replace("'", "''") + "%'");
+                sb.Add("NM_FANT LIKE '%" + nome.Replace("\\", "\\\\").Replace("'", "''") + "%'");
 
             if (!string.IsNullOrEmpty(codigo))
                 sb.Add("CONCAT(CD_CLI) = '" + codigo + "'");
