@@ -130,9 +130,8 @@ namespace PDVNFCe.Forms
                         if (clsObjetos.SuperTrocoIntegracao.SuperTrocoOfertaPinPad)
                         {
                             // The form is disabled while waiting on the pinpad, so the operator
-                            // cannot act during the customer's answer. It is re-enabled only on
-                            // the normal path; an exception from the pinpad call skips the
-                            // re-enable line.
+                            // cannot act during the customer's answer. It is re-enabled after
+                            // the answer, and also when the pinpad call throws.
                             this.Enabled = false;
                             clsFuncoes.Informacao("Aguardando confirmação do cliente via PINPAD");
                             // Only the first consultation is shown and used for the suggested
@@ -182,6 +181,7 @@ namespace PDVNFCe.Forms
                     }
                     catch
                     {
+                        this.Enabled = true;
                         erroPinPad = true;
 
                     }
