@@ -435,8 +435,8 @@ namespace PDVNFCe.Forms
                 if (RecebimentoCrediarioTele(vlrParcela, drwTeleVendasCrediario["qtde_parc"].ToInt32(),
                     vlrPagamento, false, cPDVVD.cd_cli))
                 {
-                    // The card value stores the full payment from the order, not the capped value.
-                    cPDVVD.vlr_cartao = drwTeleVendasCrediario["vlr_pagto"].ToDouble();
+                    // The card value stores the capped payment, the same value as the installment.
+                    cPDVVD.vlr_cartao = vlrPagamento;
                     TblVenda.DadosVenda = cPDVVD;
                     if (!TblVenda.AlteraVenda(false))
                     {
