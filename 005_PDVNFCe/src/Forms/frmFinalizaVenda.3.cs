@@ -391,9 +391,9 @@ namespace PDVNFCe.Forms
                     break;
                 case Keys.D:
                     e.Handled = true;
-                    // Ctrl+D is swallowed here, so ContingenciaOffline, which requires Ctrl and
-                    // Alt, never receives it. The D key with Ctrl held therefore does nothing.
-                    if (e.Control == true)
+                    // Ctrl+D without Alt is swallowed here. Ctrl+Alt+D reaches ContingenciaOffline,
+                    // which requires Ctrl and Alt.
+                    if (e.Control == true && e.Alt == false)
                         break;
 
                     // Issuers of the NewPainel type do not need the contingency record, so the D
