@@ -463,7 +463,10 @@ namespace PDVNFCe.Forms
             this.Enabled = false;
 
             if (Basicos.ExtensionMethods.ToDouble(lblVlrLiqVenda.Text) == 0) //Checando se o valor do cupom está zerado (0)
+            {
+                this.Enabled = true;
                 return;
+            }
 
             //Chama o formulário para o recebimento da NCC
             frmRecbtoNCC fRecNCC = new frmRecbtoNCC(Basicos.ExtensionMethods.ToDouble(lblVlrRestante.Text) + Basicos.ExtensionMethods.ToDouble(lblVlrNCC.Text));
@@ -489,7 +492,10 @@ namespace PDVNFCe.Forms
             this.Enabled = false;
 
             if (Basicos.ExtensionMethods.ToDouble(lblVlrLiqVenda.Text) == 0) //Checando se o valor do cupom está zerado (0)
+            {
+                this.Enabled = true;
                 return;
+            }
 
             // The promotional card dialog gets what is due plus the cards already applied.
             double vlrDif = Basicos.ExtensionMethods.ToDouble(lblVlrRestante.Text) + Basicos.ExtensionMethods.ToDouble(lblVlrCartoesPromo.Text);
