@@ -116,9 +116,9 @@ namespace PDVNFCe.Forms
             {
                 StringBuilder strSQL = new StringBuilder();
                 DataSet dsOrcamento = new DataSet();
-                lstOrcamento = new List<ListaOrcamento>();
-
                 if (!Valida()) return;
+
+                lstOrcamento = new List<ListaOrcamento>();
 
                 Cursor = Cursors.WaitCursor;
 
@@ -513,9 +513,12 @@ namespace PDVNFCe.Forms
             }
             catch (Exception erro)
             {
-                // Any exception after the status change puts the quote back to status 0. The lock
-                // flag is not released here, so this form's double-click and Enter stay blocked
-                // until the form is reopened.
+                // Any exception after the status change puts the quote back to status 0. The form
+                // is enabled again and the lock flag released, and a hidden form is closed.
+                this.Enabled = true;
+                this.Cursor = Cursors.Default;
+                blnbloqueiateclas = false;
+                if (!this.Visible) this.Close();
                 objOrcamento.AlteraStatusOrcamento(lstOrcamento[intIndice].CodOrcamento, 0);
                 clsFuncoes.LogSistema(erro.Message.ToString() + ">> objOrcamento.AlteraStatusOrcamento: " + 0, false, false);
             }
