@@ -233,6 +233,9 @@ namespace PDVNFCe.Forms
                     if (!(gridPBM.RowCount > 0))
                         return;
 
+                    if (gridPBM.Columns[e.ColumnIndex].Name != Percentual.DataPropertyName)
+                        return;
+
                     var percentualNovo = gridPBM[Percentual.DataPropertyName, e.RowIndex].Value.ToDouble();
                     var descConf = gridPBM[PercDescConfig.DataPropertyName, e.RowIndex].Value.ToDouble();
                     Basicos.clsFuncoes.LogSistema($"percentualNovo: {percentualNovo} - descConf: {descConf}", false, false);
