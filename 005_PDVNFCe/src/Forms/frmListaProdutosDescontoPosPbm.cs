@@ -158,12 +158,15 @@ namespace PDVNFCe.Forms
 
 
             //Seta as marcações e descontos feitos em tela na List<>
+            var itensJaAssociados = new List<clsProdutosOrc>();
             foreach (DataGridViewRow dr in gridPBM.Rows)
             {
                 //Recupera o item da List<> referente a coluna cdProd da Grid recuperada na Linha trabalhada
-                clsProdutosOrc itemList = listaItensPBM.Find(it => it.CdProd == dr.Cells[Codigo.DataPropertyName].Value.ToLong());
+                clsProdutosOrc itemList = listaItensPBM.Find(it => it.CdProd == dr.Cells[Codigo.DataPropertyName].Value.ToLong() && !itensJaAssociados.Any(u => ReferenceEquals(u, it)));
+                itensJaAssociados.Add(itemList);
 
-                // The item is matched by product code and Find returns the first match. A marked
+                // The item is matched by product code, taking the first item not already matched
+                // by an earlier row, as rows follow the list order. A marked
                 // row keeps its discount only if it was approved earlier or approval was just
                 // granted; otherwise it falls to the reset below.
                 if (dr.Cells[Selecao.DataPropertyName].Value.ToBool() && (dr.Cells[DescontoAutorizado.DataPropertyName].Value.ToBool() || descontoLiberado))
@@ -272,7 +275,10 @@ namespace PDVNFCe.Forms
             if (e.KeyCode == Keys.F2)
             {
                 if (Confirma())
+                {
+                    DialogResult = DialogResult.OK;
                     Close();
+                }
             }
             else if (e.KeyCode == Keys.Escape)
             {
@@ -431,7 +437,10 @@ namespace PDVNFCe.Forms
         private void Button1_Click(object sender, EventArgs e)
         {
             if (Confirma())
+            {
+                DialogResult = DialogResult.OK;
                 Close();
+            }
         }
 
         private void GridPBM_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
@@ -795,7 +804,7 @@ namespace PDVNFCe.Forms
             // 
             // button1
             // 
-            button1.DialogResult = DialogResult.Cancel;
+            button1.DialogResult = DialogResult.None;
             button1.Font = new Font("Arial", 9.75F, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 0);
             button1.ForeColor = Color.Navy;
             button1.Location = new Point(854, 376);
