@@ -188,7 +188,7 @@ namespace PDVNFCe.Forms
             // The sale line cannot be confirmed until every sold unit has a batch. For example,
             // with 5 sold and 3 in the grid, the warning reports that 2 are still missing. A total
             // above the sold quantity is not blocked here; ValidaQuntidade prevents it on entry.
-            if (QuantidadeComLoteInformado < Produto.qt_it)
+            if (Math.Round(QuantidadeComLoteInformado, 3) < Math.Round(Produto.qt_it.ToDouble(), 3))
             {
                 double faltam = Produto.qt_it.ToDouble() - QuantidadeComLoteInformado;
                 clsFuncoes.Advertencia(String.Format("Informe corretamente o lote de todos os itens vendidos do produto {0}.\nAinda {1} {2}.", Produto.ds_prod_vd.ToUpper(), faltam > 1 ? "faltam" : "falta", faltam));
@@ -223,11 +223,11 @@ namespace PDVNFCe.Forms
                         cd_vd = Venda.lngCdVd
                     };
 
-                    // A failed save of one row shows an error and moves on to the remaining rows.
+                    // A failed save of one row shows an error and keeps the screen open.
                     if (!clsObjetos.CN.UpdateOrInsertClass(loteProduto, true, false, true))
                     {
                         clsFuncoes.Critica("Falha ao salvar informações do lote.");
-                        continue;
+                        return;
                     }
                 }
             }
@@ -235,9 +235,10 @@ namespace PDVNFCe.Forms
             {
                 clsFuncoes.Critica("Falha ao salvar informações do lote.");
                 clsFuncoes.LogSistema(exp.Message, false, false);
+                return;
             }
 
-            // The form is disposed and closed after the loop whether or not every row was saved.
+            // The form is disposed and closed after the loop once every row was saved.
             base.Dispose();
             Close();
         }
@@ -284,7 +285,7 @@ namespace PDVNFCe.Forms
             // When the grid total exactly equals the sold quantity, this calls Confirma, so adding
             // or removing the entry that closes the count saves the batches and closes the screen
             // without pressing F2. Otherwise it re-enables the batch and quantity inputs.
-            if (QuantidadeComLoteInformado == Produto.qt_it)
+            if (Math.Round(QuantidadeComLoteInformado, 3) == Math.Round(Produto.qt_it.ToDouble(), 3))
             {
                 Confirma();
                 return true;
@@ -320,7 +321,7 @@ namespace PDVNFCe.Forms
 
             // This check rejects any new entry once the grid already covers the whole sold
             // quantity.
-            if (QuantidadeComLoteInformado == Produto.qt_it)
+            if (Math.Round(QuantidadeComLoteInformado, 3) == Math.Round(Produto.qt_it.ToDouble(), 3))
             {
                 clsFuncoes.Advertencia("A quantidade de itens vendidos deste produto já foi atingida.");
                 return false;
@@ -328,7 +329,7 @@ namespace PDVNFCe.Forms
 
             // The new amount plus the grid total may not exceed the sold quantity. For example,
             // with 10 sold and 7 in the grid, an entry of 4 gives 11 and is rejected.
-            if (quantidade + QuantidadeComLoteInformado > Produto.qt_it)
+            if (Math.Round(quantidade.Value + QuantidadeComLoteInformado, 3) > Math.Round(Produto.qt_it.ToDouble(), 3))
             {
                 clsFuncoes.Advertencia(String.Format("Quantidade inválida.\nA quantidade máxima de itens é {0}.", Produto.qt_it.ToString().Formatar("N3")));
                 return false;
