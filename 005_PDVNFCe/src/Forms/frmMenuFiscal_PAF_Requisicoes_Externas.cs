@@ -304,10 +304,9 @@ namespace PDVNFCe.Forms
                 menuFiscal.Attributes.Append(attributeMenuFiscal);
 
                 XmlNode arquivo = xmlDoc.CreateElement("arquivo");
-                // CreateTextNode escapes its text, so the "&lt;" and "&gt;" entities are written
-                // out with their ampersands escaped again rather than as a real CDATA section; the
-                // Base64 payload itself contains no characters that need escaping.
-                arquivo.AppendChild(xmlDoc.CreateTextNode("&lt;![CDATA[" + conteudo_arquivo + "]]&gt;"));
+                // The payload is written as a real CDATA section; the Base64 payload itself
+                // contains no characters that need escaping.
+                arquivo.AppendChild(xmlDoc.CreateCDataSection(conteudo_arquivo));
 
                 XmlAttribute attribute = xmlDoc.CreateAttribute("nroArquivo");
                 attribute.Value = "III";
