@@ -188,6 +188,7 @@ namespace PDVNFCe.Forms
         {
             List<string> selecionados = new List<string>();
             List<string> consumidorFinal = new List<string>();
+            List<string> nomes = new List<string>();
             string IndiceOrcGreen = string.Empty;
             int qtde = 0;
 
@@ -203,11 +204,12 @@ namespace PDVNFCe.Forms
                     }
                     else//se nao for consumidor final
                     {
-                        if (!selecionados.Contains(dgvRow.Cells[0].Value.ToString()))
+                        if (!nomes.Contains(valorDaColuna))
                         {
                             qtde++;
-                            selecionados.Add(dgvRow.Cells[0].Value.ToString());
+                            nomes.Add(valorDaColuna);
                         }
+                        selecionados.Add(dgvRow.Cells[0].Value.ToString());
                     }
                 }
                 else if (String.IsNullOrEmpty(IndiceOrcGreen) && dgvRow.Cells[0].Style.BackColor == Color.Green)
@@ -335,7 +337,7 @@ namespace PDVNFCe.Forms
             if (ValidaNomeCliente) //Selecionar apenas se os nomes forem diferentes.
             {
                 //Remover orçamento indice anterior, se já foi selecionado outro verde.
-                if (indiceGreen >= 0 && indiceGreen < dtmesclaOrcamentos.Rows.Count)
+                if (indiceGreen >= 0 && indiceGreen < dtmesclaOrcamentos.Rows.Count && dtmesclaOrcamentos.Rows[indiceGreen].Cells[0].Style.BackColor == Color.Green)
                 {
                     dtmesclaOrcamentos.Rows[indiceGreen].Cells[0].Style.BackColor = Color.Yellow;
                     dtmesclaOrcamentos.Rows[indiceGreen].Cells[1].Style.BackColor = Color.Yellow;
