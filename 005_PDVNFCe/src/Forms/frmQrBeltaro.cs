@@ -37,6 +37,7 @@ namespace PDVNFCe.Forms
         private System.Windows.Forms.Timer _loadTimer;
         private EventHandler _timerTickHandler;
         private CancellationTokenSource _cancellationTokenSource;
+        private static UncaughtHandler _uncaughtHandler;
 
         #region ************* Pinpad *************
 
@@ -120,7 +121,8 @@ namespace PDVNFCe.Forms
             // Setar o PcL_Exception callback antes de qualquer outra call!
             if (PIX_TIPO_IMPRESSAO == (int)enumTipoImpressaoPixPinPad.ExibirNoPinPad) //Pinpad
             {
-                pcl_exception_set_uncaught_handler(Gpinpad_exception_handler);
+                _uncaughtHandler = Gpinpad_exception_handler;
+                pcl_exception_set_uncaught_handler(_uncaughtHandler);
             }
 
         }
@@ -389,10 +391,11 @@ namespace PDVNFCe.Forms
                     booBloqueiaTeclas = false;
                 }
                 clsFuncoes.GeraLogObjeto(consultaSituacaoPagamento, "Log objeto Consulta Situacao Pagamento QR-BELTARO");
-                // A result exists only if at least one query ran. TrataRetornoQrBeltaro queries the
+                // The outcome is handled unless closing the form or the operator interrupted
+                // polling. TrataRetornoQrBeltaro queries the
                 // status again and confirms only when it reads as paid; every other status leads
                 // to an undo or refund.
-                if (consultaSituacaoPagamento != null)
+                if (!_interromperLoop)
                 {
                     await TrataRetornoQrBeltaro();
                 }
@@ -440,6 +443,7 @@ namespace PDVNFCe.Forms
             catch (Exception ex)
             {
                 clsFuncoes.LogSistema(ex.Message);
+                throw;
             }
 
         }
