@@ -50,6 +50,7 @@ namespace PDVNFCe.Forms
                 clsFuncoes.LogSistema("orcamento-server fora do ar", false);
                 Close();
                 Dispose();
+                return;
             }
             CarregaCartoes();
             tbIdentificacao.Focus();
