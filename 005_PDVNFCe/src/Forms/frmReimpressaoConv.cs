@@ -123,6 +123,7 @@ namespace PDVNFCe.Forms
 
                     codigoVendaReimp = Dr["CD_VD"].ToLong();
                     tipoConvenio = Dr["TP_CONV"].ToInt32();
+                    btnConfirma.Enabled = true;
                     // Shown raw, without the N2 formatting used for the other amounts.
                     lblOutrosValore.Text = Dr["VLR_CONV_PBM"].ToString();
 
@@ -152,16 +153,20 @@ namespace PDVNFCe.Forms
                 else
                 {
                     clsFuncoes.Advertencia("Não permitido impressão de vendas que não seja efetuadas em convênio.!");
-                    btnConfirma.Enabled = false;
+                    codigoVendaReimp = 0;
+                    tipoConvenio = 0;
                     Limpar();
+                    btnConfirma.Enabled = false;
                     txtNrCupom.Focus();
                 }
             }
             else
             {
                 clsFuncoes.Critica("Venda ou comprovate nao localizado nesta loja.");
-                btnConfirma.Enabled = false;
+                codigoVendaReimp = 0;
+                tipoConvenio = 0;
                 Limpar();
+                btnConfirma.Enabled = false;
             }
         }
 
