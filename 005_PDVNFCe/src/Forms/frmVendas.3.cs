@@ -99,10 +99,12 @@ namespace PDVNFCe.Forms
                                 inner join rc_cli rc on rc.cd_cli = rcc.cd_cli and rc.cd_emp = rcc.cd_emp
                                 inner join est_prod ep on ep.cd_emp = eppep.cd_emp and ep.cd_prod = eppep.cd_prod
                                 where eppep.cd_prod = {2}
+                                and eppep.cd_emp = {3}
                                 and rcc.conv_habilitado = 0 ",
                                    lngCdProd,
                                    clsObjetos.intCdEmp,
-                                   lngCdProd));
+                                   lngCdProd,
+                                   clsObjetos.intCdEmp));
 
             // Returns null, not an empty DataSet, when neither the product link nor a PBM project
             // returns a row with CONV_HABILITADO = 0.
@@ -324,7 +326,8 @@ namespace PDVNFCe.Forms
                     {
                         case Keys.X:
                             e.Handled = true;
-                            ExecutarComControleDeTeclasPressionadas(new Action(() => InserirPromoCodeVendas()));
+                            if (!e.Shift)
+                                ExecutarComControleDeTeclasPressionadas(new Action(() => InserirPromoCodeVendas()));
                             break;
                     }
                 }
