@@ -443,12 +443,13 @@ Caso necessário, retorne ao Televendas Pedidos, altere o pedido e siga novament
             frmAbrirVenda objAbrirVenda = new frmAbrirVenda(clsObjetos.EhVendaConvenioEmWebService = OpcaoSelecionada == enumOpcaoDeVenda.convenioFidelize, IncentivaVendaDotz);
             objAbrirVenda.FormaPagamento = intCdFormaPgto;
             objAbrirVenda.ShowDialog(this);
-            // A cancelled opening dialog discards the sale. The screen stays disabled on this path
-            // and on the PBM failure path.
+            // A cancelled opening dialog discards the sale. The screen is enabled again on this
+            // path and on the PBM failure path.
             if (!objAbrirVenda.Confirmou)
             {
                 CancelaVenda();
                 Limpar();
+                this.Enabled = true;
                 return;
             }
             
@@ -468,6 +469,7 @@ Caso necessário, retorne ao Televendas Pedidos, altere o pedido e siga novament
                 {
                     CancelaVenda();
                     Limpar();
+                    this.Enabled = true;
                     return;
                 }
             }
