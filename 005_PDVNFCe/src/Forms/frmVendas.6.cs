@@ -305,8 +305,8 @@ namespace PDVNFCe.Forms
                     venda.DadosVenda.obs_isencao_icms_farm_popular = "Isenção Programa Farmácia Popular, RICMS/SC, Anexo 2, art. 1, inciso XVIII";
                 }
 
-                // The form stays disabled while the sale opens. Each early return in the branch
-                // below leaves it disabled.
+                // The form stays disabled while the sale opens, and is enabled again when the
+                // method ends.
                 this.Enabled = false;
 
                 // A quote whose obs holds "NrNCC", or that has gift-voucher items, becomes a
@@ -414,11 +414,13 @@ namespace PDVNFCe.Forms
                         }
 
                         Program.ProdutosEnviadosDermaClub = true;
-                        // This line reads dermaClub even when idProjetoExt was 0 and no new object
-                        // was built above.
-                        var logDermaClub = dermaClub.idTerminal.ToString() + " " + dermaClub.numeroSessao.ToString() + " " + dermaClub.nsuReq.ToString() + " " + dermaClub.idProjeto.ToString();
-                        clsFuncoes.LogSistema("CABEÇALHO REQUISIÇÃO DERMA CLUB");
-                        clsFuncoes.LogSistema(logDermaClub);
+                        // The header is logged only when a DermaClub object exists.
+                        if (dermaClub != null)
+                        {
+                            var logDermaClub = dermaClub.idTerminal.ToString() + " " + dermaClub.numeroSessao.ToString() + " " + dermaClub.nsuReq.ToString() + " " + dermaClub.idProjeto.ToString();
+                            clsFuncoes.LogSistema("CABEÇALHO REQUISIÇÃO DERMA CLUB");
+                            clsFuncoes.LogSistema(logDermaClub);
+                        }
                     }
                     else
                     {
@@ -705,15 +707,19 @@ namespace PDVNFCe.Forms
                                             if (!clsObjetos.CN.ExecutaSQL(sb))
                                             {
                                                 clsFuncoes.Advertencia("Erro ao inserir registro na PDV_VD_IT_CONCOR");
+                                                CancelaVenda();
+                                                Limpar();
                                                 return;
                                             }
                                         }
                                         catch (Exception ex)
                                         {
                                             // A failure while inserting is reported as verba
-                                            // applied on verba, and loading stops without
-                                            // cancelling the sale.
+                                            // applied on verba, and loading stops and the sale
+                                            // is cancelled.
                                             clsFuncoes.Critica("Não é permitido aplicar desconto de verba sobre desconto de verba no PDV.\n" + ex);
+                                            CancelaVenda();
+                                            Limpar();
                                             return;
                                         }
 
@@ -751,9 +757,8 @@ namespace PDVNFCe.Forms
                         }
                         else
                         {
-                            // This reads the barcode from the header row and not from the current
-                            // item.
-                            CarregaFlagPreVencido(drOrc["cd_barra"].ToString(), ExtensionMethods.ToLong(DadosVenda.cd_vd));
+                            // This reads the barcode of the current item.
+                            CarregaFlagPreVencido(DadosProduto.cd_barras, ExtensionMethods.ToLong(DadosVenda.cd_vd));
                         }
 
                         Refresh();
@@ -969,6 +974,10 @@ namespace PDVNFCe.Forms
                 {
                     CancelaVenda();
                 }
+            }
+            finally
+            {
+                this.Enabled = true;
             }
         }
     }
