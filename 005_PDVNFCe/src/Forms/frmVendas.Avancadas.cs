@@ -351,12 +351,18 @@ namespace PDVNFCe.Forms
             {
                 DadosDeVendaIt = new PDV_VD_IT();
 
-                // Checked per component. A zero price on a later component ends the method after
-                // earlier components were already registered, and the loop does not undo them
-                // here.
+                // Checked per component. A zero price on a later component ends the method, and
+                // the components already registered are cancelled as a group.
                 if (dr["vlr_prod_kit"].ToDouble() == 0)
                 {
                     clsFuncoes.Advertencia("Produto sem preço definido para essa filial. \nNão foi possível registrar o kit.");
+
+                    if (i > 0)
+                    {
+                        CancelaItensRegistradosKit(cdSeqKit);
+                        MostraProdutos();
+                    }
+
                     return false;
                 }
 
