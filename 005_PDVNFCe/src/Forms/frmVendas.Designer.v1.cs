@@ -180,9 +180,9 @@ namespace PDVNFCe.Forms
                 // Each row runs its own query. When the lookup fails the type comes back as -1 and
                 // the item counts as goods.
                 tpProd = SelectTpProduto(myRow["cd_prod"].ToInt32());
-                // Type 11 counts as a service here whatever EMITE_MANIPULADO_COMO_SERVICO says,
-                // unlike in RetornarImpostoProduto and SeparaServicosParaRPS.
-                if (tpProd == 10 || tpProd == 11)
+                // Type 11 counts as a service only when EMITE_MANIPULADO_COMO_SERVICO is on,
+                // as in RetornarImpostoProduto and SeparaServicosParaRPS.
+                if (tpProd == 10 || (tpProd == 11 && PDVNFCe.Objetos.clsParametros.EMITE_MANIPULADO_COMO_SERVICO))
                     iss = true;
                 else
                     icms = true;
