@@ -610,11 +610,10 @@ namespace PDVNFCe.Forms
             // were.
             if (!(string.IsNullOrEmpty(HoraAtual)))
             {
-                // The && binds tighter than ||, so the warning shows from hh:40 of hour 23 onward,
-                // and also whenever the current minute is 0 in any hour, since iMinutoAtual is 0.
-                // Example: at 23:45 the first part holds; at 14:00 the second part holds; at 14:30
-                // neither does.
-                if (HoraAtual.ToDate().Hour == sHoraFechaCaixa && HoraAtual.ToDate().Minute >= iMinutoFechaCaixa || HoraAtual.ToDate().Minute <= iMinutoAtual)
+                // Both minute tests apply only within hour 23, so the warning shows from 23:40
+                // onward and also at 23:00, since iMinutoAtual is 0.
+                // Example: at 23:45 it holds; at 14:00 and at 14:30 it does not.
+                if (HoraAtual.ToDate().Hour == sHoraFechaCaixa && (HoraAtual.ToDate().Minute >= iMinutoFechaCaixa || HoraAtual.ToDate().Minute <= iMinutoAtual))
                 {
                     lblFechaCaixa.Visible = true;
                     fechamentocaixa.Enabled = true;
