@@ -77,7 +77,7 @@ namespace PDVNFCe.Impressoras
                 clsObjetos.iECNF = new clsImpSpooler();
             }
 
-            if (!clsObjetos.iECNF.AbrePorta(strPorta, (enumImpVelocidadePorta)strValue.ToLong(), true))
+            if (clsObjetos.iECNF == null || !clsObjetos.iECNF.AbrePorta(strPorta, (enumImpVelocidadePorta)strValue.ToLong(), true))
             {
                 clsFuncoes.Critica("Não foi possivel iniciar a impressora.");
                 var frmCaixaConfig = new frmCaixaConfig(true);
