@@ -223,7 +223,7 @@ namespace PDVNFCe {
                         det.Imposto.ICMS.orig = (enumOrigemMercadoria)drItem["origem_produto"].ToInt32();
                         det.Imposto.ICMS.pICMSST = fIcmsST;
                         det.Imposto.ICMS.pMVAST = 0;
-                        det.Imposto.ICMS.pRedBC = fRedBase;
+                        det.Imposto.ICMS.pRedBC = (sCST == "20" ? Math.Round(100 - fRedBase, 2) : fRedBase);
                         det.Imposto.ICMS.vBCST = Math.Round(fBaseSubTit, 2);
                         det.Imposto.ICMS.vICMSST = Math.Round(fTotSubTit, 2);
 
