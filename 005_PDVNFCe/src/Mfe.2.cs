@@ -319,8 +319,8 @@ namespace PDVNFCe
             // Till number is zero-padded to three digits, so till 7 becomes "007".
             NFCe.Mfe.NumeroCaixa = clsObjetos.intNrCaixa.Formatar("000");
             NFCe.Mfe.SignACSAT = rowNota["signacmfe"].ToString();
-            // This field is filled from the city IBGE code and not from the state code.
-            NFCe.Mfe.UnidadeFederativaCodigo = rowF["cd_municipio_ibge"].ToString();
+            // This field is filled from the state IBGE code.
+            NFCe.Mfe.UnidadeFederativaCodigo = rowF["cd_uf_ibge"].ToString();
 
             clsNFCe pNFCe = new clsNFCe(clsObjetos.CN);
 
