@@ -249,8 +249,8 @@ namespace PDVNFCe
                 strMensagem.AppendLine(strAux);
             }
 
-            // The operator line is cut to the printer's column count. The same cut is applied to
-            // the closing message further down.
+            // The operator line is cut to the printer's column count. The closing message further
+            // down is added whole.
             strMensagem.AppendLine(("Atendido por: " + cUsu.GetNomeOperador(MovimentoCaixa.lngCdUsu, 1)).Left(clsObjetos.iECNF.getQtdeColImpressora()));
 
             // ToLong is used so that an empty or zero NSU prints nothing.
@@ -320,9 +320,9 @@ namespace PDVNFCe
                 }
             }
 
-            // The final message is cut to a single printer width. Any continuation text that
-            // GetMensagensFinalCupom added past the first width is lost here.
-            strAux = GetMensagensFinalCupom().Left(clsObjetos.iECNF.getQtdeColImpressora());
+            // The final message is added whole, including any continuation text that
+            // GetMensagensFinalCupom added past the first width.
+            strAux = GetMensagensFinalCupom();
             if (strAux != "")
                 strMensagem.AppendLine(strAux);
             return strMensagem.ToString();
