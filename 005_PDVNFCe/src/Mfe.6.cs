@@ -194,10 +194,9 @@ namespace PDVNFCe
                     {
                         return false;
                     }
+                    sbMFe.AppendLine(strMessage.ToString());
                 }
-                // The loop clears strMessage for each item, so only the last item line reaches
-                // sbMFe. Every item is still sent to the printer inside the loop.
-                sbMFe.Append(strMessage);
+                // Each item line is sent to the printer and added to sbMFe inside the loop.
                 strMessage.Clear();
                 strMessage.AppendLine(new string('-', clsObjetos.iECNF.getQtdeColImpressora()));
                 strMessage.AppendLine(clsFuncoes.PreparaTextoRelGerencial("Qtde.total de itens", dtSource.Tables[0].Rows.Count.ToString(), ' '));
@@ -316,8 +315,8 @@ namespace PDVNFCe
 
                 string[] arrXmlSATNFCe = drvResult["xml_nfce"].ToString().Split('|');
 
-                // This is the second customer block. Here strMensagemCNPJC is filled, and it is
-                // also embedded in the QR content on the non-DLL path.
+                // This is the second customer block. Here strMensagemCNPJC is filled for the
+                // printed customer line.
                 if (clsFuncoes.LimpaNumeros(drvResult["cgc_cpf"].ToString().Trim()) != string.Empty)
                 {
                     strMessage.AppendLine("CONSUMIDOR");
@@ -368,11 +367,11 @@ namespace PDVNFCe
                 else
                 {
                     // Built from fields 7, 8, 9 and 11 of the '|'-separated xml_nfce value, with
-                    // strMensagemCNPJC (set only when a document number exists) in the middle. An
+                    // the customer document digits (empty when none exists) in the middle. An
                     // xml_nfce with fewer than 12 fields throws IndexOutOfRangeException here,
                     // which the outer catch turns into a false return after the header has already
                     // printed.
-                    strChaveQrCode = clsFuncoes.LimpaNumeros(arrXmlSATNFCe[7].ToString()) + "|" + arrXmlSATNFCe[11].ToString() + "|" + arrXmlSATNFCe[8].ToString() + "|" + strMensagemCNPJC + "|" + arrXmlSATNFCe[9].ToString();
+                    strChaveQrCode = clsFuncoes.LimpaNumeros(arrXmlSATNFCe[7].ToString()) + "|" + arrXmlSATNFCe[11].ToString() + "|" + arrXmlSATNFCe[8].ToString() + "|" + clsFuncoes.LimpaNumeros(drvResult["cgc_cpf"].ToString().Trim()) + "|" + arrXmlSATNFCe[9].ToString();
                     // Keeps digits only from field 8, drops the first 22 characters, then keeps
                     // the next 9. For example, a 44-digit value yields its digits 23 to 31. Fewer
                     // than 31 digits throws ArgumentOutOfRangeException.
