@@ -124,6 +124,9 @@ namespace PDVNFCe
                 {
                     clsNFCe = new clsNFCe(clsObjetos.CN);
 
+                    if (!RecuperaDadosUltimaNFCe(ref xmlCupom, dsVenda))
+                        return false;
+
                     clsNFCe.NFCeCancelamento(strChaveMFe, arquivo, lngCdUsuCanc, ref eventoCancelamento);
 
                     // The note number is passed twice, once as the command id and once as the
@@ -638,11 +641,8 @@ namespace PDVNFCe
                             try
                             {
                                 System.Xml.XmlDocument Doc = new System.Xml.XmlDocument();
-                                // The file is taken at index i, the attempt counter, and not j, so
-                                // the inner loop rereads the same file; an i beyond the file count
-                                // raises an exception that is not an IOException and leaves the
-                                // method.
-                                Doc.Load(arquivos[i]);
+                                // Each reply file in the folder is loaded in turn.
+                                Doc.Load(arquivos[j]);
 
                                 if (tipoArquivo == 0)
                                 {
@@ -652,8 +652,8 @@ namespace PDVNFCe
                                     {
                                         achou_xml = true;
 
-                                        retorno = arquivos[i];
-                                        strcaminho = arquivos[i];
+                                        retorno = arquivos[j];
+                                        strcaminho = arquivos[j];
                                         break;
                                     }
                                 }
@@ -672,8 +672,8 @@ namespace PDVNFCe
                                         {
                                             achou_xml = true;
 
-                                            retorno = arquivos[i];
-                                            strcaminho = arquivos[i];
+                                            retorno = arquivos[j];
+                                            strcaminho = arquivos[j];
                                             break;
                                         }
                                     }
@@ -686,10 +686,17 @@ namespace PDVNFCe
                                 Console.WriteLine(e.ToString());
                             }
                         }
-                        // After scanning, a non-empty retorno is returned even when no id matched,
-                        // in which case it holds the last text read from a reply and not a path.
-                        if (retorno.Length == 0)
+                        // After scanning, a folder with no matching reply is read again on the
+                        // next attempt; after the last attempt the reply counts as not found.
+                        if (!achou_xml)
                         {
+                            if (i < tentativas - 1)
+                            {
+                                clsFuncoes.Pausa();
+                                arquivos = System.IO.Directory.GetFiles(clsObjetos.FoldeOutputMFe.ToString());
+                                continue;
+                            }
+
                             retorno = "Xml nao localizado na pasta  Output.";
                             strcaminho = "Nao localizado.";
 
@@ -699,7 +706,7 @@ namespace PDVNFCe
                         else
                         {
                             mensagemerro = retorno;
-                            strcaminho = arquivos[i];
+                            strcaminho = achou_xml ? retorno : arquivos[0];
                             return retorno.ToString();
                         }
                     }
