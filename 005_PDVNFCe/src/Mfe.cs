@@ -85,6 +85,8 @@ namespace PDVNFCe
             var TabelaVenda = new Venda(clsObjetos.CN);
             long ultimonf = 0;
             string erro = string.Empty;
+            bool notaAutorizada = false;
+            nrecf = 0;
 
 		    try
 		    {
@@ -104,6 +106,12 @@ namespace PDVNFCe
 		        NFe.ide.dhEmi = NFe.ide.dhEmi.ToDate().ToString("yyyy-MM-ddTHH:mm:sszzz");
 
 		        var ret = TabelaVenda.BuscaNumeroNotaAtual(ref ultimonf, ref erro);
+
+		        if (!ret)
+		        {
+		            clsFuncoes.Critica("Não foi possivel localizar a numeração da nota do caixa.");
+		            return false;
+		        }
 
                 nrecf = ultimonf.ToInt32();
 
@@ -211,6 +219,8 @@ namespace PDVNFCe
                         return false;
 		            }
 
+                    notaAutorizada = true;
+
                     // On the MFe path the pipe-separated reply is used as is. Part 8 is passed as
                     // the key and part 7 as both the protocol and the receipt fields. On the NFCe
                     // path those values are parsed from the decoded XML in part 6.
@@ -245,10 +255,11 @@ namespace PDVNFCe
 		        Basicos.clsFuncoes.LogSistema(erroao.ToString());
 		        Basicos.clsFuncoes.Critica(erroao.Message);
 
-                // Any exception, including a timeout while waiting for the reply file, rolls the
-                // invoice number back by one. This lets the same number be reused on the next
-                // attempt.
-                TrataExcessaoPorTimeOutDeArquivoNaoEncontrado();
+                // Any exception before authorization, including a timeout while waiting for the
+                // reply file, rolls the invoice number back by one. This lets the same number be
+                // reused on the next attempt.
+                if (!notaAutorizada)
+                    TrataExcessaoPorTimeOutDeArquivoNaoEncontrado();
 
                 return false;
             }
@@ -372,6 +383,9 @@ namespace PDVNFCe
 		{
 			// Numbering is set back to the previous number for the series captured by the last
 			// PreencheDadosMFe call. nrecf must already hold the number that was attempted.
+			if (nrecf <= 0)
+				return;
+
 			if(!AtualizaNumeracaoNota(serie, nrecf - 1))
 			{
                 clsFuncoes.LogSistema("Não foi possivel alterar o controle de numeração da nota");
