@@ -98,6 +98,8 @@ namespace PDVNFCe.MfeEnvioVpe
                         foreach (DataRow item in ds.Tables[0].Rows)
                         {
                             msgRetornoVpeMFE = string.Empty;
+                            codAutorizacao = "0";
+                            codPagamento = "0";
 
                             var Modalidade = item["cod_modalidade"].ToString().Trim().Left(2);
                             var Adquirente = item["ds_bandeira"].ToString().Trim().ToLower();
@@ -112,7 +114,7 @@ namespace PDVNFCe.MfeEnvioVpe
                             {
                                 // The amount is formatted with two decimals, and the comma is
                                 // turned into a dot for the integrator.
-                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().Formatar("N2").Replace(",", "."));
+                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", "."));
 
                                 if (!string.IsNullOrEmpty(responseSolicitacaoPagamento))
                                 {
@@ -138,7 +140,7 @@ namespace PDVNFCe.MfeEnvioVpe
                             }
                             else //pagamento via TEF
                             {
-                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().Formatar("N2").Replace(",", "."));
+                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", "."));
                                 if (!string.IsNullOrEmpty(responseSolicitacaoPagamento))
                                 {
                                     ReturnResquestPayment = responseSolicitacaoPagamento.Split('|');
