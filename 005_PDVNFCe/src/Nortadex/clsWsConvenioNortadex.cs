@@ -694,6 +694,11 @@ namespace PDVNFCe.Nortadex
                             xmlDoc = xmlRet;
                             return true;
                         }
+                        if (eWsConvenio == enumWsConvenio.MCancelarTransacao)
+                        {
+                            clsFuncoes.Critica($"Retorno não previsto: {msg}");
+                            return false;
+                        }
                         break;
                     case enumWsConvenio.MConsultarCartao:
                         if (msg.Contains("LGPD: Termo não aceito / Pendente"))
