@@ -7,7 +7,7 @@ namespace PDVNFCe.Objetos
     {
         NFCe = 1,
         CFe = 2,
-        NFCeSCOPE = 2,
+        NFCeSCOPE = 4,
         CFeSCOPE = 3
     }
 }
