@@ -23,9 +23,11 @@ namespace PDVNFCe.OpenCashBack.DTO
         public static SaleResponse EnviarPreVendaOpenCashback(ref FinalizaVendaOpencashbackDto finalizaVendaOpencashbackDto)
         {
 
-            // BuscaVenda returns null when the current sale is not found. The lines below then
-            // dereference it and throw.
+            // BuscaVenda returns null when the current sale is not found. Nothing is sent then.
             PDV_VD dadosVenda = BuscaVenda();
+
+            if (dadosVenda == null)
+                return null;
 
             if (VerificaVendaOpenCashBack() != null)
                 CancelaOpenCashBack(dadosVenda);
@@ -52,8 +54,8 @@ namespace PDVNFCe.OpenCashBack.DTO
 
                     foreach (var item in itensVenda)
                     {
-                        // ConvertToCents truncates instead of rounding. For example, 10.999
-                        // becomes 1099.
+                        // ConvertToCents rounds to the nearest cent. For example, 10.999
+                        // becomes 1100.
                         var valorItemEmCents = ConvertToCents(item.vlr_it);
 
                         saleRequest.Items.Add(new Item
@@ -65,9 +67,8 @@ namespace PDVNFCe.OpenCashBack.DTO
                         });
 
                         // The total is the quantity times the unit price in cents. A fractional
-                        // quantity is converted by ToInt32 before multiplying, so 2.5 units are
-                        // not counted as 2.5.
-                        saleRequest.Total += item.qt_it.ToInt32() * valorItemEmCents;
+                        // quantity is kept when multiplying, so 2.5 units are counted as 2.5.
+                        saleRequest.Total += (int)Math.Round(item.qt_it * valorItemEmCents, MidpointRounding.AwayFromZero);
                         saleRequest.Discount += ConvertToCents(item.vlr_desc_it);
                     }
 
@@ -326,9 +327,9 @@ namespace PDVNFCe.OpenCashBack.DTO
             return respostaOpencashback;
         }
 
-        public static int ConvertToCents(double value) => (int)(value * 100);
+        public static int ConvertToCents(double value) => (int)Math.Round(value * 100, MidpointRounding.AwayFromZero);
 
-        public static int ConvertToCents(decimal value) => (int)(value * 100);
+        public static int ConvertToCents(decimal value) => (int)Math.Round(value * 100, MidpointRounding.AwayFromZero);
 
         /// <summary>
         /// Formats cents as a decimal with a dot separator for the SQL text. For example, 1234
