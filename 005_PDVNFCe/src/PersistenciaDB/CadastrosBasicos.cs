@@ -49,7 +49,7 @@ namespace PDVNFCe.PersistenciaDB
             {
                 return false;
             }
-            sbSql.Append(" SELECT cd_emp.cd_ctr,cd_tp_doc,nr_doc,uf_doc,nm_medico,st_doc");
+            sbSql.Append(" SELECT cd_emp,cd_ctr,cd_tp_doc,nr_doc,uf_doc,nm_medico,st_doc");
             sbSql.Append(" FROM glb_medicos ");
             sbSql.Append(" WHERE glb_medicos.cd_emp = " + clsObjetos.intCdEmp.ToString());
             // Single quotes are doubled before the values are placed inside SQL string literals.
