@@ -92,8 +92,8 @@ namespace PDVNFCe.PersistenciaDB
 
         /// <summary>
         /// Returns true only when no series code appears more than once in pdv_cx_est_nf_serie
-        /// across all registers. The query has no branch or register filter, so a series shared by
-        /// any two registers blocks every register.
+        /// within the same company and branch. The query has no register filter, so a series shared
+        /// by two registers of one branch blocks every register.
         /// </summary>
         public bool VerificaSeriePorCaixa()
         {
@@ -103,7 +103,7 @@ namespace PDVNFCe.PersistenciaDB
                 var ds = new DataSet();
 
                 prmSql.Append("select cd_nf_serie , count(cd_nf_serie) as qt from pdv_cx_est_nf_serie");
-                prmSql.Append(" group by cd_nf_serie");
+                prmSql.Append(" group by cd_emp, cd_filial, cd_nf_serie");
                 prmSql.Append(" having count(cd_nf_serie) > 1");
                 // getReg returning true means the HAVING clause found at least one repeated
                 // series, which is the failing case.
@@ -730,9 +730,10 @@ namespace PDVNFCe.PersistenciaDB
                 return false;
             }
 
-            // The lookup uses newCertificadoBD's key, so its only purpose here is to choose
+            // The lookup uses a copy of newCertificadoBD's key, so its only purpose here is to choose
             // between update and insert.
-            var banco = PDVNFCe.Objetos.clsObjetos.CN.getReg<PDV_CX_NFCE_CERTIFICADO>(ref newCertificadoBD);
+            var certificadoExistente = new PDV_CX_NFCE_CERTIFICADO { cd_filial = newCertificadoBD.cd_filial };
+            var banco = PDVNFCe.Objetos.clsObjetos.CN.getReg<PDV_CX_NFCE_CERTIFICADO>(ref certificadoExistente);
             {
                 var sucesso = false;
 
