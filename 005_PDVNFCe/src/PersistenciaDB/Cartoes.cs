@@ -29,6 +29,7 @@ namespace PDVNFCe.PersistenciaDB
         //-----------------------------------------------------------
         private readonly clsDBConexao _CnDB;
         private Label _lblMsg;
+        private long _lngCdCtrCNF;
 
         //-----------------------------------------------------------
         // Getters e Setters
@@ -158,6 +159,7 @@ namespace PDVNFCe.PersistenciaDB
                 // Marks that rows were found. The finally block only commits or rolls back a
                 // transaction that was actually opened.
                 bTrnPendComSucessoCF = true;
+                _lngCdCtrCNF = CdCtrCNF > 0 ? CdCtrCNF : CupomNaoFiscal.lngCdCtr;
 
                 if (bControlaTRN)
                 {
@@ -390,13 +392,14 @@ namespace PDVNFCe.PersistenciaDB
                 // Abre comprovante e solicita a impressão transacao TEF
                 if (clsComprovantes.ImprimeComprovantes("-tef.txt", false))
                 {
-                   // The result of the confirmation is not checked, so bRetorno is true whenever
-                   // printing succeeded.
-                   FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma,
+                   // The slip is deleted and bRetorno is true only when the confirmation succeeded.
+                   if (FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma,
                         true, enumTpTrnFinalizacaoTEF.Todas,
-                        enumTpCupom.CupomNaoFiscal, "EFETIVADA", true,CdCtrCNF);
+                        enumTpCupom.CupomNaoFiscal, "EFETIVADA", true,CdCtrCNF))
+                   {
                     clsComprovantes.ApagaComprovante("-tef.txt");
                     bRetorno = true;
+                   }
                 }
                 else
                 {
@@ -666,7 +669,7 @@ namespace PDVNFCe.PersistenciaDB
             venda.cd_emp = clsObjetos.intCdEmp;
             venda.cd_filial = clsObjetos.intCdFilial;
             venda.cd_cx = clsObjetos.intNrCaixa;
-            venda.cd_ctr = CupomNaoFiscal.lngCdCtr;
+            venda.cd_ctr = _lngCdCtrCNF;
             venda.cd_trn_tef = lngCdTRNTef;
 
             if (!_CnDB.getReg<PDV_CUPOM_NAO_FISCAL_TEF>(ref venda))
