@@ -75,6 +75,8 @@ namespace PDVNFCe.PersistenciaDB
                 //Busca em memoria os dados do CNF;
                 if (getCupomNaoFiscalAtual(ref DadosCupomNaoFiscal,false,false,false) == false)
                 {
+                    if (bControleTRN == true)
+                        this._CnDB.RollbackTransacion(true);
                     Basicos.clsFuncoes.Informacao("Cupom fiscal atual não encontrado.");
                     return false;
                 }
@@ -241,6 +243,7 @@ namespace PDVNFCe.PersistenciaDB
                 //Busca em memoria os dados do CF;
                 if (getCupomNaoFiscalAtual(ref DadosCupomNaoFiscal,false,false,false) == false)
                 {
+                    this._CnDB.RollbackTransacion(true);
                     Basicos.clsFuncoes.Informacao("Cupom fiscal atual não encontrado.");
                     return false;
                 }
@@ -303,6 +306,7 @@ namespace PDVNFCe.PersistenciaDB
                 //Busca em memoria os dados do CF;
                 if (ValidaCNFAlteracaoFlagConsolidado(ref DadosCupomNaoFiscal) == false)
                 {
+                    this._CnDB.RollbackTransacion(true);
                     Basicos.clsFuncoes.Informacao("Cupom fiscal atual não encontrado.");
                     return false;
                 }
@@ -803,6 +807,7 @@ namespace PDVNFCe.PersistenciaDB
                     ClassesBD.PDV_CUPOM_NAO_FISCAL vCupomNaoFiscalTmp = new ClassesBD.PDV_CUPOM_NAO_FISCAL();
                     if (getCupomNaoFiscalAtual(ref vCupomNaoFiscalTmp, false, false, false)==false)
                     {
+                        this._CnDB.RollbackTransacion(true);
                         return false;
                     }
 
