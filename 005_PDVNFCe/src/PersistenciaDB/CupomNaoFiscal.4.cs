@@ -87,6 +87,7 @@ namespace PDVNFCe.PersistenciaDB
                          Item.unidade.ToString().PadRight(2, ' '),
                          Item.valorUnitario.PadRight(5, ' '),
                          Item.valorTotal.PadRight(6, ' '));
+                montaColunas.AppendLine();
             }
 
             return montaColunas.ToString();
