@@ -374,10 +374,14 @@ namespace PDVNFCe.PersistenciaDB
             if (CnDB.BeginTransacion(true))   // Inicia a transação com o banco.
             {
 
-                if (objDaPersist.Add(ref objDoacao, false, false, true))
+                if (blnRetorno && objDaPersist.Add(ref objDoacao, false, false, true))
                 {
                     blnRetorno = true;
                     objDaPersist.Dispose();
+                }
+                else
+                {
+                    blnRetorno = false;
                 }
 
                 if (blnRetorno)
@@ -455,9 +459,9 @@ namespace PDVNFCe.PersistenciaDB
                 clsFuncoes.Critica("Cupom não fiscal não encontrado");
                 return false;
             }
-            // The receipt total becomes the card amount, so a donation mixing cash and card is
-            // stored with the card value as its total.
-            objCupomNaoFiscal.vlr_to_cupom = objOperTEF.dblValorPgto;
+            // The receipt total becomes the stored cash amount plus the card amount, so a
+            // donation mixing cash and card keeps both in its total.
+            objCupomNaoFiscal.vlr_to_cupom = objCupomNaoFiscal.vlr_dinh + objOperTEF.dblValorPgto;
 
             objCupomNaoFiscal.flag_consolidado = enumFlagConsolidado.ProntoPraConsolidar.GetHashCode();
 
