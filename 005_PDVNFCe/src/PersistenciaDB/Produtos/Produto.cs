@@ -1298,8 +1298,8 @@ namespace PDVNFCe.PersistenciaDB.Produtos
                     // Monta o critério de pesquisa
                     strWhere = " cd_emp = " + clsObjetos.intCdEmp.ToString();
                     strWhere = strWhere + " AND cd_filial = " + clsObjetos.intCdFilial.ToString();
-                    // Every normal item of the product in this branch is marked, not just items of
-                    // the current sale, because the filter has no sale code.
+                    // Every normal item of the product in the current sale is marked.
+                    strWhere = strWhere + " AND cd_vd = " + Venda.lngCdVd.ToString();
                     strWhere = strWhere + " AND cd_prod = " + dr["cd_prod"]?.ToString();
                     strWhere = strWhere + " AND st_it = " + ((int)enumStProdVd.stNormal).ToString();
 
@@ -1890,16 +1890,16 @@ namespace PDVNFCe.PersistenciaDB.Produtos
         {
             DataSet dsRetorno = new DataSet();
             StringBuilder query = new StringBuilder();
-            // The quantity is written with the current culture, so a comma decimal would split the
-            // procedure arguments. The call goes through the online quote service, not the local
-            // connection.
+            // The quantity is written with a dot as the decimal separator, so the procedure
+            // arguments are not split. The call goes through the online quote service, not the
+            // local connection.
             query.AppendLine("SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED; ");
             query.AppendLine("EXEC P_RESERVA_CREDITO_ICMS_ST_PIS_COFINS ");
             query.AppendLine($"{dadosItens.cd_emp},");
             query.AppendLine($"{dadosItens.cd_filial},");
             query.AppendLine($"{0},");
             query.AppendLine($"{dadosItens.cd_vd},");
-            query.AppendLine($"{dadosItens.qt_it},");
+            query.AppendLine(dadosItens.qt_it.ToString().Replace(",", ".") + ",");
             query.AppendLine($"{dadosItens.cd_prod},");
             query.AppendLine($"{dadosItens.cd_it}");
             query.AppendLine(";COMMIT;");
