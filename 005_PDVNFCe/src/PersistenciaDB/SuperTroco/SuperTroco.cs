@@ -734,8 +734,7 @@ namespace PDVNFCe.PersistenciaDB.SuperTroco
                     set 
                         nsu_pdv_cancela = '{0}'
                     where
-                        cd_vd = {1}
-                        and nsu_pdv = '{2}'", EscapaAspas(nsuPdvCancelamento), codigoVenda, EscapaAspas(nsuPdvCancelamento));
+                        cd_vd = {1}", EscapaAspas(nsuPdvCancelamento), codigoVenda);
                 _conexao.Update(strSQL);
                 return true;
             }
