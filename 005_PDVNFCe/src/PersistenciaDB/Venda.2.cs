@@ -737,7 +737,7 @@ namespace PDVNFCe.PersistenciaDB
                 }
 
                 // A new line is saved together with its batch, and both must succeed. An update
-                // sets success if either the line update or the IBS/CBS upsert succeeds.
+                // sets success when the line update succeeds, and only then runs the IBS/CBS upsert.
                 if (!atualizaRegistro)
                 {
                     if (itemVenda.Add<PDV_VD_IT>(ref DadosVendaItem, crescentesCod_item_venda, false, true))
@@ -755,7 +755,7 @@ namespace PDVNFCe.PersistenciaDB
                         bRetorno = true;
                     }
                     //se flag desativado, não faz o update
-                    if (buscaExclusaoPisCofinsFinalVenda && pdv_Vd_it_ibs_cbs != null)
+                    if (bRetorno && buscaExclusaoPisCofinsFinalVenda && pdv_Vd_it_ibs_cbs != null)
                     {
                         if (_CnDB.UpdateOrInsertClass<PDV_VD_IT_IBS_CBS>(pdv_Vd_it_ibs_cbs))
                         {
