@@ -740,7 +740,7 @@ namespace PDVNFCe.PersistenciaDB
                 {
                     _CnDB.CommitTransacion();
                 }
-                else
+                else if (bControleTRN)
                 {
                     _CnDB.RollbackTransacion();
                 }
