@@ -78,7 +78,7 @@ namespace PDVNFCe.PersistenciaDB
                                 // For example, a list price of 10.00, a program price of 8.00 and
                                 // 3 units give 2.00 × 3 = 6.00.
                                 valorTotalDesconto = (Math.Round(produtoVenda.vlr_it - precoBemMais, 2)) * produtoVenda.qt_it;
-                                desconto = Math.Round(precoBemMais / produtoVenda.vlr_it * 100, 2);
+                                desconto = Math.Round((produtoVenda.vlr_it - precoBemMais) / produtoVenda.vlr_it * 100, 2);
                                 clsFuncoes.LogSistema("Novo desconto calculado: " + desconto);
                             }
                         }
@@ -86,11 +86,11 @@ namespace PDVNFCe.PersistenciaDB
                         clsFuncoes.LogSistema("Valor Desconto Anterior: " + produtoVenda.vlr_desc_it);
                         clsFuncoes.LogSistema("Valor Desconto Novo    : " + valorTotalDesconto);
                         
-                        // If neither branch above matched, the item is still rewritten with the
-                        // program's percentage and a zero discount value.
-                        AtualizaDescontoDoItem(ref produtoVenda, produtoVenda.qt_it, produtoVenda.vl_desc_oferta,
-                            produtoVenda.vlr_it, desconto,
-                            valorTotalDesconto, enumTipoDesconto.TipoDescontoFidelidade.GetHashCode(), 0);
+                        // If neither branch above matched, the item keeps its current discount.
+                        if (valorTotalDesconto > 0)
+                            AtualizaDescontoDoItem(ref produtoVenda, produtoVenda.qt_it, produtoVenda.vl_desc_oferta,
+                                produtoVenda.vlr_it, desconto,
+                                valorTotalDesconto, enumTipoDesconto.TipoDescontoFidelidade.GetHashCode(), 0);
 
                         // This reports true whenever the program claims a better discount, even
                         // when both values end up unchanged.
