@@ -35,15 +35,15 @@ namespace PDVNFCe.SuperTroco.Helpers.Http
                 http.DefaultRequestHeaders.Add("Authorization", Autorizacao.BasicAuth);
                 http.BaseAddress = new System.Uri(uri);
                 string json = JsonConvert.SerializeObject(objeto);
-                // Both the outgoing JSON and the raw reply are logged, so anything serialized from
-                // objeto ends up in the system log.
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json, false, false);
+                // Only the sizes of the outgoing JSON and of the reply, and the reply status, are
+                // logged; their contents stay out of the system log.
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json.Length + " bytes", false, false);
                 StringContent content = new StringContent(json, Encoding.UTF8, "application/json");
                 // Blocks on .Result inside an async method, so the caller's thread waits for the
                 // reply and failures surface wrapped in an AggregateException.
                 HttpResponseMessage response = http.PostAsync(endPoint, content).Result;
                 string result = response.Content.ReadAsStringAsync().Result;
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + result, false, false);
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + (int)response.StatusCode + ", " + result.Length + " bytes", false, false);
                 // The status code is not checked; an error reply is still deserialized, and an
                 // empty body yields a null model.
                 Autenticacao model = JsonConvert.DeserializeObject<Autenticacao>(result);
@@ -71,11 +71,11 @@ namespace PDVNFCe.SuperTroco.Helpers.Http
                 http.DefaultRequestHeaders.Add("Authorization", Autorizacao.BasicAuth);
                 http.BaseAddress = new System.Uri(uri);
                 string json = JsonConvert.SerializeObject(objeto);
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json, false, false);
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json.Length + " bytes", false, false);
                 StringContent content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = http.PostAsync(endPoint, content).Result;
                 string result = response.Content.ReadAsStringAsync().Result;
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + result, false, false);
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + (int)response.StatusCode + ", " + result.Length + " bytes", false, false);
                 Prevenda model = JsonConvert.DeserializeObject<Prevenda>(result);
                 return model;
             }
@@ -101,11 +101,11 @@ namespace PDVNFCe.SuperTroco.Helpers.Http
                 http.DefaultRequestHeaders.Add("Authorization", Autorizacao.BasicAuth);
                 http.BaseAddress = new System.Uri(uri);
                 string json = JsonConvert.SerializeObject(objeto);
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json, false, false);
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json.Length + " bytes", false, false);
                 StringContent content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = http.PostAsync(endPoint, content).Result;
                 string result = response.Content.ReadAsStringAsync().Result;
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + result, false, false);
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + (int)response.StatusCode + ", " + result.Length + " bytes", false, false);
                 Venda model = JsonConvert.DeserializeObject<Venda>(result);
                 return model;
             }
@@ -131,11 +131,11 @@ namespace PDVNFCe.SuperTroco.Helpers.Http
                 http.DefaultRequestHeaders.Add("Authorization", Autorizacao.BasicAuth);
                 http.BaseAddress = new System.Uri(uri);
                 string json = JsonConvert.SerializeObject(objeto);
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json, false, false);
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Envio ST: " + json.Length + " bytes", false, false);
                 StringContent content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = http.PostAsync(endPoint, content).Result;
                 string result = response.Content.ReadAsStringAsync().Result;
-                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + result, false, false);
+                ZalreRo.Basicos.clsFuncoes.LogSistema("Resposta ST: " + (int)response.StatusCode + ", " + result.Length + " bytes", false, false);
                 Cancelamento model = JsonConvert.DeserializeObject<Cancelamento>(result);
                 return model;
             }
