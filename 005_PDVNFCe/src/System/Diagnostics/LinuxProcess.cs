@@ -152,7 +152,15 @@ namespace System.Diagnostics
                     continue;
                 }
 
-                LinuxProcess newProcess = new LinuxProcess(p.PID);
+                LinuxProcess newProcess;
+                try
+                {
+                    newProcess = new LinuxProcess(p.PID);
+                }
+                catch (ArgumentException)
+                {
+                    continue;
+                }
                 newProcess.ProcessState = p.State;
                 newProcess.pId = p.pPID;
                 // A program hosted by mono reports "(mono)" as its stat name, so the real name
