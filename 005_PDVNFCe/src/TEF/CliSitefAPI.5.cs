@@ -367,9 +367,9 @@ namespace PDVNFCe.TEF
                 // The date is normalised to yyyyMMdd, and objOperTEF is updated, so the caller
                 // sees the reformatted value as well.
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                // The "hhmmss" format is kept exactly as written because the card client receives
+                // The time is normalised to a 24-hour "HHmmss" value because the card client receives
                 // this text as the sale time.
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
                 byte[] bValor = Encoding.ASCII.GetBytes(objOperTEF.dblValorPgto.Formatar("N2") + "\0");
                 byte[] bDataVenda = Encoding.ASCII.GetBytes(objOperTEF.sDataVenda + "\0");
                 byte[] bHoraVenda = Encoding.ASCII.GetBytes(objOperTEF.sHoraVenda + "\0");
@@ -477,7 +477,7 @@ namespace PDVNFCe.TEF
                 objOperTEF.eTpOperacaoTEF = enumCartaoTpOperacaoTEF.TpOperPBMConsultaCliente;
 
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
                 byte[] bValor = Encoding.ASCII.GetBytes(objOperTEF.dblValorPgto.Formatar("N2") + "\0");
                 byte[] bDataVenda = Encoding.ASCII.GetBytes(objOperTEF.sDataVenda + "\0");
                 byte[] bHoraVenda = Encoding.ASCII.GetBytes(objOperTEF.sHoraVenda + "\0");
