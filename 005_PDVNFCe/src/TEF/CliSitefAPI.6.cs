@@ -43,12 +43,12 @@ namespace PDVNFCe.TEF
                 }
 
                 // Date and time are rewritten in place on the caller's object, so after this call
-                // sDataVenda is yyyyMMdd and sHoraVenda is hhmmss, and the same values are reused
+                // sDataVenda is yyyyMMdd and sHoraVenda is HHmmss, and the same values are reused
                 // later by the cancel finalization.
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                // The "hh" pattern is the 12-hour hour field, so an afternoon time such as
-                // 15:30:00 is formatted as 033000.
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                // The "HH" pattern is the 24-hour hour field, so an afternoon time such as
+                // 15:30:00 is formatted as 153000.
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 // Every string argument is sent as a null-terminated ASCII byte array. The value
                 // uses the default double ToString, so it follows the current culture; on a
@@ -229,7 +229,7 @@ namespace PDVNFCe.TEF
                 // the client.
                 objOperTEF.dblValorPgto = 0;
                 objOperTEF.sDataVenda = PersistenciaDB.MovimentoCaixa.sDtMovimento.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = Basicos.clsFuncoes.GetHora().FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = Basicos.clsFuncoes.GetHora().FormatarData("HHmmss");
                 objOperTEF.sOperador = PersistenciaDB.MovimentoCaixa.sNomeOperador;
 
                 // Here the value uses Formatar("N2") rather than ToString, so the text sent
@@ -383,11 +383,11 @@ namespace PDVNFCe.TEF
 
                 if (string.IsNullOrEmpty(objOperTEF.sHoraVenda))
                 {
-                    objOperTEF.sHoraVenda = DateTime.Now.FormatarData("hhmmss");
+                    objOperTEF.sHoraVenda = DateTime.Now.FormatarData("HHmmss");
                 }
                 else
                 {
-                    objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                    objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
                 }
                 // A placeholder coupon of six zeros and an operator of four zeros are used when
                 // none are given. These defaults are written back onto the caller's object.
