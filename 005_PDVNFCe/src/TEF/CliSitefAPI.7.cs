@@ -160,7 +160,7 @@ namespace PDVNFCe.TEF
 
                 //formata parametros
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 // Every argument is sent as an ASCII string ending in a null byte, the form the
                 // native interface reads.
@@ -324,7 +324,7 @@ namespace PDVNFCe.TEF
                 // The sale date is taken from the cash-register movement in day-month form, not
                 // from the original sale.
                 objOperTEF.sDataVenda = MovimentoCaixa.sDtMovimento.FormatarData("ddMM");
-                objOperTEF.sHoraVenda = clsFuncoes.GetHora().FormatarData("hh:mm:ss");
+                objOperTEF.sHoraVenda = clsFuncoes.GetHora().FormatarData("HHmmss");
                 objOperTEF.sOperador = MovimentoCaixa.sNomeOperador;
 
                 byte[] bValor = Encoding.ASCII.GetBytes(objOperTEF.dblValorPgto.Formatar("N2") + '\0');
@@ -589,7 +589,7 @@ namespace PDVNFCe.TEF
 
             SEObtemChaveSeguranca(chaveSeguranca, binTrabalho, chaveAbertura, resultado);
             var resultadoByte = Encoding.ASCII.GetBytes(resultado.ToString());
-            var resultadoString = Encoding.ASCII.GetString(resultadoByte, 0, 2);
+            var resultadoString = resultadoByte.Length >= 2 ? Encoding.ASCII.GetString(resultadoByte, 0, 2) : resultado.ToString();
             if( resultadoString != "00" )
             {
                 clsFuncoes.Critica("Não foi possível obter chave de segurança para captura de senha PinPad");
