@@ -214,9 +214,10 @@ namespace PDVNFCe.TEF
 
                 switch (objOperTEF.eTpOperacaoTEF)
                 {
-                    // The generic payment leaves _iFuncaoTEF as it was from the previous operation
-                    // rather than setting a code.
+                    // The generic payment sets function code 0 so the client offers every payment
+                    // type.
                     case enumCartaoTpOperacaoTEF.TpOperPgtoGenerico:
+                        this._iFuncaoTEF = 0;
                         break;
 
                     case enumCartaoTpOperacaoTEF.TpOperPgtoChq:
@@ -239,10 +240,10 @@ namespace PDVNFCe.TEF
 
                 clsFuncoes.LogSistema("Inicio da Operação com o SITEF Tipo de Operacao " + this._iFuncaoTEF.ToString(), false);
 
-                // The client expects the date as yyyyMMdd and the time as hhmmss; e.g. a sale at
-                // 14:05:09 gives "140509" only if FormatarData maps "hh" to a 24-hour hour.
+                // The client expects the date as yyyyMMdd and the time as HHmmss; e.g. a sale at
+                // 14:05:09 gives "140509", using a 24-hour hour.
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 // The amount is sent as text formatted with "N2", so its decimal and group
                 // separators follow FormatarData's culture handling.
@@ -536,7 +537,7 @@ namespace PDVNFCe.TEF
 
 
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 byte[] bValor = Encoding.ASCII.GetBytes(objOperTEF.dblValorPgto.Formatar("N2") + "\0");
                 byte[] bDtFiscal = Encoding.ASCII.GetBytes(objOperTEF.sDataVenda + "\0");
