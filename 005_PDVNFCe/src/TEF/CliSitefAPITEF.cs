@@ -1127,7 +1127,7 @@ namespace PDVNFCe.TEF
                     // cut above is skipped in that case.
                     if (_strBuffer.Trim().Left(1) == "\0")
                     {
-                        msg = _strBuffer.Substring(2, _strBuffer.Trim().Length);
+                        msg = _strBuffer.Trim().Length > 2 ? _strBuffer.Trim().Substring(2) : string.Empty;
                     }
                     else
                     {
