@@ -494,18 +494,20 @@ namespace PDVNFCe.TEF
             for (int i = 0; i < sTextoCupom.Trim().Length; i++)
             {
                 //Se término da linha recebe "\0"
-                if (sTextoCupom.Substring(0, 1) == "\0" || sTextoCupom.Substring(0, 1) == "\u0010")
+                if (sTextoCupom.Substring(i, 1) == "\0" || sTextoCupom.Substring(i, 1) == "\u0010")
                 {
+                    sTextoCupom = strTemp;
                     return;
                 }
 
-                strTemp = strTemp + sTextoCupom.Substring(0, 1);
+                strTemp = strTemp + sTextoCupom.Substring(i, 1);
 
                 if (clsFuncoes.getSO() == enumPlataformaSO.Linux)
                 {
                     Application.DoEvents();
                 }
             }
+            sTextoCupom = strTemp;
         }
 
         /// <summary>
@@ -563,7 +565,7 @@ namespace PDVNFCe.TEF
 
                 //Formatando a data de venda e o horário de venda
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 byte[] baValor = System.Text.Encoding.ASCII.GetBytes(objOperTEF.dblValorPgto.Formatar("N2") + "\0");
 
