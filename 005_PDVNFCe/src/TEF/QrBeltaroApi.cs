@@ -273,9 +273,8 @@ namespace PDVNFCe.TEF
             RetornoConsultaDescontoDiario _RetornoConsultaDescontoDiario = null;
             try
             {
-                // The {store_cnpj} placeholder is sent literally. Nothing in this method replaces
-                // it.
-                string _Url = "/v1/discount/discountday/{store_cnpj}";
+                // The store CNPJ is appended as the last path segment.
+                string _Url = "/v1/discount/discountday/" + RetornaStoreCnpj();
                 string _TypeRequest = "GET";
 
                 RetornoSucesso<RetornoConsultaDescontoDiario> _retornoSucesso = new RetornoSucesso<RetornoConsultaDescontoDiario>();
@@ -1028,8 +1027,8 @@ namespace PDVNFCe.TEF
 
         /// <summary>
         /// Only runs when QR is enabled for the branch. Each payment's remote status is checked
-        /// first. Payments the service cannot report, because the status check returned null, are
-        /// skipped and neither refunded nor updated.
+        /// first. When the service cannot report a payment, because the status check returned
+        /// null, the method returns false.
         /// </summary>
         public bool CancelarPagamentos(enumTpCupom eTpCupom = enumTpCupom.CupomFiscal, long cdVd = 0, bool ehCancelVendaFinalizada = false)
         {
@@ -1041,16 +1040,17 @@ namespace PDVNFCe.TEF
                     if (_ListaQrBeltaro.Count > 0) {                        
                         foreach (var item in _ListaQrBeltaro) {
                             var _ConsultaSituacao = ConsultaSituacaoPagamento(item.id_payment);
+                            if (_ConsultaSituacao == null) {
+                                return false;
+                            }
                             if (_ConsultaSituacao != null) {
                                 if (_ConsultaSituacao.payment_status.id == enumTipoStPagQrBeltaro.PagamentoExcluido.GetHashCode() ||
                                     _ConsultaSituacao.payment_status.id == enumTipoStPagQrBeltaro.PagamentoCancelado.GetHashCode() ||
                                     _ConsultaSituacao.payment_status.id == enumTipoStPagQrBeltaro.PagamentoDesfeito.GetHashCode()) {
-                                    // Returns at the first payment already cancelled, deleted or
-                                    // undone. Rows after it in the list are not processed, and no
-                                    // cancellation receipt is printed.
-                                    PDV_NSU_QR_BELTARO_Repository.DeletarArquivo();
+                                    // A payment already cancelled, deleted or undone is skipped,
+                                    // and the remaining rows are still processed.
                                     clsFuncoes.LogSistema("Pagamento já encontra-se Estornado/Desfeito.");
-                                    return true;
+                                    continue;
                                 }                                
                                 // For integration type id 9, no refund is requested; only the
                                 // local status changes. Any other type needs a refund_id, or the
@@ -1069,8 +1069,8 @@ namespace PDVNFCe.TEF
                             }
                         }
                         PDV_NSU_QR_BELTARO_Repository.DeletarArquivo();
-                        // The receipt lists every payment found, including any skipped because its
-                        // status check returned null.
+                        // The receipt lists every payment found, including any already cancelled,
+                        // deleted or undone.
                         GeraComprovanteCancelamentoQrBeltaro(_ListaQrBeltaro);
                     }
                 }
