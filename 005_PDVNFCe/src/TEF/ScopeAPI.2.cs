@@ -260,9 +260,9 @@ namespace PDVNFCe.TEF
                         break;
 
                     case 64514:
-                        // intRetorno here is whatever the last library call left, possibly from an
-                        // earlier pass. It starts at -1, so if 64514 arrives before any call
-                        // returned 0, the state is only logged and polled again.
+                        // The parameters of this state are read first; if that read fails, the
+                        // state is only logged and polled again.
+                        intRetorno = ScopeGetParam(_intRetTEF, ref _stColetaScope);
                         if (intRetorno == 0)
                         {
                             // The length fields are reset before the receipt buffers are refilled.
