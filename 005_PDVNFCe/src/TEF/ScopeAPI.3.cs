@@ -314,7 +314,7 @@ namespace PDVNFCe.TEF
                     // Automatic continuation happens only when the operator label contains both
                     // words, compared in upper case. Otherwise boRetorno stays false, but Scope is
                     // still resumed below with an empty collection.
-                    if (objOperTEF.LabelMsgOperador.Text.ToUpper().IndexOf("AUTORIZADO") >= 0 && objOperTEF.LabelMsgOperador.Text.ToUpper().IndexOf("NSU") >= 0)
+                    if (objOperTEF.LabelMsgOperador != null && objOperTEF.LabelMsgOperador.Text.ToUpper().IndexOf("AUTORIZADO") >= 0 && objOperTEF.LabelMsgOperador.Text.ToUpper().IndexOf("NSU") >= 0)
                     {
                         _DadosColeta.bColetaDigitacao = true;
                         _DadosColeta.sOpcaoDigitada = string.Empty;
