@@ -5,6 +5,7 @@ using PDVNFCe.RecargaCel;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -91,9 +92,9 @@ namespace PDVNFCe.TEF
 
             if (_stColetaScope.ParamColeta.MsgCl1.Length > 0)
             {
-                // MsgCl1 checks the second character for the null marker, where the other three
-                // messages check the first. It throws when MsgCl1 has exactly one character.
-                if (_stColetaScope.ParamColeta.MsgCl1.Substring(1, 1) == "\0")
+                // MsgCl1 checks the first character for the null marker, like the other three
+                // messages.
+                if (_stColetaScope.ParamColeta.MsgCl1.Substring(0, 1) == "\0")
                 {
                     _sMsgCliente += _stColetaScope.ParamColeta.MsgCl1.Mid(1, _stColetaScope.ParamColeta.MsgCl1.IndexOf("\0", 1));
                 }
@@ -169,9 +170,8 @@ namespace PDVNFCe.TEF
                 }
 
                 // Scope takes the amount in cents as a plain string. For example 12.5 becomes
-                // "1250". A value that is not an exact binary fraction can yield a decimal string
-                // here.
-                sVlTotal = (dblValor * 100).ToString();
+                // "1250". The product is rounded to whole cents first.
+                sVlTotal = ((long)Math.Round(dblValor * 100)).ToString(CultureInfo.InvariantCulture);
 
                 _intRetTEF = ScopeAtualizaValor(sVlTotal);
                 if (_intRetTEF != ScopeAPI.RET_NO_ERROR)
@@ -198,7 +198,7 @@ namespace PDVNFCe.TEF
             int _imposicao = (sTextoComprovante.IndexOf("\0") - 1);
             if (_imposicao > 0) sTextoComprovante = sTextoComprovante.Mid(1, _imposicao);
 
-            if (sTextoComprovante.IndexOf("x10") > 0) sTextoComprovante.Replace("x10", Environment.NewLine);
+            if (sTextoComprovante.IndexOf("x10") > 0) sTextoComprovante = sTextoComprovante.Replace("x10", Environment.NewLine);
 
             return sTextoComprovante;
         }
