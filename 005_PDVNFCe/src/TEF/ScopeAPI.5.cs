@@ -158,7 +158,7 @@ namespace PDVNFCe.TEF
                         return false;
                 }
 
-                if ((_intRetTEF != 0))
+                if ((_intRetTEF != 0) && (_intRetTEF != OP_SERVEROFF))
                 {
                     strRetorno = ": Erro -" + _getDsErroScope(_intRetTEF);
                     clsFuncoes.LogSistema(strRetorno, false, false);
@@ -345,7 +345,7 @@ namespace PDVNFCe.TEF
                 strValor = (objOperTEF.dblValorPgto * 100).ToString();
                 strCupomFiscal = string.Empty;
                 _intRetTEF = ScopeRecargaCelular();
-                if ((_intRetTEF != 0))
+                if ((_intRetTEF != 0) && (_intRetTEF != OP_SERVEROFF))
                 {
                     strRetorno = ": Erro -" + _getDsErroScope(_intRetTEF);
                     clsFuncoes.LogSistema(strRetorno,  false, false);
@@ -611,7 +611,7 @@ namespace PDVNFCe.TEF
                 // GetHashCode on an enum returns its underlying integer, so the PBM network number
                 // is what Scope receives.
                 _intRetTEF = ScopeConsultaMedicamento((int)enumScopeTpConvenio.enumScopeTpConvPBM, _eScopeOperPBM.GetHashCode().ToInt32());
-                if ((_intRetTEF != 0))
+                if ((_intRetTEF != 0) && (_intRetTEF != OP_SERVEROFF))
                 {
                     strRetorno = ": Erro -" + _getDsErroScope(_intRetTEF);
                     clsFuncoes.LogSistema(strRetorno, false, false);
@@ -783,7 +783,7 @@ namespace PDVNFCe.TEF
                 // The convention type is always PBM here. The network number is the underlying
                 // value of _eScopeOperPBM.
                 _intRetTEF = ScopeCompraMedicamento((int)enumScopeTpConvenio.enumScopeTpConvPBM, _eScopeOperPBM.GetHashCode().ToInt32(), objOperTEF.sNrCupom.ToString());
-                if ((_intRetTEF != 0))
+                if ((_intRetTEF != 0) && (_intRetTEF != OP_SERVEROFF))
                 {
                     strRetorno = ": Erro -" + _getDsErroScope(_intRetTEF);
                     clsFuncoes.LogSistema(strRetorno, false, false);
