@@ -536,10 +536,9 @@ namespace PDVNFCe.TEF
 
                     foreach (var recargaFaixaValores in _ListaValoresRecarga.TabFaixaValores)
                     {
-                        // Range values are formatted without the division by 100 applied to the
-                        // other amounts.
+                        // Range values are in cents and divided by 100 like the other amounts.
                         if (recargaFaixaValores.ValorMin.ToDouble() > 0 || recargaFaixaValores.ValorMax.ToDouble() > 0)
-                            _stColetaScope.ParamColeta.MsgOp2 += "\n     ValorMin = " + recargaFaixaValores.ValorMin.Formatar("N2") + "     ValorMax = " + recargaFaixaValores.ValorMax.Formatar("N2");
+                            _stColetaScope.ParamColeta.MsgOp2 += "\n     ValorMin = " + (recargaFaixaValores.ValorMin.ToDouble() / 100).ToDouble().Formatar("N2") + "     ValorMax = " + (recargaFaixaValores.ValorMax.ToDouble() / 100).ToDouble().Formatar("N2");
                     }
                 }
 
