@@ -936,10 +936,10 @@ namespace PDVNFCe.TEF
                         clsFuncoes.Informacao("Timeout Server-NA Scope.");
                         _bLoop = false;
                         break;
-                    // This case shows the message but does not clear _bLoop, so the loop keeps
-                    // polling after it.
+                    // A refused authorization shows the message and ends the loop with false.
                     case 65582:
                         clsFuncoes.Informacao("Pagamento Pix Scope não autorizado.");
+                        _bLoop = false;
                         break;
                 }
             }
@@ -986,7 +986,7 @@ namespace PDVNFCe.TEF
         /// </summary>
         private void ImprimirQrCodePixPinpadGertec(string text)
         {
-            string strCaminhoQrCodePix = Environment.CurrentDirectory + "\\QRPIX001.PNG"; //caminho do arquivo
+            string strCaminhoQrCodePix = Path.Combine(Environment.CurrentDirectory, "QRPIX001.PNG"); //caminho do arquivo
 
             //apaga o arquivo anterior
             if (File.Exists(strCaminhoQrCodePix))
