@@ -150,6 +150,7 @@ namespace PDVNFCe.WS
                 DataSet ds = new DataSet();
                 Double dValRateioTicket = 0;
                 Double dValLiqItem = 0;
+                Double dPts = 0;
                 String sPts = String.Empty;
                 String strnaopontuar = String.Empty;
                 Boolean bRetorno = true;
@@ -216,7 +217,8 @@ namespace PDVNFCe.WS
 
                         if (dValLiqItem > 0)
                         {
-                            sPts = sPts + (dValLiqItem / (row["qtde_ponto_fidel"].ToDouble())).ToString();
+                            dPts = dPts + (dValLiqItem / (row["qtde_ponto_fidel"].ToDouble()));
+                            sPts = dPts.ToString();
                             strnaopontuar = string.Empty;
                         }
                         else
@@ -236,7 +238,7 @@ namespace PDVNFCe.WS
                                                <quantidade>{3}</quantidade>
                                                <valor>{4}</valor>
                                                <naopontuar>{5}</naopontuar>
-                                           </vendaitem>", intITemSequencial, row["ds_prod"].ToString(), row["cd_prod"].ToLong(), Convert.ToInt32(row["qt_it"]), row["vlr_it"].ToDouble(), strnaopontuar);
+                                           </vendaitem>", intITemSequencial, System.Security.SecurityElement.Escape(row["ds_prod"].ToString()), row["cd_prod"].ToLong(), row["qt_it"].ToDouble(), row["vlr_it"].ToDouble(), strnaopontuar);
 
                 }
 
@@ -493,7 +495,10 @@ namespace PDVNFCe.WS
 
                 var asyncResult = request.BeginGetResponse(null, null);
 
-                asyncResult.AsyncWaitHandle.WaitOne();
+                if (!asyncResult.AsyncWaitHandle.WaitOne(request.Timeout))
+                {
+                    request.Abort();
+                }
 
                 using (var webResponse = request.EndGetResponse(asyncResult))
                 {
