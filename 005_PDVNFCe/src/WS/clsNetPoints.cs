@@ -60,7 +60,7 @@ namespace PDVNFCe.WS
                 sSql.Append(" SELECT A.CD_PROD,SUM(A.QT_IT) AS QT_IT,MAX(A.CD_VEND) AS CD_VEND,C.CGC,D.CGC_CPF,E.CD_PROD_PARCEIRO");
                 sSql.Append(" FROM PDV_VD_IT AS A");
                 sSql.Append(" INNER JOIN PDV_VD AS B ON A.CD_FILIAL = B.CD_FILIAL AND A.CD_VD = B.CD_VD AND A.CD_EMP = B.CD_EMP ");
-                sSql.Append(" INNER JOIN PRC_FILIAL AS C ON B.CD_FILIAL = C.CD_FILIAL INNER JOIN RC_CLI AS D ON  B.CD_CLI_TROCA_FIDEL = D.CD_CLI AND B.CD_EMP = B.CD_EMP ");
+                sSql.Append(" INNER JOIN PRC_FILIAL AS C ON B.CD_FILIAL = C.CD_FILIAL INNER JOIN RC_CLI AS D ON  B.CD_CLI_TROCA_FIDEL = D.CD_CLI AND D.CD_EMP = B.CD_EMP ");
                 sSql.Append(" INNER JOIN RC_CLI_FIDELI_PONTOS_EST_PROD_PARA_TROCA AS E ON A.CD_PROD= E.CD_PROD AND A.CD_EMP = E.CD_EMP ");
 
                 sSql.Append(" WHERE B.CD_EMP = " + clsObjetos.intCdEmp.ToString());
