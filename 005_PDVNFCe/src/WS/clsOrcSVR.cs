@@ -1541,6 +1541,7 @@ namespace PDVNFCe.WS
 
                 if (!this._ConexaoDireta_ValidaTrocaPontos(DadosVenda.cd_cli, dblTotalPontosVenda))
                 {
+                    clsObjetos.CNDBOnline.RollbackTransacion(true);
                     return bRetorno;
                 }
 
@@ -1549,6 +1550,7 @@ namespace PDVNFCe.WS
                 if (lngCdMotivo == 0)
                 {
                     clsFuncoes.Critica("Parâmetro por empresa CD_MOTIVO_TR_PRODUTO não esta definido");
+                    clsObjetos.CNDBOnline.RollbackTransacion(true);
                     return bRetorno;
                 }
 
@@ -1565,7 +1567,7 @@ namespace PDVNFCe.WS
                     objRCCliFideliPontosDebito.CD_USU = DadosVenda.cd_usu;
                     objRCCliFideliPontosDebito.APP_NAME = Application.ProductName;
                     objRCCliFideliPontosDebito.DT_CAD = DadosVenda.dt_vd;
-                    objRCCliFideliPontosDebito.QTDE_PONTOS = dblPontosTotal;
+                    objRCCliFideliPontosDebito.QTDE_PONTOS = r["qt_it"].ToDouble() * r["qtde_ponto_fidel"].ToDouble();
 
                     clsFuncoes.LogSistema("Inserindo debito de troca de pontos fidelidade no banco online...");
                     if (!objDaPersist.Add<PDVNFCe.ClassesBD.RC_CLI_FIDELI_PONTOS_DEBITO>(
