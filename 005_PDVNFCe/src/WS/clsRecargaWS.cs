@@ -103,8 +103,8 @@ namespace PDVNFCe.WS
             {                
                 objOperTEF.sNrCupom = objOperTEF.sNrCupom.FormatarTexto(6, '0');
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                // "hh" is the 12-hour clock, so a 15:04:05 sale gives "030405".
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                // "HH" is the 24-hour clock, so a 15:04:05 sale gives "150405".
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
                 _objIRecarga.nrTelefone = objOperTEF.RespPgto.sNrCelRecarga;
 
                 _LblInformacao.Text = "Iniciando Recarga de celular.Aguarde...";
@@ -120,6 +120,7 @@ namespace PDVNFCe.WS
 
                 if (_objIRecarga.IniciaRecarga(ref _sNrCupom, sDataVenda, "", ref _objRetRecarga))
                 {
+                    objOperTEF.sNrCupom = _sNrCupom;
                     // The provider's reply is copied into the payment response before the receipts
                     // are built. The receipts are read from that same response.
                     objOperTEF.RespPgto.dblValorRecarga = _objRetRecarga.strVlRecarga.ToDouble();
