@@ -167,7 +167,11 @@ namespace PDVNFCe.WS
                 string strRetEnvEmissao = WebServiceUtils.CallWebService(strUrlWS, soapEnvelopeXml.OuterXml,
                     clsFuncoes.getSO(), 300000L);
 
-                clsFuncoes.LogSistema("TeleSRV - Xml Enviado: " + soapEnvelopeXml.OuterXml);
+                XmlDocument xLog = (XmlDocument)soapEnvelopeXml.CloneNode(true);
+                XmlNode nSenha = xLog.GetElementsByTagName("arg2").Item(0);
+                if (nSenha != null)
+                    nSenha.InnerText = "***";
+                clsFuncoes.LogSistema("TeleSRV - Xml Enviado: " + xLog.OuterXml);
                 clsFuncoes.LogSistema("TeleSRV - Retorno:" + strRetEnvEmissao);
 
                 XmlDocument xDocv = new XmlDocument();
