@@ -249,7 +249,7 @@ namespace PDVNFCe.WS
                 {
                     objFecharTransacao.FORMAPAGTO = DadosNortadex.cd_frm_pgto.ToString();
                     // The amount is sent multiplied by 100, so a payment of 12.34 gives 1234.
-                    objFecharTransacao.VALORAUT = (DadosNortadex.vlr_pgto * 100).ToString();
+                    objFecharTransacao.VALORAUT = Convert.ToInt64(Math.Round(DadosNortadex.vlr_pgto * 100)).ToString();
                 }
 
                 strSQL.Append(" SELECT pdv_vd_it.id_crm_cro, pdv_vd_it.uf_crm_cro, pdv_vd_it.crm_cro,");
