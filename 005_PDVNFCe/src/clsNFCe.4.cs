@@ -332,16 +332,16 @@ namespace PDVNFCe
                             vlr_cofins = 0;
                         }
 
-                        // The stored CST number is prefixed with "0", so a stored 1 becomes "01".
-                        // A stored two-digit value becomes a three-character string.
-                        NFeDetalhe.Imposto.PIS.CST = "0" + dsPisCofins.Tables[0].Rows[0]["CD_CST_PIS"].ToString();
+                        // The stored CST number is padded to two digits, so a stored 1 becomes "01".
+                        // A stored two-digit value is kept as it is.
+                        NFeDetalhe.Imposto.PIS.CST = dsPisCofins.Tables[0].Rows[0]["CD_CST_PIS"].ToInt32().Formatar("00");
                         NFeDetalhe.Imposto.PIS.pPIS = dsPisCofins.Tables[0].Rows[0]["PERC_PIS"].ToDouble();
                         NFeDetalhe.Imposto.PIS.qBCProd = 0;
                         NFeDetalhe.Imposto.PIS.vAliqProd = 0;
                         NFeDetalhe.Imposto.PIS.vBC = BCpis;
                         NFeDetalhe.Imposto.PIS.vPIS = vlr_pis;
 
-                        NFeDetalhe.Imposto.COFINS.CST = "0" + dsPisCofins.Tables[0].Rows[0]["CD_CST_COFINS"].ToString();
+                        NFeDetalhe.Imposto.COFINS.CST = dsPisCofins.Tables[0].Rows[0]["CD_CST_COFINS"].ToInt32().Formatar("00");
                         NFeDetalhe.Imposto.COFINS.pCOFINS = dsPisCofins.Tables[0].Rows[0]["PERC_COFINS"].ToDouble();
                         NFeDetalhe.Imposto.COFINS.qBCProd = 0;
                         NFeDetalhe.Imposto.COFINS.vAliqProd = 0;
