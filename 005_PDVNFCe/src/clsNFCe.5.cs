@@ -367,9 +367,9 @@ namespace PDVNFCe
 
                         //Totais para ISSQN.
                         dblTotalServ += Det.Imposto.ISSQN.vBC;
-                        // This sum is later written to ISSQNtot.vISS. It is the net service value,
-                        // not a computed tax.
-                        dblTotalVenda2 += Math.Round(dr["vlr_liq_it"].ToDouble(), 2);
+                        // This sum is later written to ISSQNtot.vISS. It is the sum of the item
+                        // ISS values.
+                        dblTotalVenda2 += Math.Round(Det.Imposto.ISSQN.vISSQN, 2);
                     }
 
                     #endregion
