@@ -71,10 +71,10 @@ namespace PDVNFCe
                     recNFCeCanc.tp_canc = eTpCancel;
                     if (!EmitidoPainel && (eTpEmis != enumTpEmis.TpEmisSAT))
                     {
-                        // A zero index means the string already starts at procEventoNFe, and -1
-                        // means the element is absent; either way the whole string is stored with
-                        // sts_pend 2 instead of 0.
-                        if (IndiceInicio > 0)
+                        // A zero index means the string already starts at procEventoNFe and is kept
+                        // as pending; -1 means the element is absent, and then the whole string is
+                        // stored with sts_pend 2 instead of 0.
+                        if (IndiceInicio >= 0)
                         {
                             recNFCeCanc.xml_canc = protCanc.xmlCanc.Substring(IndiceInicio, TamanhoXml);
                             recNFCeCanc.sts_pend = 0; //Todos os status iniciam como pendente de envio ao servidor
