@@ -22,9 +22,9 @@ namespace PDVNFCe
         /// </summary>
         public bool InutilzarNFCE(long lngNrNF = 0, string strSerie = "", long lngCdVd = 0, bool Reenvio = false)
         {
-            // This flag is never changed below, so a reply without a protocol is logged and
-            // processing goes on.
-            bool booCancelamentoSemProtocolo = true;
+            // This flag follows the company setting, so a reply without a protocol either stops
+            // the call or is logged and processing goes on.
+            bool booCancelamentoSemProtocolo = clsParametros.PERMITE_CANCELAR_CUPOM_SEM_PROTOCOLO;
             try
             {
                 ZalreRo.Objetos.TipoEmissorExterno TipoTransmissaoNFe = (ZalreRo.Objetos.TipoEmissorExterno)TP_EMISSOR_EXTERNO;
