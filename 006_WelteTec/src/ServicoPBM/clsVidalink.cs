@@ -62,9 +62,9 @@ namespace WelteTec.ServicoPBM
             // spaces + "ABC".
             SwTransacaoAposta.Write(ProxNrVidalink());
             SwTransacaoAposta.Write("12");
-            // The length check above uses the trimmed value but the padding uses the untrimmed
-            // one, so surrounding spaces count toward the 12 characters.
-            SwTransacaoAposta.Write(new string(' ', 12 - sAutorizacao.Length) + sAutorizacao);
+            // The length check above and the padding both use the trimmed value, so surrounding
+            // spaces do not count toward the 12 characters.
+            SwTransacaoAposta.Write(new string(' ', 12 - sAutorizacao.Trim().Length) + sAutorizacao.Trim());
             SwTransacaoAposta.Close();
             FsTransacaoAposta.Close();
 
