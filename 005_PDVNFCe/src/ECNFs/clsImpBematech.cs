@@ -523,6 +523,7 @@ namespace PDVNFCe.ECNFs
         {
             string strComando = string.Empty;
             //Função para Abrir Gaveta
+            if (booImpNaoDisp) return true;
 
             ComandoConfigEscBema();
             // The drawer pulse is sent without checking the result. The method returns true even
