@@ -331,6 +331,7 @@ namespace PDVNFCe.Fatura
                         // A failed print ends the method with false right away; when that happens
                         // on the second pass, the customer copy has already been printed.
                         if (!clsObjetos.iECNF.ImprimeTexto(sbCupomNaoFiscal.ToString(), enumImpTpFonte.TpFonteNormal, 0, 0, 0, 0, enumImpTextAlign.Center, 0, false, false)) return false;
+                        sbCupomNaoFiscal.Clear();
                     }
 
                     sbCupomNaoFiscal.AppendLine(new string('-', (int)clsObjetos.iECNF.getQtdeColImpressora()));
