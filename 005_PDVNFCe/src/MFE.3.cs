@@ -515,7 +515,7 @@ namespace PDVNFCe {
                                 // Envia Pagamento para MFE no POS
                                     idPagamento = SolicitaPagamentoMfe(drtef["nr_ecf"].ToString(), dsPos.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), 
                                     dsPos.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), formaPagamento, dsPos.Tables[0].Rows[0]["codest"].ToString().Trim(), 
-                                    dsPos.Tables[0].Rows[0]["merchanid"].ToString().Trim(), drtef["vl_cartao"].ToDouble().Formatar("N2").Replace(",", "."));
+                                    dsPos.Tables[0].Rows[0]["merchanid"].ToString().Trim(), drtef["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
                                 if (!string.IsNullOrEmpty(idPagamento)) {
                                     // The device reply is "paymentId|platformId". Index 1 is read,
                                     // so a reply without a "|" throws here.
@@ -539,7 +539,7 @@ namespace PDVNFCe {
                                 idPagamento = SolicitaPagamentoMfe(drtef["nr_ecf"].ToString(), dsPos.Tables[0].Rows[0]["chavevalidadorpos"].ToString(),
                                 dsPos.Tables[0].Rows[0]["chaverequisicaopos"].ToString(),  formaPagamento, 
                                 dsPos.Tables[0].Rows[0]["codest"].ToString().Trim(),
-                                dsPos.Tables[0].Rows[0]["merchanid"].ToString().Trim(), drtef["vl_cartao"].ToDouble().Formatar("N2").Replace(",", "."));
+                                dsPos.Tables[0].Rows[0]["merchanid"].ToString().Trim(), drtef["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
                                 if (!String.IsNullOrEmpty(idPagamento)) {
                                     resposta = idPagamento.Split(new char[] { '|' });
                                     idPagamento = resposta[0].ToString();
