@@ -82,6 +82,19 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Venda_com_CPF_leva_no_QR_Code_do_cupom_so_os_digitos_do_CPF()
+        {
+            Executa(Base, "UPDATE pdv_vd SET cgc_cpf = '12345678909', nm_cli = 'MARIA DA SILVA' WHERE cd_vd = 20");
+
+            string chave = FechaVenda();
+
+            Assert.Matches("^CFe23[0-9]{42}$", chave);
+            string cupom = Impresso();
+            Assert.Contains("|12345678909|", cupom);
+            Assert.DoesNotContain("|CPF:", cupom);
+        }
+
+        [Fact]
         public void Ultima_venda_e_cancelada_no_MFe_com_F11_e_o_comprovante_sai()
         {
             // Com MFE_VIA_DLL o cancelamento vai pela biblioteca (stubs/IxledorCFe) ao mesmo MF-e em que o Integrador emitiu.
