@@ -371,6 +371,9 @@ namespace PDVNFCe.Forms
 
                     Basicos.clsFuncoes.LogSistema("gridPBM_CellLeave - 1", false, false);
 
+                    if (gridPBM.Columns[e.ColumnIndex].Name != Percentual.DataPropertyName)
+                        return;
+
                     var percentualNovo = gridPBM[Percentual.DataPropertyName, e.RowIndex].Value.ToDouble();
                     var descConf = gridPBM[PercDescConfig.DataPropertyName, e.RowIndex].Value.ToDouble();
                     Basicos.clsFuncoes.LogSistema($"percentualNovo: {percentualNovo} - descConf: {descConf}", false, false);
