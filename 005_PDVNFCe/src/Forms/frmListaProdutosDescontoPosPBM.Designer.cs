@@ -124,9 +124,11 @@ namespace PDVNFCe.Forms
 
             gridPBM.Refresh();
             gridPBM.Focus();
+            var itensJaAssociados = new System.Collections.Generic.List<PDVNFCe.PersistenciaDB.clsProdutosOrc>();
             foreach (DataGridViewRow dr in gridPBM.Rows)
             {
-                PDVNFCe.PersistenciaDB.clsProdutosOrc itOrc = listaItensPBM.Find(it => it.CdProd == dr.Cells[Codigo.DataPropertyName].Value.ToLong());
+                PDVNFCe.PersistenciaDB.clsProdutosOrc itOrc = listaItensPBM.Find(it => it.CdProd == dr.Cells[Codigo.DataPropertyName].Value.ToLong() && !itensJaAssociados.Exists(u => ReferenceEquals(u, it)));
+                itensJaAssociados.Add(itOrc);
 
                 if (dr.Cells[DescontoAutorizado.DataPropertyName].Value.ToBool() || bSenha)
                 {
