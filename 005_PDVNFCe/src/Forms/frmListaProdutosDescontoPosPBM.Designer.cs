@@ -168,6 +168,7 @@ namespace PDVNFCe.Forms
             {
                 if (Confirma())
                 {
+                    DialogResult = DialogResult.OK;
                     Close();
                 }
             }
@@ -345,7 +346,10 @@ namespace PDVNFCe.Forms
         private void button1_Click(object sender, EventArgs e)
         {
             if (Confirma())
+            {
+                DialogResult = DialogResult.OK;
                 Close();
+            }
         }
 
 
@@ -628,7 +632,7 @@ namespace PDVNFCe.Forms
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.button1.DialogResult = System.Windows.Forms.DialogResult.None;
             this.button1.Font = new System.Drawing.Font("Arial", 9.75F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.button1.ForeColor = System.Drawing.Color.Navy;
             this.button1.Location = new System.Drawing.Point(664, 550);
