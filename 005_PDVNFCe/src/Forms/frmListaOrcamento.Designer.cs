@@ -335,6 +335,7 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.grvOrcamentos)).EndInit();
+            this.ResumeLayout(false);
 
         }
 
