@@ -208,6 +208,7 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.grvPedido)).EndInit();
+            this.ResumeLayout(false);
 
         }
 
