@@ -69,6 +69,7 @@ namespace PDVNFCe.Forms
             this.Name = "frmHomolog";
             this.pnlPrincipal.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
+            this.ResumeLayout(false);
 
         }
     }
