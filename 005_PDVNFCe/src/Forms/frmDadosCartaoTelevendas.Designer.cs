@@ -110,6 +110,7 @@ namespace PDVNFCe.Forms
             this.Text = "Dados Televendas";
             this.Load += new System.EventHandler(this.frmDadosCartaoTelevendas_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmDadosCartaoTelevendas_KeyDown);
+            this.ResumeLayout(false);
             this.PerformLayout();
 
         }
