@@ -156,6 +156,32 @@ namespace PDVNFCe.Tests
             Assert.Contains(qrCode, cupom);
         }
 
+        // A tela de notas (reimpressão, F2) do caixa MF-e acha a venda pelo número do CF-e e o mostra na grade e na pergunta.
+        [Fact]
+        public void Tela_de_notas_do_MFe_mostra_o_numero_do_CFe()
+        {
+            FechaVenda();
+            long cfe = long.Parse(Consulta("SELECT nr_mfe FROM pdv_vd WHERE cd_vd = 20"));
+            object nota = null;
+            using (var tela = new frmDANFE())
+            {
+                vistas.Add(tela);
+                Janelas(() =>
+                {
+                    tela.Show();
+                    Campo(tela, "txtNrNota").Text = cfe.ToString();
+                    typeof(frmDANFE).GetMethod("txtNrNota_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { tela, EventArgs.Empty });
+                    var grade = (DataGridView)Campo(tela, "grvNFCe");
+                    grade.CurrentCell = grade.Rows[0].Cells[0];
+                    nota = grade["Nota", 0].Value;
+                    typeof(frmDANFE).GetMethod("grvNFCe_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { grade, new KeyEventArgs(Keys.F2) });
+                });
+            }
+
+            Assert.Equal(cfe.ToString(), Convert.ToString(nota));
+            Assert.Contains(janelas, j => j.Contains("Nota: " + cfe.ToString("000000")));
+        }
+
         // Fecha a venda 20 pela tela de pagamento, em dinheiro, e devolve a chave gravada na venda.
         private string FechaVenda(bool fecha = true)
         {
