@@ -90,6 +90,33 @@ namespace PDVNFCe.Tests
             Assert.Equal("1 0", Consulta("SELECT string_agg(sts_orc, ' ' ORDER BY cd_orc) FROM est_orc WHERE cd_orc IN (20, 21)"));
         }
 
+        // F6 com a data em branco só avisa: a lista carregada fica, e Enter abre o pedido da linha.
+        [Fact]
+        public void F6_com_a_data_em_branco_mantem_a_lista_e_Enter_abre_o_pedido()
+        {
+            Executa(Base, "INSERT INTO est_orc (cd_emp, cd_filial, cd_orc, sts_orc, dt_emi, nm_cli, cd_vend, nr_ped_televd, orig_orc) VALUES" +
+                " (1, 1, 20, '0', current_date, 'MARIA', 3, 5001, 1);" +
+                " INSERT INTO est_orc_cpl (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, qt, vlr_it, vlr_tot_it) VALUES (1, 1, 20, 1, 100, 2, 8.90, 17.80)");
+
+            using (var tela = AbreVenda())
+                Responde(tela, () => Invoca(tela, "frmVendas_KeyDown", tela, new KeyEventArgs(Keys.L)), f =>
+                {
+                    if (f is frmOrcamento) return Confirma(f);
+                    if (!(f is frmListaOrcamento)) return false;
+                    Campo<ComboBox>(f, "cboTipoOrc").SelectedIndex = 2;
+                    Invoca(f, "BuscaOrcamentos");
+                    Campo<MaskedTextBox>(f, "mskDataMov").Text = "";
+                    Invoca(f, "frmListaOrcamento_KeyDown", f, new KeyEventArgs(Keys.F6));
+                    var grade = Campo<DataGridView>(f, "grvOrcamentos");
+                    grade.CurrentCell = grade.Rows[0].Cells[0];
+                    Invoca(f, "grvOrcamentos_KeyDown", grade, new KeyEventArgs(Keys.Return));
+                    return true;
+                });
+
+            Assert.Contains("Data de Movimentação inválida.", mensagens);
+            Assert.Equal("5001 20", Consulta("SELECT nr_ped_televd || ' ' || nr_orc FROM pdv_vd"));
+        }
+
         [Theory]
         [InlineData(5001, 0, null)]
         [InlineData(5002, 1, "Pedido 5002 na etapa SEPARACAO, ainda não conferido.")]
