@@ -118,6 +118,20 @@ namespace PDVNFCe.Tests
             Assert.Equal(selecionada, frmErroPagPinPad.OpcaoSelecionada);
         }
 
+        // O recibo a finalizar não é achado (o contador aponta um que não existe): nada é gravado e a transação que
+        // FinalizaCNF abriu é desfeita, em vez de ficar aberta na conexão de todos.
+        [Fact]
+        public void Finalizar_recibo_nao_achado_nao_deixa_a_transacao_aberta()
+        {
+            CupomNaoFiscal.lngCdCtr = 99;
+            bool finalizou = true;
+
+            Assert.Equal(1, Avisos(() => finalizou = new CupomNaoFiscal(clsObjetos.CN).FinalizaCNF(0, "", 0, true)));
+
+            Assert.False(finalizou);
+            Assert.False(clsObjetos.CN.StateTrnOpen);
+        }
+
         // Fecha as caixas de mensagem abertas durante a ação e conta quantas foram.
         private static int Avisos(Action acao)
         {
