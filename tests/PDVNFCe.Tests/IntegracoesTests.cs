@@ -227,6 +227,28 @@ namespace PDVNFCe.Tests
             Assert.Matches("0000300 APLICACAO DE INJETAVEL +1,00 +UN 40,00 40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 
+        // Dois serviços da venda vão sem tela para o recibo provisório: cada um sai na sua linha do comprovante.
+        [Fact]
+        public void Servicos_da_venda_saem_um_por_linha_no_recibo_provisorio()
+        {
+            Parametro(typeof(clsParametros), "FILIAL_EMITE_RPS_PDV", true);
+            Executa(Base, "DELETE FROM pdv_vd_it; UPDATE pdv_vd SET vlr_vd = 65, vlr_liq_vd = 65, vlr_dinh = 65;" +
+                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ds_un_med, ds_prod_vd)" +
+                "   VALUES (1, 1, 20, 1, 300, 1, 1, 40, 40, 0, 40, 0, 'UN', 'APLICACAO INJETAVEL'), (1, 1, 20, 2, 300, 1, 1, 25, 25, 0, 25, 0, 'UN', 'APLICACAO INJETAVEL')");
+            var venda = new Venda(clsObjetos.CN);
+            var vd = new PDV_VD();
+            Assert.True(venda.getVendaAtual(ref vd, false));
+            venda.DadosVenda = vd;
+            bool enviou = false;
+
+            Janelas(() => enviou = frmVendas.EnviaServicosRPS(venda));
+
+            Assert.True(enviou, string.Join("\n", janelas));
+            string recibo = File.ReadAllText(Path.Combine(dirTeste, "impressora.prn"));
+            Assert.Matches("(?m)^0000300 APLICACAO DE INJETAVEL +1,00 +UN 40,00 40,00", recibo);
+            Assert.Matches("(?m)^0000300 APLICACAO DE INJETAVEL +1,00 +UN 25,00 25,00", recibo);
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);
