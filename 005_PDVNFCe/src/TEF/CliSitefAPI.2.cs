@@ -38,7 +38,7 @@ namespace PDVNFCe.TEF
                 // The reformatted date and time are written back into objOperTEF. The caller sees
                 // them afterwards, and the later finalize calls reuse them.
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 // Every argument goes to the native API as ASCII text ending in a zero byte.
                 // Characters outside ASCII, for example in the operator name, become '?' under
@@ -238,7 +238,7 @@ namespace PDVNFCe.TEF
                 _bCancelamentoOperador = false;
 
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 byte[] _Valor = System.Text.Encoding.ASCII.GetBytes((objOperTEF.dblValorPgto).Formatar("N2") + "\0"); //Por padrão o PDV deve enviar o valor a ser pago junto com dois caracteres 0 que serão os centavos.
                 byte[] _Data = System.Text.Encoding.ASCII.GetBytes(objOperTEF.sDataVenda + "\0");
@@ -394,7 +394,7 @@ namespace PDVNFCe.TEF
                 _bCancelamentoOperador = false;
 
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 byte[] _Valor = System.Text.Encoding.ASCII.GetBytes((objOperTEF.dblValorPgto).Formatar("N2") + "\0"); //Por padrão o PDV deve enviar o valor a ser pago junto com dois caracteres 0 que serão os centavos.
                 byte[] _Data = System.Text.Encoding.ASCII.GetBytes(objOperTEF.sDataVenda + "\0");
