@@ -517,8 +517,9 @@ namespace PDVNFCe.TEF
                         return false;
                 }
 
-                // Any non-zero start result ends the payment here with the library's error text.
-                if (_intRetTEF != 0)
+                // Any non-zero start result other than server off-line ends the payment here with
+                // the library's error text.
+                if ((_intRetTEF != 0) && (_intRetTEF != OP_SERVEROFF))
                 {
                     sRetorno = ": Erro -" + _getDsErroScope(_intRetTEF);
                     clsFuncoes.LogSistema(sRetorno, false, false);
