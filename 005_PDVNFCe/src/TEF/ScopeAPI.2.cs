@@ -557,7 +557,7 @@ namespace PDVNFCe.TEF
                 // starts.
                 objOperTEF.sNrCupom             = objOperTEF.sNrCupom.FormatarTexto(6, '0');
                 objOperTEF.sDataVenda           = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda           = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda           = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 bContinua                       = true;
 
