@@ -194,7 +194,7 @@ namespace PDVNFCe.TEF
                 // The sale date, time and receipt number come from the current cash movement and
                 // sale. The receipt number is padded to six digits, so 42 becomes "000042".
                 objOperTEF.sDataVenda = MovimentoCaixa.sDtMovimento;
-                objOperTEF.sHoraVenda = clsFuncoes.GetHora().FormatarData("hh:mm:ss");
+                objOperTEF.sHoraVenda = clsFuncoes.GetHora().FormatarData("HH:mm:ss");
                 objOperTEF.sNrCupom = Venda.lngCdVd.Formatar("000000").ToString();
 
                 bPermaneceFuncaoGerencial = true;
@@ -309,10 +309,10 @@ namespace PDVNFCe.TEF
                 // Configura os dados da operação TEF
                 objOperTEF.eTpOperacaoTEF = enumCartaoTpOperacaoTEF.TpOperRecargaCel;
                 // The receipt number is padded to six characters with '0', and the date and time
-                // are reformatted to compact yyyyMMdd and hhmmss.
+                // are reformatted to compact yyyyMMdd and HHmmss.
                 objOperTEF.sNrCupom = objOperTEF.sNrCupom.FormatarTexto(6, '0');
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 // Unlike the management functions, the pinpad connection is not checked here when
                 // TEF is already configured.
@@ -729,7 +729,7 @@ namespace PDVNFCe.TEF
                 // sent to ScopeCompraMedicamento.
                 objOperTEF.sNrCupom = objOperTEF.sNrCupom.FormatarTexto(6, '0');
                 objOperTEF.sDataVenda = objOperTEF.sDataVenda.FormatarData("yyyyMMdd");
-                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("hhmmss");
+                objOperTEF.sHoraVenda = objOperTEF.sHoraVenda.FormatarData("HHmmss");
 
                 try
                 {
