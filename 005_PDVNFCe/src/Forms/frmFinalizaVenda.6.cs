@@ -474,7 +474,7 @@ namespace PDVNFCe.Forms
 
             dadosRecebimento.intNrParc = dataRow["qtde_parc"].ToInt32();
             dadosRecebimento.sDataVenda = MovimentoCaixa.sDtMovimento;
-            dadosRecebimento.sHoraVenda = clsFuncoes.GetHora().FormatarData("hh:mm:ss");
+            dadosRecebimento.sHoraVenda = clsFuncoes.GetHora().FormatarData("HH:mm:ss");
             dadosRecebimento.eTpCartaoEscolha = enumCartaoTpEscolha.TpCartaoAEscolher;
             dadosRecebimento.eTpCupom = enumTpCupom.CupomFiscal;
             dadosRecebimento.sOperador = MovimentoCaixa.sNomeOperador;
@@ -489,7 +489,7 @@ namespace PDVNFCe.Forms
 
 
             dadosRecebimento.sDataVenda = dadosRecebimento.sDataVenda.FormatarData("yyyyMMdd"); //Retirar caracteres
-            dadosRecebimento.sHoraVenda = dadosRecebimento.sHoraVenda.FormatarData("hhmmss");
+            dadosRecebimento.sHoraVenda = dadosRecebimento.sHoraVenda.FormatarData("HHmmss");
 
             if (dadosRecebimento.eTpOperacaoTEF == enumCartaoTpOperacaoTEF.TpOperPgtoDebito)
             {
@@ -597,7 +597,7 @@ namespace PDVNFCe.Forms
             }
             else
             {
-                venda_tef.hr_transacao = clsFuncoes.RemoverCharEspecial(dadosRecebimento.sHoraVenda.FormatarData("hh:mm:ss"));
+                venda_tef.hr_transacao = clsFuncoes.RemoverCharEspecial(dadosRecebimento.sHoraVenda.FormatarData("HH:mm:ss"));
             }
 
             if (string.IsNullOrEmpty(dadosRecebimento.sIdpgtoMfe))
@@ -637,7 +637,7 @@ namespace PDVNFCe.Forms
 
             dadosRecebimento.intNrParc = 1;
             dadosRecebimento.sDataVenda = MovimentoCaixa.sDtMovimento;
-            dadosRecebimento.sHoraVenda = clsFuncoes.GetHora().FormatarData("hh:mm:ss");
+            dadosRecebimento.sHoraVenda = clsFuncoes.GetHora().FormatarData("HH:mm:ss");
             dadosRecebimento.eTpCartaoEscolha = enumCartaoTpEscolha.TpCartaoAEscolher;
             dadosRecebimento.eTpCupom = enumTpCupom.CupomFiscal;
             dadosRecebimento.sOperador = MovimentoCaixa.sNomeOperador;
@@ -653,7 +653,7 @@ namespace PDVNFCe.Forms
 
 
             dadosRecebimento.sDataVenda = dadosRecebimento.sDataVenda.FormatarData("yyyyMMdd"); //Retirar caracteres
-            dadosRecebimento.sHoraVenda = dadosRecebimento.sHoraVenda.FormatarData("hhmmss");
+            dadosRecebimento.sHoraVenda = dadosRecebimento.sHoraVenda.FormatarData("HHmmss");
 
             if (dadosRecebimento.eTpOperacaoTEF == enumCartaoTpOperacaoTEF.TpOperPgtoDebito)
             {
@@ -755,7 +755,7 @@ namespace PDVNFCe.Forms
             }
             else
             {
-                venda_tef.hr_transacao = clsFuncoes.RemoverCharEspecial(dadosRecebimento.sHoraVenda.FormatarData("hh:mm:ss"));
+                venda_tef.hr_transacao = clsFuncoes.RemoverCharEspecial(dadosRecebimento.sHoraVenda.FormatarData("HH:mm:ss"));
             }
 
             if (string.IsNullOrEmpty(dadosRecebimento.sIdpgtoMfe))
