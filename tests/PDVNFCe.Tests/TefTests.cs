@@ -59,6 +59,19 @@ namespace PDVNFCe.Tests
             Assert.Equal('C', Transacoes().Single().Split('|')[6][0]);
         }
 
+        // Uma venda à tarde: a hora fiscal vai à CliSiTef e volta à operação em 24 horas (15:30:00 é 153000, não 033000).
+        [Fact]
+        public void Cartao_pago_a_tarde_manda_a_hora_fiscal_em_24_horas()
+        {
+            var op = new clsOperTEF { eTpOperacaoTEF = enumCartaoTpOperacaoTEF.TpOperPgtoCredito, dblValorPgto = 50, intNrParc = 1,
+                sDataVenda = DateTime.Today.ToString("dd/MM/yyyy"), sHoraVenda = "15:30:00", sNrCupom = "000020", sOperador = "OPERADOR" };
+
+            Responde(() => Assert.True(clsObjetos.iTEF.EfetuaPagamento(ref op)), Cartao);
+
+            Assert.Equal("153000", op.sHoraVenda);
+            Assert.Equal("153000", Transacoes().Single().Split('|')[3]);
+        }
+
         [Theory]
         [InlineData("4111111111111112", "50,00", "Dados inválidos.")]
         [InlineData(Cartao, "5000,01", "Transação negada pelo servidor SiTef.")]
@@ -143,6 +156,46 @@ namespace PDVNFCe.Tests
 
                 Assert.Equal(confirma ? 7 : 6, api.ConsultaSituacaoPagamento(dados.id_payment).payment_status.id);
                 Assert.Equal(confirma, Record.Exception(() => api.ConfirmaPagamentoQrBeltaro(new List<ClassesBD.PDV_NSU_QR_BELTARO> { dados })) == null);
+            }
+        }
+
+        // Venda com dois PIX pela carteira QR, o primeiro já estornado na carteira: cancelar a venda estorna ainda o segundo.
+        [Fact]
+        public void Cancelamento_da_venda_estorna_o_PIX_que_segue_um_ja_estornado()
+        {
+            int porta = PortaLivre();
+            bool liberado = clsParametros.QR_BELTARO_LIBERADO_PARA_FILIAL;
+            using (var hub = new Servidores.Hospedeiro(porta))
+            using (var cliente = new System.Net.WebClient())
+            {
+                try
+                {
+                    PreparaCarteira(hub, porta);
+                    clsParametros.QR_BELTARO_LIBERADO_PARA_FILIAL = true;
+                    var api = new QrBeltaroApi(ref clsObjetos.CN);
+                    var pagos = new List<ClassesBD.PDV_NSU_QR_BELTARO>();
+                    foreach (double parte in new[] { 5.0, 15.0 })
+                    {
+                        double valor = parte;
+                        var dados = new ClassesBD.PDV_NSU_QR_BELTARO { cd_vd = 20 };
+                        var carteiras = new List<RetornoWallet>();
+                        api.IniciaPagamentoComQrBeltaro(ref valor, ref dados, enumTpCupom.CupomFiscal, ref carteiras);
+                        cliente.UploadString(clsParametros.PIX_URL + "/carteira/pagar/" + dados.id_payment, "{\"value\":" + parte.ToString(CultureInfo.InvariantCulture) + "}");
+                        Executa(Base, "INSERT INTO pdv_vd_tef (cd_emp, cd_filial, cd_vd, cd_trn_tef, cd_cx, vl_cartao, nsu_tef, trn_pos, st_transacao, dt_transacao)" +
+                            " VALUES (1, 1, 20, " + (pagos.Count + 1) + ", 1, " + parte.ToString(CultureInfo.InvariantCulture) + ", " + dados.cd_ctr + ", " + (int)enumCartaoTipo.QRLINX +
+                            ", -1, to_char(current_date, 'YYYYMMDD'))");
+                        pagos.Add(dados);
+                    }
+                    Assert.False(string.IsNullOrEmpty(api.EstornaVenda(pagos[0].id_payment, 5, pagos[0].numberext).refund_id));
+
+                    Assert.True(api.CancelarPagamentos(enumTpCupom.CupomFiscal));
+
+                    Assert.Equal(4, api.ConsultaSituacaoPagamento(pagos[1].id_payment).payment_status.id);
+                }
+                finally
+                {
+                    clsParametros.QR_BELTARO_LIBERADO_PARA_FILIAL = liberado;
+                }
             }
         }
 
