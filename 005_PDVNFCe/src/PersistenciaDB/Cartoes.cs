@@ -452,7 +452,7 @@ namespace PDVNFCe.PersistenciaDB
                 objOper.dblValorPgto = 0;
                 objOper.intNrParc = 0;
                 objOper.sDataVenda = MovimentoCaixa.sDtMovimento;
-                objOper.sHoraVenda = clsFuncoes.GetHora().FormatarData("hh:mm:ss");
+                objOper.sHoraVenda = clsFuncoes.GetHora().FormatarData("HH:mm:ss");
                 objOper.sNrCupom = Venda.lngCdVd.Formatar("000000").ToString();
                 objOper.sOperador = MovimentoCaixa.sNomeOperador;
                 objOper.eTpCartaoEscolha = enumCartaoTpEscolha.TpCartaoAEscolher;
@@ -502,7 +502,7 @@ namespace PDVNFCe.PersistenciaDB
                 objOper.dblValorPgto = 0;
                 objOper.intNrParc = 0;
                 objOper.sDataVenda = MovimentoCaixa.sDtMovimento;
-                objOper.sHoraVenda = clsFuncoes.GetHora().FormatarData("hh:mm:ss");
+                objOper.sHoraVenda = clsFuncoes.GetHora().FormatarData("HH:mm:ss");
                 objOper.sNrCupom = Venda.lngCdVd.Formatar("000000").ToString();
                 objOper.sOperador = MovimentoCaixa.sNomeOperador;
                 objOper.eTpCartaoEscolha = enumCartaoTpEscolha.TpCartaoAEscolher;
