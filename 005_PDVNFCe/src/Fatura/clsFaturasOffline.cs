@@ -336,7 +336,7 @@ namespace PDVNFCe.Fatura
                     builder.AppendLine("FILIAL:" + rw["cd_filial"].ToDouble().Formatar("0000"));
                     builder.AppendLine("OPERADOR DE CAIXA: " + MovimentoCaixa.sNomeOperador);
                     builder.AppendLine("DATA: " + rw["dt_cupom"].ToDate().FormatarData("dd/MM/yyyy"));
-                    builder.AppendLine("HORA: " + rw["hr_cupom"].ToDate().FormatarData("hh:mm:ss"));
+                    builder.AppendLine("HORA: " + rw["hr_cupom"].ToDate().FormatarData("HH:mm:ss"));
 
 
                     // When this parameter is off, each invoice or instalment is listed before the
@@ -516,7 +516,7 @@ namespace PDVNFCe.Fatura
                     builder.AppendLine("RECEBEMOS A IMPORTANCIA DE R$:" + vlrjuros.ToDouble().Formatar("N2"));
                     builder.AppendLine("COD.PGTO.:" + rw["cd_ctr_pgto"].ToDouble().Formatar("0000000000"));
                     builder.AppendLine("Protocolo.:" + strHashProtocolo);
-                    builder.AppendLine("DATA DE EMISSAO:" + rw["dt_cupom"].ToDate().FormatarData("dd/MM/yyyy") + " " + rw["hr_cupom"].ToDate().FormatarData("hh:mm:ss"));
+                    builder.AppendLine("DATA DE EMISSAO:" + rw["dt_cupom"].ToDate().FormatarData("dd/MM/yyyy") + " " + rw["hr_cupom"].ToDate().FormatarData("HH:mm:ss"));
 
                     builder.Append(new string('-', clsObjetos.iECNF.getQtdeColImpressora()));
 
