@@ -455,9 +455,9 @@ namespace PDVNFCe
                                 }
                                 #endregion
 
-                                // A "0" is prefixed to form the 2-digit CST, which assumes the
-                                // stored code is a single digit.
-                                Det.Imposto.PIS.CST = "0" + ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_PIS"].ToString();
+                                // The stored code is padded to form the 2-digit CST, so 1 gives
+                                // "01" and 49 stays "49".
+                                Det.Imposto.PIS.CST = ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_PIS"].ToInt32().Formatar("00");
                                 Det.Imposto.PIS.pPIS = ObjDsPisConfins.Tables[0].Rows[0]["PERC_PIS"].ToDouble();
                                 Det.Imposto.PIS.qBCProd = 0.00;
                                 Det.Imposto.PIS.vAliqProd = 0.00;
@@ -465,7 +465,7 @@ namespace PDVNFCe
                                 Det.Imposto.PIS.vPIS = _vPIS;
                                 dblTotalPIS += Det.Imposto.PIS.vPIS;
 
-                                Det.Imposto.COFINS.CST = "0" + ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_COFINS"].ToString();
+                                Det.Imposto.COFINS.CST = ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_COFINS"].ToInt32().Formatar("00");
                                 Det.Imposto.COFINS.pCOFINS = ObjDsPisConfins.Tables[0].Rows[0]["PERC_COFINS"].ToDouble();
                                 Det.Imposto.COFINS.qBCProd = 0.00;
                                 Det.Imposto.COFINS.vAliqProd = 0.00;
@@ -527,7 +527,7 @@ namespace PDVNFCe
                                     _vCOFINS = 0;
                                 }
 
-                                Det.Imposto.PIS.CST = "0" + ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_PIS"].ToString();
+                                Det.Imposto.PIS.CST = ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_PIS"].ToInt32().Formatar("00");
                                 Det.Imposto.PIS.pPIS = ObjDsPisConfins.Tables[0].Rows[0]["PERC_PIS"].ToDouble();
                                 Det.Imposto.PIS.qBCProd = 0.00;
                                 Det.Imposto.PIS.vAliqProd = 0.00;
@@ -535,7 +535,7 @@ namespace PDVNFCe
                                 Det.Imposto.PIS.vPIS = _vPIS;
                                 dblTotalPISServ += Det.Imposto.PIS.vPIS;
 
-                                Det.Imposto.COFINS.CST = "0" + ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_COFINS"].ToString();
+                                Det.Imposto.COFINS.CST = ObjDsPisConfins.Tables[0].Rows[0]["CD_CST_COFINS"].ToInt32().Formatar("00");
                                 Det.Imposto.COFINS.pCOFINS = ObjDsPisConfins.Tables[0].Rows[0]["PERC_COFINS"].ToDouble();
                                 Det.Imposto.COFINS.qBCProd = 0.00;
                                 Det.Imposto.COFINS.vAliqProd = 0.00;
