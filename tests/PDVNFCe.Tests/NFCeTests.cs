@@ -77,6 +77,22 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Nota_conjugada_com_servico_leva_no_total_o_ISS_dos_itens()
+        {
+            Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 1, 'EMISSAO_NFC_E_CONJUGADA', '1'); UPDATE pdv_vd_it SET tipo_imposto = 1 WHERE cd_it = 2");
+            clsParametros.CarregaParametros();
+
+            string chave = Emite();
+
+            var doc = new XmlDocument();
+            doc.Load(Directory.GetFiles(Path.Combine(dirTeste, "NFCe"), "*-nfce-Ass.xml", SearchOption.AllDirectories).Single(f => f.Contains(chave)));
+            Assert.Equal("0.00", doc.GetElementsByTagName("vISSQN")[0].InnerText);
+            var total = (XmlElement)doc.GetElementsByTagName("ISSQNtot")[0];
+            Assert.Equal("5.00", total["vServ"].InnerText);
+            Assert.Equal("0.00", total["vISS"].InnerText);
+        }
+
+        [Fact]
         public void Com_emissor_externo_Painel_a_nota_sai_autorizada_pelo_Painel()
         {
             Executa(Base, "INSERT INTO pdv_parametro VALUES (1, 1, 'TP_EMISSOR_EXTERNO', '1'), (1, 1, 'URL_SERV_EMIS_NFCE', 'http://127.0.0.1:" + porta + "/nfce/emissao')");
