@@ -300,15 +300,15 @@ namespace PDVNFCe {
                             cofins_vlr = 0;
                         }
 
-                        // The stored CST is prefixed with "0". For example, 1 becomes "01".
-                        det.Imposto.PIS.CST = "0" + dsPcConfins.Tables[0].Rows[0]["CD_CST_PIS"].ToString();
+                        // The stored CST is padded to two digits. For example, 1 becomes "01".
+                        det.Imposto.PIS.CST = dsPcConfins.Tables[0].Rows[0]["CD_CST_PIS"].ToInt32().Formatar("00");
                         det.Imposto.PIS.pPIS = dsPcConfins.Tables[0].Rows[0]["PERC_PIS"].ToDouble();
                         det.Imposto.PIS.qBCProd = 0;
                         det.Imposto.PIS.vAliqProd = 0;
                         det.Imposto.PIS.vBC = pis_bc;
                         det.Imposto.PIS.vPIS = pis_vlr;
 
-                        det.Imposto.COFINS.CST = "0" + dsPcConfins.Tables[0].Rows[0]["CD_CST_COFINS"].ToString();
+                        det.Imposto.COFINS.CST = dsPcConfins.Tables[0].Rows[0]["CD_CST_COFINS"].ToInt32().Formatar("00");
                         det.Imposto.COFINS.pCOFINS = dsPcConfins.Tables[0].Rows[0]["PERC_COFINS"].ToDouble();
                         det.Imposto.COFINS.qBCProd = 0;
                         det.Imposto.COFINS.vAliqProd = 0;
