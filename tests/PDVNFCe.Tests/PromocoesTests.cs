@@ -106,6 +106,19 @@ namespace PDVNFCe.Tests
             Assert.Equal("0.0000 30.0000", Consulta("SELECT concat_ws(' ', coalesce(vlr_desc_itens, 0), vlr_liq_vd) FROM pdv_vd"));
         }
 
+        // Duas linhas do mesmo produto com o desconto do Beltaro Promo (tipo 32): sem benefício, as duas voltam ao preço de tabela.
+        [Fact]
+        public void Sem_beneficio_do_Beltaro_Promo_as_duas_linhas_do_mesmo_produto_voltam_ao_preco_de_tabela()
+        {
+            Executa(Base, "INSERT INTO est_prod_preco (cd_emp, cd_filial, cd_prod, vlr_tabela) VALUES (1, 1, 100, 10);" +
+                " UPDATE pdv_vd_it SET cd_prod = 100, cd_barras = '7891000100101', ds_prod_vd = 'DIPIRONA', qt_it = 1, vlr_it = 10, vlr_tot_it = 10, vlr_desc_it = 1, vlr_liq_it = 9, tipo_desconto = 32");
+            clsParametrosPromo.BELTARO_PROMO_COMPANY = "9";
+            var venda = new Venda(clsObjetos.CN);
+            venda.SetBeltaroPromo(new clsDescontosPromo());
+            Mensagens(() => venda.AplicaDescontosVenda(VendaAtual()));
+            Assert.Equal("1 0.0000 10.0000 0, 2 0.0000 10.0000 0", Consulta("SELECT string_agg(concat_ws(' ', cd_it, vlr_desc_it, vlr_liq_it, tipo_desconto), ', ' ORDER BY cd_it) FROM pdv_vd_it"));
+        }
+
         [Fact]
         public void Venda_com_OpenCashBack_usa_o_saldo_com_o_token_e_confirma_o_pedido()
         {
