@@ -212,6 +212,25 @@ namespace PDVNFCe.Tests
             Assert.Equal("MARGEM CONSIGNAVEL INSUFICIENTE", tipo.GetProperty("MsgRetorno").GetValue(consignet));
         }
 
+        // A Consignet sai do ar depois da consulta da margem: a consignação volta recusada com o erro genérico.
+        [Fact]
+        public void Consignet_fora_do_ar_na_consignacao_recusa_com_o_erro_generico()
+        {
+            Executa(Base, "INSERT INTO rc_cli (cd_emp, cd_cli, cgc_cpf, id_consignet) VALUES (1, 7, '12345678909', 'SRV7');" +
+                " INSERT INTO rc_cli_conv (cd_emp, cd_conv, tp_conv, id_consignet) VALUES (1, 40, 4, 'PREF40');" +
+                " INSERT INTO rc_cli_conv_rc_cli (cd_emp, cd_cli, cd_conv, matricula) VALUES (1, 7, 40, 'M123')");
+            Type tipo = typeof(Venda).Assembly.GetType("PDVNFCe.Convenio.ApiConsignet");
+            object consignet = Activator.CreateInstance(tipo, new object[] { null });
+            Assert.True((bool)tipo.GetMethod("ConsultaSaldo").Invoke(consignet, new object[] { 7L, 40L }));
+
+            clsParametros.CONSIGNET_ENDERECO_COMUNICACAO = "http://127.0.0.1:" + PortaLivre() + "/consignet";
+            var vd = VendaAtual();
+            vd.cd_cli = 7;
+            vd.cd_conv = 40;
+            Assert.False((bool)tipo.GetMethod("ConsignaFolha").Invoke(consignet, new object[] { vd, "2", "15.00" }));
+            Assert.Equal("Houve um erro genérico", tipo.GetProperty("MsgRetorno").GetValue(consignet));
+        }
+
         // Sob o Mono, o primeiro SoapHttpClientProtocol do processo (o FarmaPop de DralaRenTests) troca o sistema de
         // configuração pelo do ASP.NET, que não lê o .config dos testes: o cliente Nortadex ficaria sem endpoint.
         // Ainda sob o Mono, a chamada síncrona (WCF, HttpWebRequest) pode continuar no contexto de sincronização da thread
