@@ -135,12 +135,11 @@ namespace PDVNFCe.Nortadex
                 xml.SENHA_CARTAO = this.SenhaCartao.Trim();
 
                 // The payment method and amount go out only when part of the sale is paid another
-                // way. VALORAUT is in cents, so 12.34 is sent as "1234". Fractions of a cent stay
-                // in the text, so 12.345 becomes "1234.5".
+                // way. VALORAUT is in whole cents, so 12.34 is sent as "1234".
                 if (this.DadosNortadex.vlr_pgto > 0)
                 {
                     xml.FORMAPAGTO = this.DadosNortadex.cd_frm_pgto.ToString();
-                    xml.VALORAUT = (this.DadosNortadex.vlr_pgto * 100).ToString();
+                    xml.VALORAUT = Convert.ToInt64(Math.Round(this.DadosNortadex.vlr_pgto * 100)).ToString();
                 }
 
                 sb.Append(" SELECT pdv_vd_it.id_crm_cro, pdv_vd_it.uf_crm_cro, pdv_vd_it.crm_cro,");
