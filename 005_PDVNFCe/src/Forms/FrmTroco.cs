@@ -95,7 +95,7 @@ namespace PDVNFCe.Forms
             this.Location = new System.Drawing.Point(0, 0);
             this.Name = "frmTroco";
             this.Load += new System.EventHandler(this.frmTroco_Load);
-            this.pnlPrincipal.ResumeLayout(false); ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
+            this.pnlPrincipal.ResumeLayout(false); ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit(); this.ResumeLayout(false);
         }
         #endregion 
     }
