@@ -354,6 +354,7 @@ namespace PDVNFCe.Forms
             ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
             this.picPrincipal.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.grvDiagnosticoConfiguracao)).EndInit();
+            this.ResumeLayout(false);
 
         }
 
