@@ -498,6 +498,7 @@ namespace PDVNFCe.Forms
             this.pnlPrincipal.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.grvNFCe)).EndInit();
+            this.ResumeLayout(false);
 
         }
         #endregion Designer
