@@ -54,9 +54,10 @@ namespace PDVNFCe.Forms {
             DataSet dsPrograma = new DataSet();
             create.Append(string.Format(@"SELECT epp.ds_projeto 
                                 FROM est_pbm_projeto epp 
-                                JOIN est_pbm_projeto_est_prod eppep ON epp.cd_projeto = eppep.cd_projeto
+                                JOIN est_pbm_projeto_est_prod eppep ON epp.cd_emp = eppep.cd_emp AND epp.cd_projeto = eppep.cd_projeto
                                 WHERE eppep.cd_prod = {0}
-            ", cd_prod));
+                                AND eppep.cd_emp = {1}
+            ", cd_prod, clsObjetos.intCdEmp));
 
            // The query text goes to clsObjetos.CN.getReg; when it returns false the method stops
            // here, so lblPrograma keeps its designer text "Nome do programa".
