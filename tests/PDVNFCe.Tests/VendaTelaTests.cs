@@ -225,6 +225,25 @@ namespace PDVNFCe.Tests
             Assert.Equal(2, Grade().Rows.Count);
         }
 
+        // O código de barras de pré-vencido (flag 1) do segundo item do orçamento marca esse item, não o primeiro.
+        [Fact]
+        public void F6_marca_pre_vencido_pelo_codigo_de_barras_de_cada_item_do_orcamento()
+        {
+            Executa(Base, "INSERT INTO est_prod_cd_barra (cd_emp, cd_barra, cd_prod, flag_pre_vencidos) VALUES (1, '7891000002995', 200, 1);" +
+                " INSERT INTO est_orc (cd_emp, cd_filial, cd_orc, sts_orc, nm_cli, cd_vend) VALUES (1, 1, 10, '0', 'MARIA', 3);" +
+                " INSERT INTO est_orc_cpl (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_barra, qt, vlr_it, vlr_tot_it) VALUES" +
+                " (1, 1, 10, 1, 100, '7891000001004', 2, 8.90, 17.80), (1, 1, 10, 2, 200, '7891000002995', 1, 5.50, 5.50)");
+
+            Tecla(Keys.F6, f =>
+            {
+                if (!(f is frmOrcamento)) return false;
+                Campo<TextBox>(f, "txtCdOrc").Text = "10";
+                return Confirma(f);
+            });
+
+            Assert.Equal("100 0,200 1", Consulta("SELECT string_agg(cd_prod || ' ' || coalesce(flag_pre_vencidos, 0), ',' ORDER BY cd_it) FROM pdv_vd_it"));
+        }
+
         // T: o telefone vinculado de uma venda nova (nr_tel_cupom vazio, não nulo) fica na venda.
         [Fact]
         public void T_vincula_o_telefone_a_venda()
