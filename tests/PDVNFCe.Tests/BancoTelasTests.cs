@@ -130,6 +130,30 @@ namespace PDVNFCe.Tests
             Assert.Equal("100,200", Consulta("SELECT string_agg(cd_prod::text, ',' ORDER BY cd_it) FROM pdv_vd_it"));
         }
 
+        // Com a validação de nome, dois orçamentos do mesmo cliente (nome igual) se mesclam sem pedir o N.
+        [Fact]
+        public void M_mescla_orcamentos_do_mesmo_cliente_com_a_validacao_de_nome()
+        {
+            Parametro("VALIDA_NOME_ORCAMENTO_MESCLAR", true);
+            Executa(Base, "INSERT INTO est_orc (cd_emp, cd_filial, cd_orc, sts_orc, dt_emi, nm_cli, cd_cli, cd_vend, vlr_prod, tipo_pbm, nr_ped_televd) VALUES" +
+                " (1, 1, 10, '0', current_date, 'MARIA DA SILVA', 1, 3, 17.80, -1, 0), (1, 1, 11, '0', current_date, 'MARIA DA SILVA', 1, 3, 5.50, -1, 0);" +
+                " INSERT INTO est_orc_cpl (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_barra, ds_usual, qt, vlr_it, vlr_tot_it, vlr_desc) VALUES" +
+                " (1, 1, 10, 1, 100, '7891000001004', 'DIPIRONA 500MG', 2, 8.90, 17.80, 0), (1, 1, 11, 1, 200, '7891000002001', 'GAZE ESTERIL', 1, 5.50, 5.50, 0)");
+            respostas[typeof(frmMesclaOrcamentos)] = f =>
+            {
+                foreach (DataGridViewRow r in Controle<DataGridView>(f, "dtmesclaOrcamentos").Rows)
+                    r.Cells[0].Style.BackColor = Color.Yellow;
+                ((frmModelo)f).Confirma();
+            };
+            respostas[typeof(frmOrcamento)] = f => ((frmModelo)f).Confirma();
+
+            NaVenda(v => Tecla(v, Keys.M));
+
+            Assert.DoesNotContain(janelas, j => j.Contains("Nomes/Razões Sociais diferentes"));
+            Assert.Equal("2,2", Consulta("SELECT string_agg(sts_orc, ',') FROM est_orc WHERE cd_orc IN (10, 11)"));
+            Assert.Equal("100,200", Consulta("SELECT string_agg(cd_prod::text, ',' ORDER BY cd_prod) FROM pdv_vd_it"));
+        }
+
         // Ctrl+Shift+H: o parceiro Daldaren da retaguarda reconhece o CPF, que fica na venda com o nome que ele devolve.
         [Fact]
         public void Hub_de_descontos_grava_o_parceiro_e_o_cliente_dele_na_venda()
