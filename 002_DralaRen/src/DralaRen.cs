@@ -129,7 +129,7 @@ namespace DralaRen
                 WSRecebimento.nuCupomFiscal = recebimento.nuCupomFiscal;
                 WSRecebimento.arrMedicamentoDTO  = WSMedicamentos;
 
-                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
                 WSRetorno = WSFarmPop.confirmarRecebimento(WSRecebimento, WSUsuario);
 
                 Retorno.codigoRetorno = WSRetorno.codigoRetorno;
