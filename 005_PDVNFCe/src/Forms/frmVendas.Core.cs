@@ -366,6 +366,8 @@ namespace PDVNFCe.Forms
             if (dto.ClienteTemCadastroNaOpencashback)
             {
                 var pedido = OpenCashBackBase.EnviarPreVendaOpenCashback(ref dto);
+                if (pedido == null)
+                    return dto;
                 dto.SaldoDisponivelCompraAtual = pedido.CashbackLimit / 100d;
                 dto.UtilizaDuploFatorAutenticacao = pedido.TwoFactor;
             }
