@@ -133,6 +133,20 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Venda_alterada_grava_a_validade_Merck_com_a_hora()
+        {
+            Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, protocolo_merck) VALUES (1, 1, 7, 1, 0, 'M7')");
+            var venda = new PDV_VD { cd_emp = 1, cd_filial = 1, cd_vd = 7 };
+            var persist = new daPersistClass(clsObjetos.CN);
+
+            Assert.True(persist.Get(ref venda));
+            venda.validade_merck = new DateTime(2026, 3, 4, 14, 40, 30);
+            Assert.True(persist.Update(venda));
+
+            Assert.Equal("M7 2026-03-04 14:40:30", Consulta("SELECT concat_ws(' ', protocolo_merck, validade_merck) FROM pdv_vd"));
+        }
+
+        [Fact]
         public void Base_SQLite_cria_as_tabelas_e_acha_a_situacao_da_NFCe_gravada()
         {
             ConexaoSqLite.CriarBancoSQLite();

@@ -133,6 +133,16 @@ namespace PDVNFCe.Tests
             Assert.Equal(1500 - 300 + 135, confirmado.OckSaasOrder.Customer.Wallet.Balance);
         }
 
+        // Meio quilo a 12,30 vale 615 centavos e 1,15 vale 115: o pedido leva 730, não a quantidade inteira nem o centavo cortado.
+        [Fact]
+        public void Pedido_OpenCashBack_leva_o_total_do_item_fracionado_com_os_centavos_certos()
+        {
+            Executa(Base, "UPDATE pdv_vd_it SET qt_it = 0.5, vlr_it = 12.30 WHERE cd_it = 1; UPDATE pdv_vd_it SET vlr_it = 1.15 WHERE cd_it = 2");
+            var dto = new FinalizaVendaOpencashbackDto { DocumentoCliente = "12345678909", ClienteTemCadastroNaOpencashback = true, SaldoDisponivelTotal = 15, DadosVendaAtual = VendaAtual() };
+            OpenCashBackBase.EnviarPreVendaOpenCashback(ref dto);
+            Assert.Equal(730, Cashback().Pedidos[dto.ExternalId].Liquido);
+        }
+
         [Fact]
         public void Token_OpenCashBack_errado_e_recusado_e_a_venda_segue_sem_usar_o_saldo()
         {
