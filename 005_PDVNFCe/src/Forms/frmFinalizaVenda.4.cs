@@ -597,11 +597,9 @@ namespace PDVNFCe.Forms
                             Quantity = it.qt_it.ToInt32(),
                         });
 
-                        // The sale total is built from unit price in cents times the quantity
-                        // truncated to an integer, so 3 units at 12.50 add 1250 × 3 = 3750 cents.
-                        // A fractional quantity such as 0.5 is cut to 0 by ToInt32 and adds
-                        // nothing to the total.
-                        editSaleRequest.Total += it.qt_it.ToInt32() * price;
+                        // The sale total is built from unit price in cents times the quantity,
+                        // so 3 units at 12.50 add 1250 × 3 = 3750 cents and 0.5 unit adds 625.
+                        editSaleRequest.Total += (int)Math.Round(it.qt_it * price, MidpointRounding.AwayFromZero);
                         // Item discounts are summed in cents separately from the total, so the
                         // total stays the gross value before discounts.
                         editSaleRequest.Discount += PDVNFCe.OpenCashBack.DTO.OpenCashBackBase.ConvertToCents(it.vlr_desc_it);
