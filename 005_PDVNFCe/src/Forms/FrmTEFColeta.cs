@@ -752,6 +752,7 @@ namespace PDVNFCe.Forms
                 this.pnlPrincipal.ResumeLayout(false);
                 this.pnlPrincipal.PerformLayout();
                 ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
+                this.ResumeLayout(false);
 
             }
         #endregion
