@@ -236,6 +236,7 @@ namespace PDVNFCe.Forms
             this.Load += new EventHandler(this.frmConfiguracaoTecladosG2_Load);
             this.pnlPrincipal.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picPrincipal)).EndInit();
+            this.ResumeLayout(false);
         }
     }
 }
