@@ -163,7 +163,7 @@ namespace PDVNFCe
             if (clsObjetos.Emissor == enumTipoEmissor.MFE)
             {
                 // Without a development kit the tax number comes from the branch record (as in
-                // clsNFCe.3); a kit supplies its own issuer number, and likewise the state
+                // clsNFCe.Dados); a kit supplies its own issuer number, and likewise the state
                 // registration below.
                 strCNPJ = clsObjetos.DadosKitDesenvMFE.obtemFabricanteKitDesenvMFE() == enumFabricanteKitDesenvMFE.nenhum ? clsFuncoes.LimpaNumeros(rowF["cgc"].ToString()) : clsObjetos.DadosKitDesenvMFE.ObtemCNPJEmissor();
             }
