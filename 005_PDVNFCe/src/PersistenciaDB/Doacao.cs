@@ -327,7 +327,7 @@ namespace PDVNFCe.PersistenciaDB
         public bool AbreCupomNaoFiscalDoacao(long codCliente, long codEntidadeDoacao, double vlrRecebimento, double vlrDinheiro, double vlrCartao, long vendaVinculada)
         {
             bool blnRetorno = false;
-            bool NaoImprime = true;
+            bool ZerarValores = true;
 
             if (codCliente == 0)
             {
@@ -340,14 +340,14 @@ namespace PDVNFCe.PersistenciaDB
             DadosCupomNaoFiscal.vlr_dinh = vlrDinheiro;
             DadosCupomNaoFiscal.vlr_cartao = vlrCartao;
             DadosCupomNaoFiscal.cd_vd_doacao = vendaVinculada;
-            // A card donation is opened without printing, so the receipt is printed after the card
-            // payment is confirmed.
-            if (vlrCartao > 0) NaoImprime = false;
+            // A card donation keeps its cash and card amounts on the receipt; without a card they
+            // are zeroed when the receipt opens.
+            if (vlrCartao > 0) ZerarValores = false;
 
             // Persiste na venda
             if (base.AbreCNF(vlrRecebimento,
                             false,
-                            NaoImprime,
+                            ZerarValores,
                             true, //imprime para o cliente,
                             false,
                             0))
