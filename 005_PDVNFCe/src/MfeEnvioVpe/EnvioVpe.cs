@@ -114,7 +114,7 @@ namespace PDVNFCe.MfeEnvioVpe
                             {
                                 // The amount is formatted with two decimals, and the comma is
                                 // turned into a dot for the integrator.
-                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", "."));
+                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
 
                                 if (!string.IsNullOrEmpty(responseSolicitacaoPagamento))
                                 {
@@ -140,7 +140,7 @@ namespace PDVNFCe.MfeEnvioVpe
                             }
                             else //pagamento via TEF
                             {
-                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", "."));
+                                responseSolicitacaoPagamento = SolicitaPagamentoMfe(item["nr_ecf"].ToString(), dsFields.Tables[0].Rows[0]["chavevalidadorpos"].ToString(), dsFields.Tables[0].Rows[0]["chaverequisicaopos"].ToString(), MetodoEnvio, dsFields.Tables[0].Rows[0]["codest"].ToString().Trim(), dsFields.Tables[0].Rows[0]["merchanid"].ToString().Trim(), item["vl_cartao"].ToDouble().ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
                                 if (!string.IsNullOrEmpty(responseSolicitacaoPagamento))
                                 {
                                     ReturnResquestPayment = responseSolicitacaoPagamento.Split('|');
