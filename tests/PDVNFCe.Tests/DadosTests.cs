@@ -164,6 +164,23 @@ namespace PDVNFCe.Tests
             Assert.Equal("135000000000042", ConexaoSqLite.GetNFCe(venda).aut_nfce);
         }
 
+        [Fact]
+        public void Base_SQLite_no_Linux_nao_fica_gravavel_por_qualquer_usuario()
+        {
+            // O sudo que a criação das tabelas chama: aqui só executa o comando.
+            string dir = Path.Combine(Path.GetTempPath(), "sudo_" + Guid.NewGuid().ToString("N")), path = Environment.GetEnvironmentVariable("PATH");
+            string banco = (string)typeof(ConexaoSqLite).GetField("nomePasta", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "sudo"), "#!/bin/sh\nexec \"$@\"\n");
+            ConexaoSqLite.CriarBancoSQLite();
+            Shell("chmod 755 " + dir + "/sudo; chmod 644 " + banco);
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try { ConexaoSqLite.CriarTabelaSQlite(); }
+            finally { Environment.SetEnvironmentVariable("PATH", path); Directory.Delete(dir, true); }
+
+            Assert.Equal("644", Shell("stat -c %a " + banco));
+        }
+
         public void Dispose()
         {
             clsObjetos.CN.CloseConnection();
@@ -188,6 +205,16 @@ namespace PDVNFCe.Tests
             try { acao(); }
             finally { Application.Idle -= fecha; }
             Assert.Empty(mensagens);
+        }
+
+        private static string Shell(string comando)
+        {
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/bin/sh", "-c \"" + comando + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string saida = p.StandardOutput.ReadToEnd().Trim();
+                p.WaitForExit();
+                return saida;
+            }
         }
 
         private static string Raiz()

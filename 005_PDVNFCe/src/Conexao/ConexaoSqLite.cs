@@ -486,10 +486,10 @@ namespace PDVNFCe.Conexao
             {
                 if (clsFuncoes.getSO() == enumPlataformaSO.Linux)
                 {
-                    // On Linux, permissions on the database and the application folder are opened
-                    // up before the first connection writes to them.
-                    ExecutarComandoLinux("sudo chmod -Rf 777 " + nomePasta.Replace("\\", "/"));
-                    ExecutarComandoLinux("sudo chmod -Rf 777 " + AppDomain.CurrentDomain.BaseDirectory.Replace("\\", "/"));                    
+                    // On Linux, the database and the application folder are handed to the user running
+                    // the program before the first connection writes to them.
+                    ExecutarComandoLinux("sudo chown -Rf " + Environment.UserName + " " + nomePasta.Replace("\\", "/"));
+                    ExecutarComandoLinux("sudo chown -Rf " + Environment.UserName + " " + AppDomain.CurrentDomain.BaseDirectory.Replace("\\", "/"));                    
                 }
 
                 using (SQLiteCommand cmd = DbConnection().CreateCommand())
