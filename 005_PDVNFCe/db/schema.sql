@@ -412,13 +412,13 @@ CREATE TABLE IF NOT EXISTS pdv_vd_it_lote (
     cd_emp                           integer NOT NULL,
     cd_filial                        integer NOT NULL,
     cd_vd                            bigint NOT NULL,
-    cd_it                            integer,
+    cd_it                            integer NOT NULL,
     cd_lote                          bigint NOT NULL,
     qtde_lote                        numeric(15,4) NOT NULL,
     dt_fabr                          timestamp,
     dt_valid                         timestamp,
     nr_lote                          text,
-    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_lote, qtde_lote)
+    PRIMARY KEY (cd_emp, cd_filial, cd_vd, cd_it, cd_lote)
 );
 
 CREATE TABLE IF NOT EXISTS pdv_vd_glb_procd_outr_lib (

@@ -133,6 +133,31 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Dois_itens_com_o_mesmo_lote_do_orcamento_e_a_mesma_quantidade_guardam_cada_um_o_seu_lote()
+        {
+            Executa(Base, File.ReadAllText(Path.Combine(Raiz(), "stubs/db/retaguarda.sql")));
+            Executa(Base, "INSERT INTO est_orc_cpl_lote (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_lote, nr_lote, qtde_lote, dt_fabr, dt_valid) VALUES" +
+                " (1, 1, 5, 1, 100, 7, 'L7', 2, '2026-01-01', '2028-01-01'), (1, 1, 5, 2, 100, 7, 'L7', 2, '2026-01-01', '2028-01-01')");
+            clsParametros.CarregaParametros();
+            var filial = new PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
+            clsObjetos.CN.getReg(ref filial);
+            clsObjetos.Filial = filial;
+            MovimentoCaixa.lngCdUsu = 2;
+            var venda = new Venda(clsObjetos.CN) { DadosVenda = new PDV_VD() };
+
+            Responde(() =>
+            {
+                Assert.True(venda.AbreVenda(null, false));
+                venda.DadosVenda.nr_orc = 5;
+                Executa(Base, "UPDATE pdv_vd SET nr_orc = 5");
+                Registra(venda, 100, 2, 8.90, 0);
+                Registra(venda, 100, 2, 8.90, 0);
+            });
+
+            Assert.Equal("1 7 2|2 7 2", Consulta("SELECT string_agg(concat_ws(' ', cd_it, cd_lote, qtde_lote::float), '|' ORDER BY cd_it) FROM pdv_vd_it_lote"));
+        }
+
+        [Fact]
         public void Venda_alterada_grava_a_validade_Merck_com_a_hora()
         {
             Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, protocolo_merck) VALUES (1, 1, 7, 1, 0, 'M7')");

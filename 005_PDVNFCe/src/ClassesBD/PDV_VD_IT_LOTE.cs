@@ -8,8 +8,8 @@ using System.Data.SqlClient;
 namespace PDVNFCe.ClassesBD
 {
     /// <summary>
-    /// One batch line of a sold item. cd_it is required but not marked Key, so the key attributes
-    /// alone do not separate two items of the same sale that share a batch code.
+    /// One batch line of a sold item, keyed by the sale, the item and the batch, so two items of
+    /// the same sale that share a batch code keep separate lines.
     /// </summary>
     public class PDV_VD_IT_LOTE
     {
@@ -92,6 +92,7 @@ namespace PDVNFCe.ClassesBD
         }
 
         [Required()]
+        [Key]
         public int cd_it
         {
             get
@@ -125,11 +126,10 @@ namespace PDVNFCe.ClassesBD
         }
 
         /// <summary>
-        /// Listed as a key and as Currency, but neither attribute limits the number. Fractional
+        /// Listed as Currency, but the attribute does not limit the number. Fractional
         /// quantities such as 0.5 are kept as given.
         /// </summary>
         [Required(ErrorMessage = "Quantidade do lote é requerida")]
-        [Key]
         [DataType(DataType.Currency)]
         public double qtde_lote
         {
