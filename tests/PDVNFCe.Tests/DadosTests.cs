@@ -158,6 +158,15 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Item_de_CST_10_com_FCP_e_FCP_ST_leva_os_dois_valores()
+        {
+            var fcp = PersistenciaDB.Produtos.Imposto.GetDadosFcp(100, 200, 0, "10", false, 2, 1, 0);
+
+            Assert.Equal(2, fcp.VlrFcp);
+            Assert.Equal(2, fcp.VlrFcpSt);
+        }
+
+        [Fact]
         public void Venda_alterada_grava_a_validade_Merck_com_a_hora()
         {
             Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, protocolo_merck) VALUES (1, 1, 7, 1, 0, 'M7')");

@@ -14,9 +14,8 @@ namespace PDVNFCe.PersistenciaDB.Produtos
     public static class Imposto
     {
         /// <summary>
-        /// Returns null when no surcharge applies. Each branch that applies creates a new object
-        /// holding only its own value, so a later branch replaces an earlier one's result instead
-        /// of adding to it.
+        /// Returns null when no surcharge applies. The FCP and FCP-ST values are kept together on one
+        /// object; the FCP-Ret branch creates a new object holding only its own value.
         /// </summary>
         public static Imposto.DadosFcp GetDadosFcp(double vlrBaseCalculo, double vlrBaseCalculoSt, 
             double vlrBaseCalculoRet, string IcmsCSTouCSOSN, bool ehSimples, double percentualFcp,
@@ -56,10 +55,8 @@ namespace PDVNFCe.PersistenciaDB.Produtos
                     vlrBase = vlrBaseCalculoSt;
                     vlrPercentual = percentualFcpSt;
                     vlrFCPSt = Math.Round(vlrBase * (vlrPercentual / 100), 2);
-                    DadosFcp = new Imposto.DadosFcp()
-                    {
-                        VlrFcpSt = vlrFCPSt
-                    };
+                    DadosFcp = DadosFcp ?? new Imposto.DadosFcp();
+                    DadosFcp.VlrFcpSt = vlrFCPSt;
                 }
             }
             
@@ -706,8 +703,8 @@ namespace PDVNFCe.PersistenciaDB.Produtos
         }
 
         /// <summary>
-        /// Poverty-fund surcharge amounts. Only one field is set per instance, as filled by
-        /// GetDadosFcp.
+        /// Poverty-fund surcharge amounts, as filled by GetDadosFcp. FCP and FCP-ST can be set on the
+        /// same instance.
         /// </summary>
         public class DadosFcp
         {
