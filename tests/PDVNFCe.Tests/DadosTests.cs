@@ -167,6 +167,24 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Chave_que_o_banco_gravou_volta_ao_objeto_mesmo_com_outro_caixa_gravando_em_seguida()
+        {
+            // Outro caixa grava o seu comprovante logo depois do INSERT deste.
+            Executa(Base, "CREATE FUNCTION outro_caixa() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN IF NEW.tp_comp = 2 THEN" +
+                " INSERT INTO pdv_comprovantes_armazenados (cd_emp, cd_filial, cd_cx, cd_vd, tp_comp) VALUES (1, 1, 1, NEW.cd_vd + 1, 1); END IF; RETURN NEW; END $$;" +
+                " CREATE TRIGGER outro_caixa AFTER INSERT ON pdv_comprovantes_armazenados FOR EACH ROW EXECUTE FUNCTION outro_caixa()");
+            var comp = new PDV_COMPROVANTES_ARMAZENADOS { cd_emp = 1, cd_filial = 1, cd_cx = 1, cd_vd = 4, comprovante_arm = new[] { "VIA 1" }, tp_comp = 2 };
+            var persist = new daPersistClass(clsObjetos.CN);
+
+            Assert.True(persist.Add(ref comp, true, true));
+            Assert.Equal(4, comp.cd_vd);
+            comp.comprovante_arm = new[] { "VIA 1", "VIA 2" };
+            Assert.True(persist.Update(comp));
+
+            Assert.Equal("4 2|5", Consulta("SELECT string_agg(concat_ws(' ', cd_vd, array_length(comprovante_arm, 1)), '|' ORDER BY cd_vd) FROM pdv_comprovantes_armazenados"));
+        }
+
+        [Fact]
         public void Venda_alterada_grava_a_validade_Merck_com_a_hora()
         {
             Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, protocolo_merck) VALUES (1, 1, 7, 1, 0, 'M7')");

@@ -1200,6 +1200,16 @@ namespace PDVNFCe.Conexao
                     if(booGeraLog)GeraLog(sbSqlLog.ToString());
                     command.CommandText = sbSqlClean.ToString();
                     command.CommandTimeout = cmdtimeout > -1 ? cmdtimeout : clsObjetos.cmdTimeout;
+
+                    // Com booIDSequence a chave que o banco deu ao registro volta pelo próprio INSERT.
+                    PropertyInfo propID = booIDSequence ? typeof(T).GetProperty(typeof(T).GetProperty("FieldID")?.GetValue(Entity, null)?.ToString() ?? "") : null;
+                    if (propID != null)
+                    {
+                        command.CommandText += " RETURNING " + propID.Name;
+                        propID.SetValue(Entity, Convert.ChangeType(command.ExecuteScalar(), Nullable.GetUnderlyingType(propID.PropertyType) ?? propID.PropertyType), null);
+                        return true;
+                    }
+
                     int rowsAffected = command.ExecuteNonQuery();
 
                     return rowsAffected > 0;

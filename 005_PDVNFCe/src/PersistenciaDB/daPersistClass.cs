@@ -139,16 +139,9 @@ namespace PDVNFCe.PersistenciaDB
                 {
                     if (booIDSequence)
                     {
-                        // Success is set before MaxID, so the insert counts as done even if
-                        // reading the generated key back fails; objClass may then keep its old ID.
+                        // InsertClass has already set on objClass the key the database gave
+                        // this row (INSERT ... RETURNING), so no other insert can change it.
                         blnSuccess = true;
-
-                        // The generated key is read back as the table's highest ID, which assumes
-                        // no other insert happens in between.
-                        if (this.MaxID<T>(ref objClass))
-                        {
-                            blnSuccess = true;
-                        }
                     }
                     else
                     {
