@@ -158,6 +158,16 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Classe_de_tabela_vira_DataSet_com_a_linha_dos_seus_valores()
+        {
+            System.Data.DataRow lote = clsObjetos.CN.ClassToDataSet(new PDV_VD_IT_LOTE { cd_vd = 7, cd_it = 2, nr_lote = "L9" }).Tables[0].Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("7 2 L9", lote["cd_vd"] + " " + lote["cd_it"] + " " + lote["nr_lote"]);
+
+            System.Data.DataRow venda = clsObjetos.CN.ClassToDataSet(new PDV_VD { cd_vd = 7, protocolo_merck = "M7" }).Tables[0].Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("7 M7 True", venda["cd_vd"] + " " + venda["protocolo_merck"] + " " + venda.IsNull("validade_merck"));
+        }
+
+        [Fact]
         public void Item_de_CST_10_com_FCP_e_FCP_ST_leva_os_dois_valores()
         {
             var fcp = PersistenciaDB.Produtos.Imposto.GetDadosFcp(100, 200, 0, "10", false, 2, 1, 0);

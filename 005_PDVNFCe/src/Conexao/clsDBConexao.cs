@@ -1852,6 +1852,10 @@ namespace PDVNFCe.Conexao
                     {
                         table.Columns.Add(prop.Name, typeof(int));
                     }
+                    else if (prop.PropertyType.Name.Contains("Nullable")) //Coluna com null
+                    {
+                        table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? typeof(string));
+                    }
                     else
                     {
                         table.Columns.Add(prop.Name, prop.PropertyType);
@@ -1884,15 +1888,6 @@ namespace PDVNFCe.Conexao
             DataTable table = this.ClassToDataTable<T>(entity);
             DataSet ds = new DataSet();
 
-            PropertyInfo[] propertyInfo = typeof(T).GetProperties();
-
-            foreach (PropertyInfo prop in propertyInfo)
-            {
-                if (prop.Name != "FieldID")
-                    table.Columns.Add(prop.Name, prop.PropertyType);
-            }
-
-            table.Rows.Add(new object[] { propertyInfo.GetEnumerator() });
             ds.Tables.Add(table);
             
             return ds;
