@@ -23,6 +23,6 @@ namespace PDVNFCe.Objetos
         FaturaJaBaixadaNCCGeradoEmAberto = 11,
         NCCGeradaPorCartaoBeltaroPromo = 12,
         NCCGeradaPorOpenCashBack = 13,
-        ValePresente = 11
+        ValePresente = 14
     }
 }
