@@ -133,6 +133,68 @@ namespace PDVNFCe.Tests
         }
 
         [Fact]
+        public void Dois_itens_com_o_mesmo_lote_do_orcamento_e_a_mesma_quantidade_guardam_cada_um_o_seu_lote()
+        {
+            Executa(Base, File.ReadAllText(Path.Combine(Raiz(), "stubs/db/retaguarda.sql")));
+            Executa(Base, "INSERT INTO est_orc_cpl_lote (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_lote, nr_lote, qtde_lote, dt_fabr, dt_valid) VALUES" +
+                " (1, 1, 5, 1, 100, 7, 'L7', 2, '2026-01-01', '2028-01-01'), (1, 1, 5, 2, 100, 7, 'L7', 2, '2026-01-01', '2028-01-01')");
+            clsParametros.CarregaParametros();
+            var filial = new PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
+            clsObjetos.CN.getReg(ref filial);
+            clsObjetos.Filial = filial;
+            MovimentoCaixa.lngCdUsu = 2;
+            var venda = new Venda(clsObjetos.CN) { DadosVenda = new PDV_VD() };
+
+            Responde(() =>
+            {
+                Assert.True(venda.AbreVenda(null, false));
+                venda.DadosVenda.nr_orc = 5;
+                Executa(Base, "UPDATE pdv_vd SET nr_orc = 5");
+                Registra(venda, 100, 2, 8.90, 0);
+                Registra(venda, 100, 2, 8.90, 0);
+            });
+
+            Assert.Equal("1 7 2|2 7 2", Consulta("SELECT string_agg(concat_ws(' ', cd_it, cd_lote, qtde_lote::float), '|' ORDER BY cd_it) FROM pdv_vd_it_lote"));
+        }
+
+        [Fact]
+        public void Classe_de_tabela_vira_DataSet_com_a_linha_dos_seus_valores()
+        {
+            System.Data.DataRow lote = clsObjetos.CN.ClassToDataSet(new PDV_VD_IT_LOTE { cd_vd = 7, cd_it = 2, nr_lote = "L9" }).Tables[0].Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("7 2 L9", lote["cd_vd"] + " " + lote["cd_it"] + " " + lote["nr_lote"]);
+
+            System.Data.DataRow venda = clsObjetos.CN.ClassToDataSet(new PDV_VD { cd_vd = 7, protocolo_merck = "M7" }).Tables[0].Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("7 M7 True", venda["cd_vd"] + " " + venda["protocolo_merck"] + " " + venda.IsNull("validade_merck"));
+        }
+
+        [Fact]
+        public void Item_de_CST_10_com_FCP_e_FCP_ST_leva_os_dois_valores()
+        {
+            var fcp = PersistenciaDB.Produtos.Imposto.GetDadosFcp(100, 200, 0, "10", false, 2, 1, 0);
+
+            Assert.Equal(2, fcp.VlrFcp);
+            Assert.Equal(2, fcp.VlrFcpSt);
+        }
+
+        [Fact]
+        public void Chave_que_o_banco_gravou_volta_ao_objeto_mesmo_com_outro_caixa_gravando_em_seguida()
+        {
+            // Outro caixa grava o seu comprovante logo depois do INSERT deste.
+            Executa(Base, "CREATE FUNCTION outro_caixa() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN IF NEW.tp_comp = 2 THEN" +
+                " INSERT INTO pdv_comprovantes_armazenados (cd_emp, cd_filial, cd_cx, cd_vd, tp_comp) VALUES (1, 1, 1, NEW.cd_vd + 1, 1); END IF; RETURN NEW; END $$;" +
+                " CREATE TRIGGER outro_caixa AFTER INSERT ON pdv_comprovantes_armazenados FOR EACH ROW EXECUTE FUNCTION outro_caixa()");
+            var comp = new PDV_COMPROVANTES_ARMAZENADOS { cd_emp = 1, cd_filial = 1, cd_cx = 1, cd_vd = 4, comprovante_arm = new[] { "VIA 1" }, tp_comp = 2 };
+            var persist = new daPersistClass(clsObjetos.CN);
+
+            Assert.True(persist.Add(ref comp, true, true));
+            Assert.Equal(4, comp.cd_vd);
+            comp.comprovante_arm = new[] { "VIA 1", "VIA 2" };
+            Assert.True(persist.Update(comp));
+
+            Assert.Equal("4 2|5", Consulta("SELECT string_agg(concat_ws(' ', cd_vd, array_length(comprovante_arm, 1)), '|' ORDER BY cd_vd) FROM pdv_comprovantes_armazenados"));
+        }
+
+        [Fact]
         public void Venda_alterada_grava_a_validade_Merck_com_a_hora()
         {
             Executa(Base, "INSERT INTO pdv_vd (cd_emp, cd_filial, cd_vd, cd_cx, st_vd, protocolo_merck) VALUES (1, 1, 7, 1, 0, 'M7')");

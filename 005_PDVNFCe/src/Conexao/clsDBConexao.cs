@@ -1200,6 +1200,16 @@ namespace PDVNFCe.Conexao
                     if(booGeraLog)GeraLog(sbSqlLog.ToString());
                     command.CommandText = sbSqlClean.ToString();
                     command.CommandTimeout = cmdtimeout > -1 ? cmdtimeout : clsObjetos.cmdTimeout;
+
+                    // Com booIDSequence a chave que o banco deu ao registro volta pelo próprio INSERT.
+                    PropertyInfo propID = booIDSequence ? typeof(T).GetProperty(typeof(T).GetProperty("FieldID")?.GetValue(Entity, null)?.ToString() ?? "") : null;
+                    if (propID != null)
+                    {
+                        command.CommandText += " RETURNING " + propID.Name;
+                        propID.SetValue(Entity, Convert.ChangeType(command.ExecuteScalar(), Nullable.GetUnderlyingType(propID.PropertyType) ?? propID.PropertyType), null);
+                        return true;
+                    }
+
                     int rowsAffected = command.ExecuteNonQuery();
 
                     return rowsAffected > 0;
@@ -1842,6 +1852,10 @@ namespace PDVNFCe.Conexao
                     {
                         table.Columns.Add(prop.Name, typeof(int));
                     }
+                    else if (prop.PropertyType.Name.Contains("Nullable")) //Coluna com null
+                    {
+                        table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? typeof(string));
+                    }
                     else
                     {
                         table.Columns.Add(prop.Name, prop.PropertyType);
@@ -1874,15 +1888,6 @@ namespace PDVNFCe.Conexao
             DataTable table = this.ClassToDataTable<T>(entity);
             DataSet ds = new DataSet();
 
-            PropertyInfo[] propertyInfo = typeof(T).GetProperties();
-
-            foreach (PropertyInfo prop in propertyInfo)
-            {
-                if (prop.Name != "FieldID")
-                    table.Columns.Add(prop.Name, prop.PropertyType);
-            }
-
-            table.Rows.Add(new object[] { propertyInfo.GetEnumerator() });
             ds.Tables.Add(table);
             
             return ds;
