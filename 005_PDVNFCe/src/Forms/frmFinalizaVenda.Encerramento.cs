@@ -396,9 +396,8 @@ namespace PDVNFCe.Forms
                                                 
                     return false;
                 }
-                if (clsComprovantes.ImprimeComprovantes("-tef.txt"))
+                if (clsComprovantes.ImprimeComprovantes("-tef.txt") && cartoes.FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma, true, enumTpTrnFinalizacaoTEF.Todas, enumTpCupom.CupomFiscal, "EFETIVADA", true, 0L))
                 {
-                    cartoes.FinalizaTransacoesTEFPendentes(enumCartaoStTEFFinaliza.eStTransacaoTEFConfirma, true, enumTpTrnFinalizacaoTEF.Todas, enumTpCupom.CupomFiscal, "EFETIVADA", true, 0L);
                                         
                     return true;
                 }
