@@ -122,6 +122,18 @@ namespace PDVNFCe.Tests
             Assert.Equal(stTransacao, Transacoes().Single().Split('|')[3]);
         }
 
+        // Depois de um cartão recusado não há transação em andamento: o Scope dá um código de erro no lugar do handle, e a
+        // captura dos dados da transação falha em vez de dar dados vazios por bons.
+        [Fact]
+        public void Sem_handle_do_Scope_a_captura_dos_dados_da_transacao_falha()
+        {
+            Paga("1", "50,00", "4111111111111112");
+            Type handle = typeof(ScopeAPI).GetNestedType("enumTipoHandleTRN", BindingFlags.NonPublic);
+
+            Assert.False((bool)typeof(ScopeAPI).GetMethod("_CapturaDadosTransacao", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(clsObjetos.iTEF, new object[] { new clsOperTEF(), Enum.ToObject(handle, 9) }));
+        }
+
         // O cartão é passado no pinpad (pinpad.txt); a tela de coleta recebe as respostas dadas, na ordem.
         private string Paga(string tipo, string valor, string cartao, params string[] respostas)
         {

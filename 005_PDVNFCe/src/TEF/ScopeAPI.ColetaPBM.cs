@@ -355,7 +355,7 @@ namespace PDVNFCe.TEF
         /// <summary>
         /// Reads the completed transaction's fields from the Scope handle into objOperTEF.RespPgto.
         /// A field that cannot be read is logged and left empty, and capture goes on. The method
-        /// returns false only when an exception is thrown.
+        /// returns false when Scope gives no valid handle or an exception is thrown.
         /// </summary>
         private bool _CapturaDadosTransacao(ref clsOperTEF objOperTEF, enumTipoHandleTRN eTpHandleTRN)
         {
@@ -367,11 +367,11 @@ namespace PDVNFCe.TEF
             try
             {
                 intHandle = ScopeObtemHandle(eTpHandleTRN.GetHashCode().ToInt32());
-                // Handle values up to 0xFFFF are logged as error codes. The field reads below
-                // still run with that value.
+                // Handle values up to 0xFFFF are error codes: they are logged and nothing is read.
                 if (intHandle <= 0xFFFF)
                 {
                     clsFuncoes.LogSistema("Problemas ao capturar os dados da transação" + "\n" + "Erro: " + intHandle.ToString() + "\n" + _getDsErroScope(intHandle), false, false);
+                    return false;
                 }
 
                 sConteudoCampo = string.Empty;
