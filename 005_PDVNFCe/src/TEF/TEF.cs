@@ -282,13 +282,12 @@ namespace PDVNFCe.TEF {
             byte[] reservado);
 
         /// <summary>
-        /// An out byte[] parameter is marshalled by the default marshaller without a length, so the
-        /// returned array may not carry the native data.
+        /// retorno is a buffer the caller sizes; the driver writes its reply into it.
         /// </summary>
         [DllImport(CAMINHO_DLL, CharSet = CharSet.Ansi, EntryPoint = "Comandos")]
         public static extern int _Comandos(
             byte[] dadosEntrada,
-            out byte[] retorno);
+            byte[] retorno);
 
         /// <summary>
         /// This sets the driver's undo mode; the single byte argument is passed straight through.
@@ -427,7 +426,7 @@ namespace PDVNFCe.TEF {
         [DllImport(CAMINHO_DLL, CharSet = CharSet.Ansi, EntryPoint = "Comandos")]
         public static extern int _Comandos(
             byte[] dadosEntrada,
-            out byte[] retorno);
+            byte[] retorno);
 
         [DllImport(CAMINHO_DLL, CharSet = CharSet.Ansi, EntryPoint = "ConfiguraModoDesfazimento")]
         public static extern int _ConfiguraModoDesfazimento(
