@@ -199,6 +199,17 @@ namespace PDVNFCe.Tests
             }
         }
 
+        // O pedido da consulta do desconto do dia vira JSON e volta com os dois valores.
+        [Fact]
+        public void Consulta_do_desconto_do_dia_vira_JSON()
+        {
+            var consulta = new ConsultarDescontoDiario { Desconto = "10", DescontoDia = "20" };
+
+            var lida = Newtonsoft.Json.JsonConvert.DeserializeObject<ConsultarDescontoDiario>(Newtonsoft.Json.JsonConvert.SerializeObject(consulta));
+
+            Assert.Equal("10 20", lida.Desconto + " " + lida.DescontoDia);
+        }
+
         private void PreparaCarteira(Servidores.Hospedeiro hub, int porta)
         {
             hub.Inicia();

@@ -10,7 +10,7 @@ namespace PDVNFCe.TEF
         [JsonProperty("pos_id")]
         public string Desconto { get; set; }
 
-        [JsonProperty("pos_id")]
+        [JsonProperty("discount_day")]
         public string DescontoDia { get; set; }
     }
 }
