@@ -270,6 +270,35 @@ namespace PDVNFCe.Tests
             Assert.Equal("19200", clsFuncoes.GetConfig("TecladoSatisfacao", "Velocidade"));
         }
 
+        // Testar Comunicacao com o teclado ligado na porta: ele responde "seat" ao "S" um instante depois.
+        [Fact]
+        public void Teste_de_comunicacao_acha_o_teclado_ligado()
+        {
+            string porta = "/dev/ttyUSBpdv" + Process.GetCurrentProcess().Id, cliente = Path.Combine(dirTeste, "teclado-cliente");
+            ParDeTerminais(porta, cliente);
+            var teclado = System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var linha = new FileStream(cliente, FileMode.Open, FileAccess.ReadWrite))
+                {
+                    linha.ReadByte();
+                    Thread.Sleep(200);
+                    linha.Write(System.Text.Encoding.ASCII.GetBytes("seat"), 0, 4);
+                }
+            });
+
+            using (var config = new frmConfiguracaoTecladosG2())
+            {
+                fundo = config;
+                config.Show();
+                var portas = Campo<ComboBox>(config, "cboPortaTecladoG2");
+                portas.SelectedIndex = portas.Items.IndexOf(porta);
+                Responde(Campo<Button>(config, "BtnTesteG2").PerformClick, f => false);
+            }
+
+            Assert.True(teclado.Wait(5000));
+            Assert.Equal(new[] { "Teclado conectado com sucesso." }, mensagens);
+        }
+
         // A tela de venda aberta como o mdiMenu a abre depois da sessão; o diagnóstico do caixa é confirmado.
         private void AbreVendas(Func<Form, bool> trata)
         {

@@ -95,10 +95,18 @@ namespace PDVNFCe.Forms
 
                 // SE NÃO CONSEGUIU CONECTAR E LIDAR COM 'SEAT'...(porta errada).
 
-                strInformacao = serialPort1.ReadExisting().ToLower();
+                // The keypad answers a moment after the write: its reply is gathered for up to two
+                // seconds, reading only waiting bytes (under Mono, ReadExisting blocks while none wait).
+                strInformacao = string.Empty;
+                DateTime dtLimite = DateTime.Now.AddSeconds(2);
+                while (strInformacao.IndexOf("seat", 0) < 0 && DateTime.Now < dtLimite)
+                {
+                    strInformacao += serialPort1.BytesToRead > 0 ? serialPort1.ReadExisting().ToLower() : string.Empty;
+                    System.Threading.Thread.Sleep(100);
+                }
 
-                // The reply is read right after the write, is lower-cased, and passes only if the
-                // port is still open and the text contains "seat".
+                // The reply is lower-cased, and passes only if the port is still open and the text
+                // contains "seat".
                 if (!serialPort1.IsOpen || strInformacao.IndexOf("seat",0)< 0)
                 {
                     throw new Excecao("Porta 'COM' não encontrada para inicializar comunicação.");
