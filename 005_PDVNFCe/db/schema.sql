@@ -1097,6 +1097,16 @@ ALTER TABLE rc_cli ADD COLUMN IF NOT EXISTS senha varchar(100);
 ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS vl_total_doacao numeric(15,4);
 -- the NFC-e's card payments leave out the administrator type 6 (clsNFCe.AdicionarPagamentoCartao, MFE).
 ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS tp_adm integer DEFAULT 0;
+-- MF-e: what the payment validator (VFP-e) answered for each card row (Mfe.GravarDadosPagamentoMfe, EnvioVpe).
+ALTER TABLE pdv_vd_tef ADD COLUMN IF NOT EXISTS codautorizacao_mfe integer, ADD COLUMN IF NOT EXISTS codpagamento_mfe integer,
+    ADD COLUMN IF NOT EXISTS pendencia_envio_mfe integer DEFAULT 0, ADD COLUMN IF NOT EXISTS msg_retorno_vpe_mfe text;
+-- the card administrator's network (a customer): its CNPJ goes with the note's card payment (Mfe.getCNPJRedeCartao, clsNFCe.ObtemCNPJRedeCartao).
+CREATE TABLE IF NOT EXISTS rc_adm_cartao_rc_cli (
+    cd_emp         integer NOT NULL,
+    cd_adm_cartao  bigint NOT NULL,
+    cd_cli         bigint NOT NULL,
+    PRIMARY KEY (cd_emp, cd_adm_cartao, cd_cli)
+);
 
 -- S: operator session (frmAbrirMovOperador: day opening in pdv_mov_cx, Usuario.AutorizacaoUsuarios' groups).
 CREATE TABLE IF NOT EXISTS pdv_mov_cx (

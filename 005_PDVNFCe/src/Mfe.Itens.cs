@@ -479,9 +479,14 @@ namespace PDVNFCe {
 
                 string idPlataforma = string.Empty;
 
+                //Buscando as configurações do terminal POS do caixa
+                _CnDB.getReg(ref dsPos, new StringBuilder(" SELECT chaverequisicaopos, chavevalidadorpos, serialpos, codest, merchanid FROM pdv_cx_terminal_pos WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_cx = @cd_cx"),
+                    new[] { new Npgsql.NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new Npgsql.NpgsqlParameter("cd_filial", clsObjetos.intCdFilial), new Npgsql.NpgsqlParameter("cd_cx", clsObjetos.intNrCaixa) }, 1);
+
                 //Buscando se existem transacoes cartão para uma venda
                 stbSql.Append(" SELECT cod_rede, nr_autorizacao, cod_modalidade, vl_cartao, trn_pos, gerenciador_tef, ");
-                stbSql.Append("      ds_bandeira, cd_trn_tef, qt_parc,nsu_tef, idpgto_mfe, id_terminal_pos, cd_vd");
+                stbSql.Append("      ds_bandeira, cd_trn_tef, qt_parc,nsu_tef, idpgto_mfe, id_terminal_pos, cd_vd,");
+                stbSql.Append("      (SELECT nr_ecf FROM pdv_vd WHERE pdv_vd.cd_emp = pdv_vd_tef.cd_emp AND pdv_vd.cd_filial = pdv_vd_tef.cd_filial AND pdv_vd.cd_vd = pdv_vd_tef.cd_vd) AS nr_ecf");
                 stbSql.Append(" FROM pdv_vd_tef");
                 stbSql.Append(" WHERE pdv_vd_tef.trn_pos < 2");
                 stbSql.Append(" AND pdv_vd_tef.tp_adm <> 6");

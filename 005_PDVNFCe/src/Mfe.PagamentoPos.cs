@@ -85,8 +85,9 @@ namespace PDVNFCe
                     }
                     #endregion
                 // On success the returned value is that numeric text, which callers use as the
-                // payment identifier.
-                return xmlRetorno.SelectSingleNode("Integrador").ChildNodes[2].ChildNodes[0].InnerText;
+                // payment identifier, then "|" and the text after it, which callers store as the
+                // reply message.
+                return xmlRetorno.SelectSingleNode("Integrador").ChildNodes[2].ChildNodes[0].InnerText + "|" + xmlRetorno.SelectSingleNode("Integrador").ChildNodes[2].ChildNodes[1].InnerText;
             }
             catch (Exception e)
             {

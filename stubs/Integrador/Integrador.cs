@@ -2,7 +2,8 @@
 // it watches the input folder for the command files that ControleXML writes (comando.xml) and answers each in the
 // output folder as Mfe.*.cs reads it (Integrador: Identificador/Valor, IntegradorResposta, Resposta/retorno with
 // the device's pipe-separated answer). It emits the sale's CF-e from the sale data (key, number and total computed
-// here), cancels the last CF-e emitted, answers the query of a session and refuses the rest. It drives the same MF-e
+// here), cancels the last CF-e emitted, answers the query of a session and the card payments of the payment validator
+// (VFP-e: Resposta with the payment's fields) and refuses the rest. It drives the same MF-e
 // device that the SAT/MFE library stand-in (stubs/IxledorCFe) drives: the device's last CF-e (key|total|CPF/CNPJ) is
 // kept in one file of the temporary folder that both read and write, so either one cancels the CF-e the other emitted last.
 // Its process is named "Integrador", as the PDV looks for it. Usage: mono Integrador.exe [input] [output]
@@ -24,7 +25,7 @@ namespace Integrador
         private const string Serie = "900000001"; // número de série do MF-e que este Integrador atende
         private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         private static readonly Dictionary<string, string> sessoes = new Dictionary<string, string>();
-        private static int nCFe;
+        private static int nCFe, idPagamento;
         private static string ultimaChave, ultimoCPF;
         private static decimal ultimoTotal;
         private static readonly string Ultimo = Path.Combine(Path.GetTempPath(), "pdv-mfe-ultimo-cfe.txt"); // o mesmo de stubs/IxledorCFe
@@ -50,12 +51,12 @@ namespace Integrador
                     string metodo = cmd.SelectSingleNode("/Integrador/Componente/Metodo")?.Attributes["Nome"]?.Value ?? "";
                     var p = cmd.SelectNodes("/Integrador/Componente/Metodo/Parametros/Parametro").Cast<XmlNode>()
                         .ToDictionary(n => n["Nome"].InnerText, n => n["Valor"].InnerText);
-                    string retorno = Responde(metodo, p);
-                    Console.WriteLine(metodo + " " + id + ": " + retorno.Split('|').Skip(1).Take(3).Aggregate((a, b) => a + "|" + b));
+                    string pagamento = Pagamento(metodo, p), retorno = pagamento != null ? "|AP" : Responde(metodo, p);
+                    Console.WriteLine(metodo + " " + id + ": " + (pagamento ?? retorno.Split('|').Skip(1).Take(3).Aggregate((a, b) => a + "|" + b)));
                     string temp = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(saida)), "." + id + "-resposta.xml");
                     File.WriteAllText(temp, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Integrador><Identificador><Valor>" + SecurityElement.Escape(id)
                         + "</Valor></Identificador><IntegradorResposta><Codigo>AP</Codigo><Valor>" + retorno.Split('|')[1]
-                        + "</Valor></IntegradorResposta><Resposta><retorno>" + SecurityElement.Escape(retorno) + "</retorno></Resposta></Integrador>");
+                        + "</Valor></IntegradorResposta><Resposta>" + (pagamento ?? "<retorno>" + SecurityElement.Escape(retorno) + "</retorno>") + "</Resposta></Integrador>");
                     File.Copy(temp, Path.Combine(saida, id + "-resposta.xml"), true);
                     File.Delete(temp);
                 }
@@ -78,6 +79,20 @@ namespace Integrador
                 return sessao + "|99999|0000|Método não suportado pelo Integrador: " + metodo + "|||";
             sessoes[sessao.TrimStart('0')] = retorno;
             return retorno;
+        }
+
+        // O validador de pagamentos (VFP-e): cada pagamento enviado ganha um id; a consulta do id dá a autorização e a
+        // instituição do cartão; o status de um pagamento TEF enviado volta com o id. Outros métodos: null.
+        private static string Pagamento(string metodo, Dictionary<string, string> p)
+        {
+            if (metodo == "EnviarPagamento")
+                return "<IdPagamento>" + ++idPagamento + "</IdPagamento><Mensagem>Pagamento enviado para o Validador</Mensagem><StatusPagamento>ENVIADO</StatusPagamento>";
+            if (metodo == "VerificarStatusValidador")
+                return "<CodigoAutorizacao>7000" + Valor(p, "idFila") + "</CodigoAutorizacao><Bin>000000</Bin><DonoCartao>DonoDoCartao</DonoCartao>"
+                    + "<DataExpiracao>2306</DataExpiracao><InstituicaoFinanceira>VISA</InstituicaoFinanceira><Parcelas>1</Parcelas>";
+            if (metodo == "EnviarStatusPagamento")
+                return "<IdPagamento>" + Valor(p, "IdFila") + "</IdPagamento><Mensagem>Status do pagamento recebido</Mensagem>";
+            return null;
         }
 
         // A CF-e emitido: os dados da venda ganham a identificação do MF-e, a chave e o total dos itens.

@@ -182,6 +182,40 @@ namespace PDVNFCe.Tests
             Assert.Contains(janelas, j => j.Contains("Nota: " + cfe.ToString("000000")));
         }
 
+        // Venda paga no cartão (TEF): o pagamento vai ao validador do Integrador (VFP-e), que o confirma, e o CF-e sai.
+        [Fact]
+        public void Venda_paga_com_cartao_TEF_sai_no_MFe_com_o_pagamento_confirmado()
+        {
+            Executa(Base, CaixaComValidador + " UPDATE pdv_vd SET vlr_cartao = 20 WHERE cd_vd = 20;" + Cartao(1, 20));
+
+            Assert.Matches("^CFe23[0-9]{42}$", Finaliza());
+            Assert.Equal("1 1", Consulta("SELECT concat_ws(' ', idpgto_mfe, pendencia_envio_mfe) FROM pdv_vd_tef WHERE cd_vd = 20"));
+        }
+
+        // Fecha a venda 20 como a tela de pagamento (Venda.FinalizaVenda) e devolve a chave gravada na venda.
+        private string Finaliza()
+        {
+            var venda = new Venda(clsObjetos.CN);
+            var vd = new PDVNFCe.ClassesBD.PDV_VD();
+            Assert.True(venda.getVendaAtual(ref vd));
+            venda.DadosVenda = vd;
+            bool ok = false;
+            Janelas(() => ok = venda.FinalizaVenda(false));
+            Assert.True(ok, string.Join(" | ", janelas));
+            return Consulta("SELECT chv_nfce FROM pdv_vd WHERE cd_vd = 20");
+        }
+
+        // O caixa 1 com o validador de pagamentos (VFP-e).
+        private const string CaixaComValidador = "INSERT INTO pdv_cx_terminal_pos (cd_emp, cd_filial, id_pos, cd_cx, chaverequisicaopos, chavevalidadorpos, serialpos, codest, merchanid)" +
+            " VALUES (1, 1, 1, 1, 'REQ-TESTE', 'VALIDADOR-TESTE', 'POS-TESTE', 10, '123');";
+
+        // Uma transação TEF aprovada da venda 20.
+        private static string Cartao(int transacao, decimal valor)
+        {
+            return " INSERT INTO pdv_vd_tef (cd_emp, cd_filial, cd_vd, cd_trn_tef, cd_cx, nr_autorizacao, cod_modalidade, ds_bandeira, vl_cartao, nsu_tef, trn_pos, qt_parc, st_transacao)" +
+                " VALUES (1, 1, 20, " + transacao + ", 1, '12345" + transacao + "', '02', 'VISA', " + valor.ToString(CultureInfo.InvariantCulture) + ", 99" + transacao + ", 0, 1, 1);";
+        }
+
         // Fecha a venda 20 pela tela de pagamento, em dinheiro, e devolve a chave gravada na venda.
         private string FechaVenda(bool fecha = true)
         {
