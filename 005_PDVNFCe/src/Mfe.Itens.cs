@@ -499,6 +499,8 @@ namespace PDVNFCe {
                 if (_CnDB.getReg(ref dsTef, stbSql, 1)) {
                     foreach (DataRow drtef in dsTef.Tables[0].Rows) {
                         pag formaPgt = new pag();
+                        intPolCartao = codModalidade = "0";
+                        idPlataforma = string.Empty;
 
 
                         // QR payments are sent as "other" with only the amount. They get no device
@@ -589,7 +591,7 @@ namespace PDVNFCe {
                         }
 
                             //Gravando os dados do pagamento no banco
-                            GravarDadosPagamentoMfe(idPagamento, intPolCartao, codModalidade, drtef["trn_pos"].ToInt32(), idPlataforma);
+                            GravarDadosPagamentoMfe(idPagamento, intPolCartao, codModalidade, drtef["trn_pos"].ToInt32(), idPlataforma, drtef["cd_trn_tef"].ToLong());
 
                             // trn_pos 1 is integration type 2, and any other value is type 1.
                             if (drtef["trn_pos"].ToInt32() == 1) {

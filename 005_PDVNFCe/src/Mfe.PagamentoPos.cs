@@ -140,10 +140,10 @@ namespace PDVNFCe
         }
 
         /// <summary>
-        /// Updates the TEF row of the current sale (company, branch and sale code) with the
-        /// integrator's result.
+        /// Updates the TEF row of the current sale (company, branch, sale code and card transaction)
+        /// with the integrator's result.
         /// </summary>
-        private void GravarDadosPagamentoMfe(string idpgtomfe, string codAutorizacao = "", string codPagamento = "", int trnPos = 0, string msgVpeMFE = "")
+        private void GravarDadosPagamentoMfe(string idpgtomfe, string codAutorizacao = "", string codPagamento = "", int trnPos = 0, string msgVpeMFE = "", long cdTrnTef = 0)
         {
             List<string> lstCampos = new List<string>();
             List<object> lstValores = new List<object>();
@@ -181,6 +181,7 @@ namespace PDVNFCe
             string WhereString = " cd_emp = " + PDVNFCe.Objetos.clsObjetos.intCdEmp.ToString();
             WhereString += " AND cd_filial = " + PDVNFCe.Objetos.clsObjetos.intCdFilial.ToString();
             WhereString += " AND cd_vd = " + PDVNFCe.PersistenciaDB.Venda.lngCdVd.ToString();
+            WhereString += " AND cd_trn_tef = " + cdTrnTef.ToString();
 
             // A failed update aborts the caller with an exception rather than leaving the sale
             // partly recorded silently.

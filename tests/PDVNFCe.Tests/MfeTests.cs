@@ -192,6 +192,17 @@ namespace PDVNFCe.Tests
             Assert.Equal("1 1", Consulta("SELECT concat_ws(' ', idpgto_mfe, pendencia_envio_mfe) FROM pdv_vd_tef WHERE cd_vd = 20"));
         }
 
+        // Venda paga em dois cartões: cada transação guarda o seu pagamento no validador.
+        [Fact]
+        public void Venda_paga_com_dois_cartoes_guarda_o_pagamento_de_cada_um()
+        {
+            Executa(Base, CaixaComValidador + " UPDATE pdv_vd SET vlr_cartao = 20 WHERE cd_vd = 20;" + Cartao(1, 12) + Cartao(2, 8));
+
+            Finaliza();
+
+            Assert.Equal("1 2", Consulta("SELECT string_agg(idpgto_mfe::text, ' ' ORDER BY cd_trn_tef) FROM pdv_vd_tef WHERE cd_vd = 20"));
+        }
+
         // Fecha a venda 20 como a tela de pagamento (Venda.FinalizaVenda) e devolve a chave gravada na venda.
         private string Finaliza()
         {

@@ -199,7 +199,7 @@ namespace PDVNFCe.MfeEnvioVpe
                             // This runs for every row, even when no id was obtained. Zero or
                             // non-numeric codes make GravarDadosPagamentoMfe store the Pendente
                             // status.
-                            GravarDadosPagamentoMfe(responseSolicitacaoPagamento, codAutorizacao, codPagamento, item["trn_pos"].ToInt32(), item["cd_vd"].ToLong(), msgRetornoVpeMFE);
+                            GravarDadosPagamentoMfe(responseSolicitacaoPagamento, codAutorizacao, codPagamento, item["trn_pos"].ToInt32(), item["cd_vd"].ToLong(), msgRetornoVpeMFE, item["cd_trn_tef"].ToLong());
 
                             // The folders are emptied again after each sale so its files cannot be
                             // picked up by the next sale.
@@ -477,7 +477,7 @@ namespace PDVNFCe.MfeEnvioVpe
 
         }
 
-        private void GravarDadosPagamentoMfe(string idpgtomfe, string codAutorizacao = "" , string codPagamento="", int trnPos = 0,long codigoVenda = 0, string msgVpeMFE = "")
+        private void GravarDadosPagamentoMfe(string idpgtomfe, string codAutorizacao = "" , string codPagamento="", int trnPos = 0,long codigoVenda = 0, string msgVpeMFE = "", long codigoTransacao = 0)
         {
             var listCampos = new List<string>();
             var listValores = new List<object>();
@@ -511,9 +511,9 @@ namespace PDVNFCe.MfeEnvioVpe
 
             var sWhere = " cd_emp = " + clsObjetos.intCdEmp.ToString();
             sWhere = sWhere + " AND cd_filial = " + clsObjetos.intCdFilial.ToString();
-            // Every card row of the sale is updated, since the filter is by sale and not by the
-            // individual card row.
+            // Only the card row just sent is updated, so each card of the sale keeps its own result.
             sWhere = sWhere + " AND cd_vd = " + codigoVenda;
+            sWhere = sWhere + " AND cd_trn_tef = " + codigoTransacao;
 
             // The update runs in its own transaction. On failure it is rolled back and the
             // exception ends the current batch.
