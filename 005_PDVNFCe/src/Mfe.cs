@@ -424,6 +424,7 @@ namespace PDVNFCe
             // same across all rows of the sale.
             serieNf = dtsMFe.Tables[0].Rows[0]["cd_nf_serie"].ToString();
             codigoAtivacaoMfe = dtsMFe.Tables[0].Rows[0]["cod_ativacao_mfe"].ToString();
+            nrECFDaNota = dtsMFe.Tables[0].Rows[0]["nr_ecf"].ToInt32();
 
             return PreencheDados(ref NFCe, dtsMFe);
         }
