@@ -46,7 +46,6 @@ namespace PDVNFCe
                 cNFCeENV.dt_cad = dataHora;
                 cNFCeENV.sts_pend = protoco != "" ? 0 : 1;
                 cNFCeENV.xml_nfce = xml;
-                cNFCeENV.sts_pend = 0;
 
                 daPersistClass _daPersistClass = new daPersistClass(_CnDB);
                 if (!_daPersistClass.Add(ref cNFCeENV, false, false, true))

@@ -203,6 +203,18 @@ namespace PDVNFCe.Tests
             Assert.Equal("1 2", Consulta("SELECT string_agg(idpgto_mfe::text, ' ' ORDER BY cd_trn_tef) FROM pdv_vd_tef WHERE cd_vd = 20"));
         }
 
+        // Um cupom gravado sem protocolo fica pendente (sts_pend 1); com protocolo, não.
+        [Fact]
+        public void Cupom_gravado_sem_protocolo_fica_pendente()
+        {
+            var adiciona = typeof(Mfe).GetMethod("AdicionaNFCe", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (var nota in new[] { 5, 6 })
+                Assert.True((bool)adiciona.Invoke(new Mfe(clsObjetos.CN), new object[] { new ZalreRo.ClassesNFe.NFe { ide = { serie = 1, nNF = nota } },
+                    "CFe2300000000000000000000000000000000000000000" + nota, nota == 5 ? "" : "20240101120000", "", "<CFe/>" }));
+
+            Assert.Equal("5:1 6:0", Consulta("SELECT string_agg(cd_nf || ':' || sts_pend, ' ' ORDER BY cd_nf) FROM est_nfce_env"));
+        }
+
         // Fecha a venda 20 como a tela de pagamento (Venda.FinalizaVenda) e devolve a chave gravada na venda.
         private string Finaliza()
         {
