@@ -528,13 +528,12 @@ namespace PDVNFCe
             {
                 if (venda != null)
                 {
-                    // Zera instância e resseta flag estático
+                    // Zera instância
                     venda.DadosVenda = null;
-                    // The reduced-print flag is cleared only when execution reached the point
-                    // where the sale object was created, so an early return above leaves
-                    // TipoImpressao.ImpressaoReduzida as it was for the next call.
-                    TipoImpressao.ImpressaoReduzida = false;
                 }
+                // The reduced-print flag is cleared on every way out, including a declined print
+                // or a printer failure, so it never carries over to the next receipt.
+                TipoImpressao.ImpressaoReduzida = false;
             }
         }
     }

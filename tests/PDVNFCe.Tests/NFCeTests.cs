@@ -118,6 +118,29 @@ namespace PDVNFCe.Tests
             Assert.Contains(string.Join(" ", Enumerable.Range(0, 11).Select(i => chave.Substring(i * 4, 4))), impresso);
         }
 
+        // Pedida a impressão reduzida, o operador recusa imprimir o DANFE; o DANFE seguinte sai completo, com os itens.
+        [Fact]
+        public void DANFE_reduzido_recusado_nao_deixa_o_seguinte_reduzido()
+        {
+            Emite();
+            clsParametros.FLAG_PERGUNTA_IMP_DANFE_PDV_NFCE = true;
+            PDVNFCe.Impressao.TipoImpressao.ImpressaoReduzida = true;
+            bool reimpressaoCred = false;
+            EventHandler nao = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is frmModelo)).ToArray())
+                    Todos(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.No || b.Text.Replace("&", "") == "No")?.PerformClick();
+            };
+            Application.Idle += nao;
+            try { Assert.True(new clsNFCe(clsObjetos.CN).EmiteDANFE(ref reimpressaoCred, 10, false, 0, false, enumTpEmis.TpEmisNormal)); }
+            finally { Application.Idle -= nao; }
+
+            Responde(() => Assert.True(new clsNFCe(clsObjetos.CN).EmiteDANFE(ref reimpressaoCred, 10, false, 0, false, enumTpEmis.TpEmisNormal)));
+
+            clsObjetos.iECNF.FecharPorta();
+            Assert.Contains("DIPIRONA 500MG", File.ReadAllText(impressora, System.Text.Encoding.GetEncoding(850)));
+        }
+
         [Fact]
         public void Cancelamento_da_ultima_NFCe_registra_o_evento_na_SEFAZ()
         {
