@@ -479,9 +479,14 @@ namespace PDVNFCe {
 
                 string idPlataforma = string.Empty;
 
+                //Buscando as configurações do terminal POS do caixa
+                _CnDB.getReg(ref dsPos, new StringBuilder(" SELECT chaverequisicaopos, chavevalidadorpos, serialpos, codest, merchanid FROM pdv_cx_terminal_pos WHERE cd_emp = @cd_emp AND cd_filial = @cd_filial AND cd_cx = @cd_cx"),
+                    new[] { new Npgsql.NpgsqlParameter("cd_emp", clsObjetos.intCdEmp), new Npgsql.NpgsqlParameter("cd_filial", clsObjetos.intCdFilial), new Npgsql.NpgsqlParameter("cd_cx", clsObjetos.intNrCaixa) }, 1);
+
                 //Buscando se existem transacoes cartão para uma venda
                 stbSql.Append(" SELECT cod_rede, nr_autorizacao, cod_modalidade, vl_cartao, trn_pos, gerenciador_tef, ");
-                stbSql.Append("      ds_bandeira, cd_trn_tef, qt_parc,nsu_tef, idpgto_mfe, id_terminal_pos, cd_vd");
+                stbSql.Append("      ds_bandeira, cd_trn_tef, qt_parc,nsu_tef, idpgto_mfe, id_terminal_pos, cd_vd,");
+                stbSql.Append("      (SELECT nr_ecf FROM pdv_vd WHERE pdv_vd.cd_emp = pdv_vd_tef.cd_emp AND pdv_vd.cd_filial = pdv_vd_tef.cd_filial AND pdv_vd.cd_vd = pdv_vd_tef.cd_vd) AS nr_ecf");
                 stbSql.Append(" FROM pdv_vd_tef");
                 stbSql.Append(" WHERE pdv_vd_tef.trn_pos < 2");
                 stbSql.Append(" AND pdv_vd_tef.tp_adm <> 6");
@@ -494,6 +499,8 @@ namespace PDVNFCe {
                 if (_CnDB.getReg(ref dsTef, stbSql, 1)) {
                     foreach (DataRow drtef in dsTef.Tables[0].Rows) {
                         pag formaPgt = new pag();
+                        intPolCartao = codModalidade = "0";
+                        idPlataforma = string.Empty;
 
 
                         // QR payments are sent as "other" with only the amount. They get no device
@@ -584,7 +591,7 @@ namespace PDVNFCe {
                         }
 
                             //Gravando os dados do pagamento no banco
-                            GravarDadosPagamentoMfe(idPagamento, intPolCartao, codModalidade, drtef["trn_pos"].ToInt32(), idPlataforma);
+                            GravarDadosPagamentoMfe(idPagamento, intPolCartao, codModalidade, drtef["trn_pos"].ToInt32(), idPlataforma, drtef["cd_trn_tef"].ToLong());
 
                             // trn_pos 1 is integration type 2, and any other value is type 1.
                             if (drtef["trn_pos"].ToInt32() == 1) {
