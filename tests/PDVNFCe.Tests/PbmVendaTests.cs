@@ -81,6 +81,21 @@ namespace PDVNFCe.Tests
             Assert.Empty(ListaPbmItem.PbmItem);
         }
 
+        // O cliente pede o cupom digital e o concentrador recusa a PBM depois da NFC-e: a venda cancelada não deixa a escolha
+        // para a venda seguinte.
+        [Fact]
+        public void Cupom_digital_da_venda_PBM_recusada_nao_fica_para_a_venda_seguinte()
+        {
+            Parametro("HABILITA_ENVIO_CUPOM_ELETRONICO", true);
+            respostas[typeof(frmTipoImpressao)] = f => { ((RadioButton)Campo(f, "rdbDigital")).Checked = true; Campo(f, "txtTelefone").Text = "11987654321"; ((frmModelo)f).Confirma(); };
+
+            Venda_PBM_do_orcamento_fecha_na_tela_de_pagamento_e_confirma_no_concentrador("CANCELADA", "1", "CANCELADA");
+
+            bool digital = Impressao.TipoImpressao.CupomEnvaidoDigital;
+            Impressao.TipoImpressao.CupomEnvaidoDigital = false;
+            Assert.False(digital);
+        }
+
         // Orçamento de convênio Nortadex (transação aberta no Nortadex, valor autorizado) pela F6: F7 na tela de pagamento
         // recebe pelo Nortadex e o fechamento fecha e confirma a transação com o número do cupom.
         [Fact]

@@ -24,7 +24,8 @@ namespace PDVNFCe.Forms
         /// Runs the whole checkout on the UI thread. It returns true only when the sale reached the
         /// end with its TEF transactions settled. Once the fiscal sale is finalized, any partner
         /// failure cancels the coupon through CancelarVendaComCritica. The shared PBM, DermaClub,
-        /// printing and SuperTroco state is reset after the try block, whatever the outcome.
+        /// printing and SuperTroco state is reset in the finally block once the fiscal sale is
+        /// finalized or after an error, whatever the way out.
         /// </summary>
         private bool FinalizaVenda()
         {
@@ -35,6 +36,9 @@ namespace PDVNFCe.Forms
             booBloqueiaTeclas = true;
             booBloqConfirmaAuto = true;
             bool booCancela = false;
+            // Set once the fiscal sale is finalized, or on an error, so that the finally block
+            // resets the shared state.
+            bool booLimpaEstado = false;
             // Starts false so that every early return before the fiscal finalization reports an
             // unfinished sale.
             booVendaFinalizada = false;
@@ -262,6 +266,7 @@ namespace PDVNFCe.Forms
                     }
                     return booVendaFinalizada;
                 }
+                booLimpaEstado = true;
 
                 if(HABILITA_CRM_BONUS)
                 {
@@ -690,22 +695,29 @@ namespace PDVNFCe.Forms
                 booVendaFinalizada = false;
                 ConcentradorPBM.FuncionalCard.FuncionalCardConfg.vlrCartaoPBM = 0;
                 ConcentradorPBM.FuncionalCard.FuncionalCardConfg.vlrAvistaPBM = 0;
+                booLimpaEstado = true;
             }
-
-            // Everything from here runs on every path that does not return early, so the next sale
-            // starts from a clean state. The returns above skip this reset.
-            ConcentradorPBM.FuncionalCard.FuncionalCardConfg.vlrCartaoPBM = 0;
-            ConcentradorPBM.FuncionalCard.FuncionalCardConfg.vlrAvistaPBM = 0;
-            Venda.MostrarConfirmacaoCupomEletronico(false);
-            clsFuncoes.LogSistema("====================================FINAL DA VENDA ==============================");
-            _dermaClub = null;
-            _itensDescontoPBMDermaClub = null;
-            Venda.clienteInformouTelCRM = 0;
-            Impressao.TipoImpressao.ImpressaoReduzida = false;
-            Impressao.TipoImpressao.CupomEnvaidoDigital = false;
-            clsObjetos.SuperTrocoAceitacao = SuperTroco.Helpers.Enums.SuperTrocoAceitacao.NaoInformado;
-            clsObjetos.SuperTrocoCpf = string.Empty;
-            clsObjetos.SuperTrocoSugeridoAceito = null;
+            finally
+            {
+                // Runs on every way out once the fiscal sale is finalized, the early returns
+                // included, and after an error, so the next sale starts from a clean state. The
+                // returns before the fiscal finalization keep it, because the sale goes on.
+                if (booLimpaEstado)
+                {
+                    ConcentradorPBM.FuncionalCard.FuncionalCardConfg.vlrCartaoPBM = 0;
+                    ConcentradorPBM.FuncionalCard.FuncionalCardConfg.vlrAvistaPBM = 0;
+                    Venda.MostrarConfirmacaoCupomEletronico(false);
+                    clsFuncoes.LogSistema("====================================FINAL DA VENDA ==============================");
+                    _dermaClub = null;
+                    _itensDescontoPBMDermaClub = null;
+                    Venda.clienteInformouTelCRM = 0;
+                    Impressao.TipoImpressao.ImpressaoReduzida = false;
+                    Impressao.TipoImpressao.CupomEnvaidoDigital = false;
+                    clsObjetos.SuperTrocoAceitacao = SuperTroco.Helpers.Enums.SuperTrocoAceitacao.NaoInformado;
+                    clsObjetos.SuperTrocoCpf = string.Empty;
+                    clsObjetos.SuperTrocoSugeridoAceito = null;
+                }
+            }
 
             return booVendaFinalizada;
         }
