@@ -166,6 +166,20 @@ namespace PDVNFCe.Tests
             Assert.DoesNotContain("CONSUMIDOR NAO IDENTIFICADO", Impresso());
         }
 
+        // Com o TEF pelo Scope, F4 (CPF pelo pinpad do SiTef) não lê nada, e a tela do CPF segue em uso.
+        [Fact]
+        public void F4_na_tela_do_CPF_sem_SiTef_deixa_a_tela_em_uso()
+        {
+            Parametro("GERENCIADOR_TEF", (int)enumGerenciadorTEF.Scope);
+            bool emUso = false;
+            // A tela presa é liberada depois de vista, para o teste seguir.
+            respostas[typeof(frmCpfNetPoints)] = f => { Tecla(f, Keys.F4); emUso = f.Enabled; f.Enabled = true; ((Button)Campo(f, "btnConfirma")).PerformClick(); };
+
+            Itens();
+
+            Assert.True(emUso);
+        }
+
         [Fact]
         public void F2_sem_venda_so_avisa()
         {

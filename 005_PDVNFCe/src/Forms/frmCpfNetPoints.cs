@@ -247,7 +247,6 @@ namespace PDVNFCe.Forms
         {
             try
             {
-                this.Enabled = false;
                 int tpTef = (int)PDVNFCe.Objetos.clsParametros.TP_TEF;
                 if (tpTef == (int)enumTipoTEFPOS.DedicadoPOS || tpTef == (int)enumTipoTEFPOS.Dedicado)
                 {
@@ -256,6 +255,7 @@ namespace PDVNFCe.Forms
                         clsDadosPinPad r = new clsDadosPinPad();
                         if (ehCNPJ) r.etpDadosColeta= enumTpDadosColetaPINPAD.TpDadosCNPJ; else r.etpDadosColeta= enumTpDadosColetaPINPAD.TpDadosCPF;
                         r.sDadosDigitados = string.Empty;
+                        this.Enabled = false;
                         _bVendaTEFEmAndamento = true;
                             if (clsObjetos.iTEF.LeDadosPinPad(ref r))
                             {
