@@ -89,6 +89,31 @@ namespace PDVNFCe.Tests
             Assert.True(assinado.CheckSignature());
         }
 
+        // O certificado da loja com outra senha: o XML não sai assinado, e o menu fiscal mostra o erro em vez do sucesso.
+        [Fact]
+        public void Menu_fiscal_com_a_senha_do_certificado_errada_mostra_o_erro()
+        {
+            Executa(Base, "UPDATE pdv_cx_nfce_certificado SET pintoken = 'outra'");
+            string pasta = Directory.CreateDirectory(Path.Combine(dirTeste, "paf")).FullName;
+            bool gerou = false;
+            using (var modelo = new frmDescricaoPagamento())
+            {
+                fundo = modelo;
+                modelo.Show();
+                Responde(() => Invoca(modelo, "OnKeyDown", new KeyEventArgs(Keys.M | Keys.Shift)), f =>
+                {
+                    if (!(f is frmMenuFiscal_PAF_Requisicoes_Externas) || gerou) return false;
+                    gerou = true;
+                    Campo<TextBox>(f, "txtDiretorio").Text = pasta;
+                    Campo<Button>(f, "btnGerarArquivo").PerformClick();
+                    return false;
+                });
+            }
+
+            Assert.DoesNotContain("Arquivos gerados com sucesso.", mensagens);
+            Assert.Contains(mensagens, m => m.StartsWith("Erro ao gerar arquivo de Registros PAF NFCe."));
+        }
+
         // Shift+M no teclado: o menu fiscal abre, e depois do Esc a caixa do produto está vazia e com o foco, e o código digitado entra.
         [Fact]
         public void ShiftM_na_venda_abre_o_menu_fiscal_e_Esc_devolve_a_venda()

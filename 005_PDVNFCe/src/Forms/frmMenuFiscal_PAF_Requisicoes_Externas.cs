@@ -62,8 +62,9 @@ namespace PDVNFCe.Forms
                 this.Cursor = Cursors.WaitCursor;
 
                 string strRetorno = "Este PAF-NFCe nao executa funcoes de recebimento oriundos de requisicoes externas.";
-                // The text file is written before the XML is built, so an XML or signing failure
-                // still leaves the .txt in the folder and the method still returns true.
+                // The text file is written before the XML is built, so an XML failure still leaves
+                // the .txt in the folder and the method still returns true. A write or signing
+                // failure throws out of GravaArquivoDiretorio and is reported below.
                 this.GravaArquivoDiretorio(strRetorno, ".txt", false);
                 // The XML carries the same message as the .txt, Base64-encoded, so both files
                 // state the same content.
@@ -73,8 +74,7 @@ namespace PDVNFCe.Forms
                 if (str2 != "")
                 {
                     // Only the XML is signed; a signing failure is logged inside
-                    // GravaArquivoDiretorio and not reported here, so the success message can
-                    // still appear.
+                    // GravaArquivoDiretorio and rethrown, so the success message does not appear.
                     this.GravaArquivoDiretorio(str2, ".xml", true);
                     this.Cursor = Cursors.Default;
 
@@ -142,7 +142,7 @@ namespace PDVNFCe.Forms
             // generation reuses the same fields and overwrites them with values from the database.
             if (PreencheDadosCertificado(DadosNFCe, ref ArqCertificado, ref senhaCertificado) == false)
             {
-                return;
+                throw new Exception("Dados do certificado digital não encontrados.");
             }
 
             // The signing folders sit under the process's current directory, not the export folder
@@ -175,7 +175,8 @@ namespace PDVNFCe.Forms
             objZalreRo.SATIndRatISSQN = true;
             objZalreRo.SATSignAC = DadosNFCe.sign_sat;
 
-            objZalreRo.Assinar_Xml_Paf_Nfce(path);
+            if (!objZalreRo.Assinar_Xml_Paf_Nfce(path))
+                throw new Exception("Não foi possível assinar o arquivo XML.");
 
         }
 
@@ -378,6 +379,7 @@ namespace PDVNFCe.Forms
             catch (Exception ex)
             {
                 clsFuncoes.LogSistema("Erro na rotina GravaArquivoDiretorio:" + ex.Message, false, false);
+                throw;
             }
         }
 
