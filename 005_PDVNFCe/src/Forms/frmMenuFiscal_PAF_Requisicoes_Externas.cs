@@ -354,10 +354,9 @@ namespace PDVNFCe.Forms
                 // folder that already ends in a separator yields a doubled one.
                 string barraDir = clsFuncoes.getSO() == enumPlataformaSO.Windows ? "\\" : "/";
 
-                // The timestamp uses "hh", a 12-hour clock, so runs at 01:00 and 13:00 on the same
-                // day give the same name; the File.Exists check below then skips writing, but
-                // signing still runs on the existing file.
-                string nome = $"Requisicoes-Externas-Paf-Nfce-" + DateTime.Now.FormatarData("dd-MM-yyyy-hh-mm-ss") + tipo;
+                // The timestamp uses "HH", a 24-hour clock, so runs at 01:00 and 13:00 on the same
+                // day give different names.
+                string nome = $"Requisicoes-Externas-Paf-Nfce-" + DateTime.Now.FormatarData("dd-MM-yyyy-HH-mm-ss") + tipo;
                 string path = txtDiretorio.Text + barraDir + nome;
 
                 // An existing file with the same name is left untouched rather than overwritten;
