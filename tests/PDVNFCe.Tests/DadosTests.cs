@@ -32,8 +32,8 @@ namespace PDVNFCe.Tests
             Venda.lngCdVd = 0;
         }
 
-        [Fact]
-        public void Venda_abre_registra_dois_produtos_muda_quantidade_cancela_um_item_e_refaz_os_totais()
+        // A base com os dados da retaguarda, a filial e o operador 2: a venda que a tela de vendas abriria.
+        private Venda NovaVenda()
         {
             Executa(Base, File.ReadAllText(Path.Combine(Raiz(), "stubs/db/retaguarda.sql")));
             clsParametros.CarregaParametros();
@@ -41,7 +41,13 @@ namespace PDVNFCe.Tests
             clsObjetos.CN.getReg(ref filial);
             clsObjetos.Filial = filial;
             MovimentoCaixa.lngCdUsu = 2;
-            var venda = new Venda(clsObjetos.CN) { DadosVenda = new PDV_VD() };
+            return new Venda(clsObjetos.CN) { DadosVenda = new PDV_VD() };
+        }
+
+        [Fact]
+        public void Venda_abre_registra_dois_produtos_muda_quantidade_cancela_um_item_e_refaz_os_totais()
+        {
+            var venda = NovaVenda();
 
             Responde(() =>
             {
@@ -135,15 +141,9 @@ namespace PDVNFCe.Tests
         [Fact]
         public void Dois_itens_com_o_mesmo_lote_do_orcamento_e_a_mesma_quantidade_guardam_cada_um_o_seu_lote()
         {
-            Executa(Base, File.ReadAllText(Path.Combine(Raiz(), "stubs/db/retaguarda.sql")));
+            var venda = NovaVenda();
             Executa(Base, "INSERT INTO est_orc_cpl_lote (cd_emp, cd_filial, cd_orc, cd_it, cd_prod, cd_lote, nr_lote, qtde_lote, dt_fabr, dt_valid) VALUES" +
                 " (1, 1, 5, 1, 100, 7, 'L7', 2, '2026-01-01', '2028-01-01'), (1, 1, 5, 2, 100, 7, 'L7', 2, '2026-01-01', '2028-01-01')");
-            clsParametros.CarregaParametros();
-            var filial = new PRC_FILIAL { cd_emp = 1, cd_filial = 1 };
-            clsObjetos.CN.getReg(ref filial);
-            clsObjetos.Filial = filial;
-            MovimentoCaixa.lngCdUsu = 2;
-            var venda = new Venda(clsObjetos.CN) { DadosVenda = new PDV_VD() };
 
             Responde(() =>
             {

@@ -64,20 +64,7 @@ namespace PDVNFCe.Tests
         public void ShiftM_abre_o_menu_fiscal_que_grava_o_txt_e_o_xml_assinado()
         {
             string pasta = Directory.CreateDirectory(Path.Combine(dirTeste, "paf")).FullName;
-            bool gerou = false;
-            using (var modelo = new frmDescricaoPagamento())
-            {
-                fundo = modelo;
-                modelo.Show();
-                Responde(() => Invoca(modelo, "OnKeyDown", new KeyEventArgs(Keys.M | Keys.Shift)), f =>
-                {
-                    if (!(f is frmMenuFiscal_PAF_Requisicoes_Externas) || gerou) return false;
-                    gerou = true;
-                    Campo<TextBox>(f, "txtDiretorio").Text = pasta;
-                    Campo<Button>(f, "btnGerarArquivo").PerformClick();
-                    return false;
-                });
-            }
+            GeraArquivosPaf(pasta);
 
             Assert.Contains("Arquivos gerados com sucesso.", mensagens);
             Assert.Contains("nao executa funcoes de recebimento", File.ReadAllText(Directory.GetFiles(pasta, "*.txt").Single()));
@@ -89,12 +76,9 @@ namespace PDVNFCe.Tests
             Assert.True(assinado.CheckSignature());
         }
 
-        // O certificado da loja com outra senha: o XML não sai assinado, e o menu fiscal mostra o erro em vez do sucesso.
-        [Fact]
-        public void Menu_fiscal_com_a_senha_do_certificado_errada_mostra_o_erro()
+        // Shift+M na tela de fundo abre o menu fiscal, que gera os arquivos na pasta dada.
+        private void GeraArquivosPaf(string pasta)
         {
-            Executa(Base, "UPDATE pdv_cx_nfce_certificado SET pintoken = 'outra'");
-            string pasta = Directory.CreateDirectory(Path.Combine(dirTeste, "paf")).FullName;
             bool gerou = false;
             using (var modelo = new frmDescricaoPagamento())
             {
@@ -109,6 +93,15 @@ namespace PDVNFCe.Tests
                     return false;
                 });
             }
+        }
+
+        // O certificado da loja com outra senha: o XML não sai assinado, e o menu fiscal mostra o erro em vez do sucesso.
+        [Fact]
+        public void Menu_fiscal_com_a_senha_do_certificado_errada_mostra_o_erro()
+        {
+            Executa(Base, "UPDATE pdv_cx_nfce_certificado SET pintoken = 'outra'");
+            string pasta = Directory.CreateDirectory(Path.Combine(dirTeste, "paf")).FullName;
+            GeraArquivosPaf(pasta);
 
             Assert.DoesNotContain("Arquivos gerados com sucesso.", mensagens);
             Assert.Contains(mensagens, m => m.StartsWith("Erro ao gerar arquivo de Registros PAF NFCe."));
