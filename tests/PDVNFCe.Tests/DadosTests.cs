@@ -4,6 +4,7 @@ using PDVNFCe.Conexao;
 using PDVNFCe.Objetos;
 using PDVNFCe.PersistenciaDB;
 using System;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -224,6 +225,35 @@ namespace PDVNFCe.Tests
             nfce.aut_nfce = "135000000000042";
             ConexaoSqLite.Update(nfce);
             Assert.Equal("135000000000042", ConexaoSqLite.GetNFCe(venda).aut_nfce);
+        }
+
+        [Fact]
+        public void Limpeza_do_SQLite_deixa_so_as_notas_de_hoje_nos_dois_formatos_de_data()
+        {
+            ConexaoSqLite.CriarBancoSQLite();
+            ConexaoSqLite.CriarTabelaSQlite();
+            // O dia anterior é o último do mês passado, de dia do mês maior que o de hoje.
+            DateTime hoje = DateTime.Today, antes = hoje.AddDays(-hoje.Day);
+            string banco = (string)typeof(ConexaoSqLite).GetField("nomePasta", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            using (var cn = new SQLiteConnection("Data Source=" + banco + "; Version=3;"))
+            {
+                cn.Open();
+                new SQLiteCommand("DELETE FROM PDV_NFCE_CONTROLE_SQLITE", cn).ExecuteNonQuery();
+                foreach (DateTime dia in new[] { hoje, antes })
+                {
+                    ConexaoSqLite.Add(new PDV_NFCE_CONTROLE_SQLITE { cd_vd = dia.Day, dt_vd = dia, numero_nf = dia.Day, serie = "1" });
+                    // Linhas de versões anteriores: a data no formato antigo que a limpeza também compara.
+                    var antigo = new SQLiteCommand("INSERT INTO PDV_NFCE_CONTROLE_SQLITE (cd_vd, dt_vd) VALUES (@cd_vd, @dt_vd)", cn);
+                    antigo.Parameters.AddWithValue("@cd_vd", dia.Day);
+                    antigo.Parameters.AddWithValue("@dt_vd", dia.ToString("dd/MM/yyyy HH:mm:ss"));
+                    antigo.ExecuteNonQuery();
+                }
+
+                ConexaoSqLite.DeleteDadosDiasAnteriorSqlite();
+
+                Assert.Equal(hoje.ToString("yyyy-MM-dd") + "|" + hoje.ToString("dd/MM/yyyy HH:mm:ss"),
+                    new SQLiteCommand("SELECT group_concat(dt_vd, '|') FROM (SELECT dt_vd FROM PDV_NFCE_CONTROLE_SQLITE ORDER BY length(dt_vd))", cn).ExecuteScalar());
+            }
         }
 
         [Fact]

@@ -439,9 +439,12 @@ namespace PDVNFCe.Conexao
                 {
                     using (SQLiteCommand cmd = new SQLiteCommand(conn))
                     {
-                        // Rows may hold the date in either of two text layouts, so today is
-                        // compared in both; each comparison is between strings, not dates.
-                        cmd.CommandText = "DELETE FROM PDV_NFCE_CONTROLE_SQLITE WHERE dt_vd < @data_atual or dt_vd < @data_atual_formato_antigo";
+                        // Rows may hold the date in either of two text layouts, so each row is
+                        // compared with today in its own layout; the older dd/MM/yyyy text is
+                        // rebuilt as year, month, day on both sides so it compares as a date.
+                        cmd.CommandText = "DELETE FROM PDV_NFCE_CONTROLE_SQLITE WHERE CASE WHEN substr(dt_vd, 3, 1) = '/' " +
+                            "THEN substr(dt_vd, 7, 4) || substr(dt_vd, 4, 2) || substr(dt_vd, 1, 2) < substr(@data_atual_formato_antigo, 7, 4) || substr(@data_atual_formato_antigo, 4, 2) || substr(@data_atual_formato_antigo, 1, 2) " +
+                            "ELSE dt_vd < @data_atual END";
 
                         cmd.Parameters.AddWithValue("@data_atual", DateTime.Now.Date.FormatarData("yyyy-MM-dd"));
                         cmd.Parameters.AddWithValue("@data_atual_formato_antigo", DateTime.Now.Date.FormatarData("dd/MM/yyyy HH:mm:ss"));
