@@ -182,6 +182,23 @@ namespace PDVNFCe.Tests
             Assert.Equal("1.5000|0.0000", Consulta("SELECT string_agg(vlr_desc_it::text, '|' ORDER BY cd_it) FROM pdv_vd_it"));
         }
 
+        // F10 na gaze depois do Shift+F7: a dipirona fica na venda com o desconto DermaClub, que o fechamento manda ao concentrador.
+        [Fact]
+        public void F10_num_item_fora_do_DermaClub_mantem_o_desconto_que_vai_no_fechamento()
+        {
+            VendaAberta(50);
+            respostas[typeof(frmCredencialDermaClub)] = f => { Campo(f, "txtCpf").Text = "123.456.789-09"; ((frmModelo)f).Confirma(); };
+            respostas[typeof(frmAutorizacaoDermaClub)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmCancelProd)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmRecbtoCrediario)] = f => ((frmModelo)f).Confirma();
+            respostas[typeof(frmFinalizaVenda)] = f => { Tecla(f, Keys.F12); if (!f.IsDisposed) Tecla(f, Keys.F2); };
+
+            NaVenda(v => { Tecla(v, Keys.Shift | Keys.F7); Linha(v, 1); Tecla(v, Keys.F10); Tecla(v, Keys.F2); });
+
+            Assert.Equal("0 1:1.5000:5002|2:0.0000", Consulta("SELECT st_vd || ' ' || (SELECT string_agg(concat_ws(':', st_it, vlr_desc_it, nr_autorizacao_pbm), '|' ORDER BY cd_it) FROM pdv_vd_it) FROM pdv_vd"));
+            Assert.Equal(new[] { "FINALIZADA 1" }, hospedeiro.Servicos.OfType<Servidores.Pbm>().Single().VendasDermaClub.Values);
+        }
+
         // Venda PBM (F7, opção 2): o orçamento autorizado pela TrnCentre vai para o cliente TrnCentre da retaguarda.
         [Fact]
         public void Venda_PBM_toma_o_cliente_da_PBM()

@@ -163,15 +163,14 @@ Caso necessário, retorne ao Televendas Pedidos, altere o pedido e siga novament
             
             objCancelProd.ShowDialog(this);
             this.Enabled = true;
-            // The grid is reloaded before the discount list is checked, so the count reflects the
-            // sale before the item left.
+            // The grid is reloaded from the sale's items whether or not the dialog cancelled one.
             MostraProdutos();
             if (listaProdComDesconto != null)
             {
-                // With a single discounted product left, its removal empties the Derma Club
-                // discount, so both lists are dropped. With more products, a new submission is
-                // flagged only if they were already sent.
-                if (listaProdComDesconto.Count == 1)
+                // With a single discounted product, both lists are dropped only when that product
+                // is no longer among the sale's items. Otherwise, a new submission is flagged only
+                // if they were already sent.
+                if (listaProdComDesconto.Count == 1 && !vd.ObtenhaListaDeItensDaVenda(clsObjetos.intCdEmp, clsObjetos.intCdFilial, PersistenciaDB.Venda.lngCdVd).Any(it => it.cd_prod == listaProdComDesconto[0].CodInterno.ToLong()))
                 {
                     listaProdComDesconto = null;       
                     itensDescontoDermaClub = null;
