@@ -249,6 +249,20 @@ namespace PDVNFCe.Tests
             Assert.Matches("(?m)^0000300 APLICACAO DE INJETAVEL +1,00 +UN 25,00 25,00", recibo);
         }
 
+        // Sem recibo de serviços aberto, nenhum serviço da lista é lançado, e a lista responde com a falha.
+        [Fact]
+        public void Lista_de_servicos_sem_recibo_aberto_informa_que_nao_lancou()
+        {
+            bool lancou = true;
+
+            Janelas(() => lancou = new ReciboProvisorioServicos().AdicionaServicoAoRps(new List<PDV_CUPOM_NAO_FISCAL_EST_RPS_IT> {
+                new PDV_CUPOM_NAO_FISCAL_EST_RPS_IT { cd_ctr_it = 1, cd_prod = 300, qt_it = 1, vlr_unitario = 40, vlr_total = 40, tipo_imposto = 10 },
+                new PDV_CUPOM_NAO_FISCAL_EST_RPS_IT { cd_ctr_it = 2, cd_prod = 300, qt_it = 1, vlr_unitario = 25, vlr_total = 25, tipo_imposto = 10 } }));
+
+            Assert.False(lancou, string.Join("\n", janelas));
+            Assert.Equal("0 0", Consulta("SELECT concat_ws(' ', (SELECT count(*) FROM pdv_cupom_nao_fiscal), (SELECT count(*) FROM pdv_cupom_nao_fiscal_est_rps_it))"));
+        }
+
         private void UsaBeltaroPromo()
         {
             Parametro(typeof(clsParametrosPromo), "USA_BELTARO_PROMO", true);

@@ -125,7 +125,7 @@ namespace PDVNFCe.PersistenciaDB
 
             foreach (var ItemDeServico in servico)
             {
-                AdicionaServicoAoPdvCupomNaoFiscal(ItemDeServico);
+                returnValue |= !AdicionaServicoAoPdvCupomNaoFiscal(ItemDeServico);
             }
 
             return !returnValue;
