@@ -181,9 +181,11 @@ namespace PDVNFCe.PersistenciaDB
             servico.cd_emp = DadosCupomNaoFiscal.cd_emp;
             servico.cd_filial = DadosCupomNaoFiscal.cd_filial;
 
-            // The receipt total is overwritten with this single service's total, not added to it.
-            // Each call therefore describes a receipt holding one service.
-            DadosCupomNaoFiscal.vlr_to_cupom = servico.vlr_total; // atualiza o valor total do cupom não físcal com o servico
+            // The receipt total is the sum of its services: this service is added to the total
+            // reloaded above, less what the same item held when it is being replaced.
+            var itemGravado = new PDV_CUPOM_NAO_FISCAL_EST_RPS_IT { cd_emp = servico.cd_emp, cd_filial = servico.cd_filial, cd_cx = servico.cd_cx, cd_ctr = servico.cd_ctr, cd_ctr_it = servico.cd_ctr_it };
+            CnDB.getReg(ref itemGravado);
+            DadosCupomNaoFiscal.vlr_to_cupom += servico.vlr_total - itemGravado.vlr_total; // atualiza o valor total do cupom não físcal com o servico
 
             // atualiza os dados do vlr_total e os valoes de vlr_dinh, vlr_cartao e vlr_chqs proporcionalmente
             AtualizaDadosValorCupomNaoFiscalServicoSemTela(DadosCupomNaoFiscal, dadosVenda);
