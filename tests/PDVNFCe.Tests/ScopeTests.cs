@@ -86,6 +86,19 @@ namespace PDVNFCe.Tests
             Assert.All(Transacoes(), t => Assert.NotEqual("P", t.Split('|')[3]));
         }
 
+        // O cheque (1 nas funções gerenciais, com o valor pedido em seguida) vai ao Scope como consulta de cheque; o substituto
+        // não a implementa e responde 65292, que o PDV mostra.
+        [Fact]
+        public void F5_cheque_vai_ao_Scope_como_consulta_de_cheque()
+        {
+            Executa(Base, "UPDATE pdv_vd SET st_vd = 1");
+
+            Responde(() => new Cartoes(clsObjetos.CN).FuncoesGerenciaisTEF(null), null, new[] { "1", "50,00" });
+
+            Assert.Contains(janelas, j => j.Contains("Não foi possível iniciar a transação.") && j.Contains("Transação não implementada"));
+            Assert.DoesNotContain(janelas, j => j.Contains("Operação não disponível"));
+        }
+
         [Fact]
         public void Abertura_do_PDV_inicia_o_Scope_e_desfaz_a_transacao_pendente()
         {

@@ -129,6 +129,10 @@ namespace PDVNFCe.TEF
                         _intRetTEF = ScopeCancelamento(strValor, strCupomFiscal);
                         clsFuncoes.LogSistema("Scope - Cancelamento transacao", false, false);
                         break;
+                    case enumScopeMenuServicos.ScopeMNU_CONSCHEQ:
+                        _intRetTEF = ScopeConsultaCheque(strValor);
+                        clsFuncoes.LogSistema("Scope - Consulta de cheque", false, false);
+                        break;
                     case enumScopeMenuServicos.ScopeMNU_COMPCDC:
                         _intRetTEF = ScopeCompraCDC(strValor);
                         clsFuncoes.LogSistema("Scope - Compra CDC", false, false);
