@@ -70,6 +70,23 @@ namespace PDVNFCe.Tests
             Assert.Contains("VC0001", Servico<Servidores.Promo>().VouchersUsados);
         }
 
+        // O voucher validado pelo código fica na venda com o id e o tipo que o Beltaro Promo respondeu, e dá o desconto.
+        [Fact]
+        public void Voucher_do_Shift_D_fica_na_venda_com_o_id_e_o_tipo_do_Beltaro_Promo()
+        {
+            UsaBeltaroPromo();
+            respostas[typeof(frmVoucherPromo)] = f => { Campo(f, "txtVoucher").Text = "VC0001"; Evento(f, "txtVoucher_KeyDown", new KeyEventArgs(Keys.Enter)); };
+
+            using (var vendas = new frmVendas())
+            {
+                vistas.Add(vendas);
+                Janelas(() => { vendas.Show(); Tecla(vendas, Keys.D | Keys.Shift); });
+            }
+
+            Assert.Equal("VC0001 1 VC0001 VOUCHER", Consulta("SELECT concat_ws(' ', cd_barcode, qty, id, type) FROM pdv_vd_vouchers WHERE cd_vd = 20"));
+            Assert.Equal("5.0000 7.0000", Consulta("SELECT concat_ws(' ', vlr_desc_itens, vlr_liq_vd) FROM pdv_vd"));
+        }
+
         [Fact]
         public void Vale_presente_do_Shift_P_sem_venda_aberta_carrega_o_cartao_no_Beltaro_Promo()
         {

@@ -696,15 +696,15 @@ namespace PDVNFCe.BeltaroPromo
                     {
 
 
-                        // Attributes are read by position, not by name, so a reordered reply
-                        // changes which values land in each field.
+                        // ack, amount and barcode are read by position, so a reordered reply
+                        // changes which values land in them; id and type are read by name.
                         if ((id == nodeCoupons[i].Attributes[2].Value.ToString()) && (nodeCoupons[i].Attributes[0].Value.ToString() == "0"))
 
                         {
                             voucher.amount = nodeCoupons[i].Attributes[1].Value.ToString();
                             voucher.barcode = nodeCoupons[i].Attributes[2].Value.ToString();
-                            voucher.id = nodeCoupons[i].Attributes[3].Value.ToString();
-                            voucher.type = nodeCoupons[i].Attributes[3].Value.ToString();
+                            voucher.id = nodeCoupons[i].Attributes["id"].Value.ToString();
+                            voucher.type = nodeCoupons[i].Attributes["type"].Value.ToString();
                             break;
                         }
                     }
@@ -767,8 +767,8 @@ namespace PDVNFCe.BeltaroPromo
                     {
                         voucher.amount = nodeCoupons[0].Attributes[1].Value.ToString();
                         voucher.barcode = nodeCoupons[0].Attributes[2].Value.ToString();
-                        voucher.id = nodeCoupons[0].Attributes[3].Value.ToString();
-                        voucher.type = nodeCoupons[0].Attributes[3].Value.ToString();
+                        voucher.id = nodeCoupons[0].Attributes["id"].Value.ToString();
+                        voucher.type = nodeCoupons[0].Attributes["type"].Value.ToString();
                     }
                 }
 
