@@ -214,6 +214,35 @@ namespace PDVNFCe.Tests
             Assert.Contains("Id-End-To-Ends: E" + id.ToUpper(), cupom);
         }
 
+        // A base cai com a cobrança QR na tela: o Esc (Sim) estorna na carteira mas não grava o cancelamento. O operador é
+        // avisado de cancelar à mão e a tela fecha sem pagamento; na base ele segue aguardando e o arquivo fica para a venda.
+        [Fact]
+        public void Cobranca_QR_que_o_Esc_nao_desfaz_avisa_o_operador_e_fecha_a_tela()
+        {
+            Parametro("PIX_URL", "http://127.0.0.1:" + porta + "/pix");
+            clsObjetos.PosIdQrBeltaro = "POS1";
+            var contexto = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var qr = new frmQrBeltaro(20, enumTpCupom.CupomFiscal);
+            vistas.Add(qr);
+            Janelas(() =>
+            {
+                qr.Show();
+                for (int i = 0; i < 300 && !Controle<Button>(qr, "lblCancelar").Enabled; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                Executa(Base, "ALTER DATABASE " + Base + " CONNECTION LIMIT 0;" +
+                    " SELECT pg_terminate_backend(pid) FROM pg_stat_activity WHERE datname = current_database() AND application_name = 'PDVNFCe'");
+                Tecla(qr, Keys.Escape);
+            });
+            SynchronizationContext.SetSynchronizationContext(contexto);
+            Executa("postgres", "ALTER DATABASE " + Base + " CONNECTION LIMIT -1");
+
+            Assert.True(qr.IsDisposed);
+            Assert.False(qr.Confirmou);
+            Assert.Contains(janelas, j => j.Contains("Favor realizar o cancelamento do pagamento QrBeltaro manualmente."));
+            Assert.Equal("6", Consulta("SELECT st_pagamento FROM pdv_nsu_qr_beltaro"));
+            Assert.Single(ClassesBD.PDV_NSU_QR_BELTARO_Repository.ConsultarPorVendaECaixa(20, 1));
+        }
+
         // O engano inofensivo: o cartão acima do restante é recusado antes de chegar ao TEF.
         [Fact]
         public void Cartao_acima_do_restante_e_recusado()

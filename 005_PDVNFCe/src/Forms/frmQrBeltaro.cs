@@ -580,6 +580,16 @@ namespace PDVNFCe.Forms
             {
                 clsFuncoes.LogSistema(e.Message + "\nMetodo DesfazPagamentoQrBeltaro\n" +
                     "Não foi possível desfazer pagamento.");
+                // The payment data and the saved file are kept, so the payment can still be found
+                // for the sale. The operator is told to cancel it by hand, and the pinpad and the
+                // form are released as on success, because no polling is left to settle the charge.
+                clsFuncoes.Critica("Não foi possível desfazer pagamento.\nFavor realizar o cancelamento do pagamento QrBeltaro manualmente.");
+                FinalizaComunicacaoPinPad();
+                if (executaDisposeTela)
+                {
+                    this.Close();
+                    this.Dispose();
+                }
             }
         }
 
