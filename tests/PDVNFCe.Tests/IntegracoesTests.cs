@@ -244,31 +244,10 @@ namespace PDVNFCe.Tests
             Assert.Matches("0000300 APLICACAO DE INJETAVEL +1,00 +UN 40,00 40,00", File.ReadAllText(Path.Combine(dirTeste, "impressora.prn")));
         }
 
-        // Dois serviços da venda vão sem tela para o recibo provisório: cada um sai na sua linha do comprovante.
+        // Dois serviços da venda, pagos em dinheiro e cheque, vão sem tela para o recibo provisório: cada um sai na sua linha do
+        // comprovante, e o total do recibo é a soma deles, com os pagamentos da venda.
         [Fact]
         public void Servicos_da_venda_saem_um_por_linha_no_recibo_provisorio()
-        {
-            Parametro(typeof(clsParametros), "FILIAL_EMITE_RPS_PDV", true);
-            Executa(Base, "DELETE FROM pdv_vd_it; UPDATE pdv_vd SET vlr_vd = 65, vlr_liq_vd = 65, vlr_dinh = 65;" +
-                " INSERT INTO pdv_vd_it (cd_emp, cd_filial, cd_vd, cd_it, cd_prod, st_it, qt_it, vlr_it, vlr_tot_it, vlr_desc_it, vlr_liq_it, vlr_frete_rat, ds_un_med, ds_prod_vd)" +
-                "   VALUES (1, 1, 20, 1, 300, 1, 1, 40, 40, 0, 40, 0, 'UN', 'APLICACAO INJETAVEL'), (1, 1, 20, 2, 300, 1, 1, 25, 25, 0, 25, 0, 'UN', 'APLICACAO INJETAVEL')");
-            var venda = new Venda(clsObjetos.CN);
-            var vd = new PDV_VD();
-            Assert.True(venda.getVendaAtual(ref vd, false));
-            venda.DadosVenda = vd;
-            bool enviou = false;
-
-            Janelas(() => enviou = frmVendas.EnviaServicosRPS(venda));
-
-            Assert.True(enviou, string.Join("\n", janelas));
-            string recibo = File.ReadAllText(Path.Combine(dirTeste, "impressora.prn"));
-            Assert.Matches("(?m)^0000300 APLICACAO DE INJETAVEL +1,00 +UN 40,00 40,00", recibo);
-            Assert.Matches("(?m)^0000300 APLICACAO DE INJETAVEL +1,00 +UN 25,00 25,00", recibo);
-        }
-
-        // Os dois serviços da venda, pagos em dinheiro e cheque, ficam no mesmo recibo: o total é a soma deles, com os pagamentos da venda.
-        [Fact]
-        public void Recibo_provisorio_com_dois_servicos_da_venda_totaliza_os_dois()
         {
             Parametro(typeof(clsParametros), "FILIAL_EMITE_RPS_PDV", true);
             Executa(Base, "DELETE FROM pdv_vd_it; UPDATE pdv_vd SET vlr_vd = 65, vlr_liq_vd = 65, vlr_dinh = 40, vlr_chqs = 25;" +
@@ -283,6 +262,9 @@ namespace PDVNFCe.Tests
             Janelas(() => enviou = frmVendas.EnviaServicosRPS(venda));
 
             Assert.True(enviou, string.Join("\n", janelas));
+            string recibo = File.ReadAllText(Path.Combine(dirTeste, "impressora.prn"));
+            Assert.Matches("(?m)^0000300 APLICACAO DE INJETAVEL +1,00 +UN 40,00 40,00", recibo);
+            Assert.Matches("(?m)^0000300 APLICACAO DE INJETAVEL +1,00 +UN 25,00 25,00", recibo);
             Assert.Equal("65.0000 40.0000 25.0000 0.0000 0", Consulta("SELECT concat_ws(' ', vlr_to_cupom, vlr_dinh, vlr_chqs, vlr_cartao, st_cupom) FROM pdv_cupom_nao_fiscal"));
             Assert.Equal("1 40.0000, 2 25.0000", Consulta("SELECT string_agg(cd_ctr_it || ' ' || vlr_total, ', ' ORDER BY cd_ctr_it) FROM pdv_cupom_nao_fiscal_est_rps_it"));
         }
